@@ -1,0 +1,23 @@
+namespace Selvirio.LabelCloudApp.K3KisPApp
+{
+    partial class FunctionalConfigForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Text = "流水号标签功能设置";
+        }
+    }
+}

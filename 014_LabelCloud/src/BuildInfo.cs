@@ -1,0 +1,9 @@
+/// <summary>
+/// Build constants only; the values are emitted as they stand and no logic here reads them.
+/// </summary>
+internal class BuildInfo
+{
+    public const string BuildId = "223";
+    public const string GitVer = "963bed1d";
+    public const string GitTag = "2.8.45-stable";
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Build identifiers stamped into the binary; they are constants only and carry no logic.
+/// </summary>
+internal class BuildInfo {
+    public const string BuildId = "223";
+    public const string GitVer = "963bed1d";
+    public const string GitTag = "2.8.45-stable";
+}

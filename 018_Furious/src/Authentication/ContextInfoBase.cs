@@ -1,0 +1,12 @@
+using System;
+
+namespace Furious.Authentication
+{
+    [Serializable]
+    public abstract class ContextInfoBase
+    {
+        protected ContextInfoBase()
+        {
+        }
+    }
+}

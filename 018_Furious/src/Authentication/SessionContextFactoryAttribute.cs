@@ -1,0 +1,7 @@
+namespace Furious.Authentication
+{
+    public class SessionContextFactoryAttribute : ContextInfoFactoryAttribute
+    {
+        public SessionContextFactoryAttribute() : base(typeof(SessionContextFactory)) { }
+    }
+}

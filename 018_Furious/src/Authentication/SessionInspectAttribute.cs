@@ -1,0 +1,7 @@
+namespace Furious.Authentication
+{
+    public class SessionInspectAttribute : SafetyInspectAttribute
+    {
+        public SessionInspectAttribute() : base(typeof(SessionInspect)) { }
+    }
+}

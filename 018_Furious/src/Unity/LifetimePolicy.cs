@@ -1,0 +1,10 @@
+using System;
+
+namespace Furious.Unity
+{
+	[Serializable]
+	public enum LifetimePolicy{
+		singleton,
+		singlecall
+	}
+}

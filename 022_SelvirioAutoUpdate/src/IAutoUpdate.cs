@@ -1,0 +1,7 @@
+namespace Selvirio.AutoUpdate
+{
+    public interface IAutoUpdate
+    {
+        bool CanAutoUpdate { get; }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Build identifiers are compile-time constants, so referencing assemblies embed their values.
+/// </summary>
+internal class BuildInfo
+{
+    public const string BuildId = "223";
+    public const string GitVer = "963bed1d";
+    public const string GitTag = "2.8.45-stable";
+}

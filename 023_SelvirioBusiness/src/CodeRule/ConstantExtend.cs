@@ -1,0 +1,17 @@
+namespace Selvirio.Business.CodeRule
+{
+    using System;
+
+    [Serializable]
+    public enum ConstantExtend
+    {
+        /// <summary>
+        /// Declared out of numeric order; the stored value, not position, identifies each member.
+        /// </summary>
+        ConstantDay = 0xb000003,
+        ConstantFullDate = 0xb000004,
+        ConstantMonth = 0xb000002,
+        ConstantPrefix = 0xb000006,
+        ConstantYear = 0xb000001
+    }
+}

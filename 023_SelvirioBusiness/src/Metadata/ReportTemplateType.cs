@@ -1,0 +1,13 @@
+using Furious.Common;
+
+namespace Selvirio.Business.Metadata
+{
+    /// <summary>
+    /// PublicTemplate is zero, so an unset template type reads as public.
+    /// </summary>
+    public enum ReportTemplateType:int
+    {
+        PublicTemplate = 0,
+        PrivateTemplate = 1
+    }
+}

@@ -1,0 +1,100 @@
+using System.Windows.Forms;
+
+namespace Selvirio.UI
+{
+    /// <summary>
+    /// 展示共用的信息框
+    /// </summary>
+    public static class LtMessageBox
+    {
+
+        /// <summary>
+        /// 应用程序提示框标题
+        /// </summary>
+        private static string ApplicatonTitle
+        {
+            // Uses the global "ApplicationTitle" entry when it is present, otherwise the fixed
+            // default caption.
+            get
+            {
+                return Furious.Common.Global.Instance.ContainsKey("ApplicationTitle")
+                           ? Furious.Common.Global.Instance["ApplicationTitle"].ToString()
+                           : "提示信息：";
+            }
+        }
+
+        /// <summary>
+        /// 信息
+        /// </summary>
+        public static void MessageInfo(string message, params object[] arguments)
+        {
+            // The message is a format string, so literal braces in it must be doubled or
+            // string.Format throws FormatException.
+            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+                MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+        }
+
+        /// <summary>
+        /// 错误
+        /// </summary>
+        public static void MessageError(string message, params object[] arguments)
+        {
+            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+                MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+        }
+
+        /// <summary>
+        /// 一般
+        /// </summary>
+        public static void MessageExclamation(string message, params object[] arguments)
+        {
+            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+                MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        }
+
+        /// <summary>
+        /// 重试
+        /// </summary>
+        public static bool MessageRetry(string message, params object[] arguments)
+        {
+            return ShowEx(string.Format(message, arguments), ApplicatonTitle,
+                          MessageBoxButtons.RetryCancel, MessageBoxIcon.Question,
+                          MessageBoxDefaultButton.Button1) == DialogResult.Retry;
+        }
+
+        /// <summary>
+        /// 提问
+        /// </summary>
+        public static bool MessageQuestion(string message, params object[] arguments)
+        {
+            DialogResult result = ShowEx(string.Format(message, arguments), ApplicatonTitle,
+                                        MessageBoxButtons.YesNo,
+                                        MessageBoxIcon.Question,
+                                        MessageBoxDefaultButton.Button1);
+            // YesNo buttons return only Yes or No, so OK is accepted as well, in case the shown
+            // form answers with it.
+            return result == DialogResult.Yes || result == DialogResult.OK;
+        }
+
+        public static bool MessageRetry(IWin32Window handler, string message, params object[] arguments)
+        {
+            return ShowEx(handler, string.Format(message, arguments), ApplicatonTitle,
+                          MessageBoxButtons.RetryCancel, MessageBoxIcon.Question,
+                          MessageBoxDefaultButton.Button1) == DialogResult.Retry;
+        }
+
+        private static DialogResult ShowEx(IWin32Window handler, string message, string applicatonTitle, MessageBoxButtons messageBoxButtons
+            , MessageBoxIcon messageBoxIcon, MessageBoxDefaultButton messageBoxDefaultButton)
+        {
+            return LtMessageBoxForm.ShowEx(handler, message, applicatonTitle, messageBoxButtons, messageBoxIcon,
+                                           messageBoxDefaultButton);
+        }
+
+        private static DialogResult ShowEx(string message, string applicatonTitle, MessageBoxButtons messageBoxButtons
+         , MessageBoxIcon messageBoxIcon, MessageBoxDefaultButton messageBoxDefaultButton)
+        {
+            // A null owner leaves the owning window up to LtMessageBoxForm.
+            return ShowEx(null, message, applicatonTitle, messageBoxButtons, messageBoxIcon, messageBoxDefaultButton);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Selvirio.UI {
+    /// <summary>
+    /// 超类调用其自类的状态
+    /// </summary>
+    public enum UpdateStatus {
+        /// <summary>
+        /// The on initialization
+        /// </summary>
+        OnInitialization,
+
+        /// <summary>
+        /// The on edit mode
+        /// </summary>
+        OnEditMode
+    };
+}

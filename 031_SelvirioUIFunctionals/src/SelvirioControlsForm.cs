@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+using Furious;
+using Furious.Data;
+using Furious.Controls;
+using Furious.Controls.Forms;
+using Selvirio.Business;
+using Selvirio.UI.DataControls;
+using Furious.DataExchange;
+using Furious.Database.ORMap;
+using Selvirio.Common;
+using Selvirio.UI.AdvancedQuery;
+
+namespace Selvirio.UI.Functionals
+{
+    public partial class SelvirioControlsForm : DevExpress.XtraEditors.XtraForm
+    {
+        /// <summary>
+        /// Only searchPanel1 is added to Controls; smartSource1 and smartSourceManager1 are created
+        /// and set up but not placed on the form.
+        /// </summary>
+        public SelvirioControlsForm()
+        {
+            // Must run first, since every designer field stays null until InitializeComponent
+            // creates it.
+            InitializeComponent();
+        }
+    }
+}
