@@ -39,7 +39,7 @@ namespace Selvirio.AutoUpdate
         {
             get
             {
-                string applicationFullName = Assembly.GetExecutingAssembly().GetName().CodeBase;
+                string applicationFullName = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
                 try
                 {
                     Path.GetFullPath(applicationFullName);
