@@ -1,0 +1,69 @@
+// Stand-in for System.Data.SQLite's SQLiteConnection: hands on to Mono.Data.Sqlite.SqliteConnection.
+using System.Data;
+using System.Data.Common;
+using Mono.Data.Sqlite;
+
+namespace System.Data.SQLite
+{
+    public sealed class SQLiteConnection : DbConnection
+    {
+        internal readonly SqliteConnection Inner;
+
+        public SQLiteConnection(string connectionString)
+        {
+            Inner = new SqliteConnection(connectionString);
+            Inner.StateChange += (sender, e) => OnStateChange(e);
+        }
+
+        public override string ConnectionString
+        {
+            get { return Inner.ConnectionString; }
+            set { Inner.ConnectionString = value; }
+        }
+
+        public override string Database { get { return Inner.Database; } }
+
+        public override string DataSource { get { return Inner.DataSource; } }
+
+        public override string ServerVersion { get { return Inner.ServerVersion; } }
+
+        public override ConnectionState State { get { return Inner.State; } }
+
+        public override void Open()
+        {
+            Inner.Open();
+        }
+
+        public override void Close()
+        {
+            Inner.Close();
+        }
+
+        public override void ChangeDatabase(string databaseName)
+        {
+            Inner.ChangeDatabase(databaseName);
+        }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
+        {
+            return new SQLiteTransaction(this, Inner.BeginTransaction(isolationLevel));
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            return new SQLiteCommand(null, this);
+        }
+
+        public override DataTable GetSchema(string collectionName)
+        {
+            return Inner.GetSchema(collectionName);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
