@@ -21,7 +21,6 @@ using Microsoft.Scripting.Hosting;
 using Microsoft.Win32;
 using IronPython.Hosting;
 using Newtonsoft.Json.Linq;
-using Selvirio.Kernel;
 
 namespace Selvirio.Common
 {

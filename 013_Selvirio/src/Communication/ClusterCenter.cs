@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ice;
 using Selvirio.Data;
 using Microsoft.Practices.Unity;
 using log4net;

@@ -16,7 +16,7 @@ namespace Selvirio.Communication
 
         private Communicator CreateCommunicator()
         {
-            Properties props = Ice.Util.createProperties();
+            Ice.Properties props = Ice.Util.createProperties();
             props.setProperty("Ice.ThreadPool.Server.Size", "1");
             props.setProperty("Ice.ThreadPool.Server.SizeMax", "20");
             props.setProperty("Ice.ThreadPool.Client.Size", "1");

@@ -41,7 +41,7 @@ namespace Selvirio.Data
         /// <param name="filter">过滤条件</param>
         /// <param name="realFieldNames">是否需要使用表前缀</param>
         /// <returns></returns>
-        public static WhereParams BsonFilterToWhere(IgnoreCaseHashtable filter,
+        public static WhereParams BsonFilterToWhere(this IgnoreCaseHashtable filter,
                                                     IgnoreCaseDictionary<string> realFieldNames)
         {
             var where = new WhereParams();

@@ -74,7 +74,7 @@ namespace Selvirio.Formatter
                         object original = row[tb.Columns[j], DataRowVersion.Original];
                         object value = row[tb.Columns[j], DataRowVersion.Current];
 
-                        Serialization.Instance.WriteToSteam(stream, row[j]);
+                        Serialization.Instance.WriteToSteam(stream, original);
 
                         if (!Equals(original, value))
                         {

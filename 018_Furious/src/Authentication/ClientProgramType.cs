@@ -16,5 +16,7 @@ namespace Furious.Authentication
         /// </summary>
         GenrealCompact = Compact | 0x1000,
         FixedAssetsCompact = Compact | 0x2000,
+        ErpPocketPC = GenrealCompact,
+        InventoryClient = FixedAssetsCompact,
     }
 }

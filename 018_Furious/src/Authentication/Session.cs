@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography;
 
 
-using ICSharpCode.SharpZipLib.Core;
 
 namespace Furious.Authentication
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Furious.Authentication;
-using Furious.Collections;
 
 namespace Furious.Authorize
 {

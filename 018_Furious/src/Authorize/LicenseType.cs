@@ -23,6 +23,8 @@ namespace Furious.Authorize
 
         TerminalDevice = 32,
 
-        Model = 64
+        Model = 64,
+
+        Function = Model
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using Furious.Cryptography;
 
 namespace Furious.Common
 {
@@ -41,7 +42,7 @@ namespace Furious.Common
         /// </summary>
         public static DataExchangeDocument LoadDocumentByHex(string hexString)
         {
-            byte[] buffer = ByteHexHelper.HexToByte(hexString);
+            byte[] buffer = RsaVerifyHelper.HexStringToByteArray(hexString);
             GZipFormatter formatter = new GZipFormatter();
             byte[] gzipBuffer = (byte[])formatter.ToObject(buffer);
             using (MemoryStream ms = new MemoryStream(gzipBuffer))
@@ -273,7 +274,7 @@ namespace Furious.Common
         public string GetDocumentDataByHex()
         {
             GZipFormatter formatter = new GZipFormatter();
-            return ByteHexHelper.ByteToHex(formatter.ToBytes(GetDocumentData()));
+            return RsaVerifyHelper.ByteArrayToHexString(formatter.ToBytes(GetDocumentData()));
         }
     }
 }

@@ -30,11 +30,11 @@ namespace Furious.Common
         /// </summary>
         public static string CurrentDirectory
         {
-            // CodeBase is a URI string. GetFullPath only probes it, and its result is discarded.
-            // Only ArgumentException falls back to BaseDirectory.
+            // CodeBase is a URI string, read as a local path. GetFullPath only probes it, and its
+            // result is discarded. Only ArgumentException falls back to BaseDirectory.
             get
             {
-                string filePath = Assembly.GetExecutingAssembly().GetName().CodeBase;
+                string filePath = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
                 try
                 {
                     Path.GetFullPath(filePath);

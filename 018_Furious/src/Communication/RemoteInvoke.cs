@@ -15,6 +15,24 @@ namespace Furious.Communication
 
         public event ExceptionEventHandler OnResponseException;
 
+        private static IRemoteInvoke current;
+
+        /// <summary>
+        /// The invoker set up by <see cref="Initialize"/>; null before.
+        /// </summary>
+        public static IRemoteInvoke Current
+        {
+            get { return current; }
+        }
+
+        /// <summary>
+        /// Sets up the invoker that proxies use to reach the server through the given portal.
+        /// </summary>
+        public static void Initialize(IServicePortal servicePortal, IContainerAdapter containerAdapter)
+        {
+            current = new RemoteInvoke(servicePortal, containerAdapter);
+        }
+
         public RemoteInvoke(IServicePortal servicePortal, IContainerAdapter containerAdapter)
         {
             this.servicePortal = servicePortal;

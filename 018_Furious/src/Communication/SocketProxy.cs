@@ -514,7 +514,7 @@ namespace Furious.Communication
                         {
                             try
                             {
-                                this.reWriter.WriteByte((byte)CommunicationCmd.Online);
+                                this.reWriter.WriteByte((byte)CommunicationCmd.Command_SayOnline);
                             }
                             catch (ObjectDisposedException ex)
                             {
@@ -559,7 +559,7 @@ namespace Furious.Communication
                     }
 
                     // Tells the server that the client is stopping before the socket is closed.
-                    this.reWriter.WriteByte((byte)CommunicationCmd.ClientStop);
+                    this.reWriter.WriteByte((byte)CommunicationCmd.Command_Shutdown);
                     this.DisconnectServer();
                 }
                 catch (Exception ex)

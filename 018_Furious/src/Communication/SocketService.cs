@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using Furious.Core;
-using Furious.Core.Event;
 
 namespace Furious.Communication
 {
@@ -223,7 +221,7 @@ namespace Furious.Communication
                 if (clients.ContainsKey(client) ||!IsDisposing)
                 {
                     byte[] buffer = formatter.ToBytes(response);
-                    reWriter.WriteByte((byte)CommunicationCmd.Command_Request);
+                    reWriter.WriteByte((byte)CommunicationCmd.Command_Response);
                     reWriter.WriteBytes(requestId.ToByteArray());
                     reWriter.WriteBytes(buffer);
                 }

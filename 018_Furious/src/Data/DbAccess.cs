@@ -1840,7 +1840,10 @@ namespace Furious.Data
 
             foreach (var execteInfo in updates.ExecuteInfos)
             {
-                ExecuteNonQuery(dbTransaction, execteInfo.CommandText, execteInfo.Arguments);
+                // ExecuteInfo (Selvirio.Data) holds Selvirio's table: taken into this framework's
+                // one, so the named-parameter overload is the one called.
+                ExecuteNonQuery(dbTransaction, execteInfo.CommandText,
+                                execteInfo.Arguments == null ? null : new IgnoreCaseHashtable(execteInfo.Arguments));
             }
         }
 

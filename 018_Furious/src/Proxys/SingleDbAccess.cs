@@ -371,13 +371,12 @@ namespace Furious.Proxys {
 		/// 返回<see href="IgnoreCaseHashtable"/>
 		/// </returns>
 		public IgnoreCaseHashtable ExecuteDbRecord(string commandText, params object[] arguments) {
-			// The rows are walked through the non-generic enumerator, so each item must be cast to
-			// DbRecordInstance; a row of any other type would throw InvalidCastException on the
-			// cast.
-			IEnumerator ienum = ExecuteDbRecordInstances(commandText, arguments).GetEnumerator();
+			// The records are walked through the non-generic enumerator, so each item is cast back
+			// to IgnoreCaseHashtable.
+			IEnumerator ienum = ExecuteDbRecordInstances(commandText, arguments).Records.GetEnumerator();
 			// Only the first row is converted; any further rows the command returns are never
 			// read, and the enumerator is not disposed or drained here.
-			if (ienum.MoveNext()) return ((DbRecordInstance)ienum.Current).ToIgnoreCaseHashtable();
+			if (ienum.MoveNext()) return (IgnoreCaseHashtable)ienum.Current;
 			// Null, not an empty hashtable, means the command produced no rows, so callers must
 			// check for null before reading fields.
 			return null;
@@ -392,10 +391,10 @@ namespace Furious.Proxys {
 		/// 返回<see href="IgnoreCaseHashtable"/>
 		/// </returns>
 		public IgnoreCaseHashtable ExecuteDbRecord(string commandText, IgnoreCaseHashtable arguments) {
-			IEnumerator ienum = ExecuteDbRecordInstances(commandText, arguments).GetEnumerator();
+			IEnumerator ienum = ExecuteDbRecordInstances(commandText, arguments).Records.GetEnumerator();
 			// As in the positional-argument overload, only the first row becomes a hashtable, and
 			// null is returned when there are no rows.
-			if (ienum.MoveNext()) return ((DbRecordInstance)ienum.Current).ToIgnoreCaseHashtable();
+			if (ienum.MoveNext()) return (IgnoreCaseHashtable)ienum.Current;
 			return null;
 		}
 
@@ -409,10 +408,10 @@ namespace Furious.Proxys {
 		/// 返回<see href="IgnoreCaseHashtable"/>
 		/// </returns>
 		public IgnoreCaseHashtable ExecuteDbRecord(string commandText, IsolationLevel isolationLevel, params object[] arguments) {
-			IEnumerator ienum = ExecuteDbRecordInstances(commandText, isolationLevel, arguments).GetEnumerator();
+			IEnumerator ienum = ExecuteDbRecordInstances(commandText, isolationLevel, arguments).Records.GetEnumerator();
 			// The isolation level is passed on unchanged; only the first row is read, and an empty
 			// result gives null.
-			if (ienum.MoveNext()) return ((DbRecordInstance)ienum.Current).ToIgnoreCaseHashtable();
+			if (ienum.MoveNext()) return (IgnoreCaseHashtable)ienum.Current;
 			return null;
 		}
 
@@ -426,10 +425,10 @@ namespace Furious.Proxys {
 		/// 返回<see href="IgnoreCaseHashtable"/>
 		/// </returns>
 		public IgnoreCaseHashtable ExecuteDbRecord(string commandText, IsolationLevel isolationLevel, IgnoreCaseHashtable arguments) {
-			IEnumerator ienum = ExecuteDbRecordInstances(commandText, isolationLevel, arguments).GetEnumerator();
+			IEnumerator ienum = ExecuteDbRecordInstances(commandText, isolationLevel, arguments).Records.GetEnumerator();
 			// First row or null, under the requested isolation level, with the arguments given by
 			// name in the hashtable.
-			if (ienum.MoveNext()) return ((DbRecordInstance)ienum.Current).ToIgnoreCaseHashtable();
+			if (ienum.MoveNext()) return (IgnoreCaseHashtable)ienum.Current;
 			return null;
 		}
 
@@ -451,7 +450,7 @@ namespace Furious.Proxys {
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
 			// Each row becomes its own IgnoreCaseHashtable, in the order the instances enumerate
 			// them; an empty result gives an empty list, never null, unlike ExecuteDbRecord.
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -468,7 +467,7 @@ namespace Furious.Proxys {
 			// Same conversion as the positional overload: one hashtable per row, and an empty list
 			// when there are no rows.
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -486,7 +485,7 @@ namespace Furious.Proxys {
 			// none of its own.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, isolationLevel, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -504,7 +503,7 @@ namespace Furious.Proxys {
 			// fresh list with one hashtable per row.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, isolationLevel, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -521,7 +520,7 @@ namespace Furious.Proxys {
 			// rows for the same input.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -537,7 +536,7 @@ namespace Furious.Proxys {
 			// One hashtable per row; no rows gives an empty list.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -554,7 +553,7 @@ namespace Furious.Proxys {
 			// The isolation level is passed through unchanged to the record-instance call.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, isolationLevel, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -572,7 +571,7 @@ namespace Furious.Proxys {
 			// rows come back.
 			DbRecordInstances instances = ExecuteDbRecordInstances(commandText, isolationLevel, arguments);
 			IList<IgnoreCaseHashtable> result = new List<IgnoreCaseHashtable>();
-			foreach (DbRecordInstance m in instances) result.Add(m.ToIgnoreCaseHashtable());
+			foreach (IgnoreCaseHashtable m in instances.Records) result.Add(m);
 			return result;
 		}
 
@@ -687,6 +686,157 @@ namespace Furious.Proxys {
 		/// </returns>
 		public DbRecordInstances ExecuteDbRecordInstances(DbTransaction dbTransaction, string commandText, IgnoreCaseHashtable arguments) {
 			// Always throws NotSupportedException.
+			throw new NotSupportedException();
+		}
+
+		#endregion
+
+		#region 事务、保存与架构
+
+		// Like every member above, these bodies are meant to be replaced by the remote call; run
+		// directly they throw NotSupportedException.
+
+		public void CreateField(DbTransaction transaction, FieldInfo fieldInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void CreateField(FieldInfo fieldInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void CreateTable(DbTransaction transaction,TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void CreateTable(TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void DeleteField(DbTransaction transaction, FieldInfo fieldInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void DeleteField(FieldInfo fieldInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void DeleteTable(DbTransaction transaction, TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public void DeleteTable(TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public IgnoreCaseHashtable ExecuteDbRecord(DbTransaction dbTransaction, string commandText, IgnoreCaseHashtable arguments) {
+			throw new NotSupportedException();
+		}
+
+		public IgnoreCaseHashtable ExecuteDbRecord(DbTransaction dbTransaction, string commandText, params object[] arguments) {
+			throw new NotSupportedException();
+		}
+
+		public IList<IgnoreCaseHashtable> ExecuteDbRecords(DbTransaction dbTransaction, string commandText, IgnoreCaseHashtable arguments) {
+			throw new NotSupportedException();
+		}
+
+		public IList<IgnoreCaseHashtable> ExecuteDbRecords(DbTransaction dbTransaction, string commandText, params object[] arguments) {
+			throw new NotSupportedException();
+		}
+
+		public IList<string> GetDatabaseTables(string tableNameFilter) {
+			throw new NotSupportedException();
+		}
+
+		public void Initialize(DbTransaction transaction, TableInfo tableInfo, bool deleteField) {
+			throw new NotSupportedException();
+		}
+
+		public void Initialize(TableInfo tableInfo, bool deleteField) {
+			throw new NotSupportedException();
+		}
+
+		public FieldCollection ReadFields(DbTransaction transaction,TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public FieldCollection ReadFields(TableInfo tableInfo) {
+			throw new NotSupportedException();
+		}
+
+		public IList<TableInfo> ReadTables(DbTransaction transaction, bool readFields) {
+			throw new NotSupportedException();
+		}
+
+		public IList<TableInfo> ReadTables(bool readFields) {
+			throw new NotSupportedException();
+		}
+
+		public void RenameField(DbTransaction transaction, FieldInfo fieldInfo, string newName) {
+			throw new NotSupportedException();
+		}
+
+		public void RenameField(FieldInfo fieldInfo, string newName) {
+			throw new NotSupportedException();
+		}
+
+		public void RenameTable(DbTransaction transaction,TableInfo tableInfo, string newName) {
+			throw new NotSupportedException();
+		}
+
+		public void RenameTable(TableInfo tableInfo, string newName) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(DataTable dataTable, string tableName) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(DataTable dataTable, string tableName, IsolationLevel isolationLevel) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(DbTransaction dbTransaction, DataTable dataTable, string tableName) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(DbTransaction dbTransaction, IList<KeyValuePair<string, DataTable>> tableInfos) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(DbTransaction dbTransaction, UpdateCollection updates) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(IList<KeyValuePair<string,DataTable>> tableInfos) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(IList<KeyValuePair<string, DataTable>> tableInfos,IsolationLevel isolationLevel) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(UpdateCollection updates) {
+			throw new NotSupportedException();
+		}
+
+		public void SaveAndUpdate(UpdateCollection updates, IsolationLevel isolationLevel) {
+			throw new NotSupportedException();
+		}
+
+		public void UpdateField(DbTransaction transaction, FieldInfo fieldInfo, FieldInfo newField) {
+			throw new NotSupportedException();
+		}
+
+		public void UpdateField(FieldInfo fieldInfo, FieldInfo newField) {
+			throw new NotSupportedException();
+		}
+
+		public void UpdateTable(DbTransaction transaction, TableInfo tableInfo, TableInfo newTable, bool deleteField) {
+			throw new NotSupportedException();
+		}
+
+		public void UpdateTable(TableInfo tableInfo, TableInfo newTable, bool deleteField) {
 			throw new NotSupportedException();
 		}
 

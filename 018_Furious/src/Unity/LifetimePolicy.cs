@@ -5,6 +5,8 @@ namespace Furious.Unity
 	[Serializable]
 	public enum LifetimePolicy{
 		singleton,
-		singlecall
+		singlecall,
+		Singleton = singleton,
+		ContainerControlled = singleton
 	}
 }

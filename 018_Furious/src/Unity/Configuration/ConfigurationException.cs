@@ -1,5 +1,5 @@
 using System;
-using AsGoodAsItGets.System.Runtime.Serialization;
+using System.Runtime.Serialization;
 
 namespace Furious.Unity.Configuration
 {

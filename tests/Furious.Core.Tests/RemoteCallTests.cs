@@ -1,0 +1,95 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Furious;
+using Furious.Communication;
+using Microsoft.Practices.Unity;
+using NUnit.Framework;
+
+namespace Furious.Core.Tests
+{
+    public interface ICalculator
+    {
+        int Add(int a, int b);
+
+        int Fail(string message);
+    }
+
+    public class Calculator : ICalculator
+    {
+        public int Add(int a, int b)
+        {
+            return a + b;
+        }
+
+        public int Fail(string message)
+        {
+            throw new InvalidOperationException(message);
+        }
+    }
+
+    [TestFixture]
+    public class RemoteCallTests
+    {
+        private IUnityContainer container;
+        private SocketService service;
+        private SocketProxy proxy;
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [SetUp]
+        public void Start()
+        {
+            // Registered as 033 ApplicationRun does; the service comes from its config there.
+            container = new UnityContainer();
+            container.RegisterType<IContainerAdapter, UnityContainerAdapter>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IServicePortal, ServicePortal>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IStreamUtility, StreamUtility>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IFormatter, BasicFormatter>("BasicFormatter", new ContainerControlledLifetimeManager());
+            container.RegisterType<ICalculator, Calculator>(new ContainerControlledLifetimeManager());
+            var adapter = container.Resolve<IContainerAdapter>();
+
+            int port = FreePort();
+            service = new SocketService(adapter, port);
+            service.Start();
+
+            // Client side as 001 ApplicationRun does.
+            proxy = new SocketProxy(adapter.Resolve<IStreamUtility>(), "127.0.0.1", port);
+            RemoteInvoke.Initialize(proxy, adapter);
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            proxy.Stop();
+            service.Stop();
+            container.Resolve<IContainerAdapter>().CleanAll();
+            container.Dispose();
+        }
+
+        private static object Call(string method, params object[] arguments)
+        {
+            var call = Task.Run(() => RemoteInvoke.Current.Invoke(null, typeof(ICalculator).GetMethod(method), arguments));
+            Assert.That(call.Wait(TimeSpan.FromSeconds(30)), Is.True, "no response within 30 s");
+            return call.Result;
+        }
+
+        [Test]
+        public void CallReachesTheServerAndItsResultComesBack()
+        {
+            Assert.That(Call("Add", 2, 3), Is.EqualTo(5));
+
+            var error = Assert.Throws<AggregateException>(() => Call("Fail", "refused")).InnerException;
+            Assert.That(error, Is.InstanceOf<ServerException>());
+            Assert.That(error.Message, Does.Contain("refused"));
+        }
+    }
+}
