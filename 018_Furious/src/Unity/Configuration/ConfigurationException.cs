@@ -1,5 +1,5 @@
 using System;
-using System.Runtime.Serialization;
+using AsGoodAsItGets.System.Runtime.Serialization;
 
 namespace Furious.Unity.Configuration
 {

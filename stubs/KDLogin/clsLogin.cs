@@ -1,0 +1,47 @@
+// Stand-in for the ERP's login COM object (ProgId "KDLogin.clsLogin"), reached by late binding. The ERP is not
+// here: GetAccountList lists the accounts named in the program's appSettings, one key per account:
+//   <add key="KDLogin.Account.{FAcctID}" value="{FAcctNumber}|{FAcctName}|{FConnectString}" />
+// in the order of FAcctID (an int).
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Runtime.InteropServices;
+using ADODB;
+
+namespace KDLogin
+{
+    [ComVisible(true)]
+    [ProgId("KDLogin.clsLogin")]
+    public class clsLogin
+    {
+        private const string KeyPrefix = "KDLogin.Account.";
+
+        /// <summary>The accounts as a recordset of FAcctID, FAcctNumber, FAcctName and FConnectString.</summary>
+        public Recordset GetAccountList()
+        {
+            var table = new DataTable("Accounts");
+            table.Columns.Add("FAcctID", typeof(int));
+            table.Columns.Add("FAcctNumber", typeof(string));
+            table.Columns.Add("FAcctName", typeof(string));
+            table.Columns.Add("FConnectString", typeof(string));
+
+            ConfigurationManager.RefreshSection("appSettings");
+            var settings = ConfigurationManager.AppSettings;
+            var accounts = new SortedDictionary<int, string[]>();
+            foreach (string key in settings.AllKeys)
+            {
+                if (!key.StartsWith(KeyPrefix, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                int accountId = int.Parse(key.Substring(KeyPrefix.Length));
+                string[] parts = settings[key].Split(new[] { '|' }, 3);
+                if (parts.Length != 3)
+                    throw new ConfigurationErrorsException("Setting " + key + " must read FAcctNumber|FAcctName|FConnectString.");
+                accounts.Add(accountId, parts);
+            }
+            foreach (KeyValuePair<int, string[]> account in accounts)
+                table.Rows.Add(account.Key, account.Value[0], account.Value[1], account.Value[2]);
+            return new Recordset(table);
+        }
+    }
+}
