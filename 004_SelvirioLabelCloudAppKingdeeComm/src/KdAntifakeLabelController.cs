@@ -1,7 +1,5 @@
-using DevExpress.Data.Helpers;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Popup;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.Data;

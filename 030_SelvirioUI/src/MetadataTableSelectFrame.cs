@@ -7,14 +7,12 @@ using System.Drawing;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Layout.Events;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using Furious.Common;
 using Furious.Data;
 using Furious.Proxys;
 using Selvirio.Business;
-using FocusedElementChangedEventArgs = DevExpress.XtraGrid.Layout.Events.FocusedElementChangedEventArgs;
 
 namespace Selvirio.UI
 {

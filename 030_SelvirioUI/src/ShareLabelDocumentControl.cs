@@ -7,7 +7,6 @@ using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -20,7 +19,6 @@ using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.UI.Properties;
 using Selvirio.UI.Utils;
-using DevExpress.XtraGrid.Views.Tile.ViewInfo;
 using Microsoft.Practices.Unity;
 
 namespace Selvirio.UI
