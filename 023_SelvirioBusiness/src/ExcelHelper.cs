@@ -149,7 +149,7 @@ namespace Selvirio.Business
 
                                 if (dataCell != null)
                                 {
-                                    if (dataCell.CellType == CellType.NUMERIC)
+                                    if (dataCell.CellType == CellType.Numeric)
                                     {
                                         if (DateUtil.IsCellDateFormatted(dataCell))
                                         {
@@ -245,7 +245,7 @@ namespace Selvirio.Business
                                 var dataCell = dataRow.GetCell(j);
                                 if (dataCell != null)
                                 {
-                                    if (dataCell.CellType == CellType.FORMULA)
+                                    if (dataCell.CellType == CellType.Formula)
                                     {
                                         try
                                         {
@@ -258,7 +258,7 @@ namespace Selvirio.Business
                                             newRow[j] = dataCell.ToString();
                                         }
                                     }
-                                    else if (dataCell.CellType == CellType.NUMERIC)
+                                    else if (dataCell.CellType == CellType.Numeric)
                                     {
                                         // A numeric cell whose display text differs from its plain
                                         // number is taken as a date; other formatted numbers, such

@@ -1,5 +1,4 @@
 using System.Data;
-using Furious.Rebuild;
 using Furious.Common;
 using Furious.Data;
 using System.Windows.Forms;

@@ -4,11 +4,11 @@ using Furious;
 using Furious.Common;
 using Furious.Authentication;
 using Furious.Data;
-using Selvirio.Business.Utility;
 using Selvirio.Business.Metadata;
 
 namespace Selvirio.Business
 {
+    [SessionContextFactory]
     public partial interface ISmartDbAccess
     {
         #region Metadata

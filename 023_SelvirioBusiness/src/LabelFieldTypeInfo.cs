@@ -3,7 +3,6 @@ namespace Selvirio.Business
     using System;
     using Selvirio.Data;
     using Selvirio.Common;
-    using ICSharpCode.SharpZipLib.Checksums;
     using ICSharpCode.SharpZipLib.Zip;
     using Newtonsoft.Json;
     using System.Linq;

@@ -9,6 +9,7 @@ using Furious.Data;
 using Furious.Common;
 using Furious.Authentication;
 using Furious.Authorize;
+using Selvirio.Business.ReportService;
 using System.Windows.Forms;
 
 namespace Selvirio.Business
@@ -399,6 +400,24 @@ namespace Selvirio.Business
         }
 
     
+
+        /// <summary>
+        /// 报表设置: T_Report行及其T_Report_Column, T_Report_Params行; 报表不存在时返回null
+        /// </summary>
+        public ReportSetting GetReportSetting(Guid reportId)
+        {
+            IgnoreCaseHashtable argus = new IgnoreCaseHashtable { { "@FReportID", reportId } };
+            IgnoreCaseHashtable report = DbSelvirio.ExecuteDbRecord("Select * From T_Report Where FRowID = @FReportID", argus);
+            if (report == null)
+            {
+                return null;
+            }
+            ReportSetting setting = new ReportSetting { Id = reportId };
+            setting.Properties.CopyFrom(report);
+            setting.Columns.AddRange(DbSelvirio.ExecuteDbRecords("Select * From T_Report_Column Where FReportID = @FReportID", argus));
+            setting.Params.AddRange(DbSelvirio.ExecuteDbRecords("Select * From T_Report_Params Where FReportID = @FReportID", argus));
+            return setting;
+        }
 
         #endregion
 

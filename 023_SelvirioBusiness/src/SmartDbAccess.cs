@@ -8,8 +8,6 @@ using Furious.Common;
 using Furious.Authentication;
 
 using Selvirio.Business.Metadata;
-using Selvirio.Business.Utility;
-using Selvirio.Utility.Portable;
 
 namespace Selvirio.Business
 {

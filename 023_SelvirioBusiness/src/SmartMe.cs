@@ -1,5 +1,4 @@
 using System.Data;
-using Selvirio.Business.Utility;
 
 namespace Selvirio.Business
 {

@@ -46,7 +46,10 @@ namespace System.Data.SQLite
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return new SQLiteTransaction(this, Inner.BeginTransaction(isolationLevel));
+            // SQLite knows two levels: the read levels run as ReadCommitted, the others as Serializable.
+            bool readLevel = isolationLevel == IsolationLevel.ReadUncommitted || isolationLevel == IsolationLevel.ReadCommitted
+                             || isolationLevel == IsolationLevel.Chaos || isolationLevel == IsolationLevel.Unspecified;
+            return new SQLiteTransaction(this, Inner.BeginTransaction(readLevel ? IsolationLevel.ReadCommitted : IsolationLevel.Serializable));
         }
 
         protected override DbCommand CreateDbCommand()

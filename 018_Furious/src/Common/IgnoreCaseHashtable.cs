@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using System.Xml;
 
 namespace Furious.Common
 {
@@ -36,7 +37,7 @@ namespace Furious.Common
     /// "Furious.Common.IgnoreCaseHashtable, Furious.Core").
     /// </summary>
     [Serializable]
-    public class IgnoreCaseHashtable : Selvirio.Common.IgnoreCaseHashtable
+    public class IgnoreCaseHashtable : Selvirio.Common.IgnoreCaseHashtable, IDataExchange<IgnoreCaseHashtable>
     {
         public IgnoreCaseHashtable()
         {
@@ -55,6 +56,37 @@ namespace Furious.Common
         protected IgnoreCaseHashtable(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+        }
+
+        /// <summary>
+        /// Each pair is written as an Item node: its key in the Key attribute, its value as text.
+        /// </summary>
+        public void Export(DataExchangeDocument xmlDoc, XmlNode exportNode)
+        {
+            foreach (KeyValuePair<String, object> pair in this)
+            {
+                XmlNode itemNode = xmlDoc.AppendChild(exportNode, "Item");
+                xmlDoc.AppendAttribute(itemNode, "Key", pair.Key);
+                itemNode.InnerText = pair.Value == null ? String.Empty : pair.Value.ToString();
+            }
+        }
+
+        public IgnoreCaseHashtable Import(DataExchangeDocument xmlDoc, XmlNode importNode)
+        {
+            object cachedObj = xmlDoc.TryGetObjectionInCache(importNode);
+            if (cachedObj != null)
+                return (IgnoreCaseHashtable)cachedObj;
+
+            int objectId = xmlDoc.GetObjectId(importNode);
+            if (objectId == -1)
+                return null;
+
+            xmlDoc.RegisterObject(objectId, this);
+            foreach (XmlNode itemNode in importNode.SelectNodes("Item"))
+            {
+                this[xmlDoc.GetAttributeValue(itemNode, "Key")] = itemNode.InnerText;
+            }
+            return this;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Selvirio.Business.CodeRule
     /// <summary>
     /// 规则计算器
     /// </summary>
-    public class Calculator
+    public partial class Calculator
     {
         /// <summary>
         /// 声明规则计算器使用的数据库访问协议 

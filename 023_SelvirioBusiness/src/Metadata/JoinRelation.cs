@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using Furious.Common;
-using Furious.NClassBuilding;
 
 namespace Selvirio.Business.Metadata
 {

@@ -5,7 +5,6 @@ using System.Data.Common;
 using Furious;
 using Furious.Common;
 using Furious.Data;
-using Furious.Data.DbHelper;
 using Furious.Proxys;
 
 namespace Selvirio.Business.Metadata

@@ -67,5 +67,22 @@ namespace Selvirio.Business.Terminals
         public QueryInfo()
         {
         }
+
+        #region IDataExchange<QueryInfo> 成员
+
+        /// <summary>
+        /// Data exchange is not supported for this type; both directions always throw.
+        /// </summary>
+        public void Export(DataExchangeDocument xmlDoc, System.Xml.XmlNode exportNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public QueryInfo Import(DataExchangeDocument xmlDoc, System.Xml.XmlNode importNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }

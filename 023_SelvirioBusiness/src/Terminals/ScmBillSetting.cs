@@ -198,5 +198,22 @@ namespace Selvirio.Business.Terminals
             detailColumnMappings.Add(detailName, column);
             return column;
         }
+
+        #region IDataExchange<ScmBillSetting> 成员
+
+        /// <summary>
+        /// Data exchange is not supported for this type; both directions always throw.
+        /// </summary>
+        public void Export(DataExchangeDocument xmlDoc, System.Xml.XmlNode exportNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public ScmBillSetting Import(DataExchangeDocument xmlDoc, System.Xml.XmlNode importNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }

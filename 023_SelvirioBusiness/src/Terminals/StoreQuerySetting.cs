@@ -53,5 +53,22 @@ namespace Selvirio.Business.Terminals
         public string WhereBase { get; set; }
         #endregion
 
+
+        #region IDataExchange<StoreQuerySetting> 成员
+
+        /// <summary>
+        /// Data exchange is not supported for this type; both directions always throw.
+        /// </summary>
+        public void Export(DataExchangeDocument xmlDoc, System.Xml.XmlNode exportNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public StoreQuerySetting Import(DataExchangeDocument xmlDoc, System.Xml.XmlNode importNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }

@@ -49,5 +49,22 @@ namespace Selvirio.Business.Terminals
             set { summaryType = value; }
         }
         #endregion
+
+        #region IDataExchange<SummaryColumn> 成员
+
+        /// <summary>
+        /// Data exchange is not supported for this type; both directions always throw.
+        /// </summary>
+        public void Export(DataExchangeDocument xmlDoc, System.Xml.XmlNode exportNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public SummaryColumn Import(DataExchangeDocument xmlDoc, System.Xml.XmlNode importNode)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        #endregion
     }
 }
