@@ -20,6 +20,17 @@ namespace Selvirio.Device
         /// <summary>
         /// 完成操作提示
         /// </summary>
-        LevelFinish = 3
+        LevelFinish = 3,
+
+        // The same four sounds under the names the client forms use.
+        Low = LevelWarn,
+        Warring = LevelWarn,
+        High = LevelError,
+        Error = LevelError,
+        Fail = LevelError,
+        Answer = LevelInfo,
+        Restocking = LevelInfo,
+        Success = LevelFinish,
+        ExecuteSuccess = LevelFinish
     }
 }

@@ -81,7 +81,8 @@ namespace Selvirio.Device
             }
             else
             {
-                string file = Path.Combine(Global.CurrentDirectory, string.Format("{0}", beepLevel).ToLower().Replace("level", "") + ".wav");
+                // warn/error/info/finish.wav by value: the level's name is not used, as the value has several names.
+                string file = Path.Combine(Global.CurrentDirectory, new[] { "warn", "error", "info", "finish" }[(int)beepLevel] + ".wav");
                 if (File.Exists(file))
                     PlaySound(file, IntPtr.Zero, SND_FILENAME);
             }

@@ -15,7 +15,7 @@ namespace Selvirio.Device.Instances
 
         public HandInputBarcodeDevice()
         {
-            Text = new Guid("C3B0F9F2-176F-4AB1-9EE3-614F3F59F3B7").ToString();
+            Text = new Guid("C3B0F9F2-176F-4AB1-9EE3-614F3F59F3B7").ToString().ToUpper();
         }
 
         #region Implementation of IBarcodeScanDeviceMember

@@ -128,10 +128,10 @@ namespace Selvirio.Device.Instances
         /// </summary>
         protected void KeyPressByVirtualKey(char virtualKey)
         {
-            WindowsCeApi.keybd_event((byte)virtualKey, 0, (uint)0, 0);
+            WindowsCeApi.keybd_event((byte)virtualKey, 0, 0, 0);
             Thread.Sleep(15);
             //send key up
-            WindowsCeApi.keybd_event((byte)virtualKey, 0, (uint)0x0002, 0);
+            WindowsCeApi.keybd_event((byte)virtualKey, 0, 0x0002, 0);
         }
 
         protected virtual void SimulateHandler(ScanReceiveArgs scanReceiveArgs)

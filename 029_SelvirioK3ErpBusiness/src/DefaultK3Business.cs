@@ -3,13 +3,10 @@ using System.Data.Common;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using Furious.Lang.Bo;
 using Furious.Common;
 using Furious.Data;
 using Furious.Lang.Definitions;
 using Selvirio.Business;
-using Selvirio.Business.Ado;
-using Furious.Core;
 
 namespace Selvirio.K3ErpBusiness
 {
@@ -44,7 +41,7 @@ namespace Selvirio.K3ErpBusiness
 
                 // The package count decides insert versus update; only the entry table is saved on
                 // update, so changes to packageRow fields are not written for an existing package.
-                int count = (int)dbInstance.ExecuteScalar(dbTrans, string.Format("select count(1) from {0} where FRowId=@FRowId", "T_MELNOMEX_PACKAGE"), param);
+                int count = Convert.ToInt32(dbInstance.ExecuteScalar(dbTrans, string.Format("select count(1) from {0} where FRowId=@FRowId", "T_MELNOMEX_PACKAGE"), param));
                 bool isNewRecord = count <= 0;
                 DataTable packageTable = null;
                 DataTable packageEntryTable = null;

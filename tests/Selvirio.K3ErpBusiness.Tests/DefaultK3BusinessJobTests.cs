@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Furious;
+using Furious.Common;
+using Furious.Data;
+using NUnit.Framework;
+using Selvirio.Business;
+using Selvirio.Business.Terminals;
+
+namespace Selvirio.K3ErpBusiness.Tests
+{
+    /// <summary>
+    /// DefaultK3Business over an ERP database the fixture creates in SQLite, reached the way the
+    /// server reaches it: the account from IErpAdapter, the access from IDbAccess "MsSqlDbAccess".
+    /// </summary>
+    [TestFixture]
+    public class DefaultK3BusinessJobTests
+    {
+        private const string Account = "K3-01";
+        private string dbFile;
+        private ISingleDbAccess erpDb;
+
+        /// <summary>
+        /// The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull.
+        /// </summary>
+        private class ErpSqliteDbFactory : SqliteDbFactory
+        {
+            public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
+            {
+                return base.CreateDbCommand(connection, Regex.Replace(commandText, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase));
+            }
+        }
+
+        /// <summary>
+        /// The ERP link of the server: only the account list is asked for here.
+        /// </summary>
+        private class OneAccountErpAdapter : IErpAdapter
+        {
+            private readonly ErpAccountInfo account;
+            public OneAccountErpAdapter(ErpAccountInfo account) { this.account = account; }
+            public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { account }; }
+            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
+            public object LoginSystem(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public IList<string> GetAccountUsers(string accountNumber) { throw new NotSupportedException(); }
+            public List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public List<BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink) { throw new NotSupportedException(); }
+            public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, BillLink billLink, string filter) { throw new NotSupportedException(); }
+            public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, BillLink billLink, object primaryValue, IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
+            public OperationResponse Query(SelvirioAuthInfo authInfo, BarcodeRequest request) { throw new NotSupportedException(); }
+            public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest) { throw new NotSupportedException(); }
+            public void CleanServiceSettingBuffer() { }
+        }
+
+        [OneTimeSetUp]
+        public void CreateErpDatabase()
+        {
+            dbFile = Path.Combine(Path.GetTempPath(), "k3erp-" + Guid.NewGuid().ToString("N") + ".db");
+            string connectionString = "Data Source=" + dbFile;
+            IDbAccess dbAccess = new DbAccess(new ErpSqliteDbFactory());
+            erpDb = new SingleDbAccess(connectionString, dbAccess);
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGE (FRowId GUID primary key, FBarcode varchar(80))");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGEENTRY (FRowId GUID primary key, FParentId GUID, FBarcodeId GUID, FQty float, FAuxQty float)");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FQty float, FAuxQty float)");
+
+            var container = new Unity.UnityContainer();
+            container.RegisterInstance<IErpAdapter>(new OneAccountErpAdapter(new ErpAccountInfo { AccountId = Account, ConnectionString = connectionString }));
+            container.RegisterInstance<IDbAccess>("MsSqlDbAccess", dbAccess);
+            Global.Instance.ContainerAdapter = new UnityContainerAdapter(container);
+        }
+
+        [OneTimeTearDown]
+        public void DeleteErpDatabase()
+        {
+            File.Delete(dbFile);
+        }
+
+        private static SelvirioAuthInfo Auth
+        {
+            get { return new SelvirioAuthInfo { ErpAccountNumber = Account }; }
+        }
+
+        private Guid AddBarcode(string barcode)
+        {
+            var id = Guid.NewGuid();
+            erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE (FRowId, FBarcode, FQty, FAuxQty) values (@FRowId, @FBarcode, 1, 1)",
+                new IgnoreCaseHashtable { { "@FRowId", id }, { "@FBarcode", barcode } });
+            return id;
+        }
+
+        /// <summary>
+        /// An entry as the packing form sends it: the barcode row itself, FRowId being the barcode's id.
+        /// </summary>
+        private static IgnoreCaseHashtable Entry(Guid barcodeId, double qty)
+        {
+            return new IgnoreCaseHashtable { { "FRowId", barcodeId }, { "FIsPackage", false }, { "FQty", qty }, { "FAuxQty", qty } };
+        }
+
+        private static IgnoreCaseHashtable Package(Guid packageId, string barcode)
+        {
+            return new IgnoreCaseHashtable { { "FRowId", packageId }, { "FBarcode", barcode } };
+        }
+
+        private List<Guid> PackedBarcodeIds(Guid packageId)
+        {
+            return erpDb.ExecuteDbRecords("select FBarcodeId from T_MELNOMEX_PACKAGEENTRY where FParentId = @FParentId",
+                    new IgnoreCaseHashtable { { "@FParentId", packageId } })
+                .Select(r => (Guid)r["FBarcodeId"]).ToList();
+        }
+
+        [Test]
+        public void CreatesPackageWithItsEntries()
+        {
+            Guid a = AddBarcode("C-A"), b = AddBarcode("C-B");
+            var packageId = Guid.NewGuid();
+
+            new DefaultK3Business().CreateOrUpdatePackage(Auth, Package(packageId, "BOX-C"),
+                new List<IgnoreCaseHashtable> { Entry(a, 2), Entry(b, 3) });
+
+            Assert.AreEqual("BOX-C", erpDb.ExecuteScalar("select FBarcode from T_MELNOMEX_PACKAGE where FRowId = @FRowId",
+                new IgnoreCaseHashtable { { "@FRowId", packageId } }));
+            CollectionAssert.AreEquivalent(new[] { a, b }, PackedBarcodeIds(packageId));
+        }
+
+        [Test]
+        public void UpdateKeepsListedEntriesDropsMissingAndAddsNew()
+        {
+            Guid a = AddBarcode("U-A"), b = AddBarcode("U-B"), c = AddBarcode("U-C");
+            var packageId = Guid.NewGuid();
+            var k3 = new DefaultK3Business();
+            k3.CreateOrUpdatePackage(Auth, Package(packageId, "BOX-U"), new List<IgnoreCaseHashtable> { Entry(a, 1), Entry(b, 1) });
+            object keptEntryId = erpDb.ExecuteScalar("select FRowId from T_MELNOMEX_PACKAGEENTRY where FBarcodeId = @Id",
+                new IgnoreCaseHashtable { { "@Id", b } });
+
+            k3.CreateOrUpdatePackage(Auth, Package(packageId, "BOX-U"), new List<IgnoreCaseHashtable> { Entry(b, 1), Entry(c, 1) });
+
+            CollectionAssert.AreEquivalent(new[] { b, c }, PackedBarcodeIds(packageId));
+            Assert.AreEqual(keptEntryId, erpDb.ExecuteScalar("select FRowId from T_MELNOMEX_PACKAGEENTRY where FBarcodeId = @Id",
+                new IgnoreCaseHashtable { { "@Id", b } }));
+        }
+
+        [Test]
+        public void BarcodeAlreadyInAnotherPackageRejectsTheWholeSave()
+        {
+            Guid a = AddBarcode("R-A"), b = AddBarcode("R-B");
+            var k3 = new DefaultK3Business();
+            k3.CreateOrUpdatePackage(Auth, Package(Guid.NewGuid(), "BOX-R1"), new List<IgnoreCaseHashtable> { Entry(a, 1) });
+            var secondId = Guid.NewGuid();
+
+            var ex = Assert.Throws<Exception>(() => k3.CreateOrUpdatePackage(Auth, Package(secondId, "BOX-R2"),
+                new List<IgnoreCaseHashtable> { Entry(b, 1), Entry(a, 1) }));
+
+            StringAssert.Contains("R-A", ex.Message);
+            StringAssert.Contains("BOX-R1", ex.Message);
+            Assert.IsEmpty(PackedBarcodeIds(secondId));
+            Assert.AreEqual(0L, Convert.ToInt64(erpDb.ExecuteScalar("select count(1) from T_MELNOMEX_PACKAGE where FRowId = @FRowId",
+                new IgnoreCaseHashtable { { "@FRowId", secondId } })));
+        }
+    }
+}
