@@ -13,6 +13,15 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
+    /// <summary>The skinned message box: the WinForms one.</summary>
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+    }
+
     /// <summary>Base of the editors: an EditValue, its change event and the settings (Properties).</summary>
     public class BaseEdit : Control
     {
