@@ -8,10 +8,6 @@ namespace Ice
     public interface AsyncResult
     {
         object getCookie();
-
-        bool isCompleted();
-
-        void waitForCompleted();
     }
 
     /// <summary>T is the operation's typed success callback (Callback_X_Op).</summary>

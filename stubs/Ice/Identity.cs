@@ -31,11 +31,6 @@ namespace Ice
             return (name ?? "").GetHashCode() * 31 + (category ?? "").GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return Util.identityToString(this);
-        }
-
         public static void write__(IceInternal.BasicStream os__, Identity v__)
         {
             os__.writeString(v__ == null ? "" : v__.name);
@@ -64,14 +59,11 @@ namespace Ice
     public enum OperationMode
     {
         Normal,
-        Nonmutating,
-        Idempotent
+        Nonmutating
     }
 
     public enum FormatType
     {
-        DefaultFormat,
-        CompactFormat,
-        SlicedFormat
+        DefaultFormat
     }
 }

@@ -142,11 +142,6 @@ namespace Ice
             return reference_.getConnection();
         }
 
-        public override string ToString()
-        {
-            return reference_ == null ? "" : reference_.ToString();
-        }
-
         protected void copyFrom__(ObjectPrx from)
         {
             reference_ = ((ObjectPrxHelperBase)from).reference_;

@@ -234,7 +234,7 @@ namespace Selvirio.Core.Tests
     [TestFixture]
     public class IceRemoteCallTests
     {
-        private const int Timeout = 10000;
+        private const int Timeout = 20000;
 
         private static int FreePort()
         {

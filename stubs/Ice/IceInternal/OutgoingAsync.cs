@@ -150,21 +150,6 @@ namespace IceInternal
             return cookie;
         }
 
-        public bool isCompleted()
-        {
-            lock (sync)
-                return completed;
-        }
-
-        public void waitForCompleted()
-        {
-            lock (sync)
-            {
-                while (!completed)
-                    Monitor.Wait(sync);
-            }
-        }
-
         internal void completeReply(byte status, BasicStream reply)
         {
             complete(status, reply, null);

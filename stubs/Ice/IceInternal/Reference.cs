@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
-using System.Text;
 using Ice;
 
 namespace IceInternal
@@ -28,7 +27,7 @@ namespace IceInternal
         public static Endpoint parse(string str)
         {
             var args = str.Split(new[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
-            if (args.Length == 0 || (args[0] != "tcp" && args[0] != "default"))
+            if (args.Length == 0 || args[0] != "tcp")
                 throw new EndpointParseException(str);
             string host = null;
             int port = 0;
@@ -45,8 +44,6 @@ namespace IceInternal
                         if (!int.TryParse(args[i + 1], NumberStyles.Integer, CultureInfo.InvariantCulture, out port)
                             || port < 0 || port > 65535)
                             throw new EndpointParseException(str);
-                        break;
-                    case "-t":
                         break;
                     default:
                         throw new EndpointParseException(str);
@@ -131,17 +128,6 @@ namespace IceInternal
                 return fixedConnection;
             }
             return communicator.getConnection(endpoints);
-        }
-
-        public override string ToString()
-        {
-            var s = new StringBuilder(Util.identityToString(identity));
-            if (facet.Length > 0)
-                s.Append(" -f ").Append(facet);
-            s.Append(twoway ? " -t" : " -o");
-            foreach (var e in endpoints)
-                s.Append(':').Append(e);
-            return s.ToString();
         }
     }
 }
