@@ -242,7 +242,7 @@ namespace Selvirio.Business
                     logDoc.Info(msgId, string.Format("成功作废{0}个标签", blankCount),
                             new IgnoreCaseHashtable
                         {
-                            {"DomianNumberMain", DomainNumMain},
+                            {"DomainNumberMain", DomainNumMain},
                             {"DomainNumberClient", domainNumber},
                             {"User",nameFunk},
                             {"FunctionPoint", funcKey},
@@ -258,7 +258,7 @@ namespace Selvirio.Business
                     logDoc.Info(msgId, string.Format("成功作废{0}个标签", blankCount),
                             new IgnoreCaseHashtable
                         {
-                            {"DomianNumberMain", DomainNumMain},
+                            {"DomainNumberMain", DomainNumMain},
                             {"DomainNumberClient", domainNumber},
                             {"User",nameFunk},
                             {"FunctionPoint", funcKey},

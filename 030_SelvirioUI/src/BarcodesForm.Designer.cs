@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using Selvirio.Common;
 using Selvirio.Business;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI
 {

@@ -24,7 +24,6 @@ using LabelCloud.Business.DataServices;
 using Microsoft.Practices.Unity;
 using Stimulsoft.Report.Design;
 using GridHitInfo=DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo;
-using Selvirio.Common.CustomLocalExtensions;
 
 namespace Selvirio.UI
 {

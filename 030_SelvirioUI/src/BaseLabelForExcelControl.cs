@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using Selvirio.Business;
-using Selvirio.Business.ForPlugin;
 using Selvirio.Common;
 using Selvirio.Data;
 using Selvirio.UI.Utils;

@@ -56,6 +56,11 @@ namespace Selvirio.UI
             get { throw new NotImplementedException(); }
         }
 
+        public IFormHelper CurrentHelper
+        {
+            get { return null; }
+        }
+
         public virtual bool OnCanUseAction(ActionInfo actionInfo)
         {
             throw new NotImplementedException();

@@ -14,6 +14,7 @@ using Furious.Design;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.UI.Properties;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 using WizardPage = DevExpress.XtraWizard.WizardPage;
 
 #endregion

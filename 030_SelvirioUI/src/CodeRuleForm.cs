@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Furious.Core;
 using Furious.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Furious.Common;
-using Furious.Core;
 using Furious.Data;
 using Selvirio.Business;
 using Selvirio.UI.Properties;
@@ -13,7 +12,6 @@ using DevExpress.XtraWizard;
 using DevExpress.XtraEditors;
 using System.Data;
 using System.Drawing;
-using Furious.Design.Property;
 
 namespace Selvirio.UI
 {

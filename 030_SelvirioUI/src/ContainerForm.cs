@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Furious;
 using Furious.Common;
-using Furious.Core;
 using Selvirio.Business;
 
 namespace Selvirio.UI
@@ -66,6 +65,13 @@ namespace Selvirio.UI
                 currentFunctional = functionals[functionalId];
                 currentFunctional.Active();
             }
+        }
+
+        /// <summary>
+        /// Nothing to rebuild here; containers with bars and pages override it.
+        /// </summary>
+        public virtual void BuildCurrentUI()
+        {
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ namespace Selvirio.UI {
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Selvirio.Business.AppPlugs;
     using Selvirio.Common;
     using Selvirio.Data;
     using DevExpress.XtraWizard;
@@ -24,8 +23,6 @@ namespace Selvirio.UI {
     using System.IO;
     using LabelCloud.Business.AppPlugs;
     using LabelCloud.Business.Messages;
-    using LabelCloud.Business.Framework.Models;
-    using LabelCloud.Business.Framework;
     using Microsoft.Practices.Unity;
 
     public class CreateSerialLabelWizardForm : SelvirioForm

@@ -13,7 +13,6 @@ using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Business.Metadata;
 using Selvirio.Common;
-using Furious.Core;
 
 namespace Selvirio.UI
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Furious.Authentication;
 using Furious.Common;
 using Furious.Data;
-using Furious.Core;
 using Selvirio.Business;
 
 namespace Selvirio.UI

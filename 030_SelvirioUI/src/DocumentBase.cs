@@ -1101,7 +1101,7 @@ namespace Selvirio.UI
                 findChildControl = true;
 
                 if (handler != null)
-                    handler(updateStatus, editModeValue, subControl, out findChildControl);
+                    handler(updateStatus, editModeValue, subControl, ref findChildControl);
 
                 if (findChildControl) 
                     EnumControls(updateStatus, editModeValue, subControl, handler);
@@ -1111,7 +1111,7 @@ namespace Selvirio.UI
         /// 控件枚举委托函数
         /// </summary>
         protected virtual void EnumControlOnStatusChange(UpdateStatus updateStatus,
-            bool editModeValue, Control childControl, out bool findChildControl)
+            bool editModeValue, Control childControl, ref bool findChildControl)
         {
             // The search panel area is skipped so its editors never get edit-mode ReadOnly
             // handling. Editors and grids are handled directly and their children are not

@@ -6,7 +6,6 @@ namespace Selvirio.UI
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using Furious.Core;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Data;

@@ -19,8 +19,6 @@ using DevExpress.XtraTab;
 using Furious.Authentication;
 using Furious.Common;
 using Furious.Data;
-using Furious.Data.Command;
-using Furious.Data.DbFactory;
 using Selvirio.Business;
 using Selvirio.Business.Metadata;
 

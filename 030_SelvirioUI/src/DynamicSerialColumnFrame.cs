@@ -1,11 +1,9 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Selvirio.Helper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Controls;
 using Selvirio.Common;
-using Selvirio.Aspect;
 using Furious.Data;
 using DevExpress.Utils;
 

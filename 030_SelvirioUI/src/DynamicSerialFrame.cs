@@ -10,12 +10,13 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;
 
-using Furious.Core;
 using Furious.Common;
 using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Common;
 using DevExpress.XtraEditors.Repository;
+using Global = Furious.Common.Global;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI {
     public class DynamicSerialFrame : FrameBase {

@@ -10,7 +10,6 @@ using Furious.Common;
 using Furious.Data;
 using Furious.Proxys;
 using System.Threading;
-using Furious.Controls;
 using log4net;
 using System.Windows.Forms;
 using System.Xml;

@@ -47,6 +47,11 @@ namespace Selvirio.UI
             get { return this.actionHandlers; }
         }
 
+        public IFormHelper CurrentHelper
+        {
+            get { return null; }
+        }
+
         public virtual bool OnCanUseAction(ActionInfo actionInfo)
         {
             return true;

@@ -18,7 +18,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using LabelCloud.Business.AuthenticationServices;
 
 namespace Selvirio.UI
 {

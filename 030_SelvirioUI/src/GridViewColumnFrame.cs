@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using System.Data.Common;
-using Furious.Core;
 using Furious.Data;
 
 namespace Selvirio.UI

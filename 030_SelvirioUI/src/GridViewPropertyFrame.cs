@@ -12,12 +12,12 @@ using DevExpress.XtraVerticalGrid.Events;
 using Furious;
 using Furious.Common;
 using Furious.Data;
-using Furious.Forms;
 
 using Selvirio.Business;
 using Selvirio.Business.Metadata;
 using DevExpress.XtraEditors;
 using Selvirio.Common;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI
 {

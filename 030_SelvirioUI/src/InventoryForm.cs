@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Furious.Common;
-using Furious.Core;
 using Furious.Data;
 using Selvirio.Business;
 using Furious.Design;
-using Selvirio.Model;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 

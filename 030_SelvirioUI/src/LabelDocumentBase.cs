@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Selvirio.Authentication;
 using Selvirio.Business;
 using Selvirio.Common;
-using Selvirio.UI.LabelWebService;
 using Selvirio.UI.Properties;
 using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
@@ -29,7 +28,6 @@ using LabelCloud.Business.LabelServices;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using LabelCloud.Business.DataServices;
-using Selvirio.UI.Utils.WorkFlow;
 #endregion
 
 namespace Selvirio.UI

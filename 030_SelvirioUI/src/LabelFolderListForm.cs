@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Selvirio.Business;
 using Selvirio.Common;
-using Selvirio.DataCollection;
 
 namespace Selvirio.UI
 {

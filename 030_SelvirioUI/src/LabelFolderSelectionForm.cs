@@ -9,7 +9,6 @@ using System.Data;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Selvirio.Tools;
 
 namespace Selvirio.UI
 {

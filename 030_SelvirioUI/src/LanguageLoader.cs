@@ -6,6 +6,7 @@ using System.Resources;
 using Furious.Common;
 using Selvirio.Business;
 using Selvirio.Common;
+using Global = Furious.Common.Global;
 
 namespace Selvirio.UI
 {
@@ -82,7 +83,7 @@ namespace Selvirio.UI
 			}
 		}
 
-		readonly IgnoreCaseDictionary<LoadResourceInfo> _loadResourcesCache = new IgnoreCaseDictionary<LoadResourceInfo>();
+		readonly Furious.Common.IgnoreCaseDictionary<LoadResourceInfo> _loadResourcesCache = new Furious.Common.IgnoreCaseDictionary<LoadResourceInfo>();
 
 		private IHelper _helper;
 		public IHelper CurrentHelper

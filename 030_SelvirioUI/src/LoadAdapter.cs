@@ -84,6 +84,7 @@ namespace Selvirio.UI
             get { return false; }
         }
 
+        public FuncationalGroupInfo GetExtendFunctionals(SelvirioAuthInfo authInfo, FunctionalInfo functionalInfo) { throw new NotSupportedException(); }
 
         #region ILoadAdapter Members
 
@@ -99,7 +100,7 @@ namespace Selvirio.UI
         /// <summary>
         /// 导出功能信息
         /// </summary>
-        public void ExportFunctionl(XmlDocument xmlDoc, XmlNode funcInfo)
+        public void ExportFunctionl(DataExchangeDocument xmlDoc, Guid functionalId, Guid ownerId)
         {
             throw new NotSupportedException();
         }
@@ -107,7 +108,7 @@ namespace Selvirio.UI
         /// <summary>
         /// 导入功能信息
         /// </summary>
-        public void ImportFunctionl(System.Data.DataRowView parentNodeInfo, SmartSource dsFunctionl, XmlDocument xmlDoc)
+        public void ImportFunctionl(System.Data.DataRowView parentNodeInfo, SmartSource dsFunctionl, DataExchangeDocument xmlDoc)
         {
             throw new NotSupportedException();
         }

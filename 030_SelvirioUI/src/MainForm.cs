@@ -273,6 +273,11 @@ namespace Selvirio.UI
 
             public IgnoreCaseDictionary<ActionHandler> ActionHandlers { get; private set; }
 
+            public IFormHelper CurrentHelper
+            {
+                get { return null; }
+            }
+
             public bool OnCanUseAction(ActionInfo actionInfo)
             {
                 return true;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Furious.Authentication;
 using Furious.Common;
-using Furious.Core;
 using Selvirio.Business;
 using log4net;
 using Microsoft.Scripting.Hosting;

@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using System.Drawing;
 using Selvirio.Common;
-using Selvirio.UI.Frames;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 

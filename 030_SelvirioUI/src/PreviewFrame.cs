@@ -6,13 +6,11 @@ using System.Collections.Generic;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Furious.Common;
-using Furious.Core;
 using Furious.Data;
 using Furious.Proxys;
 using Selvirio.Business.PrintService;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Design;
-using Furious.Core.SmartSchema;
 using log4net;
 
 using Stimulsoft.Report.Viewer;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Selvirio.UI.Forms;
 using Selvirio.UI.Utils;
 using Selvirio.Common;   
 using System.Data;

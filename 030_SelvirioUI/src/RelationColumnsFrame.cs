@@ -7,7 +7,6 @@ using Selvirio.Business;
 using DevExpress.XtraEditors.Controls;
 using Furious.Common;
 using Selvirio.UI.Properties;
-using Furious.UI;
 
 namespace Selvirio.UI
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DevExpress.Utils;
-using Furious.Core.UI;
 using Furious.Data;
 
 

@@ -1,11 +1,8 @@
 using System;
 using System.Data;
 using Selvirio.Business;
-using Furious.Core;
-using Furious.WindowsUI;
 using Furious.Data;
 using Furious;
-using Furious.Collections;
 using System.Windows.Forms;
 
 

@@ -3,25 +3,22 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Furious.Common;
 using Furious.Data;
-using Furious.Utilities;
-using Furious.UI;
 using Furious.Authentication;
 using System.Collections;
 using Furious;
 
 using Selvirio.UI.UtilsForm;
-using Selvirio.UI.Helpers;
 using Selvirio.Device;
 using Selvirio.Business;
 using Selvirio.Business.Metadata;
 using Selvirio.Business.Terminals;
-using Selvirio.Business.Models;
 using Selvirio.Business.PrintService;
 using Selvirio.Common;
 using System.Xml;
 using log4net;
 using System.Linq;
 using System.Text.RegularExpressions;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI
 {

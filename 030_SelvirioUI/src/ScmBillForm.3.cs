@@ -14,9 +14,7 @@ using Selvirio.Business.Terminals;
 using Selvirio.UI.UtilsForm;
 
 using Furious;
-using Furious.Collection;
 using Furious.Common;
-using Furious.Extensions;
 
 using Selvirio.UI.Properties;
 

@@ -7,10 +7,10 @@ using Furious.Common;
 using Selvirio.Business;
 using Selvirio.Business.Terminals;
 using Selvirio.Common;
-using Furious.MVP;
 using System.Drawing;
 using System.Collections.Generic;
 using Selvirio.UI.Properties;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI
 {

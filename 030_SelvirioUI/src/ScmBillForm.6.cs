@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Furious;
 using Furious.Common;
 using Furious.Data;
-using Selvirio.Business.Resources;
 using Selvirio.Business.Metadata;
 using Selvirio.Business;
 using Selvirio.Business.Terminals;

@@ -4,20 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Selvirio.Business;
-using Selvirio.Business.Checkers;
-using Selvirio.Business.Servicers;
 using Selvirio.Business.Terminals;
-using Selvirio.Business.Valuers;
 using Selvirio.Device;
-using Selvirio.Device.Barcode;
-using Selvirio.Device.Printers;
-using Selvirio.Device.Scales;
 using Selvirio.UI.Properties;
 using Selvirio.UI.UtilsForm;
 using Furious;
 using Furious.Common;
-using Furious.Core.Client;
-using Furious.Core.HttpEngine;
 
 namespace Selvirio.UI
 {

@@ -4,10 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Furious.Common;
-using Furious.Core;
-using Furious.Core.Framework;
-using Furious.Core.Security;
-using Furious.Core.UserResources;
 using Furious.Data;
 
 using Selvirio.Business;
@@ -15,6 +11,7 @@ using Selvirio.Business.Metadata;
 using Selvirio.Business.Terminals;
 using Selvirio.Common;
 using Selvirio.Device;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 using BillLink = Selvirio.Business.Terminals.BillLink;
 using Column = Selvirio.Business.Metadata.Column;
@@ -45,7 +42,7 @@ namespace Selvirio.UI
 
         private readonly ListViewFormatter summaryListViewFormatter = new ListViewFormatter();
         private readonly ListViewFormatter scanedListViewFormatter = new ListViewFormatter();
-        private readonly IgnoreCaseDictionary<ContainerBarcodeUiInfo> _containerPanels = new IgnoreCaseDictionary<ContainerBarcodeUiInfo>();
+        private readonly Furious.Common.IgnoreCaseDictionary<ContainerBarcodeUiInfo> _containerPanels = new Furious.Common.IgnoreCaseDictionary<ContainerBarcodeUiInfo>();
 
         private IErpAdapter erpAdapter;
 

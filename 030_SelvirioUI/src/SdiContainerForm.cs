@@ -15,7 +15,7 @@ namespace Selvirio.UI
     public class SdiContainerForm : SelvirioForm, IFrameContainer
     {
         private IContainer components = null;
-        private readonly IgnoreCaseDictionary<ActionHandler> actionHandlers = new IgnoreCaseDictionary<ActionHandler>();
+        private readonly Furious.Common.IgnoreCaseDictionary<ActionHandler> actionHandlers = new Furious.Common.IgnoreCaseDictionary<ActionHandler>();
         private readonly List<ActionInfoGroup> curActionGroups = new List<ActionInfoGroup>();
 
         public SdiContainerForm()
@@ -33,7 +33,7 @@ namespace Selvirio.UI
         }
 
         [Browsable(false)]
-        protected IgnoreCaseDictionary<ActionHandler> ActionHandlers
+        protected Furious.Common.IgnoreCaseDictionary<ActionHandler> ActionHandlers
         {
             get { return actionHandlers; }
         }

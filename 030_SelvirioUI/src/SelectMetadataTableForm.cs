@@ -6,6 +6,7 @@ using Furious.Common;
 using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Common;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI {
     /// <summary>

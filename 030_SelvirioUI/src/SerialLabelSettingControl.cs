@@ -17,8 +17,6 @@ using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.Data;
 using Selvirio.UI.Utils;
-using LabelCloud.Business.DataSources;
-using LabelCloud.Model;
 using Microsoft.Practices.Unity;
 using Selvirio.UI.Properties;
 using DevExpress.XtraTreeList;

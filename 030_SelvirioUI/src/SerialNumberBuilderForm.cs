@@ -8,12 +8,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Furious.Common;
 using Furious.Data;
-using Furious.Typing;
-using Furious.UI;
-using Furious.WinControl;
-using Selvirio.Business.ReportComponent;
 using Selvirio.Business.Metadata;
-using Selvirio.Business.ReportComponent.Unitils;
 using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
 

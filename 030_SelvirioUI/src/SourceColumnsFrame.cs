@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using Furious.Common;
-using Furious.Core;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using Selvirio.Business;

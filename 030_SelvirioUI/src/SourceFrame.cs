@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Furious.Core;
-using Furious.Core.FileCenter;
 
 namespace Selvirio.UI
 {

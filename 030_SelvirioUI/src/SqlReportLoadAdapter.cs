@@ -7,8 +7,6 @@ using Furious.Data;
 using Furious.Common;
 using System.Windows.Forms;
 using log4net;
-using DataExchanger;
-using ReportWizard.Exchange;
 using System.Reflection;
 using Selvirio.UI.ReportSystem;
 using System.Xml;

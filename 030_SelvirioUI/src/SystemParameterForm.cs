@@ -9,15 +9,12 @@ using System.Drawing;
 using Selvirio;
 using Furious;
 using Selvirio.Business;
-using Selvirio.UI.Adapter;
 using Selvirio.UI.Properties;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils;
 
-using Selvirio.SystemParameter;
-using Selvirio.Business.Compatible;
 
 namespace Selvirio.UI
 {

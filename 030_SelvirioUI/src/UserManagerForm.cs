@@ -4,18 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using Furious.Common;
-using Furious.Reader;
 using Furious.Authentication;
-using Furious.Authentication.Proxy;
-using Furious.Authentication.Util;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using Furious.DbCommand;
 using Furious.Data;
-using Furious.Core;
 using Selvirio.Common;
 using Selvirio.Business;
 using System.Collections.Generic;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI
 {

@@ -7,6 +7,7 @@ using DevExpress.XtraTabbedMdi;
 using Furious.Common;
 using Selvirio.Business;
 using Selvirio.Common;
+using Constants = Selvirio.Common.Constants;
 
 namespace Selvirio.UI
 {

@@ -44,7 +44,14 @@ namespace Selvirio.Device.Tests
             {
                 form.Show();
                 form.Activate();
-                System.Windows.Forms.Application.DoEvents();
+                // Without a window manager the focus arrives through the X server: wait for it, bounded.
+                var until = System.DateTime.Now.AddSeconds(10);
+                do
+                {
+                    form.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(20);
+                } while (portal.GetActiveForm() == null && System.DateTime.Now < until);
                 manual.SendBarcode("6901234567892");
             }
 

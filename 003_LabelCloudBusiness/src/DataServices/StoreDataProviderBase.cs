@@ -302,7 +302,7 @@ namespace LabelCloud.Business.DataServices
                        string.Format("成功作废{0}个标签",  blankoutCount),
                        new IgnoreCaseHashtable
                        {
-                        {"DomianNumberMain", domainNumberNow_ },
+                        {"DomainNumberMain", domainNumberNow_ },
                         {"DomainNumberClient",domainNumber },
                         {"User",userName},
                         {"FunctionPoint",funcKey},
@@ -319,7 +319,7 @@ namespace LabelCloud.Business.DataServices
                         string.Format("成功作废{0}个标签", blankoutCount),
                         new IgnoreCaseHashtable
                        {
-                        {"DomianNumberMain", domainNumberNow_ },
+                        {"DomainNumberMain", domainNumberNow_ },
                         {"DomainNumberClient",domainNumber },
                         {"User",userName},
                         {"FunctionPoint",funcKey},
@@ -331,9 +331,7 @@ namespace LabelCloud.Business.DataServices
 
             }
 
-            // Only written when rows were added. This payload uses the "DomainNumberMain" key,
-            // while the void entry above uses "DomianNumberMain", so readers of these logs must
-            // handle both spellings.
+            // Only written when rows were added.
             if (newRecordCount > 0)
             {
                 if (domainNumberNow_ == domainNumber)

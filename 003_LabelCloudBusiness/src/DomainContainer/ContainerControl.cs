@@ -5,14 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Selvirio.Authentication;
-using Selvirio.Authentication.Cache;
-using Selvirio.AutoTask;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.Data;
 using log4net;
 using LabelCloud.Business.AppPlugs;
-using LabelCloud.Business.Tasks;
 using Microsoft.Practices.Unity;
 using System.Xml;
 

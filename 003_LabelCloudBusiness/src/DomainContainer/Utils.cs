@@ -2,11 +2,8 @@ using System.Text;
 using System.Diagnostics;
 using Selvirio;
 using Microsoft.Practices.Unity;
-using Selvirio.AutoTask;
 using LabelCloud.Business.AppPlugs;
-using LabelCloud.Business.Tasks;
 using Selvirio.Common;
-using Selvirio.Reporting;
 
 namespace LabelCloud.Business.DomainContainer
 {

@@ -4,7 +4,6 @@ using log4net.Appender;
 using log4net.Core;
 using Selvirio.Common;
 using Selvirio.Authentication;
-using Selvirio.Web;
 
 namespace LabelCloud.Business.Logger
 {

@@ -16,6 +16,7 @@ using Furious.Common;
 
 using Selvirio.Business;
 using Selvirio.Common;
+using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI.ErpTerminal {
     /// <summary>

@@ -4,7 +4,6 @@ using Stimulsoft.Base;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Events;
 using Stimulsoft.Base.Drawing;
-using Stimulsoft.Report.Painters;
 using Stimulsoft.Base.Serializing;
 using Stimulsoft.Base.Localization;
 using System.ComponentModel;

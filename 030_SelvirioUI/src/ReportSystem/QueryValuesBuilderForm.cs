@@ -9,7 +9,6 @@ using Selvirio.Business.Metadata;
 using DevExpress.Utils;
 using Furious.Data;
 using DevExpress.XtraEditors.Repository;
-using Furious.Data.ActiveRecord;
 
 namespace Selvirio.UI.ReportSystem {
   /// <summary>

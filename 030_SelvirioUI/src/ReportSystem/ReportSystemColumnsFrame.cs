@@ -5,7 +5,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using Furious.Common;
-using Furious.Core;
 using Selvirio.Business;
 
 namespace Selvirio.UI.ReportSystem

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Furious.Common;
 using Selvirio.Business.Terminals;
 using Selvirio.Device;
-using PostSharp.Extensibility;
 using Selvirio.UI.UtilsForm;
 
 namespace Selvirio.UI.UtilsForm

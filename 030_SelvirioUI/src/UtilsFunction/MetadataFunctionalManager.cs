@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Furious.Data;
 using Selvirio.Business;
 using Furious.Common;
-using Furious.Core;
 
 namespace Selvirio.UI.UtilsFunction
 {

@@ -22,6 +22,7 @@ namespace DevExpress.XtraBars
     {
         public static readonly BarShortcut Empty = new BarShortcut(Keys.None);
         public BarShortcut(Keys key) { Key = key; }
+        public BarShortcut(Shortcut shortcut) : this((Keys)shortcut) { }
         public Keys Key { get; }
     }
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 using Selvirio.Common;
 using Selvirio.Data;
-using Selvirio.Data.Utils;
+using static Selvirio.Data.Utils;
 using LabelCloud.Business.DataServices;
 using log4net;
 using Microsoft.Practices.Unity;
