@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Reflection;
 
 namespace Furious.Common
@@ -14,7 +15,21 @@ namespace Furious.Common
         public static object GetComInstance(string progId)
         {
             // Returns null, without throwing, when the ProgID is not registered.
-            Type comType = Type.GetTypeFromProgID(progId);
+            Type comType;
+            try
+            {
+                comType = Type.GetTypeFromProgID(progId);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no COM registry.
+                comType = null;
+            }
+            if (null == comType && ConfigurationManager.AppSettings[progId] != null)
+            {
+                // The program's appSettings map the ProgID to a type: <add key="ProgID" value="Type, Assembly" />.
+                comType = Type.GetType(ConfigurationManager.AppSettings[progId], true);
+            }
             if (null == comType)
             {
                 throw new FuriousException("Invalid Com Type, ProgID is '{0}'!", progId);

@@ -1,0 +1,3 @@
+// log4net reads its settings from the program's configuration file (Selvirio.ErpService.exe.config);
+// ApplicationRun.Start's LogManager.GetCurrentLoggers() brings the repository up with them.
+[assembly: log4net.Config.XmlConfigurator]
