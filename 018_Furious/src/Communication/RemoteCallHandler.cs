@@ -11,6 +11,7 @@ namespace Furious.Communication
     {
         private readonly string serviceKey;
         private readonly IContainerAdapter adapter;
+        private readonly IRemoteInvoke remoteInvoke;
 
         public RemoteCallHandler(string serviceKey, IContainerAdapter adapter)
         {
@@ -18,11 +19,20 @@ namespace Furious.Communication
             this.adapter = adapter;
         }
 
+        /// <summary>
+        /// Sends the calls through the given invoker (a server reaching another server).
+        /// </summary>
+        public RemoteCallHandler(string serviceKey, IRemoteInvoke remoteInvoke)
+        {
+            this.serviceKey = serviceKey;
+            this.remoteInvoke = remoteInvoke;
+        }
+
         public int Order { get; set; }
 
         public IMethodReturn Invoke(IMethodInvocation input, GetNextHandlerDelegate getNext)
         {
-            IRemoteInvoke remoteInvoke = RemoteInvoke.Current ?? new RemoteInvoke(adapter.Resolve<IServicePortal>(), adapter);
+            IRemoteInvoke remoteInvoke = this.remoteInvoke ?? RemoteInvoke.Current ?? new RemoteInvoke(adapter.Resolve<IServicePortal>(), adapter);
             object[] arguments = new object[input.Arguments.Count];
             input.Arguments.CopyTo(arguments, 0);
             try

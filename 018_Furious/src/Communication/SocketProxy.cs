@@ -404,58 +404,61 @@ namespace Furious.Communication
 
         protected override bool OnStart()
         {
-            try
+            while (true)
             {
-                this.ConnectServer();
-                this.networkException = null;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                bool retry = false;
-                if (this.onConnectError != null)
+                try
                 {
-                    try
+                    this.ConnectServer();
+                    this.networkException = null;
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    bool retry = false;
+                    if (this.onConnectError != null)
                     {
-                        // A handler that throws is treated the same way as a failure to connect.
-                        this.onConnectError(ex, ref retry);
-                    }
-                    catch(Exception innerEx)
-                    {
-                        if (this.IsStarted)
+                        try
                         {
-                            this.networkException = innerEx;
-                            this.Stop();
-
-                            return false;
+                            // A handler that throws is treated the same way as a failure to connect.
+                            this.onConnectError(ex, ref retry);
                         }
-                        else
+                        catch(Exception innerEx)
                         {
-                            throw;
+                            if (this.IsStarted)
+                            {
+                                this.networkException = innerEx;
+                                this.Stop();
+
+                                return false;
+                            }
+                            else
+                            {
+                                throw;
+                            }
+                        }
+
+                        if (retry)
+                        {
+                            // Retries as long as the handler keeps asking for it.
+                            continue;
                         }
                     }
 
-                    if (retry)
+                    // Once started, a failure stops the proxy and is kept for waiting callers; before
+                    // the first start it propagates to Start.
+                    if (this.IsStarted)
                     {
-                        // Retries recursively as long as the handler keeps asking for it.
-                        return this.OnStart();
+                        this.networkException = ex;
+                        this.Stop();
+
+                        return false;
                     }
-                }
+                    else
+                    {
+                        throw;
+                    }
 
-                // Once started, a failure stops the proxy and is kept for waiting callers; before
-                // the first start it propagates to Start.
-                if (this.IsStarted)
-                {
-                    this.networkException = ex;
-                    this.Stop();
-
-                    return false;
                 }
-                else
-                {
-                    throw;
-                }
-
             }
         }
 
