@@ -10,6 +10,8 @@ using Furious.Common;
 using Furious.Data;
 using Selvirio.Business;
 using Selvirio.UI;
+using UpdateCollection = Selvirio.Data.UpdateCollection;
+using UpdateStatus = Selvirio.UI.UpdateStatus;
 
 namespace Selvirio.DevClient
 {
@@ -108,10 +110,10 @@ namespace Selvirio.DevClient
             base.OnUpdateEditorStatus(updateStatus, editModeValue, editor);
             if (editor == cbbFNumber)
             {
-                if (updateStatus == UpdateStatus.Default)
+                if (updateStatus == UpdateStatus.OnInitialization)
                 {
-                    // The ERP account list is loaded only when the FNumber editor is set to its
-                    // default state. The combo choices and the name lookup are filled from the
+                    // The ERP account list is loaded only when the FNumber editor is initialized.
+                    // The combo choices and the name lookup are filled from the
                     // same list, so they always hold the same ids.
                     IMiddleAdapter adapter = ProxyFactory.ResolveProxy<IMiddleAdapter>();
                     IList<ErpAccountInfo> accounts = adapter.GetAllErpAccountsInSystem();

@@ -7,7 +7,6 @@ namespace Selvirio.UI.Functionals
     using DevExpress.XtraTab;
     using DevExpress.XtraTreeList;
     using Furious.Data;
-    using Furious.Core;
     using Selvirio.K3ErpBusiness;
     using Selvirio.Business;
     #endregion

@@ -4,7 +4,6 @@ namespace Selvirio.UI.Functionals
     using System;
     using System.Windows.Forms;
     using DevExpress.Utils;
-    using Furious.Core;
     using Furious.Data;
     using Selvirio.K3ErpBusiness;
     using Selvirio.Business;

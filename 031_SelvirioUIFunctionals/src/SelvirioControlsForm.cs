@@ -1,12 +1,7 @@
 using System.Windows.Forms;
 using Furious;
 using Furious.Data;
-using Furious.Controls;
-using Furious.Controls.Forms;
 using Selvirio.Business;
-using Selvirio.UI.DataControls;
-using Furious.DataExchange;
-using Furious.Database.ORMap;
 using Selvirio.Common;
 using Selvirio.UI.AdvancedQuery;
 

@@ -2,9 +2,6 @@ using System.Windows.Forms;
 
 using Furious.Data;
 using Selvirio;
-using Furious.Core;
-using Selvirio.Services;
-using Furious.Core.UI.Data;
 
 namespace Selvirio.UI.Functionals
 {

@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using Furious.Core;
 using Furious.Data;
-using Furious.Collections;
-using Furious.Data.DataFilter;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
@@ -15,12 +12,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using Furious.Data.Providers.Oledb;
 using Selvirio.Business;
-using Selvirio.Business.Data;
 using Selvirio.UI;
-using Selvirio.UI.Functionals.Helper;
-using Selvirio.Business.Account;
 
 namespace Selvirio.UI.Functionals
 {
