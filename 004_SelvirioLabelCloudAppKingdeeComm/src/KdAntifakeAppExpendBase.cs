@@ -123,7 +123,7 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
         /// <returns></returns>
         public IgnoreCaseHashtable GetAntiFakePermission(string funcNum)
         {
-            return Constants.AntiFakeLabel_Permiession;
+            return Selvirio.Business.Constants.AntiFakeLabel_Permiession;
         }
 
         /// <summary>

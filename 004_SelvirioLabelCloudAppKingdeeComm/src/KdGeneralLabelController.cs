@@ -4,7 +4,6 @@ using Selvirio.Common;
 using Selvirio.UI.Utils;
 using LabelCloud.Business;
 using LabelCloud.Business.AppPlugs;
-using LabelCloud.Business.BarcodePrints;
 using LabelCloud.Business.DataServices;
 using LabelCloud.Business.LabelServices;
 using Microsoft.Practices.Unity;

@@ -327,7 +327,7 @@ namespace Selvirio.LabelCloudApp.K3CloudApp
             try
             {
                 var containerName = serverClient.GetServiceContainer(domainNumber, appInstanceKey, GetQueryServicesName(funcNumber));
-                Global.Instance.Container.Resolve<ProxyFactory>().Forward<IContainerControl>(containerName, "ContainerObj", null).StartService(appInstanceKey);
+                Global.Instance.Container.Resolve<ProxyFactory>().Forward<LabelCloud.Business.DomainContainer.IContainerControl>(containerName, "ContainerObj", null).StartService(appInstanceKey);
             }
             catch (SelvirioException ex)
             {

@@ -1,14 +1,8 @@
 using LabelCloud.Business.DataServices;
-using LabelCloud.Business.DataServices.Utils;
 using LabelCloud.Business.DomainContainer;
-using LabelCloud.Business.LabelDefiners.CodeAssemblys;
 using log4net;
 using Selvirio.Common;
-using Selvirio.Container.CrossAssembly;
-using Selvirio.Core.SecurityService.Models;
-using Selvirio.Core.Utils;
 using Selvirio.LabelCloudApp.KingdeeCommon;
-using Selvirio.Threading;
 using Microsoft.Practices.Unity;
 
 namespace Selvirio.LabelCloudApp.K3CloudApp

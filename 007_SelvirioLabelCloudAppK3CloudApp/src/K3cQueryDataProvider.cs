@@ -1,17 +1,12 @@
 using System;
-using System.CollectionExtensions;
 using System.Data;
 using System.Linq;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.DataServices;
-using LabelCloud.Business.DataServices.Utils;
 using LabelCloud.Business.DomainContainer;
 using log4net;
 using Selvirio.Common;
 using Selvirio.Communication;
-using Selvirio.Container.CrossAssembly;
-using Selvirio.Core.Logging;
-using Selvirio.Core.Utils;
 using Microsoft.Practices.Unity;
 
 namespace Selvirio.LabelCloudApp.K3CloudApp

@@ -8,7 +8,6 @@ using Selvirio.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Data;
-using LabelCloud.Model;
 using LabelCloud.Business.DomainContainer;
 using LabelCloud.Business.AppPlugs;
 using Selvirio.Communication;
@@ -133,7 +132,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
             }
             catch (SelvirioException) // 容器不存在时，安装一个
             {
-                Utils.InstallWindowServices();
+                LabelCloud.Business.DomainContainer.Utils.InstallWindowServices();
             }
 
             // The mark is read again after a possible install, then used both to install the
@@ -145,7 +144,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
                 "YonyouU8App_QueryService"
                 );
             var url = AppServicePortal.GetContainer(GlobalObject.GetDomainNumber(), serverMark2);
-            var proxy = Global.Instance.Container.Resolve<ProxyFactory>().Forward<IContainerControl>(url, "ContainerObj", GlobalObject.GetPassport().Properties);
+            var proxy = Global.Instance.Container.Resolve<ProxyFactory>().Forward<LabelCloud.Business.DomainContainer.IContainerControl>(url, "ContainerObj", GlobalObject.GetPassport().Properties);
             // Starts the service through the container proxy. An exception here is not caught, so
             // the dialog stays open without OK.
             proxy.StartService(AppInstanceInfo.GetString("FInstanceKey"));

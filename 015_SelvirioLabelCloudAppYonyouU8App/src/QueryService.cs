@@ -1,6 +1,5 @@
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.DomainContainer;
-using LabelCloud.Model;
 using Selvirio.Authentication;
 using Selvirio.Common;
 using Selvirio.Data;

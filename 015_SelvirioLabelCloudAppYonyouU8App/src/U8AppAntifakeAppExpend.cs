@@ -144,7 +144,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
 
 		public IgnoreCaseHashtable GetAntiFakePermission(string funcNum)
 		{
-			return Constants.AntiFakeLabel_Permiession;
+			return Selvirio.Business.Constants.AntiFakeLabel_Permiession;
 		}
 
 		public IgnoreCaseHashtable GetFunctionalSetting(string funcNum)
