@@ -26,7 +26,7 @@ namespace LabelCloud.WPFUI
 				helper.BeforeAction(actionInfoLink.ActionInfo, ref cancleExec);
 			}
 			if (!cancleExec && handler != null)
-				handler(actionInfoLink.Functional, new Selvirio.UI.ActionEventArgs(actionInfoLink.ActionInfo));
+				handler(actionInfoLink.Functional, new Selvirio.Common.ActionEventArgs(actionInfoLink.ActionInfo));
 			// AfterAction runs for every helper even when the action was cancelled.
 			foreach (var helper in actionInfoLink.Functional.CurrentHelpers)
 			{

@@ -7,10 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Xaml.Schema;
 using Selvirio.Common;
-using Selvirio.NaTconversion;
 using Selvirio.UI;
-using Selvirio.Util;
-using Selvirio.SystemToolset.Utilities.Extensions;
 using Microsoft.Practices.Unity;
 
 namespace LabelCloud.WPFUI

@@ -8,7 +8,6 @@ using System.Text;
 using Selvirio.Common;
 using System.Windows.Input;
 using Microsoft.Practices.Unity;
-using LabelCloud.Business.Program;
 using LabelCloud.Business.Authentication;
 
 namespace LabelCloud.WPFUI

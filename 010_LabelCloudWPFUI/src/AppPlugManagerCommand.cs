@@ -1,8 +1,6 @@
 using Selvirio.Business;
 using Selvirio.Common;
-using Selvirio.NaTconversion;
 using Selvirio.UI;
-using Selvirio.Util;
 using Microsoft.Practices.Unity;
 
 namespace LabelCloud.WPFUI

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Input;
 using Selvirio.Common;
-using Selvirio.Util;
-using Selvirio.SystemToolset.Utilities.Extensions;
 
 namespace LabelCloud.WPFUI
 {

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Selvirio.Business;
 using Selvirio.Common;
-using Selvirio.UI.Validation;
 using Microsoft.Practices.Unity;
 
 namespace LabelCloud.WPFUI

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Selvirio.Common;
 using Selvirio.UI;
-using Selvirio.UI.Validation;
 
 namespace LabelCloud.WPFUI
 {

@@ -1,7 +1,5 @@
 using Selvirio.Common;
-using Selvirio.NS;
 using Selvirio.UI;
-using Selvirio.Web;
 using System;
 using System.Windows;
 using System.Windows.Media.Animation;
@@ -23,7 +21,7 @@ namespace LabelCloud.WPFUI
 
         private ILog logger = LogManager.GetLogger(typeof(UserDetailControl));
 
-        public event Action<object, bool> OnClose;
+        public event System.Action<object, bool> OnClose;
 
         public RoleDetailControl(RoleInfo roleInfo, bool createMode)
         {

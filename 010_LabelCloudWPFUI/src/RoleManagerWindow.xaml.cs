@@ -115,7 +115,7 @@ namespace LabelCloud.WPFUI
                         // Results are handed back to the UI thread because DataSource is bound to
                         // lstRole.
                         this.Dispatcher.BeginInvoke(
-                            new Action<IList<IgnoreCaseHashtable>>(
+                            new System.Action<IList<IgnoreCaseHashtable>>(
                                 (IList<IgnoreCaseHashtable> roleList) =>
                                 {
                                     DataSource.Clear();

@@ -1,6 +1,4 @@
 using Selvirio.Common;
-using Selvirio.Common.Converter;
-using Selvirio.NS;
 using Selvirio.UI;
 using System;
 using System.Collections.Generic;

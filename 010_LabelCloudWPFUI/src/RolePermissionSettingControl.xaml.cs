@@ -21,7 +21,7 @@ namespace LabelCloud.WPFUI
         #endregion
 
         #region - Events -
-        public event Action<object, bool> OnClose;
+        public event System.Action<object, bool> OnClose;
         #endregion
 
         #region - Construct -

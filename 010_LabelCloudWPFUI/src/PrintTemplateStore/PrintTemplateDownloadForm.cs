@@ -1,7 +1,6 @@
 using System;
 using log4net;
 using Selvirio.Common;
-using Selvirio.UI.TemplateDesigner;
 
 namespace LabelCloud.WPFUI.PrintTemplateStore
 {

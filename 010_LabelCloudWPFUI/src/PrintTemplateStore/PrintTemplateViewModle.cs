@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LabelCloud.Business.AppPlugs;
 using Selvirio.Common;
 using Selvirio.UI;
-using Selvirio.UI.TemplateDesigner;
 using Microsoft.Practices.Unity;
 
 namespace LabelCloud.WPFUI.PrintTemplateStore

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Threading;
 using System.Windows;
 using Selvirio.Common;
-using Selvirio.UI.TemplateDesigner;
 using LabelCloud.Business.AppPlugs;
 using Microsoft.Practices.Unity;
 

@@ -38,6 +38,9 @@ namespace Selvirio.Application
             InitializeComponent();
             InitializeComponentProxy();
             OnInitializeHost?.Invoke(this);
+            // The add-ins the host's configs register (timers, notice decoders) start with the host.
+            if (Global.Instance.Container.IsRegistered<IServiceAddinManager>())
+                Global.Instance.Container.Resolve<IServiceAddinManager>().StartServers();
             isStarted = true;
         }
 
@@ -48,6 +51,8 @@ namespace Selvirio.Application
 
             try
             {
+                if (Global.Instance.Container.IsRegistered<IServiceAddinManager>())
+                    Global.Instance.Container.Resolve<IServiceAddinManager>().StopServices();
                 OnDisposeHost?.Invoke(this);
             }
             finally

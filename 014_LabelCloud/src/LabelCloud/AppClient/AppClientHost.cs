@@ -6,9 +6,6 @@ using Microsoft.Practices.Unity;
 using Selvirio.Business;
 using Selvirio.Data;
 using System.Windows;
-using LabelCloud.WPFUI.Logins;
-using LabelCloud.WPFUI.UserControls;
-using LabelCloud.WPFUI.Function;
 
 
 namespace LabelCloud.AppClient

@@ -343,7 +343,7 @@ namespace LabelCloud.AppClient
                 this.txtPassword.Password = string.Empty;
                 LtMessageBox.MessageInfo(Global.GetLangAtClient("Global_LoginForm_PasswordOutTime"));
             }catch (SelvirioException le) {
-                if (le.ErrorKey == Constants.ErrCode_AccountIsOnline)
+                if (le.ErrorKey == Selvirio.Business.Constants.ErrCode_AccountIsOnline)
                 {
                     if (!LtMessageBox.MessageQuestion(Global.GetLangAtClient("Global_LoginForm_AccountIsOnline")))
                         return;

@@ -7,9 +7,6 @@ using Selvirio.Common;
 using Selvirio.LabelCloudApp.iWorkerApp;
 using Selvirio.UI;
 using LabelCloud.WPFUI;
-using LabelCloud.WPFUI.UserControls;
-using LabelCloud.WPFUI.Logins;
-using LabelCloud.WPFUI.Function;
 
 namespace LabelCloud.AppClient
 {
