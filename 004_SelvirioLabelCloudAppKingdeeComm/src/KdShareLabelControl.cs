@@ -11,6 +11,9 @@ using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
 using System.Collections.Generic;
 using System.Drawing;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.LabelCloudApp.KingdeeCommon
 {

@@ -11,6 +11,10 @@ using Selvirio.Business;
 using Microsoft.Practices.Unity;
 using System.Data;
 using DevExpress.XtraGrid;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
+using IFormHelper = Selvirio.Common.IFormHelper;
 
 namespace Selvirio.LabelCloudApp.YonyouU8App
 {
@@ -127,7 +131,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
                 return;
             IChannelManager channelMgr = SelvirioControl.GlobalObject.Container.Resolve<IChannelManager>("ServerObj");
             //服务中得到该域下所有相关帮助对象。
-            List<string> helpers = channelMgr.GetFunctionalHelpers(TargetDomainNum, this.FuncNum + "_Share");
+            IList<string> helpers = channelMgr.GetFunctionalHelpers(TargetDomainNum, this.FuncNum + "_Share");
 
             //根据得到的帮助对象，用反射方法创建帮助类，并加入到当前帮助类集合中
             foreach (string str in helpers)

@@ -7,6 +7,8 @@ namespace Selvirio.Business
     {
         Chs = 1,
         Cht = 2,
-        En = 3
+        En = 3,
+        HR_CHS = Chs,
+        HR_ENG = En
     }
 }

@@ -13,6 +13,10 @@ using Selvirio.Data;
 using System.Drawing;
 using Selvirio.UI.Properties;
 using Microsoft.Practices.Unity;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
+using ActionHandler = Selvirio.Common.ActionHandler;
 
 #endregion
 

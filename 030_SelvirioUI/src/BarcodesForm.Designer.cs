@@ -13,6 +13,9 @@ using DevExpress.XtraLayout;
 using Selvirio.Common;
 using Selvirio.Business;
 using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -22,6 +22,7 @@ using Selvirio.Communication;
 using System.IO;
 using System.Drawing;
 using Selvirio.Data;
+using Constants = Selvirio.Business.Constants;
 
 namespace Selvirio.UI
 {

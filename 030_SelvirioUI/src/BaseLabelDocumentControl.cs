@@ -24,6 +24,11 @@ using LabelCloud.Business.DataServices;
 using Microsoft.Practices.Unity;
 using Stimulsoft.Report.Design;
 using GridHitInfo=DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionHandler = Selvirio.Common.ActionHandler;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
+using Constants = Selvirio.Business.Constants;
 
 namespace Selvirio.UI
 {

@@ -28,6 +28,7 @@ using Selvirio.UI.Utils;
 
 using Microsoft.Practices.Unity;
 using Selvirio.Communication;
+using IFormHelper = Selvirio.Common.IFormHelper;
 
 namespace Selvirio.UI
 {

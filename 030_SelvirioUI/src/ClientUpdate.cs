@@ -137,7 +137,7 @@ namespace Selvirio.UI
                     fs.Flush();
                     fs.Close();
                 }
-                actualCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(tempFile));
+                actualCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(tempFile));
 
                 actionCound++;
             } while (!fileHashcode.Equals(actualCode) && !string.IsNullOrEmpty(fileHashcode));
@@ -199,12 +199,12 @@ namespace Selvirio.UI
 
                         if (!string.Equals(cachedWriteTime, lastWriteTime) || !string.Equals(cachedLength, length))
                         {
-                            localCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(localFile)).Trim();
+                            localCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(localFile)).Trim();
                         }
                     }
                     else
                     {
-                        localCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(localFile)).Trim();
+                        localCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(localFile)).Trim();
                         filecodeCache[filePath] = new IgnoreCaseHashtable {
                             { "localCode",localCode},
                             {"fileDate",lastWriteTime },
@@ -302,7 +302,7 @@ namespace Selvirio.UI
                     }
                     if (File.Exists(localfile))
                     {
-                        var localCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(localfile));
+                        var localCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(localfile));
                         var fileHead = applog.GetFileHead(domainNumber, appInstanceKey, clientfile);
                         if (localCode.Equals(fileHead.GetString("hashCode")))
                         {
@@ -353,14 +353,14 @@ namespace Selvirio.UI
 
                     if (!string.Equals(cachedWriteTime, lastWriteTime) || !string.Equals(cachedLength, length))
                     {
-                        localCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(localFileName)).Trim();
+                        localCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(localFileName)).Trim();
                         logger.Debug(string.Format("{0}\t{1}\t{2}", filePath, filecodeCache[filePath]["localCode"], localCode));
                         filecodeCache[filePath]["localCode"] = localCode;
                     }
                 }
                 else
                 {
-                    localCode = Global.ByteArrayToHexString(AutoUpdate.GetFileSignCode(localFileName)).Trim();
+                    localCode = Global.ByteArrayToHexString(Selvirio.Business.AutoUpdate.GetFileSignCode(localFileName)).Trim();
                     filecodeCache[filePath] = new IgnoreCaseHashtable {
                             { "localCode",localCode},
                             {"fileDate",lastWriteTime },

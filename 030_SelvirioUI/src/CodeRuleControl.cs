@@ -10,6 +10,10 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using Selvirio.Data;
 using Selvirio.Common;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
+using ActionHandler = Selvirio.Common.ActionHandler;
 
 #endregion
 

@@ -16,6 +16,7 @@ using Selvirio.Communication;
 using Selvirio.UI.Properties;
 using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
+using IFormHelper = Selvirio.Common.IFormHelper;
 
 namespace Selvirio.UI
 {

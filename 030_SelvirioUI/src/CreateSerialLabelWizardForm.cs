@@ -24,6 +24,7 @@ namespace Selvirio.UI {
     using LabelCloud.Business.AppPlugs;
     using LabelCloud.Business.Messages;
     using Microsoft.Practices.Unity;
+    using Constants = Selvirio.Business.Constants;
 
     public class CreateSerialLabelWizardForm : SelvirioForm
     {

@@ -13,6 +13,7 @@ using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Business.Metadata;
 using Selvirio.Common;
+using ActionInfo = Selvirio.Business.ActionInfo;
 
 namespace Selvirio.UI
 {

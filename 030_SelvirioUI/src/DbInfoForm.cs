@@ -179,7 +179,7 @@ namespace Selvirio.UI
 
             // Every physical table and column record this form creates is stamped with this
             // version.
-            version = (Guid) DbSelvirio.ExecuteScalar(SqlResources.Metadata_SqlVersion);
+            version = (Guid) DbSelvirio.ExecuteScalar(Properties.SqlResources.Metadata_SqlVersion);
         }
 
         #endregion

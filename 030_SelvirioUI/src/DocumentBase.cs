@@ -190,7 +190,7 @@ namespace Selvirio.UI
                 // missing result is stored as Guid.Empty, so the query is not repeated.
                 if (!GlobalObject.ContainsKey("UserGuid"))
                 {
-                    var result = GlobalObject.ContainerAdapter
+                    var result = ContainerAdapter
                         .Resolve<IProxyFactory>()
                         .ResolveProxy<ISingleDbAccess>()
                         .ExecuteScalar(SqlResources.TemplateFrame_GetUserId,

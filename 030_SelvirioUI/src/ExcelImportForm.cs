@@ -508,13 +508,13 @@ namespace Selvirio.UI
                 {
                     try
                     {
-                        if (curCell.CellType == CellType.FORMULA)
+                        if (curCell.CellType == CellType.Formula)
                         {
                             // Formula cells are always read as numbers. If that read throws, the
                             // catch below falls back to the cell's text form.
                             impRow[j] = curCell.NumericCellValue;
                         }
-                        else if (curCell.CellType == CellType.NUMERIC)
+                        else if (curCell.CellType == CellType.Numeric)
                         {
                             if (DateUtil.IsCellDateFormatted(curCell))
                             {

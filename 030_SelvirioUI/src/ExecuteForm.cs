@@ -313,7 +313,7 @@ namespace Selvirio.UI
                 // box. CheckValidation uses this when the user declines to continue.
                 if ( ex.Message != string.Empty )
                 {
-                    this.LtMessageBox.MessageExclamation( ex.Message );
+                    LtMessageBox.MessageExclamation( ex.Message );
                 }
             }
         }

@@ -97,7 +97,7 @@ namespace Selvirio.UI
 
             // The selected row is copied into CurrFolderInfo before the dialog closes, so the Get
             // methods still answer after the grid is disposed.
-            CurrFolderInfo.CopyFrom(data.Row.ConvertRecord(), true);
+            CurrFolderInfo.CopyFrom(Global.ConvertRecord(data.Row), true);
             DialogResult = DialogResult.OK;
         }
 

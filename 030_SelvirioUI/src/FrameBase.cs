@@ -164,6 +164,11 @@ namespace Selvirio.UI
             get { return Furious.Common.Global.Instance; }
         }
 
+        /// <summary>
+        /// The record of the function whose container shows the frame (LabelCloud generation; MdiContainerControl sets it).
+        /// </summary>
+        public Selvirio.Common.IgnoreCaseHashtable FunctionalInfo { get; set; }
+
         protected Furious.IContainerAdapter ContainerAdapter
         {
             get { return GlobalObject.ContainerAdapter; }

@@ -135,7 +135,7 @@ namespace Selvirio.UI
             // The parent can only be chosen for a new row, added or still detached. Once a row
             // exists its owner is shown read-only, so saved functions cannot be moved to another
             // parent.
-            this.cbbOwnerID.Properties.ReadOnly = (this.Current.RowState != DataRowState.Added && this.Current.RowState != DataRowState.Detached);
+            this.cbbOwnerID.Properties.ReadOnly = (((DataRow)this.Current).RowState != DataRowState.Added && ((DataRow)this.Current).RowState != DataRowState.Detached);
             
             var source = (SmartSource)this.Properties["ErpSource"];
 

@@ -89,7 +89,7 @@ namespace Selvirio.UI
 
             // The parent level can be changed only while the row is new (Added or not yet in a
             // table); saved nodes keep their parent.
-            cbbOwnerID.Properties.ReadOnly = Current.RowState == DataRowState.Added || Current.RowState == DataRowState.Detached ? false : true;
+            cbbOwnerID.Properties.ReadOnly = ((DataRow)Current).RowState == DataRowState.Added || ((DataRow)Current).RowState == DataRowState.Detached ? false : true;
 
             SmartSource ss = (SmartSource)Properties["ErpSource"];
 

@@ -19,6 +19,10 @@ using Selvirio.Common;
 using Selvirio.UI.Properties;
 using Constants=Selvirio.Common.Constants;
 using Resources=Selvirio.UI.Properties.Resources;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
+using ActionHandler = Selvirio.Business.ActionHandler;
 
 namespace Selvirio.UI
 {
@@ -1384,7 +1388,7 @@ namespace Selvirio.UI
         return;
 
       // The version is read once and shared by every row added in this call.
-      object version = this.DbSelvirio.ExecuteScalar ( SqlResources.Metadata_SqlVersion );
+      object version = this.DbSelvirio.ExecuteScalar ( Properties.SqlResources.Metadata_SqlVersion );
       //查看是否已经存在相同权限key，跳过创建
       foreach (DataRowView entryRow in templateEntries.DefaultView)
       {

@@ -28,6 +28,10 @@ using LabelCloud.Business.LabelServices;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using LabelCloud.Business.DataServices;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionHandler = Selvirio.Common.ActionHandler;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 #endregion
 
 namespace Selvirio.UI

@@ -234,8 +234,8 @@ namespace Selvirio.UI
                         GlobalObject["Passport"] = passport;
                         // Registers a per-account database accessor named by the account number so
                         // later code can resolve it by that name.
-                        GlobalObject.UnityContainer.RegisterInstance<Furious.Data.ISingleDbAccess>(authInfo.ErpAccountNumber, new Furious.Proxys.SingleDbAccess(authInfo.ErpAccountNumber));
-                        GlobalObject.ContainerAdapter.Resolve<SessionOnlineTimer>().Start(sessionManager);
+                        Furious.Common.Global.Instance.UnityContainer.RegisterInstance<Furious.Data.ISingleDbAccess>(authInfo.ErpAccountNumber, new Furious.Proxys.SingleDbAccess(authInfo.ErpAccountNumber));
+                        ContainerAdapter.Resolve<SessionOnlineTimer>().Start(sessionManager);
                         // The user id and account are saved only after a successful login, and
                         // OnLoad restores them next time.
                         this.ConfigElement.SetAttribute("userid", authInfo.UserId);

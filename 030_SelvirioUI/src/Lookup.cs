@@ -3,6 +3,7 @@ using System.Data;
 using Furious;
 using Furious.Data;
 using Furious.Common;
+using SqlParser = Selvirio.Data.SqlParser;
 using Furious.Design;
 using System.Windows.Forms;
 using System.Drawing.Design;

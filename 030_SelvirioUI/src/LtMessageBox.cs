@@ -24,6 +24,28 @@ namespace Selvirio.UI
         }
 
         /// <summary>
+        /// Opens the online help page of a key ("Page#Anchor"), read relative to the help address the
+        /// server's IGlobalEnvironment gives.
+        /// </summary>
+        public static void OnlineHelp(string helpKey)
+        {
+            var globalEnv = Selvirio.Common.Global.Instance.Container.Resolve<Selvirio.Business.IGlobalEnvironment>("ServerObj");
+            string address = globalEnv.GetOnlineHelpAddress();
+            System.Diagnostics.Process.Start(string.IsNullOrEmpty(helpKey) ? address : new System.Uri(new System.Uri(address), helpKey).ToString());
+        }
+
+        /// <summary>
+        /// Shows a table of messages (LtMessageGridForm); true when the user confirms.
+        /// </summary>
+        public static bool MessageGrid(System.Data.DataTable messages, string message, bool showConfirm)
+        {
+            using (LtMessageGridForm form = new LtMessageGridForm(messages, message, showConfirm))
+            {
+                return form.ShowDialog() == DialogResult.OK;
+            }
+        }
+
+        /// <summary>
         /// 信息
         /// </summary>
         public static void MessageInfo(string message, params object[] arguments)

@@ -10,6 +10,14 @@ namespace Selvirio.UI
     {
         #region 属性
         /// <summary>
+        /// The client's global object (LabelCloud generation).
+        /// </summary>
+        protected Global GlobalObject
+        {
+            get { return Global.Instance; }
+        }
+
+        /// <summary>
         /// 拥有者界面
         /// </summary>
         public IFunctional Owner { get; set; }

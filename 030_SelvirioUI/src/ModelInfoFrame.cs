@@ -6,6 +6,8 @@ using Selvirio.Business;
 using Selvirio.Common;
 using Furious.Data;
 using Selvirio.UI.Properties;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 
 namespace Selvirio.UI

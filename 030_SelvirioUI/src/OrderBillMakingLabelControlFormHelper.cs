@@ -7,6 +7,9 @@ using LabelCloud.Business;
 using LabelCloud.Business.LabelServices;
 using Selvirio.UI.Utils;
 using DevExpress.XtraGrid.Views.Base;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionHandler = Selvirio.Common.ActionHandler;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {

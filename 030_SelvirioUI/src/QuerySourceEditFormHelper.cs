@@ -12,6 +12,8 @@ using DevExpress.XtraBars;
 using Selvirio.Business;
 using LabelCloud.Business.LabelServices;
 using Microsoft.Practices.Unity;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {

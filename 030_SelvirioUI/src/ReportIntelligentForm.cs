@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Furious.Common;
+using SqlParser = Selvirio.Data.SqlParser;
+using SqlField = Selvirio.Data.SqlField;
 using Furious.Data;
 using System.Data;
 using System.Windows.Forms;

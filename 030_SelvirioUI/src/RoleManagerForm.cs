@@ -7,6 +7,9 @@ using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Common;
 using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -230,6 +230,9 @@ namespace Selvirio.UI
             BarcodePortal.Sound(BarcodeBeepLevel.Error);
         }
 
+#if SCMBILL_FORM7_LAYOUT
+        // ScmBillForm.Designer.cs holds the fuller copy of Dispose and InitializeComponent (it also creates
+        // the three list views and the components container); this repeat is not built.
         /// <summary>
         /// 释放
         /// </summary>
@@ -442,6 +445,7 @@ namespace Selvirio.UI
             this.ResumeLayout(false);
 
         }
+#endif
 
         /// <summary>
         /// 判断是否为需提交且未配置组合列的分组明细列

@@ -15,7 +15,6 @@ using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
 using BillLink = Selvirio.Business.Terminals.BillLink;
 using Column = Selvirio.Business.Metadata.Column;
-using Table = Selvirio.Business.Metadata.Table;
 
 using Point = System.Drawing.Point;
 

@@ -9,6 +9,10 @@ using Selvirio.Business;
 using Selvirio.Common;
 using System.ComponentModel;
 using Furious.Common;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
+using ActionHandler = Selvirio.Business.ActionHandler;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -7,6 +7,8 @@ using Furious.Common;
 using Furious.Data;
 using Furious.Proxys;
 using Selvirio.Business;
+using Selvirio.UI.Utils;
+using Microsoft.Practices.Unity;
 using log4net;
 using ILog = log4net.ILog;
 
@@ -22,19 +24,48 @@ namespace Selvirio.UI
         private XmlElement configElement;
         private ILog logger;
 
-        protected Global GlobalObject
+        protected Selvirio.Common.Global GlobalObject
         {
             get
             {
-                return Global.Instance;
+                return Selvirio.Common.Global.Instance;
             }
         }
+
+        /// <summary>
+        /// The record of the function that opened the form (LabelCloud generation; set by its opener).
+        /// </summary>
+        public Selvirio.Common.IgnoreCaseHashtable FunctionalInfo { get; set; }
+
+        /// <summary>
+        /// The app instance that FunctionalInfo belongs to, as MdiChildControl.AppInstanceInfo finds it.
+        /// </summary>
+        public Selvirio.Common.IgnoreCaseHashtable AppInstanceInfo
+        {
+            get
+            {
+                if (this.appInstanceInfo != null)
+                {
+                    return this.appInstanceInfo;
+                }
+                if (this.FunctionalInfo == null)
+                {
+                    return null;
+                }
+                var appStore = this.GlobalObject.Container.Resolve<LabelCloud.Business.AppPlugs.IAppStore>("ServerObj");
+                this.appInstanceInfo = appStore.GetAppDetailByFunctional(this.GlobalObject.GetDomainNumber(),
+                    this.FunctionalInfo.GetString("FNumber"));
+                return this.appInstanceInfo;
+            }
+        }
+
+        private Selvirio.Common.IgnoreCaseHashtable appInstanceInfo;
 
         protected IContainerAdapter ContainerAdapter
         {
             get
             {
-                return this.GlobalObject.ContainerAdapter;
+                return Global.Instance.ContainerAdapter;
             }
         }
 
@@ -164,6 +195,25 @@ namespace Selvirio.UI
                 return this.logger;
             }
         }
+        /// <summary>
+        /// Runs an action of the form and shows its failure (LabelCloud generation; as SelvirioControl.Execute).
+        /// </summary>
+        protected void Execute(Action func)
+        {
+            try
+            {
+                func();
+            }
+            catch (Exception exception)
+            {
+                if (!(exception is Selvirio.Common.SelvirioException))
+                {
+                    this.Logger.Error(exception);
+                }
+                LtMessageBox.MessageError(exception.Message);
+            }
+        }
+
         public SelvirioForm()
         {
             this.InitializeComponent();

@@ -20,6 +20,9 @@ using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
 using Selvirio.UI.Properties;
 using DevExpress.XtraTreeList;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {
@@ -114,7 +117,7 @@ namespace Selvirio.UI
                 // The publish time is stamped only after the file has been saved on the server.
                 // AcceptChanges keeps this stamp from being left as a pending edit, and after it
                 // the publish action is disabled until the next save.
-                dsMaster.CurrentRowView["FPublishTime"] = this.SelvirioControl.GlobalObject.GetCurrentTime();
+                dsMaster.CurrentRowView["FPublishTime"] = SelvirioControl.GlobalObject.GetCurrentTime();
                 this.dsMaster.CurrentTable.AcceptChanges();
                 LtMessageBox.MessageInfo(Global.GetLangAtClient("Global_SerialLabelSetting_PublishOk"));
                 ReBuildActions();
@@ -210,7 +213,7 @@ namespace Selvirio.UI
             try
             {
                 string instanceKey = AppInstanceInfo.GetString("FInstanceKey");
-                var serverObj = this.SelvirioControl.GlobalObject.Container.Resolve<IChannelManager>("ServerObj");
+                var serverObj = SelvirioControl.GlobalObject.Container.Resolve<IChannelManager>("ServerObj");
                 var domainNumber = CurrPassport.Properties.GetString("DomainNumber");
                 // The function is removed on the server before the local row is deleted. If the
                 // server call throws, the row and its tree node stay in place.
@@ -234,7 +237,7 @@ namespace Selvirio.UI
                 // The modifier and the time are set before EndEdit so they are committed with the
                 // row. FLastModifyTime is also what re-enables publishing.
                 dsMaster.CurrentRowView["FLastModifier"] = CurrPassport.Properties.GetString("UserName");
-                dsMaster.CurrentRowView["FLastModifyTime"] = this.SelvirioControl.GlobalObject.GetCurrentTime();
+                dsMaster.CurrentRowView["FLastModifyTime"] = SelvirioControl.GlobalObject.GetCurrentTime();
 
                 dsMaster.CurrentRowView.EndEdit();
                 //验证并使数据能更改

@@ -97,7 +97,7 @@ namespace Selvirio.UI
             // Closing is refused while changes are pending. The user must save or undo first.
             if (EditMode)
             {
-                Furious.WinControl.LtMessageBox.MessageInfo(Properties.Resources.BarcodeSource_Info_CanNotClose);
+                LtMessageBox.MessageInfo(Properties.Resources.BarcodeSource_Info_CanNotClose);
                 e.Cancel = true;
             }
         }
@@ -428,7 +428,7 @@ namespace Selvirio.UI
             // shared frame from switching rows in the middle of an edit.
             if (EditMode)
             {
-                Furious.WinControl.LtMessageBox.MessageInfo(Properties.Resources.BarcodeSource_NavTree_CanNotChangeNode);
+                LtMessageBox.MessageInfo(Properties.Resources.BarcodeSource_NavTree_CanNotChangeNode);
                 e.CanFocus = false;
                 return;
             }
@@ -439,7 +439,7 @@ namespace Selvirio.UI
             // node can be edited.
             if ((Guid)serialRowView["FLinkSourceID"] == Guid.Empty)
             {
-                Furious.WinControl.LtMessageBox.MessageInfo(Properties.Resources.SerialNumberBuilderForm_PhysicalSourceInvalid);
+                LtMessageBox.MessageInfo(Properties.Resources.SerialNumberBuilderForm_PhysicalSourceInvalid);
                 e.CanFocus = false;
             }
         }

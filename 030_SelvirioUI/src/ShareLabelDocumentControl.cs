@@ -20,6 +20,9 @@ using Selvirio.Common;
 using Selvirio.UI.Properties;
 using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -19,6 +19,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -382,7 +382,7 @@ namespace Selvirio.UI
             // New modules get a fresh GUID key on the client. The version value is read from the
             // database.
             drv["FRowID"] = Guid.NewGuid();
-            drv["FVersionID"] = this.DbSelvirio.ExecuteScalar(SqlResources.Metadata_SqlVersion);
+            drv["FVersionID"] = this.DbSelvirio.ExecuteScalar(Properties.SqlResources.Metadata_SqlVersion);
 
             // The caption and key start empty and are filled into the node on Save.
             TreeListNode node = this.treeList1.AppendNode(new object[] { string.Empty, string.Empty, drv }, -1);
@@ -406,7 +406,7 @@ namespace Selvirio.UI
             // The parent is the selected module's FRowID, which matches how BuildChildNodes
             // filters children.
             drv["FParentID"] = ((DataRowView)CurrentTreeNode["FObject"])["FRowID"];
-            drv["FVersionID"] = this.DbSelvirio.ExecuteScalar(SqlResources.Metadata_SqlVersion);
+            drv["FVersionID"] = this.DbSelvirio.ExecuteScalar(Properties.SqlResources.Metadata_SqlVersion);
 
 
             TreeListNode node = this.treeList1.AppendNode(new object[] { string.Empty, string.Empty, drv }, this.CurrentTreeNode);

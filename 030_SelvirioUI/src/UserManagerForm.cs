@@ -12,6 +12,7 @@ using Selvirio.Common;
 using Selvirio.Business;
 using System.Collections.Generic;
 using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 namespace Selvirio.UI
 {

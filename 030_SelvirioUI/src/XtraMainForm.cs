@@ -8,6 +8,10 @@ using Furious.Common;
 using Selvirio.Business;
 using Selvirio.Common;
 using Constants = Selvirio.Common.Constants;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
+using IFunctional = Selvirio.Business.IFunctional;
+using FunctionalInfo = Selvirio.Business.FunctionalInfo;
 
 namespace Selvirio.UI
 {

@@ -38,6 +38,15 @@ namespace Selvirio.Common
 
 
         /// <summary>
+        /// The value of a key as text; a missing key or a null value reads as null.
+        /// </summary>
+        public string GetString(string key)
+        {
+            object value = key != null && TryGetValue(key, out T item) ? (object)item : null;
+            return value == null ? null : Convert.ToString(value);
+        }
+
+        /// <summary>
         /// Overwrites existing keys by default.
         /// </summary>
         public void CopyFrom(IgnoreCaseDictionary<T> source)

@@ -53,12 +53,6 @@ namespace Selvirio.Common
             return ConvertValue<T>(this[key]);
         }
 
-        public string GetString(string key)
-        {
-            object value = this[key];
-            return value == null ? null : Convert.ToString(value);
-        }
-
         /// <summary>
         /// 按 "a.b.c" 的路径逐级读取嵌套的表
         /// </summary>

@@ -122,7 +122,7 @@ namespace Furious.Data
 
         private readonly DataRow row;
 
-        private readonly IgnoreCaseDictionary<object> record;
+        private readonly Selvirio.Common.IgnoreCaseDictionary<object> record;
 
         private readonly bool succeed;
 
@@ -141,7 +141,7 @@ namespace Furious.Data
             get { return row; }
         }
 
-        public IgnoreCaseDictionary<object> Record
+        public Selvirio.Common.IgnoreCaseDictionary<object> Record
         {
             get { return record; }
         }
@@ -155,7 +155,7 @@ namespace Furious.Data
         /// Succeed is copied at construction, so a handler cannot pass a result back through the
         /// ref parameter, and later changes to the caller's variable are not seen.
         /// </summary>
-        public LookupEventArges(ref  bool succeed, SmartSource source, LookupColumn column, DataRow row, IgnoreCaseDictionary<object> record)
+        public LookupEventArges(ref  bool succeed, SmartSource source, LookupColumn column, DataRow row, Selvirio.Common.IgnoreCaseDictionary<object> record)
         {
             this.source = source;
             this.succeed = succeed;

@@ -24,5 +24,19 @@ namespace Furious.Data
         String,
 
         Binary,
+
+        Decimal,
+
+        Currency,
+
+        Percent,
+
+        Char,
+
+        Date,
+
+        Bool = Boolean,
+
+        Integer = Int,
     }
 }

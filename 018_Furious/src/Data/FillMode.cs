@@ -7,6 +7,20 @@ namespace Furious.Data
     {
         Snapshot,
 
-        Full
+        Full,
+
+        ByParentSource,
+
+        Current,
+
+        Exec,
+
+        Manual,
+
+        Primary,
+
+        All = Full,
+
+        Default = Snapshot
     }
 }

@@ -34,7 +34,7 @@ namespace Furious.Data
         FillMode fill;
         bool isCancelChanging;
         string tableCaption;
-        int limitLoadRecords=2000;
+        long limitLoadRecords=2000;
 
         #region Public Properties
         [Browsable(false)]
@@ -111,8 +111,8 @@ namespace Furious.Data
             get { return updateOwnerControls; }
         }
 
-        [DefaultValue(2000)]
-        public int LimitLoadRecords
+        [DefaultValue(2000L)]
+        public long LimitLoadRecords
         {
             get { return limitLoadRecords; }
             set { limitLoadRecords = value; }
@@ -1010,6 +1010,19 @@ namespace Furious.Data
             return base.GetItemProperties(listAccessors);
 
 
+        }
+
+        /// <summary>
+        /// Designer-style initialisation: BindingSource implements ISupportInitialize explicitly.
+        /// </summary>
+        public void BeginInit()
+        {
+            ((ISupportInitialize)this).BeginInit();
+        }
+
+        public void EndInit()
+        {
+            ((ISupportInitialize)this).EndInit();
         }
         #endregion Override Methods
 

@@ -10,6 +10,8 @@ namespace Selvirio.Business.CodeRule
         /// </summary>
         Constant = 0xa000001,
         Sequence = 0xa000003,
-        Variable = 0xa000002
+        Variable = 0xa000002,
+        ConstValue = Constant,
+        AutoNumber = Sequence
     }
 }

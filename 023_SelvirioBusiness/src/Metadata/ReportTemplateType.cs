@@ -8,6 +8,8 @@ namespace Selvirio.Business.Metadata
     public enum ReportTemplateType:int
     {
         PublicTemplate = 0,
-        PrivateTemplate = 1
+        PrivateTemplate = 1,
+        Barcode = 2,
+        StiDotmatrixReport = 3
     }
 }

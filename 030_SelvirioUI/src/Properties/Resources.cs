@@ -7,2254 +7,2259 @@ namespace Selvirio.UI.Properties
     /// the plainest value each name implies ({n} marks the values callers format in); images are
     /// blank placeholders.
     /// </summary>
-    internal static class Resources
+    public static class Resources
     {
-        internal static Bitmap Accept
+        public static Bitmap Accept
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string BarcodeBuilderLoadAdapter_EditorActionFChsName
+        public static string BarcodeBuilderLoadAdapter_EditorActionFChsName
         {
             get { return "Editor action fchs name"; }
         }
 
-        internal static string BarcodeBuilderLoadAdapter_EditorActionFChtName
+        public static string BarcodeBuilderLoadAdapter_EditorActionFChtName
         {
             get { return "Editor action fcht name"; }
         }
 
-        internal static string BarcodeBuilderLoadAdapter_EditorActionFEnName
+        public static string BarcodeBuilderLoadAdapter_EditorActionFEnName
         {
             get { return "Editor action fen name"; }
         }
 
-        internal static string BarcodeDocument_AcceptChangesHasError
+        public static string BarcodeDocument_AcceptChangesHasError
         {
             get { return "Accept changes has error"; }
         }
 
-        internal static string BarcodeDocument_AppendBarcode
+        public static string BarcodeDocument_AppendBarcode
         {
             get { return "Append barcode"; }
         }
 
-        internal static string BarcodeDocument_PropertiesModifyGroup
+        public static string BarcodeDocument_PropertiesModifyGroup
         {
             get { return "Properties modify group"; }
         }
 
-        internal static string BarcodeDocument_RuleSelectCaption
+        public static string BarcodeDocument_RuleSelectCaption
         {
             get { return "Rule select caption {0}"; }
         }
 
-        internal static string BarcodeDocument_SetRuleMapping
+        public static string BarcodeDocument_SetRuleMapping
         {
             get { return "Set rule mapping"; }
         }
 
-        internal static string BarcodeDocument_Status1
+        public static string BarcodeDocument_Status1
         {
             get { return "Status1"; }
         }
 
-        internal static string BarcodeDocument_Status2
+        public static string BarcodeDocument_Status2
         {
             get { return "Status2"; }
         }
 
-        internal static string BarcodeDocument_UnBindingCommonTemplateFields
+        public static string BarcodeDocument_UnBindingCommonTemplateFields
         {
             get { return "Un binding common template fields"; }
         }
 
-        internal static string BarcodeReportMappingForm_AllType
+        public static string BarcodeReportMappingForm_AllType
         {
             get { return "All type"; }
         }
 
-        internal static string BarcodeReportMappingForm_BtnAccept
+        public static string BarcodeReportMappingForm_BtnAccept
         {
             get { return "Btn accept"; }
         }
 
-        internal static string BarcodeReportMappingForm_BtnCancel
+        public static string BarcodeReportMappingForm_BtnCancel
         {
             get { return "Btn cancel"; }
         }
 
-        internal static string BarcodeReportMappingForm_CanNotSave_NoRecord
+        public static string BarcodeReportMappingForm_CanNotSave_NoRecord
         {
             get { return "No record"; }
         }
 
-        internal static string BarcodeReportMappingForm_SmartMapping
+        public static string BarcodeReportMappingForm_SmartMapping
         {
             get { return "Smart mapping"; }
         }
 
-        internal static string BarcodeSourceForm_GroupMgr_DeleteGroup
+        public static string BarcodeSourceForm_GroupMgr_DeleteGroup
         {
             get { return "Delete group"; }
         }
 
-        internal static string BarcodeSourceFrom_GroupPropertyesCaption
+        public static string BarcodeSourceFrom_GroupPropertyesCaption
         {
             get { return "Group propertyes caption"; }
         }
 
-        internal static string BarcodeSource_Info_CanNotClose
+        public static string BarcodeSource_Info_CanNotClose
         {
             get { return "Can not close"; }
         }
 
-        internal static string BarcodeSource_Info_QueryEmpty
+        public static string BarcodeSource_Info_QueryEmpty
         {
             get { return "Query empty"; }
         }
 
-        internal static string BarcodeSource_Info_SourceError
+        public static string BarcodeSource_Info_SourceError
         {
             get { return "Source error"; }
         }
 
-        internal static string BarcodeSource_Info_StoreEmpty
+        public static string BarcodeSource_Info_StoreEmpty
         {
             get { return "Store empty"; }
         }
 
-        internal static string BarcodeSource_NavTree_CanNotChangeNode
+        public static string BarcodeSource_NavTree_CanNotChangeNode
         {
             get { return "Can not change node"; }
         }
 
-        internal static string BarcodeSource_NavTree_QueryColumns
+        public static string BarcodeSource_NavTree_QueryColumns
         {
             get { return "Query columns"; }
         }
 
-        internal static string BarcodeSource_NavTree_StoreSetting
+        public static string BarcodeSource_NavTree_StoreSetting
         {
             get { return "Store setting"; }
         }
 
-        internal static string BarcodeSource_SettingFormCaption
+        public static string BarcodeSource_SettingFormCaption
         {
             get { return "Setting form caption {0}"; }
         }
 
-        internal static string CleanColumnForm_CleanFaild
+        public static string CleanColumnForm_CleanFaild
         {
             get { return "Clean faild"; }
         }
 
-        internal static string CleanColumnForm_CleanSucceed
+        public static string CleanColumnForm_CleanSucceed
         {
             get { return "Clean succeed"; }
         }
 
-        internal static string CleanColumnForm_InstancesInvalid
+        public static string CleanColumnForm_InstancesInvalid
         {
             get { return "Instances invalid"; }
         }
 
-        internal static string CleanColumnForm_Melnomex7SystemInstances
+        public static string CleanColumnForm_Melnomex7SystemInstances
         {
             get { return "Melnomex7 system instances"; }
         }
 
-        internal static string CommReportCleanForm_NoColumnMappingEntrys
+        public static string CommReportCleanForm_NoColumnMappingEntrys
         {
             get { return "No column mapping entrys"; }
         }
 
-        internal static string CommReportCleanForm_NoFolderReports
+        public static string CommReportCleanForm_NoFolderReports
         {
             get { return "No folder reports"; }
         }
 
-        internal static string CommReportCleanForm_NoFunctionalMapping
+        public static string CommReportCleanForm_NoFunctionalMapping
         {
             get { return "No functional mapping"; }
         }
 
-        internal static string CommReportCleanForm_NoLengthReports
+        public static string CommReportCleanForm_NoLengthReports
         {
             get { return "No length reports"; }
         }
 
-        internal static string CommReportCleanForm_NoMappingEntrys
+        public static string CommReportCleanForm_NoMappingEntrys
         {
             get { return "No mapping entrys"; }
         }
 
-        internal static string CommReportCleanForm_NoSchemaEntrys
+        public static string CommReportCleanForm_NoSchemaEntrys
         {
             get { return "No schema entrys"; }
         }
 
-        internal static string CommReportCleanForm_NoSchemaMapping
+        public static string CommReportCleanForm_NoSchemaMapping
         {
             get { return "No schema mapping"; }
         }
 
-        internal static string CommReportCleanForm_NoSchemaMappingEntrys
+        public static string CommReportCleanForm_NoSchemaMappingEntrys
         {
             get { return "No schema mapping entrys"; }
         }
 
-        internal static string CommReportForm_Boolean
+        public static string CommReportForm_Boolean
         {
             get { return "Boolean"; }
         }
 
-        internal static string CommReportForm_CleanInvalidDate
+        public static string CommReportForm_CleanInvalidDate
         {
             get { return "Clean invalid date"; }
         }
 
-        internal static string CommReportForm_ReportTemplateDesigner
+        public static string CommReportForm_ReportTemplateDesigner
         {
             get { return "Report template designer"; }
         }
 
-        internal static string CommReportForm_TemplateToString
+        public static string CommReportForm_TemplateToString
         {
             get { return "Template to string"; }
         }
 
-        internal static string CommReportForm_TypeBoolean
+        public static string CommReportForm_TypeBoolean
         {
             get { return "Type boolean"; }
         }
 
-        internal static string CommReportForm_TypeDateTime
+        public static string CommReportForm_TypeDateTime
         {
             get { return "Type date time"; }
         }
 
-        internal static string CommReportForm_TypeDouble
+        public static string CommReportForm_TypeDouble
         {
             get { return "Type double"; }
         }
 
-        internal static string CommReportForm_TypeGuid
+        public static string CommReportForm_TypeGuid
         {
             get { return "Type guid"; }
         }
 
-        internal static string CommReportForm_TypeInt64
+        public static string CommReportForm_TypeInt64
         {
             get { return "Type int64"; }
         }
 
-        internal static string CommReportForm_TypeOther
+        public static string CommReportForm_TypeOther
         {
             get { return "Type other"; }
         }
 
-        internal static string CommReportForm_TypeString
+        public static string CommReportForm_TypeString
         {
             get { return "Type string"; }
         }
 
-        internal static Bitmap Common_Able
+        public static Bitmap Common_Able
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Account
+        public static Bitmap Common_Account
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string Common_Append
+        public static string Common_Append
         {
             get { return "Append"; }
         }
 
-        internal static Bitmap Common_Close
+        public static Bitmap Common_Close
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Disable
+        public static Bitmap Common_Disable
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_DocAppend
+        public static Bitmap Common_DocAppend
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_DocDelete
+        public static Bitmap Common_DocDelete
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_DocModify
+        public static Bitmap Common_DocModify
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_First
+        public static Bitmap Common_First
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Functional
+        public static Bitmap Common_Functional
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_FunctionalNode
+        public static Bitmap Common_FunctionalNode
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_FunctionalTree
+        public static Bitmap Common_FunctionalTree
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Last
+        public static Bitmap Common_Last
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string Common_Left
+        public static string Common_Left
         {
             get { return "Left"; }
         }
 
-        internal static Bitmap Common_Next
+        public static Bitmap Common_Next
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Plugin
+        public static Bitmap Common_Plugin
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Previous
+        public static Bitmap Common_Previous
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string Common_Remove
+        public static string Common_Remove
         {
             get { return "Remove"; }
         }
 
-        internal static string Common_Right
+        public static string Common_Right
         {
             get { return "Right"; }
         }
 
-        internal static Bitmap Common_Save
+        public static Bitmap Common_Save
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Common_Undo
+        public static Bitmap Common_Undo
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Component_SmartSource_Icon
+        public static Bitmap Component_SmartSource_Icon
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string DbInfoForm_AddField
+        public static string DbInfoForm_AddField
         {
             get { return "Add field"; }
         }
 
-        internal static string DbInfoForm_AddTable
+        public static string DbInfoForm_AddTable
         {
             get { return "Add table"; }
         }
 
-        internal static string DbInfoForm_CreateSchame
+        public static string DbInfoForm_CreateSchame
         {
             get { return "Create schame"; }
         }
 
-        internal static string DbInfoForm_DeleteField
+        public static string DbInfoForm_DeleteField
         {
             get { return "Delete field"; }
         }
 
-        internal static string DbInfoForm_DeleteFieldFailedBecauseRelation
+        public static string DbInfoForm_DeleteFieldFailedBecauseRelation
         {
             get { return "Delete field failed because relation"; }
         }
 
-        internal static string DbInfoForm_DeleteFieldFailedBecauseUsed
+        public static string DbInfoForm_DeleteFieldFailedBecauseUsed
         {
             get { return "Delete field failed because used"; }
         }
 
-        internal static string DbInfoForm_DeleteFieldQuestion
+        public static string DbInfoForm_DeleteFieldQuestion
         {
             get { return "Delete field question"; }
         }
 
-        internal static string DbInfoForm_DeleteTable
+        public static string DbInfoForm_DeleteTable
         {
             get { return "Delete table"; }
         }
 
-        internal static string DbInfoForm_DeleteTableFailed
+        public static string DbInfoForm_DeleteTableFailed
         {
             get { return "Delete table failed"; }
         }
 
-        internal static string DbInfoForm_DeleteTableQuestion
+        public static string DbInfoForm_DeleteTableQuestion
         {
             get { return "Delete table question"; }
         }
 
-        internal static string DbInfoForm_NoName
+        public static string DbInfoForm_NoName
         {
             get { return "No name"; }
         }
 
-        internal static string DocumentBase_Append
+        public static string DocumentBase_Append
         {
             get { return "Append"; }
         }
 
-        internal static Bitmap DocumentBase_Card
+        public static Bitmap DocumentBase_Card
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string DocumentBase_Close
+        public static string DocumentBase_Close
         {
             get { return "Close"; }
         }
 
-        internal static string DocumentBase_Delete
+        public static string DocumentBase_Delete
         {
             get { return "Delete"; }
         }
 
-        internal static string DocumentBase_Disable
+        public static string DocumentBase_Disable
         {
             get { return "Disable"; }
         }
 
-        internal static string DocumentBase_Enable
+        public static string DocumentBase_Enable
         {
             get { return "Enable"; }
         }
 
-        internal static string DocumentBase_First
+        public static string DocumentBase_First
         {
             get { return "First"; }
         }
 
-        internal static Bitmap DocumentBase_Grid
+        public static Bitmap DocumentBase_Grid
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string DocumentBase_Last
+        public static string DocumentBase_Last
         {
             get { return "Last"; }
         }
 
-        internal static string DocumentBase_Modify
+        public static string DocumentBase_Modify
         {
             get { return "Modify"; }
         }
 
-        internal static string DocumentBase_Next
+        public static string DocumentBase_Next
         {
             get { return "Next"; }
         }
 
-        internal static string DocumentBase_OnDeleteMessage
+        public static string DocumentBase_OnDeleteMessage
         {
             get { return "On delete message"; }
         }
 
-        internal static string DocumentBase_Previous
+        public static string DocumentBase_Previous
         {
             get { return "Previous"; }
         }
 
-        internal static string DocumentBase_Print
+        public static string DocumentBase_Print
         {
             get { return "Print"; }
         }
 
-        internal static string DocumentBase_Save
+        public static string DocumentBase_Save
         {
             get { return "Save"; }
         }
 
-        internal static string DocumentBase_Undo
+        public static string DocumentBase_Undo
         {
             get { return "Undo"; }
         }
 
-        internal static string DocumentBase_UndoMessage
+        public static string DocumentBase_UndoMessage
         {
             get { return "Undo message"; }
         }
 
-        internal static string DynamicBuilderForm_ChildSourceView
+        public static string DynamicBuilderForm_ChildSourceView
         {
             get { return "Child source view"; }
         }
 
-        internal static string DynamicBuilderForm_CloseLayout
+        public static string DynamicBuilderForm_CloseLayout
         {
             get { return "Close layout"; }
         }
 
-        internal static string DynamicBuilderForm_ConfigSmartSource
+        public static string DynamicBuilderForm_ConfigSmartSource
         {
             get { return "Config smart source"; }
         }
 
-        internal static string DynamicBuilderForm_GridConfig
+        public static string DynamicBuilderForm_GridConfig
         {
             get { return "Grid config"; }
         }
 
-        internal static string DynamicBuilderForm_InfoConfig
+        public static string DynamicBuilderForm_InfoConfig
         {
             get { return "Info config"; }
         }
 
-        internal static string DynamicBuilderForm_MasterSourceView
+        public static string DynamicBuilderForm_MasterSourceView
         {
             get { return "Master source view"; }
         }
 
-        internal static string DynamicBuilderForm_MoveDown
+        public static string DynamicBuilderForm_MoveDown
         {
             get { return "Move down"; }
         }
 
-        internal static string DynamicBuilderForm_MoveUp
+        public static string DynamicBuilderForm_MoveUp
         {
             get { return "Move up"; }
         }
 
-        internal static string DynamicBuilderForm_RemoveColumn
+        public static string DynamicBuilderForm_RemoveColumn
         {
             get { return "Remove column"; }
         }
 
-        internal static string DynamicBuilderForm_ShowLayout
+        public static string DynamicBuilderForm_ShowLayout
         {
             get { return "Show layout"; }
         }
 
-        internal static string ErpBillLoadAdapter_GetExtendFunctionals_Blue
+        public static string ErpBillLoadAdapter_GetExtendFunctionals_Blue
         {
             get { return "Blue {0}"; }
         }
 
-        internal static string ErpBillLoadAdapter_GetExtendFunctionals_Check
+        public static string ErpBillLoadAdapter_GetExtendFunctionals_Check
         {
             get { return "Check {0}"; }
         }
 
-        internal static string ErpBillLoadAdapter_GetExtendFunctionals_Red
+        public static string ErpBillLoadAdapter_GetExtendFunctionals_Red
         {
             get { return "Red {0}"; }
         }
 
-        internal static string ExecuteForm_ContinueQuestion
+        public static string ExecuteForm_ContinueQuestion
         {
             get { return "Continue question"; }
         }
 
-        internal static string ExecuteForm_ConvertWarning
+        public static string ExecuteForm_ConvertWarning
         {
             get { return "Convert warning"; }
         }
 
-        internal static string ExecuteForm_DataFieldNameInvalid
+        public static string ExecuteForm_DataFieldNameInvalid
         {
             get { return "Data field name invalid"; }
         }
 
-        internal static string ExecuteForm_DataTableNameInvalid
+        public static string ExecuteForm_DataTableNameInvalid
         {
             get { return "Data table name invalid"; }
         }
 
-        internal static string ExecuteForm_DataTablehaventAnyFields
+        public static string ExecuteForm_DataTablehaventAnyFields
         {
             get { return "Data tablehavent any fields"; }
         }
 
-        internal static string ExecuteForm_ErrorNumber
+        public static string ExecuteForm_ErrorNumber
         {
             get { return "Error number"; }
         }
 
-        internal static string ExecuteForm_ExistDataTableAndNoDrop
+        public static string ExecuteForm_ExistDataTableAndNoDrop
         {
             get { return "Exist data table and no drop"; }
         }
 
-        internal static string ExecuteForm_ExistDataTableAndWillDrop
+        public static string ExecuteForm_ExistDataTableAndWillDrop
         {
             get { return "Exist data table and will drop"; }
         }
 
-        internal static string ExecuteForm_FieldTypeFloatLengthMustBigerThanZero
+        public static string ExecuteForm_FieldTypeFloatLengthMustBigerThanZero
         {
             get { return "Field type float length must biger than zero"; }
         }
 
-        internal static string ExecuteForm_FieldTypeFloatWillOverFlowValue
+        public static string ExecuteForm_FieldTypeFloatWillOverFlowValue
         {
             get { return "Field type float will over flow value"; }
         }
 
-        internal static string ExecuteForm_FieldTypeStringLengthMustBigerThanZero
+        public static string ExecuteForm_FieldTypeStringLengthMustBigerThanZero
         {
             get { return "Field type string length must biger than zero"; }
         }
 
-        internal static string ExecuteForm_FieldTypeStringWillCutValue
+        public static string ExecuteForm_FieldTypeStringWillCutValue
         {
             get { return "Field type string will cut value"; }
         }
 
-        internal static string ExecuteForm_FoundError
+        public static string ExecuteForm_FoundError
         {
             get { return "Found error"; }
         }
 
-        internal static string ExecuteForm_InitializeFailed
+        public static string ExecuteForm_InitializeFailed
         {
             get { return "Initialize failed"; }
         }
 
-        internal static string ExecuteForm_InitializeSchemaError
+        public static string ExecuteForm_InitializeSchemaError
         {
             get { return "Initialize schema error"; }
         }
 
-        internal static string ExecuteForm_InstanceInvalid
+        public static string ExecuteForm_InstanceInvalid
         {
             get { return "Instance invalid"; }
         }
 
-        internal static string ExecuteForm_Melnomex7SystemInstance
+        public static string ExecuteForm_Melnomex7SystemInstance
         {
             get { return "Melnomex7 system instance"; }
         }
 
-        internal static string ExecuteForm_Succeed
+        public static string ExecuteForm_Succeed
         {
             get { return "Succeed"; }
         }
 
-        internal static string ExecuteForm_WillCreateNewAndBakOld
+        public static string ExecuteForm_WillCreateNewAndBakOld
         {
             get { return "Will create new and bak old"; }
         }
 
-        internal static string FunctionalTreeForm_DataExchange_Error1
+        public static string FunctionalTreeForm_DataExchange_Error1
         {
             get { return "Error1"; }
         }
 
-        internal static string FunctionalTreeForm_DataExchange_Error2
+        public static string FunctionalTreeForm_DataExchange_Error2
         {
             get { return "Error2"; }
         }
 
-        internal static Bitmap FunctionalTree_AddGroup
+        public static Bitmap FunctionalTree_AddGroup
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string FunctionalTree_AllExport
+        public static string FunctionalTree_AllExport
         {
             get { return "All export"; }
         }
 
-        internal static string FunctionalTree_AllImport
+        public static string FunctionalTree_AllImport
         {
             get { return "All import"; }
         }
 
-        internal static string FunctionalTree_AppendAction
+        public static string FunctionalTree_AppendAction
         {
             get { return "Append action"; }
         }
 
-        internal static string FunctionalTree_AppendFunctional
+        public static string FunctionalTree_AppendFunctional
         {
             get { return "Append functional"; }
         }
 
-        internal static string FunctionalTree_AppendGroup
+        public static string FunctionalTree_AppendGroup
         {
             get { return "Append group"; }
         }
 
-        internal static string FunctionalTree_CannotChangeNode
+        public static string FunctionalTree_CannotChangeNode
         {
             get { return "Cannot change node"; }
         }
 
-        internal static string FunctionalTree_DeleteAction
+        public static string FunctionalTree_DeleteAction
         {
             get { return "Delete action"; }
         }
 
-        internal static string FunctionalTree_DeleteActionConfirm
+        public static string FunctionalTree_DeleteActionConfirm
         {
             get { return "Delete action confirm"; }
         }
 
-        internal static string FunctionalTree_DeleteFunc
+        public static string FunctionalTree_DeleteFunc
         {
             get { return "Delete func"; }
         }
 
-        internal static string FunctionalTree_DeleteFuncationalGroup
+        public static string FunctionalTree_DeleteFuncationalGroup
         {
             get { return "Delete funcational group"; }
         }
 
-        internal static string FunctionalTree_DeleteFunctionalConfirm1
+        public static string FunctionalTree_DeleteFunctionalConfirm1
         {
             get { return "Delete functional confirm1"; }
         }
 
-        internal static string FunctionalTree_DeleteGroup
+        public static string FunctionalTree_DeleteGroup
         {
             get { return "Delete group"; }
         }
 
-        internal static string FunctionalTree_Down
+        public static string FunctionalTree_Down
         {
             get { return "Down"; }
         }
 
-        internal static string FunctionalTree_Export
+        public static string FunctionalTree_Export
         {
             get { return "Export"; }
         }
 
-        internal static string FunctionalTree_ExportSchema
+        public static string FunctionalTree_ExportSchema
         {
             get { return "Export schema"; }
         }
 
-        internal static string FunctionalTree_Import
+        public static string FunctionalTree_Import
         {
             get { return "Import"; }
         }
 
-        internal static string FunctionalTree_Up
+        public static string FunctionalTree_Up
         {
             get { return "Up"; }
         }
 
-        internal static string ImageSourceForm_AllImageFormat
+        public static string ImageSourceForm_AllImageFormat
         {
             get { return "All image format"; }
         }
 
-        internal static Bitmap Img_B_001
+        public static Bitmap Img_B_001
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_002
+        public static Bitmap Img_B_002
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_003
+        public static Bitmap Img_B_003
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_004
+        public static Bitmap Img_B_004
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_005
+        public static Bitmap Img_B_005
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_006
+        public static Bitmap Img_B_006
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_007
+        public static Bitmap Img_B_007
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_008
+        public static Bitmap Img_B_008
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_009
+        public static Bitmap Img_B_009
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_010
+        public static Bitmap Img_B_010
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_011
+        public static Bitmap Img_B_011
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_012
+        public static Bitmap Img_B_012
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_013
+        public static Bitmap Img_B_013
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_014
+        public static Bitmap Img_B_014
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_016
+        public static Bitmap Img_B_016
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_017
+        public static Bitmap Img_B_017
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_018
+        public static Bitmap Img_B_018
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_020
+        public static Bitmap Img_B_020
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_021
+        public static Bitmap Img_B_021
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_022
+        public static Bitmap Img_B_022
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_023
+        public static Bitmap Img_B_023
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_025
+        public static Bitmap Img_B_025
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_026
+        public static Bitmap Img_B_026
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_027
+        public static Bitmap Img_B_027
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_028
+        public static Bitmap Img_B_028
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_032
+        public static Bitmap Img_B_032
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_033
+        public static Bitmap Img_B_033
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_038
+        public static Bitmap Img_B_038
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_039
+        public static Bitmap Img_B_039
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_041
+        public static Bitmap Img_B_041
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_042
+        public static Bitmap Img_B_042
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_043
+        public static Bitmap Img_B_043
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_044
+        public static Bitmap Img_B_044
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_045
+        public static Bitmap Img_B_045
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_051
+        public static Bitmap Img_B_051
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_052
+        public static Bitmap Img_B_052
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_B_053
+        public static Bitmap Img_B_053
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_M_001G
+        public static Bitmap Img_M_001G
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_001
+        public static Bitmap Img_S_001
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_002
+        public static Bitmap Img_S_002
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_003
+        public static Bitmap Img_S_003
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_004
+        public static Bitmap Img_S_004
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_005
+        public static Bitmap Img_S_005
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_006
+        public static Bitmap Img_S_006
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_007
+        public static Bitmap Img_S_007
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_008
+        public static Bitmap Img_S_008
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Img_S_009
+        public static Bitmap Img_S_009
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap ImportXls
+        public static Bitmap Img_S_022
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string LoadAdapter_TypeNameEmpty
+        public static Bitmap ImportXls
+        {
+            get { return new Bitmap(1, 1); }
+        }
+
+        public static string LoadAdapter_TypeNameEmpty
         {
             get { return "Type name empty"; }
         }
 
-        internal static string Loading
+        public static string Loading
         {
             get { return "Loading"; }
         }
 
-        internal static string LogicalCleanForm_NoExistMetaDataColumn
+        public static string LogicalCleanForm_NoExistMetaDataColumn
         {
             get { return "No exist meta data column"; }
         }
 
-        internal static string LogicalCleanForm_NoExistMetaDataTable
+        public static string LogicalCleanForm_NoExistMetaDataTable
         {
             get { return "No exist meta data table"; }
         }
 
-        internal static string LogicalCleanForm_NoExistRelationColumn
+        public static string LogicalCleanForm_NoExistRelationColumn
         {
             get { return "No exist relation column"; }
         }
 
-        internal static string LogicalCleanForm_SurplusColumn
+        public static string LogicalCleanForm_SurplusColumn
         {
             get { return "Surplus column"; }
         }
 
-        internal static string LogicalCleanForm_SurplusColumnRelation
+        public static string LogicalCleanForm_SurplusColumnRelation
         {
             get { return "Surplus column relation"; }
         }
 
-        internal static string LogicalCleanForm_SurplusTable
+        public static string LogicalCleanForm_SurplusTable
         {
             get { return "Surplus table"; }
         }
 
-        internal static string LogicalCleanForm_SurplusTableRelation
+        public static string LogicalCleanForm_SurplusTableRelation
         {
             get { return "Surplus table relation"; }
         }
 
-        internal static string LogicalColumnsFrame_RemoveError1
+        public static string LogicalColumnsFrame_RemoveError1
         {
             get { return "Remove error1"; }
         }
 
-        internal static string LogicalColumnsFrame_RemoveError2
+        public static string LogicalColumnsFrame_RemoveError2
         {
             get { return "Remove error2"; }
         }
 
-        internal static Bitmap LogicalManagerForm_AddChild
+        public static Bitmap LogicalManagerForm_AddChild
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap LogicalManagerForm_RemoveChild
+        public static Bitmap LogicalManagerForm_RemoveChild
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string LogicalTableForm_AppendCatalog
+        public static string LogicalTableForm_AppendCatalog
         {
             get { return "Append catalog"; }
         }
 
-        internal static string LogicalTableForm_AppendTable
+        public static string LogicalTableForm_AppendTable
         {
             get { return "Append table"; }
         }
 
-        internal static string LogicalTableForm_CannotChangeNode
+        public static string LogicalTableForm_CannotChangeNode
         {
             get { return "Cannot change node"; }
         }
 
-        internal static string LogicalTableForm_CleanLogicalFailed
+        public static string LogicalTableForm_CleanLogicalFailed
         {
             get { return "Clean logical failed"; }
         }
 
-        internal static string LogicalTableForm_CleanLogicalMessage
+        public static string LogicalTableForm_CleanLogicalMessage
         {
             get { return "Clean logical message"; }
         }
 
-        internal static string LogicalTableForm_CleanSource
+        public static string LogicalTableForm_CleanSource
         {
             get { return "Clean source"; }
         }
 
-        internal static string LogicalTableForm_CopyLogicalFailed
+        public static string LogicalTableForm_CopyLogicalFailed
         {
             get { return "Copy logical failed"; }
         }
 
-        internal static string LogicalTableForm_CopyLogicalMessage
+        public static string LogicalTableForm_CopyLogicalMessage
         {
             get { return "Copy logical message"; }
         }
 
-        internal static string LogicalTableForm_CopyLogicalQuestion
+        public static string LogicalTableForm_CopyLogicalQuestion
         {
             get { return "Copy logical question"; }
         }
 
-        internal static string LogicalTableForm_CopyLogicalSucceed
+        public static string LogicalTableForm_CopyLogicalSucceed
         {
             get { return "Copy logical succeed"; }
         }
 
-        internal static string LogicalTableForm_CopySource
+        public static string LogicalTableForm_CopySource
         {
             get { return "Copy source"; }
         }
 
-        internal static string LogicalTableForm_String1
+        public static string LogicalTableForm_String1
         {
             get { return "String1"; }
         }
 
-        internal static string LogicalTableForm_String2
+        public static string LogicalTableForm_String2
         {
             get { return "String2"; }
         }
 
-        internal static string LogicalTableForm_String3
+        public static string LogicalTableForm_String3
         {
             get { return "String3"; }
         }
 
-        internal static string LogicalTableForm_String4
+        public static string LogicalTableForm_String4
         {
             get { return "String4"; }
         }
 
-        internal static string LogicalTableForm_String5
+        public static string LogicalTableForm_String5
         {
             get { return "String5"; }
         }
 
-        internal static string LogicalTableForm_String6
+        public static string LogicalTableForm_String6
         {
             get { return "String6"; }
         }
 
-        internal static string LogicalTableForm_String7
+        public static string LogicalTableForm_String7
         {
             get { return "String7"; }
         }
 
-        internal static string LoginForm_AccountIsEmpty
+        public static string LoginForm_AccountIsEmpty
         {
             get { return "Account is empty"; }
         }
 
-        internal static string LoginForm_LoginError
+        public static string LoginForm_LoginError
         {
             get { return "Login error"; }
         }
 
-        internal static string LoginForm_UserNameIsEmpty
+        public static string LoginForm_UserNameIsEmpty
         {
             get { return "User name is empty"; }
         }
 
-        internal static string Lookup_CanNotEmpty
+        public static string Lookup_CanNotEmpty
         {
             get { return "Can not empty"; }
         }
 
-        internal static string Lookup_MustFound
+        public static string Lookup_MustFound
         {
             get { return "Must found"; }
         }
 
-        internal static string MainForm_InitializeFunctions_Exit
+        public static string MainForm_InitializeFunctions_Exit
         {
             get { return "Exit"; }
         }
 
-        internal static string MainForm_LableAccount
+        public static string MainForm_LableAccount
         {
             get { return "Lable account {0}"; }
         }
 
-        internal static string MainForm_LableUser
+        public static string MainForm_LableUser
         {
             get { return "Lable user {0}"; }
         }
 
-        internal static string MainForm_LoadAdapter_CanNotFindAdapter
+        public static string MainForm_LoadAdapter_CanNotFindAdapter
         {
             get { return "Can not find adapter"; }
         }
 
-        internal static string MainForm_TreeListAfterSelect_IsExit
+        public static string MainForm_TreeListAfterSelect_IsExit
         {
             get { return "Is exit"; }
         }
 
-        internal static Bitmap OnlineUser
+        public static Bitmap OnlineUser
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string QRCode
+        public static string QRCode
         {
             get { return "Qrcode"; }
         }
 
-        internal static string RelationColumnsFrame_JoinKeys_InnerJoin
+        public static string RelationColumnsFrame_JoinKeys_InnerJoin
         {
             get { return "Inner join"; }
         }
 
-        internal static string RelationColumnsFrame_JoinKeys_LeftJoin
+        public static string RelationColumnsFrame_JoinKeys_LeftJoin
         {
             get { return "Left join"; }
         }
 
-        internal static string RelationColumnsFrame_JoinKeys_RightJoin
+        public static string RelationColumnsFrame_JoinKeys_RightJoin
         {
             get { return "Right join"; }
         }
 
-        internal static string ReportBuilderForm_AddField
+        public static string ReportBuilderForm_AddField
         {
             get { return "Add field"; }
         }
 
-        internal static string ReportBuilderForm_AddParam
+        public static string ReportBuilderForm_AddParam
         {
             get { return "Add param"; }
         }
 
-        internal static string ReportBuilderForm_AutoaAnalysis
+        public static string ReportBuilderForm_AutoaAnalysis
         {
             get { return "Autoa analysis"; }
         }
 
-        internal static string ReportBuilderForm_DeleteReportFieldMessage
+        public static string ReportBuilderForm_DeleteReportFieldMessage
         {
             get { return "Delete report field message"; }
         }
 
-        internal static string ReportBuilderForm_DeleteReportParamMessage
+        public static string ReportBuilderForm_DeleteReportParamMessage
         {
             get { return "Delete report param message"; }
         }
 
-        internal static string ReportBuilderForm_RemoveField
+        public static string ReportBuilderForm_RemoveField
         {
             get { return "Remove field"; }
         }
 
-        internal static string ReportBuilderForm_RemoveParam
+        public static string ReportBuilderForm_RemoveParam
         {
             get { return "Remove param"; }
         }
 
-        internal static string ReportBuilderForm_ReportColumn
+        public static string ReportBuilderForm_ReportColumn
         {
             get { return "Report column"; }
         }
 
-        internal static string ReportBuilderForm_ReportParam
+        public static string ReportBuilderForm_ReportParam
         {
             get { return "Report param"; }
         }
 
-        internal static string ReportIntelligentForm_CreateField
+        public static string ReportIntelligentForm_CreateField
         {
             get { return "Create field {0}"; }
         }
 
-        internal static string ReportIntelligentForm_CreateParam
+        public static string ReportIntelligentForm_CreateParam
         {
             get { return "Create param {0}"; }
         }
 
-        internal static string ReportIntelligentForm_DeleteField
+        public static string ReportIntelligentForm_DeleteField
         {
             get { return "Delete field {0}"; }
         }
 
-        internal static string ReportIntelligentForm_DeleteParam
+        public static string ReportIntelligentForm_DeleteParam
         {
             get { return "Delete param {0}"; }
         }
 
-        internal static string ReportIntelligentForm_NoName
+        public static string ReportIntelligentForm_NoName
         {
             get { return "No name"; }
         }
 
-        internal static string Report_CHS
+        public static string Report_CHS
         {
             get { return "Chs"; }
         }
 
-        internal static string Report_CHT
+        public static string Report_CHT
         {
             get { return "Cht"; }
         }
 
-        internal static string RoleManagerForm_Disable
+        public static string RoleManagerForm_Disable
         {
             get { return "Disable"; }
         }
 
-        internal static string RoleManagerForm_Enable
+        public static string RoleManagerForm_Enable
         {
             get { return "Enable"; }
         }
 
-        internal static string ScmBillForm_AppendSourceBillDetails_NotTotalKey
+        public static string ScmBillForm_AppendSourceBillDetails_NotTotalKey
         {
             get { return "Not total key {0} {1}"; }
         }
 
-        internal static string ScmBillForm_CreateContainerPanel_Capacity
+        public static string ScmBillForm_CreateContainerPanel_Capacity
         {
             get { return "Capacity"; }
         }
 
-        internal static string ScmBillForm_DispatchBarcode_BcNotInSource
+        public static string ScmBillForm_DispatchBarcode_BcNotInSource
         {
             get { return "Bc not in source"; }
         }
 
-        internal static string ScmBillForm_DispatchBarcode_ErrFirst
+        public static string ScmBillForm_DispatchBarcode_ErrFirst
         {
             get { return "Err first"; }
         }
 
-        internal static string ScmBillForm_DispatchBarcode_NotNull
+        public static string ScmBillForm_DispatchBarcode_NotNull
         {
             get { return "Not null"; }
         }
 
-        internal static string ScmBillForm_DispatchBarcode_NotSupport
+        public static string ScmBillForm_DispatchBarcode_NotSupport
         {
             get { return "Not support"; }
         }
 
-        internal static string ScmBillForm_DispatchBarcode_NullInfo
+        public static string ScmBillForm_DispatchBarcode_NullInfo
         {
             get { return "Null info"; }
         }
 
-        internal static string ScmBillForm_GetFirstTrigger_Error
+        public static string ScmBillForm_GetFirstTrigger_Error
         {
             get { return "Error"; }
         }
 
-        internal static string ScmBillForm_InitBarcodeRecordDefaultValue_Err1
+        public static string ScmBillForm_InitBarcodeRecordDefaultValue_Err1
         {
             get { return "Err1"; }
         }
 
-        internal static string ScmBillForm_InitBarcodeRecordDefaultValue_Err2
+        public static string ScmBillForm_InitBarcodeRecordDefaultValue_Err2
         {
             get { return "Err2"; }
         }
 
-        internal static string ScmBillForm_InitializeEditorRows_Total
+        public static string ScmBillForm_InitializeEditorRows_Total
         {
             get { return "Total"; }
         }
 
-        internal static string ScmBillForm_LookupLabelClick_BuffNoColumn
+        public static string ScmBillForm_LookupLabelClick_BuffNoColumn
         {
             get { return "Buff no column"; }
         }
 
-        internal static string ScmBillForm_LookupLabelClick_QueryTips
+        public static string ScmBillForm_LookupLabelClick_QueryTips
         {
             get { return "Query tips {0}"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeResponseValid_Err1
+        public static string ScmBillForm_OnBarcodeResponseValid_Err1
         {
             get { return "Err1"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeResponseValid_Err2
+        public static string ScmBillForm_OnBarcodeResponseValid_Err2
         {
             get { return "Err2"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeResponseValid_Err3
+        public static string ScmBillForm_OnBarcodeResponseValid_Err3
         {
             get { return "Err3"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeResponseValid_Err4
+        public static string ScmBillForm_OnBarcodeResponseValid_Err4
         {
             get { return "Err4"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeResponseValid_RepeatErr
+        public static string ScmBillForm_OnBarcodeResponseValid_RepeatErr
         {
             get { return "Repeat err"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeTigger_Err1
+        public static string ScmBillForm_OnBarcodeTigger_Err1
         {
             get { return "Err1"; }
         }
 
-        internal static string ScmBillForm_OnBarcodeTigger_Err2
+        public static string ScmBillForm_OnBarcodeTigger_Err2
         {
             get { return "Err2"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_CallRemotePrintFailed
+        public static string ScmBillForm_OnCommitButtonClick_CallRemotePrintFailed
         {
             get { return "Call remote print failed"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_FailedPwd
+        public static string ScmBillForm_OnCommitButtonClick_FailedPwd
         {
             get { return "Failed pwd"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_IsSubmit
+        public static string ScmBillForm_OnCommitButtonClick_IsSubmit
         {
             get { return "Is submit"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_NoBarcodeData
+        public static string ScmBillForm_OnCommitButtonClick_NoBarcodeData
         {
             get { return "No barcode data"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_NullInfo
+        public static string ScmBillForm_OnCommitButtonClick_NullInfo
         {
             get { return "Null info"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_QtyIsZero
+        public static string ScmBillForm_OnCommitButtonClick_QtyIsZero
         {
             get { return "Qty is zero"; }
         }
 
-        internal static string ScmBillForm_OnCommitButtonClick_Submit
+        public static string ScmBillForm_OnCommitButtonClick_Submit
         {
             get { return "Submit"; }
         }
 
-        internal static string ScmBillForm_OnMergeVerifyRecords_NoValidSource
+        public static string ScmBillForm_OnMergeVerifyRecords_NoValidSource
         {
             get { return "No valid source"; }
         }
 
-        internal static string ScmBillForm_OnResetButtonClick_Reset
+        public static string ScmBillForm_OnResetButtonClick_Reset
         {
             get { return "Reset"; }
         }
 
-        internal static string ScmBillForm_OnSourceBillButtonClick_AppendError
+        public static string ScmBillForm_OnSourceBillButtonClick_AppendError
         {
             get { return "Append error {0}"; }
         }
 
-        internal static string ScmBillForm_OnSourceBillButtonClick_NoSourceSelected
+        public static string ScmBillForm_OnSourceBillButtonClick_NoSourceSelected
         {
             get { return "No source selected"; }
         }
 
-        internal static string ScmBillForm_OnSourceBillButtonClick_SourceInUse
+        public static string ScmBillForm_OnSourceBillButtonClick_SourceInUse
         {
             get { return "Source in use"; }
         }
 
-        internal static string ScmBillForm_OnSourceBillButtonClick_SourceTitle
+        public static string ScmBillForm_OnSourceBillButtonClick_SourceTitle
         {
             get { return "Source title {0}"; }
         }
 
-        internal static string ScmBillForm_OnValidation_DataNoInSource
+        public static string ScmBillForm_OnValidation_DataNoInSource
         {
             get { return "Data no in source"; }
         }
 
-        internal static string ScmBillForm_OnValidation_OverSource
+        public static string ScmBillForm_OnValidation_OverSource
         {
             get { return "Over source"; }
         }
 
-        internal static string ScmBillForm_OutLostFocus_QtyOver
+        public static string ScmBillForm_OutLostFocus_QtyOver
         {
             get { return "Qty over"; }
         }
 
-        internal static string ScmBillForm_RefreshContainerInfo_CantFindInfo
+        public static string ScmBillForm_RefreshContainerInfo_CantFindInfo
         {
             get { return "Cant find info"; }
         }
 
-        internal static string ScmBillForm_ScannedCountInfo_ShowInfo
+        public static string ScmBillForm_ScannedCountInfo_ShowInfo
         {
             get { return "Show info"; }
         }
 
-        internal static string ScmBillForm_ScannedCountInfo_Update_Barcode
+        public static string ScmBillForm_ScannedCountInfo_Update_Barcode
         {
             get { return "Barcode"; }
         }
 
-        internal static string ScmBillForm_ScannedCountInfo_Update_Box
+        public static string ScmBillForm_ScannedCountInfo_Update_Box
         {
             get { return "Box"; }
         }
 
-        internal static string ScmBillForm_UpdateEditorFromRecord
+        public static string ScmBillForm_UpdateEditorFromRecord
         {
             get { return "Update editor from record {0} {1}"; }
         }
 
-        internal static string ScmBillForm_UpdateExpression_ExpError
+        public static string ScmBillForm_UpdateExpression_ExpError
         {
             get { return "Exp error"; }
         }
 
-        internal static string ScmBillForm_UpdateExpression_ExpValid
+        public static string ScmBillForm_UpdateExpression_ExpValid
         {
             get { return "Exp valid {0} {1}"; }
         }
 
-        internal static string ScmBillForm_UpdateExpression_ExpValidMsg
+        public static string ScmBillForm_UpdateExpression_ExpValidMsg
         {
             get { return "Exp valid msg"; }
         }
 
-        internal static string ScmBillForm_UpdateExpression_NoColumn
+        public static string ScmBillForm_UpdateExpression_NoColumn
         {
             get { return "No column"; }
         }
 
-        internal static string SelectSmartSourceForm_Failed
+        public static string SelectSmartSourceForm_Failed
         {
             get { return "Failed"; }
         }
 
-        internal static string SelectSmartSourceForm_InstanceInvalid
+        public static string SelectSmartSourceForm_InstanceInvalid
         {
             get { return "Instance invalid"; }
         }
 
-        internal static string SelectSmartSourceForm_ParentSmartSourceInvalid
+        public static string SelectSmartSourceForm_ParentSmartSourceInvalid
         {
             get { return "Parent smart source invalid"; }
         }
 
-        internal static string SelectSourceForm_CanUseSmartSourceInvalid
+        public static string SelectSourceForm_CanUseSmartSourceInvalid
         {
             get { return "Can use smart source invalid"; }
         }
 
-        internal static string SelectSourceForm_ConnectionStringInvalid
+        public static string SelectSourceForm_ConnectionStringInvalid
         {
             get { return "Connection string invalid"; }
         }
 
-        internal static string SelectSourceForm_Delete
+        public static string SelectSourceForm_Delete
         {
             get { return "Delete {0}"; }
         }
 
-        internal static string SelectSourceForm_New
+        public static string SelectSourceForm_New
         {
             get { return "New {0}"; }
         }
 
-        internal static string SelectSourceForm_OwnerInvalid
+        public static string SelectSourceForm_OwnerInvalid
         {
             get { return "Owner invalid"; }
         }
 
-        internal static string SelectSourceForm_ParentSmartSourceConfigInvalid
+        public static string SelectSourceForm_ParentSmartSourceConfigInvalid
         {
             get { return "Parent smart source config invalid"; }
         }
 
-        internal static string SelectSourceForm_ParentSmartSourceInvalid
+        public static string SelectSourceForm_ParentSmartSourceInvalid
         {
             get { return "Parent smart source invalid"; }
         }
 
-        internal static string SelectSourceForm_SystemMetadataInvalid
+        public static string SelectSourceForm_SystemMetadataInvalid
         {
             get { return "System metadata invalid"; }
         }
 
-        internal static string SelectSourceForm_Update
+        public static string SelectSourceForm_Update
         {
             get { return "Update {0} {1}"; }
         }
 
-        internal static string SerialConfig_CreateBarcodeCountError
+        public static string SerialConfig_CreateBarcodeCountError
         {
             get { return "Create barcode count error"; }
         }
 
-        internal static string SerialNumberBuilderForm_OrderByDisplay
+        public static string SerialNumberBuilderForm_OrderByDisplay
         {
             get { return "Order by display"; }
         }
 
-        internal static string SerialNumberBuilderForm_OrderBySearch
+        public static string SerialNumberBuilderForm_OrderBySearch
         {
             get { return "Order by search"; }
         }
 
-        internal static string SerialNumberBuilderForm_PhysicalSourceInvalid
+        public static string SerialNumberBuilderForm_PhysicalSourceInvalid
         {
             get { return "Physical source invalid"; }
         }
 
-        internal static Bitmap Simg_Acct
+        public static Bitmap Simg_Acct
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_AddModel
+        public static Bitmap Simg_AddModel
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_AddPara
+        public static Bitmap Simg_AddPara
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_AlignCenter
+        public static Bitmap Simg_AlignCenter
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_AlignLeft
+        public static Bitmap Simg_AlignLeft
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_AlignRight
+        public static Bitmap Simg_AlignRight
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Card
+        public static Bitmap Simg_Card
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ChangeUser
+        public static Bitmap Simg_ChangeUser
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_CodeRule
+        public static Bitmap Simg_CodeRule
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Column
+        public static Bitmap Simg_Column
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Column_Add
+        public static Bitmap Simg_Column_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Column_Clean
+        public static Bitmap Simg_Column_Clean
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Column_Delete
+        public static Bitmap Simg_Column_Delete
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Constant
+        public static Bitmap Simg_Constant
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_DelModel
+        public static Bitmap Simg_DelModel
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_DelPara
+        public static Bitmap Simg_DelPara
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Down
+        public static Bitmap Simg_Down
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_EditPara
+        public static Bitmap Simg_EditPara
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Error
+        public static Bitmap Simg_Error
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Icon Simg_Exit
+        public static Icon Simg_Exit
         {
             get { return Icon.FromHandle(new Bitmap(16, 16).GetHicon()); }
         }
 
-        internal static Bitmap Simg_Export
+        public static Bitmap Simg_Export
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Eye
+        public static Bitmap Simg_Eye
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Favorites
+        public static Bitmap Simg_Favorites
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Field
+        public static Bitmap Simg_Field
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_FilterColumn
+        public static Bitmap Simg_FilterColumn
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Folder
+        public static Bitmap Simg_Folder
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Folder_Delete
+        public static Bitmap Simg_Folder_Delete
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Folder_Edit
+        public static Bitmap Simg_Folder_Edit
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Folder_Link
+        public static Bitmap Simg_Folder_Link
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Grid
+        public static Bitmap Simg_Grid
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Group
+        public static Bitmap Simg_Group
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Import
+        public static Bitmap Simg_Import
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Info
+        public static Bitmap Simg_Info
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Layout
+        public static Bitmap Simg_Layout
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Lock
+        public static Bitmap Simg_Lock
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Nav
+        public static Bitmap Simg_Nav
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_PrintSetting_DataSources
+        public static Bitmap Simg_PrintSetting_DataSources
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_PrintSetting_SmartSource
+        public static Bitmap Simg_PrintSetting_SmartSource
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Printer
+        public static Bitmap Simg_Printer
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Printer_Add
+        public static Bitmap Simg_Printer_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Printer_Remove
+        public static Bitmap Simg_Printer_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Printer_Setting
+        public static Bitmap Simg_Printer_Setting
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Quit
+        public static Bitmap Simg_Quit
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_RemotePrint
+        public static Bitmap Simg_RemotePrint
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_RemotePrint_Add
+        public static Bitmap Simg_RemotePrint_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_RemotePrint_Remove
+        public static Bitmap Simg_RemotePrint_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Rename
+        public static Bitmap Simg_Rename
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report
+        public static Bitmap Simg_Report
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_Config
+        public static Bitmap Simg_ReportSystem_Config
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_Config_Add
+        public static Bitmap Simg_ReportSystem_Config_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_Config_Remove
+        public static Bitmap Simg_ReportSystem_Config_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_EnumParam
+        public static Bitmap Simg_ReportSystem_EnumParam
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_MetaParam
+        public static Bitmap Simg_ReportSystem_MetaParam
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_Param_Remove
+        public static Bitmap Simg_ReportSystem_Param_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_Root
+        public static Bitmap Simg_ReportSystem_Root
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_ScriptParam
+        public static Bitmap Simg_ReportSystem_ScriptParam
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_ReportSystem_ValueParam
+        public static Bitmap Simg_ReportSystem_ValueParam
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Add
+        public static Bitmap Simg_Report_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Delete
+        public static Bitmap Simg_Report_Delete
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Preview
+        public static Bitmap Simg_Report_Preview
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Private
+        public static Bitmap Simg_Report_Private
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Properties
+        public static Bitmap Simg_Report_Properties
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Public
+        public static Bitmap Simg_Report_Public
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Report_Search
+        public static Bitmap Simg_Report_Search
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Schema_Add
+        public static Bitmap Simg_Schema_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Schema_Remove
+        public static Bitmap Simg_Schema_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Search
+        public static Bitmap Simg_Search
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Sequence
+        public static Bitmap Simg_Sequence
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Setting
+        public static Bitmap Simg_Setting
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Source_Add
+        public static Bitmap Simg_Source_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Source_Remove
+        public static Bitmap Simg_Source_Remove
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status1
+        public static Bitmap Simg_Status1
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status2
+        public static Bitmap Simg_Status2
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status3
+        public static Bitmap Simg_Status3
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status4
+        public static Bitmap Simg_Status4
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status5
+        public static Bitmap Simg_Status5
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status6
+        public static Bitmap Simg_Status6
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Status7
+        public static Bitmap Simg_Status7
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table
+        public static Bitmap Simg_Table
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_Add
+        public static Bitmap Simg_Table_Add
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_Copy
+        public static Bitmap Simg_Table_Copy
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_Delete
+        public static Bitmap Simg_Table_Delete
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_Link
+        public static Bitmap Simg_Table_Link
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_QuickProfile
+        public static Bitmap Simg_Table_QuickProfile
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Table_Setting
+        public static Bitmap Simg_Table_Setting
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_TemplateEdit
+        public static Bitmap Simg_TemplateEdit
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_TemplateMapping
+        public static Bitmap Simg_TemplateMapping
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_TemplatePrev
+        public static Bitmap Simg_TemplatePrev
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Up
+        public static Bitmap Simg_Up
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Variable
+        public static Bitmap Simg_Variable
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static Bitmap Simg_Warning
+        public static Bitmap Simg_Warning
         {
             get { return new Bitmap(1, 1); }
         }
 
-        internal static string SourceTableForm_AppendCatalog
+        public static string SourceTableForm_AppendCatalog
         {
             get { return "Append catalog"; }
         }
 
-        internal static string SourceTableForm_AppendSourceColumn
+        public static string SourceTableForm_AppendSourceColumn
         {
             get { return "Append source column"; }
         }
 
-        internal static string SourceTableForm_AppendSourceTable
+        public static string SourceTableForm_AppendSourceTable
         {
             get { return "Append source table"; }
         }
 
-        internal static string SourceTableForm_CatalogDefaultName
+        public static string SourceTableForm_CatalogDefaultName
         {
             get { return "Catalog default name"; }
         }
 
-        internal static string SourceTableForm_CleanNoneColumn
+        public static string SourceTableForm_CleanNoneColumn
         {
             get { return "Clean none column"; }
         }
 
-        internal static string SourceTableForm_RemoveCatalog
+        public static string SourceTableForm_RemoveCatalog
         {
             get { return "Remove catalog"; }
         }
 
-        internal static string SourceTableForm_RemoveCatalogFaild
+        public static string SourceTableForm_RemoveCatalogFaild
         {
             get { return "Remove catalog faild"; }
         }
 
-        internal static string SourceTableForm_RemoveSourceColumn
+        public static string SourceTableForm_RemoveSourceColumn
         {
             get { return "Remove source column"; }
         }
 
-        internal static string SourceTableForm_RemoveSourceTable
+        public static string SourceTableForm_RemoveSourceTable
         {
             get { return "Remove source table"; }
         }
 
-        internal static string SourceTableForm_RemoveTableFaild
+        public static string SourceTableForm_RemoveTableFaild
         {
             get { return "Remove table faild"; }
         }
 
-        internal static string SourceTable_CannotChangeNode
+        public static string SourceTable_CannotChangeNode
         {
             get { return "Cannot change node"; }
         }
 
-        internal static string SourceTable_ConfirmRemoveCatalog
+        public static string SourceTable_ConfirmRemoveCatalog
         {
             get { return "Confirm remove catalog"; }
         }
 
-        internal static string Standard_Container
+        public static string Standard_Container
         {
             get { return "Container"; }
         }
 
-        internal static string Standard_Deductible
+        public static string Standard_Deductible
         {
             get { return "Deductible"; }
         }
 
-        internal static string Standard_ErrorTitle
+        public static string Standard_ErrorTitle
         {
             get { return "Error title"; }
         }
 
-        internal static string SystemParamTypeForm_CustomType
+        public static string SystemParamTypeForm_CustomType
         {
             get { return "Custom type"; }
         }
 
-        internal static string SystemParamTypeForm_SystemType
+        public static string SystemParamTypeForm_SystemType
         {
             get { return "System type"; }
         }
 
-        internal static string SystemParameterForm_Action_AddModel
+        public static string SystemParameterForm_Action_AddModel
         {
             get { return "Add model"; }
         }
 
-        internal static string SystemParameterForm_Action_AddPara
+        public static string SystemParameterForm_Action_AddPara
         {
             get { return "Add para"; }
         }
 
-        internal static string SystemParameterForm_Action_AddRootModel
+        public static string SystemParameterForm_Action_AddRootModel
         {
             get { return "Add root model"; }
         }
 
-        internal static string SystemParameterForm_Action_DeleteModel
+        public static string SystemParameterForm_Action_DeleteModel
         {
             get { return "Delete model"; }
         }
 
-        internal static string SystemParameterForm_Action_DeletePara
+        public static string SystemParameterForm_Action_DeletePara
         {
             get { return "Delete para"; }
         }
 
-        internal static string SystemParameterForm_Action_EditPara
+        public static string SystemParameterForm_Action_EditPara
         {
             get { return "Edit para"; }
         }
 
-        internal static string SystemParameterForm_CanNotChangeModel
+        public static string SystemParameterForm_CanNotChangeModel
         {
             get { return "Can not change model"; }
         }
 
-        internal static string SystemParameterForm_ConfirmDeleteModel
+        public static string SystemParameterForm_ConfirmDeleteModel
         {
             get { return "Confirm delete model"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_CanNotChangeEditPage
+        public static string SystemParameterForm_ModelInfoFrame_CanNotChangeEditPage
         {
             get { return "Can not change edit page"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_Grid_FCaption
+        public static string SystemParameterForm_ModelInfoFrame_Grid_FCaption
         {
             get { return "Fcaption"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_Grid_FParameterKey
+        public static string SystemParameterForm_ModelInfoFrame_Grid_FParameterKey
         {
             get { return "Fparameter key"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_Grid_OwnerErp
+        public static string SystemParameterForm_ModelInfoFrame_Grid_OwnerErp
         {
             get { return "Owner erp"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_Grid_ParaTypeName
+        public static string SystemParameterForm_ModelInfoFrame_Grid_ParaTypeName
         {
             get { return "Para type name"; }
         }
 
-        internal static string SystemParameterForm_ModelInfoFrame_Grid_ValueTips
+        public static string SystemParameterForm_ModelInfoFrame_Grid_ValueTips
         {
             get { return "Value tips"; }
         }
 
-        internal static string Tools
+        public static string Tools
         {
             get { return "Tools"; }
         }
 
-        internal static string zh
+        public static string zh
         {
             get { return "Zh"; }
         }

@@ -10,6 +10,10 @@ using Furious.Data;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.UI.Properties;
+using ActionInfo = Selvirio.Business.ActionInfo;
+using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Business.ActionEventArgs;
+using ActionHandler = Selvirio.Business.ActionHandler;
 
 namespace Selvirio.UI.ReportSystem
 {

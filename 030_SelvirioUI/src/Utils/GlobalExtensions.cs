@@ -39,6 +39,14 @@ namespace Selvirio.UI.Utils
             return globalEnv.GetCurrentTime();
         }
 
+        /// <summary>
+        /// The service registered under the given name (e.g. "ServerObj") in the global container.
+        /// </summary>
+        public static T GetService<T>(this Global target, string name)
+        {
+            return target.Container.Resolve<T>(name);
+        }
+
        
     }
 }

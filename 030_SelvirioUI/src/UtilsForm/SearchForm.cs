@@ -8,6 +8,8 @@ using Selvirio.UI.UtilsForm;
 
 namespace Selvirio.UI.UtilsForm
 {
+    using ColumnInfo = Selvirio.Business.Terminals.ColumnInfo;
+
     /// <summary>
     /// Dialog that lists records from SelectDataInfo, lets the user narrow them by typed or scanned
     /// keys, and returns the picked rows; column widths are kept in config under SearchKey.

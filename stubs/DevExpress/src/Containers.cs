@@ -251,6 +251,12 @@ namespace DevExpress.XtraEditors
             var item = value as CheckedListBoxItem ?? new CheckedListBoxItem(value, isChecked);
             return owner.Items.Add(item, item.CheckState);
         }
+        /// <summary>Adds a value shown by its description (ReportIntelligentForm); a disabled item keeps its check.</summary>
+        public int Add(object value, string description, CheckState checkState, bool enabled)
+        {
+            var item = new CheckedListBoxItem(value) { Description = description, CheckState = checkState, Enabled = enabled };
+            return owner.Items.Add(item, checkState);
+        }
         public void Clear() { owner.Items.Clear(); }
         public IEnumerator GetEnumerator() { return owner.Items.GetEnumerator(); }
     }

@@ -148,6 +148,7 @@ namespace DevExpress.XtraEditors.Controls
         public CheckedListBoxItem(object value) : base(value) { }
         public CheckedListBoxItem(object value, bool isChecked) : base(value) { CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked; }
         public CheckState CheckState { get; set; }
+        public bool Enabled { get; set; } = true;
     }
 }
 

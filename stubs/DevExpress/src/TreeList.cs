@@ -181,6 +181,7 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>The nodes are shown as one text each; there are no column widths to fit.</summary>
         public void BestFitColumns() { }
+        public void BestFitColumns(bool applyToVisibleNodesOnly) { BestFitColumns(); }
 
         public object SelectImageList
         {
@@ -396,6 +397,12 @@ namespace DevExpress.XtraTreeList.Nodes
             node.ParentNode = parent;
             nodes.Add(node);
             ViewNodes.Add(node.TreeNode);
+        }
+
+        /// <summary>Adds a node holding the given column values (SerialLabelSettingControl builds its tree so).</summary>
+        public TreeListNode Add(params object[] nodeData)
+        {
+            return treeList.AppendNode(nodeData, parent);
         }
 
         public void Remove(TreeListNode node)

@@ -76,6 +76,20 @@ namespace DevExpress.Utils
             keys[index] = name;
         }
         public IList<string> Keys { get { return keys; } }
+        internal Action Changed;
+        /// <summary>Adds an image and answers its index (MdiContainerControl uses it as a node's image index).</summary>
+        public new int Add(Image image)
+        {
+            base.Add(image);
+            Changed?.Invoke();
+            return Count - 1;
+        }
+        /// <summary>Adds an image under a key name (CleanColumnForm).</summary>
+        public void Add(Image image, string key)
+        {
+            SetKeyName(Count, key);
+            Add(image);
+        }
         public Image this[string key]
         {
             get { int i = keys.IndexOf(key); return i >= 0 && i < Count ? this[i] : null; }
@@ -91,8 +105,8 @@ namespace DevExpress.Utils
         private readonly Images images = new Images();
         private System.Windows.Forms.ImageList winImages;
 
-        public ImageCollection() { }
-        public ImageCollection(IContainer container) { container?.Add(this); }
+        public ImageCollection() { images.Changed = () => winImages = null; }
+        public ImageCollection(IContainer container) : this() { container?.Add(this); }
 
         public Images Images { get { return images; } }
 

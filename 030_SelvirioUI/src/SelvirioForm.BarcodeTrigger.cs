@@ -1,0 +1,70 @@
+// Written for the build from the Windows CE forms that override these members (LoginForm, SearchForm,
+// ScmBillForm): a form that answers UseRaiseBarcodeTrigger gets the scanner's reads from the registered
+// IBarcodePortal through OnBarcodeTigger while it is the active form.
+// SearchForm keeps its column widths under its own config node (UpdateCurrentConfigElement, BuildChildNode).
+using System;
+using System.Xml;
+using Selvirio.Device;
+
+namespace Selvirio.UI
+{
+    public partial class SelvirioForm
+    {
+        private IBarcodePortal barcodeTriggerPortal;
+
+        /// <summary>
+        /// True routes the scanner's reads to OnBarcodeTigger while this form is active.
+        /// </summary>
+        public virtual bool UseRaiseBarcodeTrigger
+        {
+            get { return false; }
+        }
+
+        protected virtual void OnBarcodeTigger(IBarcodeDevice device, string barcode)
+        {
+        }
+
+        /// <summary>
+        /// Makes ConfigElement point at another element (a dialog's own node under its form's node).
+        /// </summary>
+        protected void UpdateCurrentConfigElement(XmlElement element)
+        {
+            this.configElement = element;
+        }
+
+        /// <summary>
+        /// The child element of that name, created under the parent when missing.
+        /// </summary>
+        protected XmlElement BuildChildNode(XmlElement parent, string name)
+        {
+            XmlElement child = parent.SelectSingleNode(name) as XmlElement;
+            if (child == null)
+            {
+                child = this.ConfigDocument.CreateElement(name);
+                parent.AppendChild(child);
+            }
+            return child;
+        }
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            if (this.IsDesignMode || !this.UseRaiseBarcodeTrigger || this.barcodeTriggerPortal != null)
+            {
+                return;
+            }
+            this.barcodeTriggerPortal = this.ContainerAdapter.Resolve<IBarcodePortal>();
+            this.barcodeTriggerPortal.OnBarcode += this.OnBarcodeTigger;
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            if (this.barcodeTriggerPortal != null)
+            {
+                this.barcodeTriggerPortal.OnBarcode -= this.OnBarcodeTigger;
+                this.barcodeTriggerPortal = null;
+            }
+        }
+    }
+}
