@@ -18,7 +18,8 @@ namespace Furious.Common
         /// One shared instance, since the constructor is private.
         /// </summary>
         public static readonly Global Instance = new Global();
-        private readonly IgnoreCaseHashtable items = new IgnoreCaseHashtable();
+        // One property store for both generations: the newer Selvirio.Common.Global holds it.
+        private readonly Selvirio.Common.IgnoreCaseHashtable items = Selvirio.Common.Global.Instance.Properties;
         private object timeLock = new object();
 
         private Global()
