@@ -19,9 +19,9 @@ using Selvirio.Business;
 using LabelCloud.Business.Messages;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.DataServices;
-using ActionInfo = Selvirio.Business.ActionInfo;
-using ActionInfoGroup = Selvirio.Business.ActionInfoGroup;
-using ActionEventArgs = Selvirio.Business.ActionEventArgs;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {

@@ -33,6 +33,17 @@ namespace Selvirio.UI
         }
 
         /// <summary>
+        /// The client's language service (LabelCloud generation; as SelvirioControl.LangService).
+        /// </summary>
+        protected static Selvirio.Common.ILangService Lang
+        {
+            get
+            {
+                return Selvirio.Common.Global.Instance.Container.Resolve<Selvirio.Common.ILangService>("LocalObj");
+            }
+        }
+
+        /// <summary>
         /// The record of the function that opened the form (LabelCloud generation; set by its opener).
         /// </summary>
         public Selvirio.Common.IgnoreCaseHashtable FunctionalInfo { get; set; }

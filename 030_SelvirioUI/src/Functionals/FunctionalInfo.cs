@@ -1,9 +1,8 @@
-// The LabelCloud generation's FunctionalInfo (written from its callers in MdiChildControl, LabelDocumentBase and the
-// label controls): the function's key, caption, permissions, extra properties and action groups, over Selvirio.Common
-// collections.
+// The LabelCloud generation's FunctionalInfo (written from its callers: MdiChildControl and the label screens read the
+// key, id, caption, permissions and action groups; 010's WinFormPage builds it and fills Record with the function's
+// record and start arguments), over Selvirio.Common collections.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 
 namespace Selvirio.Common
 {
@@ -11,7 +10,7 @@ namespace Selvirio.Common
     {
         private readonly List<ActionInfoGroup> actionGroups = new List<ActionInfoGroup>();
         private readonly IgnoreCaseDictionary<bool> permissions = new IgnoreCaseDictionary<bool>();
-        private readonly IgnoreCaseHashtable properties = new IgnoreCaseHashtable();
+        private readonly IgnoreCaseHashtable record = new IgnoreCaseHashtable();
 
         public List<ActionInfoGroup> ActionGroups
         {
@@ -24,33 +23,17 @@ namespace Selvirio.Common
 
         public string Caption { get; set; }
 
-        public Image Glyph { get; set; }
+        /// <summary>
+        /// The function's record (its fields and start arguments).
+        /// </summary>
+        public IgnoreCaseHashtable Record
+        {
+            get { return record; }
+        }
 
         /// <summary>
-        /// All actions of all groups by key.
+        /// true: the action key may be used.
         /// </summary>
-        public IgnoreCaseDictionary<ActionInfo> ActionInfos
-        {
-            get
-            {
-                IgnoreCaseDictionary<ActionInfo> actionInfos = new IgnoreCaseDictionary<ActionInfo>();
-
-                foreach (var actionGroupInfo in ActionGroups)
-                {
-                    foreach (KeyValuePair<string, ActionInfo> pair in actionGroupInfo)
-                    {
-                        actionInfos.Add(pair.Key, pair.Value);
-                    }
-                }
-                return actionInfos;
-            }
-        }
-
-        public IgnoreCaseHashtable Properties
-        {
-            get { return properties; }
-        }
-
         public IgnoreCaseDictionary<bool> Permissions
         {
             get { return permissions; }

@@ -1,5 +1,6 @@
-// The LabelCloud generation's functional contracts (written from their callers: MdiChildControl implements IFunctional,
-// its helpers are IFormHelper scripts with an Owner; the hosting container rebuilds and unregisters).
+// The LabelCloud generation's functional contracts (written from their callers and implementers: MdiChildControl implements
+// IFunctional, its helpers are IFormHelper scripts with an Owner; 010's WinFormPage is an IFunctionalContainer that hosts
+// one functional and answers for it as an IFunctional).
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +11,8 @@ namespace Selvirio.Common
         bool IsReleased { get; }
 
         FunctionalInfo CurrentFunctionalInfo { get; }
+
+        IgnoreCaseHashtable FunctionalArgs { get; }
 
         IFunctionalContainer FunctionalContainer { get; }
 
@@ -26,19 +29,11 @@ namespace Selvirio.Common
         bool Release();
     }
 
-    public interface IFunctionalContainer : IDisposable
+    public interface IFunctionalContainer : IFunctional, IDisposable
     {
         IFunctional CurrentFunctional { get; }
 
         void BuildCurrentUI();
-
-        void Register(IFunctional functional);
-
-        void UnRegister(Guid functionalId);
-
-        void Active(Guid functionalId);
-
-        IFunctional CreateFunctional(FunctionalInfo functionalInfo);
     }
 
     public interface IFormHelper
