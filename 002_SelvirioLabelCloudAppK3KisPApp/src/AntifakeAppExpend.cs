@@ -4,7 +4,6 @@ using Selvirio.Authentication;
 using Selvirio.Common;
 using Selvirio.Data;
 using Selvirio.LabelCloudApp.KingdeeCommon;
-using Selvirio.LabelCloudApp.KingdeeCommon.Service.Client;
 using Selvirio.UI;
 using Microsoft.Practices.Unity;
 

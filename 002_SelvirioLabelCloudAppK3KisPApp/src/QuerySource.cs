@@ -6,7 +6,6 @@ using System.Text;
 using Selvirio.Common;
 using Selvirio.Data;
 using Selvirio.LabelCloudApp.KingdeeCommon;
-using Selvirio.LabelCloudApp.KingdeeCommon.Service.Client;
 using Microsoft.Practices.Unity;
 
 namespace Selvirio.LabelCloudApp.K3KisPApp

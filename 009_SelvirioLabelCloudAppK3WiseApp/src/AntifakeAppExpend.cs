@@ -8,7 +8,6 @@ namespace Selvirio.LabelCloudApp.K3WiseApp
     using Selvirio.Data;
     using Selvirio.LabelCloudApp.KingdeeCommon;
     using LabelCloud.Business.LabelServices;
-    using LabelCloud.Contracts.AppPortal;
     using Microsoft.Practices.Unity;
     using Selvirio.UI;
 

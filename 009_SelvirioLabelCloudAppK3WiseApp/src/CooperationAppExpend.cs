@@ -10,11 +10,8 @@ namespace Selvirio.LabelCloudApp.K3WiseApp
     using Selvirio.Data;
     using Selvirio.LabelCloudApp.KingdeeCommon;
     using LabelCloud.Business.LabelServices;
-    using LabelCloud.Contracts.AppPortal;
     using Microsoft.Practices.Unity;
     using Selvirio.UI;
-    using LabelCloud.Contracts.Common;
-    using LabelCloud.Business.LabelBusinessLogic;
 
     /// <summary>
     /// Share-label counterpart that builds the making or share controller for a functional number.

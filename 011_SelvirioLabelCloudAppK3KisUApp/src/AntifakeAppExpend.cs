@@ -6,7 +6,6 @@ using Selvirio.Data;
 using Microsoft.Practices.Unity;
 using LabelCloud.Business.LabelServices;
 using Selvirio.LabelCloudApp.KingdeeCommon;
-using Selvirio.Client;
 
 namespace Selvirio.LabelCloudApp.K3KisUApp
 {

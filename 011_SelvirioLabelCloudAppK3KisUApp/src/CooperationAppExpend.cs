@@ -6,7 +6,6 @@ using LabelCloud.Business.LabelServices;
 using Selvirio.Common;
 using Selvirio.Data;
 using Microsoft.Practices.Unity;
-using Selvirio.Client;
 using Selvirio.Authentication;
 using Selvirio.LabelCloudApp.KingdeeCommon;
 

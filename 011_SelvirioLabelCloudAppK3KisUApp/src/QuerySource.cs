@@ -5,7 +5,6 @@ using System.Text;
 using Selvirio.Common;
 using Selvirio.Data;
 using Microsoft.Practices.Unity;
-using Selvirio.Client;
 using Selvirio.Authentication;
 using LabelCloud.Business.LabelServices;
 using System.Data.SqlClient;

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using ADODB;
+using Furious.Common;
 using Selvirio.InstallTool.Properties;
 
 namespace Selvirio.InstallTool
