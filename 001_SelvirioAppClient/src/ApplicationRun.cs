@@ -102,15 +102,23 @@ namespace Selvirio.AppClient
                 RemoteInvoke.Initialize(serviceProxy, containerAdapter);
 
                 IContainerAdapter clientContainerAdapter = container.Resolve<IContainerAdapter>();
-                container.RegisterInstance<ISingleDbAccess>(new SingleDbAccess());
+                // Remote proxies of the server's services: each call goes through RemoteInvoke.Current.
+                // The session, ERP and functional services the login and main windows resolve have no
+                // client class, so they are registered here too.
+                var proxyFactory = new ProxyFactory(null, containerAdapter);
+                container.RegisterInstance<IProxyFactory>(proxyFactory);
+                container.RegisterInstance<ISessionManager>(proxyFactory.ResolveProxy<ISessionManager>());
+                container.RegisterInstance<IErpAdapter>(proxyFactory.ResolveProxy<IErpAdapter>());
+                container.RegisterInstance<ISelvirioService>(proxyFactory.ResolveProxy<ISelvirioService>());
+                container.RegisterInstance<ISingleDbAccess>(proxyFactory.ResolveProxy<ISingleDbAccess>());
                 container.RegisterInstance<IBarcodePortal>(new BarcodePortal());
-                container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(new Selvirio.Business.Proxys.RemotePrintService());
-                container.RegisterInstance<ICustomQueryService>(new Selvirio.Business.Proxys.CustomQueryService());
+                container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(proxyFactory.ResolveProxy<Selvirio.Business.PrintService.IRemotePrintService>());
+                container.RegisterInstance<ICustomQueryService>(proxyFactory.ResolveProxy<ICustomQueryService>());
 
-                // Global keeps the container so that forms and the static handlers below can
-                // resolve services.
+                // Global keeps the adapter (over this Furious container) so that forms and the static
+                // handlers below can resolve services. Global.UnityContainer is typed as the Unity 5
+                // container and is not set here.
                 Global.Instance.ContainerAdapter = clientContainerAdapter;
-                Global.Instance.UnityContainer = container;
                 //远程调用异常处理
                 serviceProxy.OnConnectError += SocketProxyOnConnectError;
                 RemoteInvoke.Current.OnResponseException += OnResponseException;
@@ -203,7 +211,7 @@ namespace Selvirio.AppClient
                         container.RegisterType(clientClass, LifetimePolicy.Singleton, newAdapter["FRowID"].ToString());
                     }
                     // Blocks until the main window closes.
-                    Application.Run(new MainForm());
+                    System.Windows.Forms.Application.Run(new MainForm());
                 }
                 finally
                 {
@@ -272,7 +280,7 @@ namespace Selvirio.AppClient
             {
                 Process.GetCurrentProcess().Kill();
             }
-            Application.Exit();
+            System.Windows.Forms.Application.Exit();
         }
 
         /// <summary>
@@ -295,7 +303,7 @@ namespace Selvirio.AppClient
                         try
                         {
                             //尝试重新登录
-                            AuthInfo authInfo = passport.AuthInfo;
+                            AuthenticationInfo authInfo = passport.AuthInfo;
                             // Re-login reuses the stored AuthInfo. Passport and Session are both
                             // replaced before the request is retried.
                             Passport newPassport = sessionManager.Login(authInfo);
@@ -352,7 +360,7 @@ namespace Selvirio.AppClient
                 {
                     Process.GetCurrentProcess().Kill();
                 }
-                Application.Exit();
+                System.Windows.Forms.Application.Exit();
             }
         }
     }

@@ -79,11 +79,12 @@ namespace Selvirio.Inventory
 
             //创建container适配器
             var adapter = container.Resolve<IContainerAdapter>();
+            // DownLoadForm resolves the ERP adapter, which has no client class: a remote proxy of it.
+            container.RegisterInstance(adapter.Resolve<Furious.Proxys.IProxyFactory>().ResolveProxy<Selvirio.Business.IErpAdapter>());
 
-            //为Global容器赋值
-            Global.Instance.UnityContainer = container;
-            // Global is given the container and adapter before the SingleDbAccess and the devices
-            // are created, so code run from those steps can already reach services through Global.
+            // Global is given the adapter (over this Furious container) before the SingleDbAccess and
+            // the devices are created, so code run from those steps can already reach services through
+            // Global. Global.UnityContainer is typed as the Unity 5 container and is not set here.
             Global.Instance.ContainerAdapter = adapter;
 
             //程序运行环境...
@@ -131,7 +132,7 @@ namespace Selvirio.Inventory
         [Test,MTAThread]
         public void Test()
         {
-            Application.Run(new MainForm());
+            System.Windows.Forms.Application.Run(new MainForm());
         }
 
         [TearDown]
@@ -143,9 +144,7 @@ namespace Selvirio.Inventory
             {
                 barcodeDevice.Stop();
             }
-            // This disposes the container held by Global, which SetUp set to this fixture's
-            // container.
-            Global.Instance.UnityContainer.Dispose();
+            container.Dispose();
         }
     }
 }

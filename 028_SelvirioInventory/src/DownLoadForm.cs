@@ -51,7 +51,7 @@ namespace Selvirio.Inventory
 				ListViewLayoutHelper.Create(ConfigElement, lvAccounts).ReadLayout("accountView");
 				ListViewLayoutHelper.Create(ConfigElement, lvPlanList).ReadLayout("planView");
 				lvAccounts.Items.Clear();
-				var adapter = GlobalObject.ContainerAdapter.Resolve<IErpAdapter>();
+				var adapter = ContainerAdapter.Resolve<IErpAdapter>();
 				var accounts = adapter.GetAvailableAccounts();
 				foreach (var info in accounts)
 				{
@@ -183,7 +183,7 @@ namespace Selvirio.Inventory
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				//从ERP下载盘点数据到本地数据库。
-				var inventory = GlobalObject.ContainerAdapter.Resolve<IInventory>();
+				var inventory = ContainerAdapter.Resolve<IInventory>();
 				var ids = new List<Guid>();
 				foreach (var item in items)
 				{
@@ -242,7 +242,7 @@ namespace Selvirio.Inventory
 		private void RefrushPlanList(ErpAccountInfo info)
 		{
 			lvPlanList.Items.Clear();
-			var inventory = GlobalObject.ContainerAdapter.Resolve<IInventory>();
+			var inventory = ContainerAdapter.Resolve<IInventory>();
 			var inventories = inventory.GetInvalidInventoryPlan(info.AccountId);
 			//暂存账套编码到账套编码
 			accountNumber = info.AccountId;
