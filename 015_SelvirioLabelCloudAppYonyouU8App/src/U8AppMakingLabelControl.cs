@@ -1,8 +1,6 @@
 // Written from its callers (U8AppShareLabelControl derives from it; U8AppAntifakeAppExpend names it as the app's
 // label-making control) and its Kingdee neighbour KdMakingLabelControl: the U8 label-making screen, the label-making
 // screen of Selvirio.UI over the U8 making-label controller.
-using System.ComponentModel;
-using System.Windows.Forms;
 using LabelCloud.Business.LabelServices;
 
 namespace Selvirio.LabelCloudApp.YonyouU8App
@@ -10,12 +8,6 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
     public class U8AppMakingLabelControl : Selvirio.UI.MakingLabelControlBase
     {
         private IMakingLabelController controller;
-        private IContainer components = null;
-
-        public U8AppMakingLabelControl()
-        {
-            this.InitializeComponent();
-        }
 
         protected override IMakingLabelController PrintLabelController
         {
@@ -26,21 +18,6 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
                     FunctionalInfo = this.FunctionalInfo, AppInstanceInfo = this.AppInstanceInfo
                 });
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            components = new Container();
-            this.AutoScaleMode = AutoScaleMode.Font;
         }
     }
 }
