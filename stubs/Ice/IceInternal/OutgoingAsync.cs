@@ -216,17 +216,15 @@ namespace IceInternal
         }
     }
 
-    /// <summary>A call whose reply carries values; needs a twoway proxy.</summary>
-    public class TwowayOutgoingAsync<T> : OutgoingAsync, AsyncResult<T>
+    /// <summary>A call with a typed completion callback: keeps the callbacks whenCompleted gives.</summary>
+    public abstract class TypedOutgoingAsync<T> : OutgoingAsync, AsyncResult<T>
     {
-        private readonly ProxyTwowayCallback<T> completed__;
-        private T cb;
-        private ExceptionCallback excb;
+        protected T cb;
+        protected ExceptionCallback excb;
 
-        internal TwowayOutgoingAsync(ObjectPrxHelperBase proxy, string operation, ProxyTwowayCallback<T> completed, object cookie)
+        internal TypedOutgoingAsync(ObjectPrxHelperBase proxy, string operation, object cookie)
             : base(proxy, operation, cookie)
         {
-            completed__ = completed;
         }
 
         public AsyncResult<T> whenCompleted(T cb, ExceptionCallback excb)
@@ -235,6 +233,18 @@ namespace IceInternal
             this.excb = excb;
             setTypedCallback();
             return this;
+        }
+    }
+
+    /// <summary>A call whose reply carries values; needs a twoway proxy.</summary>
+    public class TwowayOutgoingAsync<T> : TypedOutgoingAsync<T>
+    {
+        private readonly ProxyTwowayCallback<T> completed__;
+
+        internal TwowayOutgoingAsync(ObjectPrxHelperBase proxy, string operation, ProxyTwowayCallback<T> completed, object cookie)
+            : base(proxy, operation, cookie)
+        {
+            completed__ = completed;
         }
 
         protected override void fireTypedCallback()
@@ -245,24 +255,14 @@ namespace IceInternal
 
     /// <summary>A call that returns nothing: over a twoway proxy it still waits for the (empty)
     /// reply, over a oneway proxy it is done once sent.</summary>
-    public class OnewayOutgoingAsync<T> : OutgoingAsync, AsyncResult<T>
+    public class OnewayOutgoingAsync<T> : TypedOutgoingAsync<T>
     {
         private readonly ProxyOnewayCallback<T> completed__;
-        private T cb;
-        private ExceptionCallback excb;
 
         internal OnewayOutgoingAsync(ObjectPrxHelperBase proxy, string operation, ProxyOnewayCallback<T> completed, object cookie)
             : base(proxy, operation, cookie)
         {
             completed__ = completed;
-        }
-
-        public AsyncResult<T> whenCompleted(T cb, ExceptionCallback excb)
-        {
-            this.cb = cb;
-            this.excb = excb;
-            setTypedCallback();
-            return this;
         }
 
         protected override void fireTypedCallback()
