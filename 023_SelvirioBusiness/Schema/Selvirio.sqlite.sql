@@ -65,3 +65,8 @@ Create View V_MetadataColumn As
 Create Table T_CustomQuerySetting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID);
 Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkColumnID GUID, FIsDisplayColumn BIT, FIsQueryColumn BIT, FOrder INT,
     FCaption nvarchar(255), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+
+-- The data version new metadata rows are stamped with (030 SqlResources.Metadata_SqlVersion reads V_CurrentVersion).
+Create Table T_Version (FRowID GUID Not Null Primary Key, FCreateTime DATETIME);
+Create View V_CurrentVersion As Select FRowID From T_Version Order By FCreateTime Desc Limit 1;
+Insert Into T_Version (FRowID, FCreateTime) Values ('5d1a4c3e-0b7f-4a52-9c1e-2f6b8d3a0001', '2014-08-08 00:00:00');
