@@ -135,7 +135,7 @@ namespace DomainContainer.Tests
         {
             var portalConfig = new XmlDocument();
             portalConfig.Load(Path.Combine(binDir, "serverportal.config"));
-            return int.Parse(portalConfig.SelectSingleNode("//param[@name='serverPort']/@value").Value);
+            return int.Parse(portalConfig.SelectSingleNode("//param[@name='serverPort']/value/@value").Value);
         }
 
         [Test]

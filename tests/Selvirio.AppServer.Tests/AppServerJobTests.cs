@@ -60,7 +60,7 @@ namespace Selvirio.AppServer.Tests
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() }, { "@instance", instance.ToString() } });
 
             int port = FreePort();
-            SetPort("Communication.config", "//param[@name='port']", "value", port);
+            SetPort("Communication.config", "//param[@name='port']/value", "value", port);
             SetPort("AutoUpdate.xml", "/AutoUpdate/ServerSetting", "port", FreePort());
 
             run = new ApplicationRun();

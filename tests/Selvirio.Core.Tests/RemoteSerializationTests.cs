@@ -89,13 +89,13 @@ namespace Selvirio.Core.Tests
     <section name='unity' type='Microsoft.Practices.Unity.Configuration.UnityConfigurationSection, Microsoft.Practices.Unity' />
   </configSections>
   <unity>
-    <container>
-      <register type='Selvirio.Common.IContextFactory, Selvirio.Core' mapTo='Selvirio.Common.ContextFactory, Selvirio.Core' />
-      <register type='Selvirio.Communication.IServiceCenter, Selvirio.Core' mapTo='Selvirio.Core.Tests.LoopbackCenter, Selvirio.Core.Tests'>
-        <lifetime type='singleton' />
-        <constructor><param name='gzip' value='{0}' /></constructor>
-      </register>
-    </container>
+    <containers><container><types>
+      <type type='Selvirio.Common.IContextFactory, Selvirio.Core' mapTo='Selvirio.Common.ContextFactory, Selvirio.Core' />
+      <type type='Selvirio.Communication.IServiceCenter, Selvirio.Core' mapTo='Selvirio.Core.Tests.LoopbackCenter, Selvirio.Core.Tests'>
+        <lifetime type='Microsoft.Practices.Unity.ContainerControlledLifetimeManager, Microsoft.Practices.Unity' />
+        <typeConfig><constructor><param name='gzip' parameterType='System.Boolean'><value value='{0}' /></param></constructor></typeConfig>
+      </type>
+    </types></container></containers>
   </unity>
 </configuration>";
 

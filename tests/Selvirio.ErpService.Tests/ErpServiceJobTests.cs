@@ -51,7 +51,7 @@ namespace Selvirio.ErpService.Tests
             string communication = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Communication.config");
             var document = new XmlDocument();
             document.Load(communication);
-            ((XmlElement)document.SelectSingleNode("//param[@name='port']")).SetAttribute("value", port.ToString());
+            ((XmlElement)document.SelectSingleNode("//param[@name='port']/value")).SetAttribute("value", port.ToString());
             document.Save(communication);
 
             run = new ApplicationRun();

@@ -76,20 +76,22 @@ namespace Selvirio.InstallTool.Tests
         }
 
         [Test]
-        public void UpdbconnWritesTheConnectionThatGetCommunicationConfigReadsBack()
+        public void GetCommunicationConfigShowsTheAppServersConnectionThatUpdbconnSets()
         {
+            var bin = Path.GetDirectoryName(typeof(InstallToolJobTests).Assembly.Location);
             var config = Path.Combine(dir, "Communication.config");
-            File.WriteAllText(config,
-@"<configuration><unity><containers><container><types><type><typeConfig><constructor>
-<param name='connectionString'><value value='' /></param>
-</constructor></typeConfig></type></types></container></containers></unity></configuration>");
+            File.Copy(Path.Combine(bin, "AppServer", "Communication.config"), config, true);
+            var dbstring = Path.Combine(dir, "dbstring.txt");
 
-            Assert.That(Run("--updbconn server:127.0.0.1 dbname:MELNOMEX authtype:1 user:sa pass:secret file:" + config +
-                            " xpath://constructor/param/value key:value"), Is.EqualTo(0));
             Assert.That(Run("--getCommunicationConfig CommunicationPath:" + dir), Is.EqualTo(0));
+            Assert.That(File.ReadAllLines(dbstring, Encoding.Default), Is.EqualTo(new[] { "|DataDirectory|Selvirio.db3", "", "", "" }));
 
-            var lines = File.ReadAllLines(Path.Combine(dir, "dbstring.txt"), Encoding.Default);
-            Assert.That(lines, Is.EqualTo(new[] { "127.0.0.1", "MELNOMEX", "sa", "secret" }));
+            // The xpath getCommunicationConfig reads; quoted, so that the start keeps its single quotes.
+            Assert.That(Run("--updbconn server:127.0.0.1 dbname:MELNOMEX authtype:1 user:sa pass:secret file:" + config +
+                            " \"xpath:configuration/unity/containers/container/types/type/typeConfig/constructor/" +
+                            "param[@name='connectionString']/value\" key:value"), Is.EqualTo(0));
+            Assert.That(Run("--getCommunicationConfig CommunicationPath:" + dir), Is.EqualTo(0));
+            Assert.That(File.ReadAllLines(dbstring, Encoding.Default), Is.EqualTo(new[] { "127.0.0.1", "MELNOMEX", "sa", "secret" }));
         }
     }
 }

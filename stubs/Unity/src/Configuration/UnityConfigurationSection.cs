@@ -1,6 +1,6 @@
-// Stand-in for Microsoft.Practices.Unity.Configuration 2.x: the <unity> section of a config file.
-// The section keeps the XML it was given and reads it when a container element is applied; the
-// shapes read are listed in /work/lead/readme/unity.md.
+// Stand-in for Microsoft.Practices.Unity.Configuration 1.x: the <unity> section of a config file, in
+// Unity 1.x's layout (<typeAliases>, <containers><container><types><type>). The section keeps the XML
+// it was given and reads a container's types when its element is applied.
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
@@ -27,6 +27,7 @@ namespace Microsoft.Practices.Unity.Configuration
             Load(XElement.Load(reader, LoadOptions.SetLineInfo));
         }
 
+        // <typeAliases><typeAlias alias type/></typeAliases> and <containers><container name>…</containers>.
         private void Load(XElement unity)
         {
             var resolver = new TypeResolver();
@@ -35,21 +36,9 @@ namespace Microsoft.Practices.Unity.Configuration
             {
                 switch (element.Name.LocalName)
                 {
-                    case "alias":
-                        resolver.AddAlias(Xml.Required(element, "alias"), Xml.Required(element, "type"));
-                        break;
                     case "typeAliases":
                         foreach (XElement alias in Xml.Children(element, "typeAlias"))
                             resolver.AddAlias(Xml.Required(alias, "alias"), Xml.Required(alias, "type"));
-                        break;
-                    case "namespace":
-                        resolver.AddNamespace(Xml.Required(element, "name"));
-                        break;
-                    case "assembly":
-                        resolver.AddAssembly(Xml.Required(element, "name"));
-                        break;
-                    case "container":
-                        containers.Add(new UnityContainerElement(this, element));
                         break;
                     case "containers":
                         foreach (XElement container in Xml.Children(element, "container"))

@@ -1,5 +1,5 @@
-// Stand-in for Microsoft.Practices.Unity.Configuration 2.x: one <container> of a <unity> section;
-// Configure registers its types and instances into a Unity container.
+// Stand-in for Microsoft.Practices.Unity.Configuration 1.x: one <container> of a <unity> section;
+// Configure registers its <types> into a Unity container.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -32,41 +32,22 @@ namespace Microsoft.Practices.Unity.Configuration
             get { return section.TypeResolver; }
         }
 
-        /// <summary>Registers every type and instance the element states, in the order written.</summary>
+        /// <summary>Registers every <type> of the element's <types>, in the order written.</summary>
         public void Configure(IUnityContainer container)
         {
-            foreach (XElement child in element.Elements())
+            foreach (XElement types in Xml.Children(element, "types"))
             {
-                switch (child.Name.LocalName)
-                {
-                    case "register":
-                        Register(container, child);
-                        break;
-                    case "types":
-                        foreach (XElement type in Xml.Children(child, "type"))
-                            Register(container, type);
-                        break;
-                    case "instance":
-                        Instance(container, child);
-                        break;
-                    case "instances":
-                        foreach (XElement instance in Xml.Children(child, "add"))
-                            Instance(container, instance);
-                        break;
-                    default:
-                        throw Xml.Unknown(child);
-                }
+                foreach (XElement type in Xml.Children(types, "type"))
+                    Register(container, type);
             }
         }
 
-        // <register type mapTo name> (2.x) or <type type mapTo name> (1.x), holding <lifetime>,
-        // <constructor> and <property> directly or inside <typeConfig>.
+        // <type type mapTo name> holding <lifetime type/> and <typeConfig> with <constructor> and <property>.
         private void Register(IUnityContainer container, XElement register)
         {
             Type from = Types.Resolve(Xml.Required(register, "type"));
             string mapTo = Xml.Attribute(register, "mapTo");
             Type to = mapTo == null ? from : Types.Resolve(mapTo);
-            string name = Xml.Attribute(register, "name");
             ITypeLifetimeManager lifetime = null;
             var members = new List<InjectionMember>();
             foreach (XElement child in register.Elements())
@@ -81,11 +62,10 @@ namespace Microsoft.Practices.Unity.Configuration
                             members.Add(Member(inner, to));
                         break;
                     default:
-                        members.Add(Member(child, to));
-                        break;
+                        throw Xml.Unknown(child);
                 }
             }
-            container.RegisterType(from, to, name, lifetime, members.ToArray());
+            container.RegisterType(from, to, Xml.Attribute(register, "name"), lifetime, members.ToArray());
         }
 
         private InjectionMember Member(XElement member, Type to)
@@ -103,101 +83,81 @@ namespace Microsoft.Practices.Unity.Configuration
 
         private ITypeLifetimeManager Lifetime(XElement lifetime)
         {
-            Type type = Types.Resolve(Xml.Attribute(lifetime, "type") ?? "transient");
-            object manager = Activator.CreateInstance(type);
-            if (!(manager is ITypeLifetimeManager))
+            Type type = Types.Resolve(Xml.Required(lifetime, "type"));
+            var manager = Activator.CreateInstance(type) as ITypeLifetimeManager;
+            if (manager == null)
                 throw Xml.Error(lifetime, type + " is no lifetime manager for a type");
-            return (ITypeLifetimeManager)manager;
+            return manager;
         }
 
-        // The constructor whose parameter names are exactly those of the <param> elements (and, where
-        // a param gives a type, of that type); with no <param>, the parameterless one.
+        // The constructor taking exactly the <param> elements: each of its parameters has the name and
+        // the parameterType of one of them.
         private InjectionMember Constructor(XElement constructor, Type to)
         {
             List<XElement> parameters = Xml.Children(constructor, "param").ToList();
-            var names = parameters.Select(p => Xml.Required(p, "name")).ToList();
-            ConstructorInfo match = null;
-            foreach (ConstructorInfo candidate in to.GetConstructors())
+            var types = parameters.ToDictionary(p => Xml.Required(p, "name"), p => Types.Resolve(Xml.Required(p, "parameterType")));
+            ConstructorInfo match = to.GetConstructors().FirstOrDefault(candidate =>
             {
                 ParameterInfo[] infos = candidate.GetParameters();
-                if (infos.Length != names.Count || infos.Any(i => !names.Contains(i.Name)))
-                    continue;
-                if (parameters.Any(p => !ParameterTypeMatches(p, infos.First(i => i.Name == Xml.Attribute(p, "name")).ParameterType)))
-                    continue;
-                match = candidate;
-                break;
-            }
+                Type type;
+                return infos.Length == types.Count && infos.All(i => types.TryGetValue(i.Name, out type) && type == i.ParameterType);
+            });
             if (match == null)
-                throw Xml.Error(constructor, to + " has no public constructor taking (" + string.Join(", ", names) + ")");
+                throw Xml.Error(constructor, to + " has no public constructor taking (" + string.Join(", ", types.Keys) + ")");
             object[] values = match.GetParameters()
                 .Select(info => Value(parameters.First(p => Xml.Attribute(p, "name") == info.Name), info.ParameterType))
                 .ToArray();
             return new InjectionConstructor(match, values);
         }
 
-        private bool ParameterTypeMatches(XElement param, Type parameterType)
-        {
-            string typeName = Xml.Attribute(param, "type") ?? Xml.Attribute(param, "parameterType");
-            return typeName == null || Types.Resolve(typeName) == parameterType;
-        }
-
         private InjectionMember Property(XElement property, Type to)
         {
             string name = Xml.Required(property, "name");
             PropertyInfo info = to.GetProperty(name);
-            if (info == null)
-                throw Xml.Error(property, to + " has no property " + name);
-            return new InjectionProperty(name, Value(property, info.PropertyType));
+            Type type = Types.Resolve(Xml.Required(property, "propertyType"));
+            if (info == null || info.PropertyType != type)
+                throw Xml.Error(property, to + " has no property " + type + " " + name);
+            return new InjectionProperty(name, Value(property, type));
         }
 
-        // What a <param> or <property> gives: a literal (value="…" or <value value="…"/>), a resolved
-        // dependency (dependencyName/dependencyType or <dependency name type/>), or, with neither, the
+        // What a <param> or <property> gives: a literal (<value value/>), a resolved dependency
+        // (<dependency name type/>), an array of those (<array>…</array>) or, with no child, the
         // container's unnamed registration of the member's type.
         private object Value(XElement holder, Type memberType)
         {
-            string literal = Xml.Attribute(holder, "value");
-            if (literal != null)
-                return new InjectionParameter(memberType, Convert(holder, literal, memberType));
-            string dependencyName = Xml.Attribute(holder, "dependencyName");
-            string dependencyType = Xml.Attribute(holder, "dependencyType");
-            if (dependencyName != null || dependencyType != null)
-                return new ResolvedParameter(dependencyType == null ? memberType : Types.Resolve(dependencyType), dependencyName);
-            foreach (XElement child in holder.Elements())
+            XElement child = holder.Elements().SingleOrDefault();
+            if (child == null)
+                return new ResolvedParameter(memberType);
+            switch (child.Name.LocalName)
             {
-                switch (child.Name.LocalName)
-                {
-                    case "value":
-                        string valueType = Xml.Attribute(child, "type");
-                        Type type = valueType == null ? memberType : Types.Resolve(valueType);
-                        return new InjectionParameter(memberType, Convert(child, Xml.Attribute(child, "value") ?? "", type));
-                    case "dependency":
-                        string type2 = Xml.Attribute(child, "type");
-                        return new ResolvedParameter(type2 == null ? memberType : Types.Resolve(type2), Xml.Attribute(child, "name"));
-                    default:
-                        throw Xml.Unknown(child);
-                }
+                case "value":
+                    return new InjectionParameter(memberType, Convert(child, Xml.Attribute(child, "value") ?? "", memberType));
+                case "dependency":
+                    return Dependency(child, memberType);
+                case "array":
+                    Type elementType = memberType.GetElementType();
+                    if (elementType == null)
+                        throw Xml.Error(child, memberType + " is no array type");
+                    object[] elements = child.Elements().Select(e => e.Name.LocalName == "value"
+                        ? Convert(e, Xml.Attribute(e, "value") ?? "", elementType)
+                        : e.Name.LocalName == "dependency" ? Dependency(e, elementType) : throw Xml.Unknown(e)).ToArray();
+                    return new ResolvedArrayParameter(elementType, elements);
+                default:
+                    throw Xml.Unknown(child);
             }
-            return new ResolvedParameter(memberType);
         }
 
-        // <instance type name value typeConverter> (2.x) or <add type name value typeConverter> (1.x);
-        // the type is string when not given.
-        private void Instance(IUnityContainer container, XElement instance)
+        private ResolvedParameter Dependency(XElement dependency, Type memberType)
         {
-            string typeName = Xml.Attribute(instance, "type");
-            Type type = typeName == null ? typeof(string) : Types.Resolve(typeName);
-            object value = Convert(instance, Xml.Attribute(instance, "value") ?? "", type);
-            container.RegisterInstance(type, Xml.Attribute(instance, "name"), value, null);
+            string type = Xml.Attribute(dependency, "type");
+            return new ResolvedParameter(type == null ? memberType : Types.Resolve(type), Xml.Attribute(dependency, "name"));
         }
 
-        private object Convert(XElement holder, string text, Type type)
+        private static object Convert(XElement holder, string text, Type type)
         {
-            string converterName = Xml.Attribute(holder, "typeConverter");
-            TypeConverter converter = converterName == null
-                ? TypeDescriptor.GetConverter(type)
-                : (TypeConverter)Activator.CreateInstance(Types.Resolve(converterName));
-            if (type == typeof(string) && converterName == null)
+            if (type == typeof(string))
                 return text;
+            TypeConverter converter = TypeDescriptor.GetConverter(type);
             if (!converter.CanConvertFrom(typeof(string)))
                 throw Xml.Error(holder, "No converter turns \"" + text + "\" into " + type);
             return converter.ConvertFromInvariantString(text);

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.Practices.Unity.Configuration 2.x: small helpers reading the section's XML
+// Stand-in for Microsoft.Practices.Unity.Configuration 1.x: small helpers reading the section's XML
 // (element names are matched without their XML namespace, so xmlns on <unity> is allowed).
 using System.Collections.Generic;
 using System.Configuration;
