@@ -11,6 +11,10 @@ namespace System.Data.SQLite
 
         public SQLiteConnection(string connectionString)
         {
+            // The project's SQLite schemas hold GUIDs as text: where a string does not say, GUIDs bind as text
+            // (the servers' connection strings are also read by 020's SqlConnectionStringBuilder, which refuses the keyword).
+            if (!string.IsNullOrEmpty(connectionString) && connectionString.IndexOf("BinaryGUID", StringComparison.OrdinalIgnoreCase) < 0)
+                connectionString = connectionString.TrimEnd(' ', ';') + ";BinaryGUID=False";
             Inner = new SqliteConnection(connectionString);
             Inner.StateChange += (sender, e) => OnStateChange(e);
         }
