@@ -57,7 +57,7 @@ namespace LabelCloud.WPFUI
 			// once modally or as a command and keep nothing.
 			if (funcPage.FOpenMode == 1) // WPF
 			{
-				var wpfPage = new WpfFormPage();
+				var wpfPage = new WpfFormPage { CurAppFunctional = funcPage };
 				var type = Global.GetAssemblyType(funcPage.FullTypeName);
 
 				if (type != null)

@@ -61,7 +61,7 @@ namespace LabelCloud.WPFUI.PrintTemplateStore
         /// </summary>
         public IList<string> Images { get; } = new ObservableCollection<string>();
 
-        public Func<PrintTemplateInfo, bool> OnDownloadedTemplate { get; set; }
+        public System.Func<PrintTemplateInfo, bool> OnDownloadedTemplate { get; set; }
 
         public PrintTemplateViewModle(IgnoreCaseHashtable info) : base(info)
         {
