@@ -46,6 +46,8 @@ namespace LabelCloud.AppClient
             using (AppClientHost host = new AppClientHost())
             {
                 host.Start();
+                // The login window waits for this flag (and the hub link) before it asks the server for its languages.
+                Global.Instance["__SYS_READLY__"] = true;
 
                 Application app = new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
 
