@@ -72,6 +72,7 @@ namespace LabelCloud.WPFUI
         /// </summary>
         public void RemoveChannel(ChannelPageState channel)
         {
+            channel.CurrentFunctionalPage = null;
             foreach (var funcPage in channel.RunningFuncs.ToList())
                 FunctionalCloseCommand.Instance.Execute(funcPage);
             ChannelTabs.Remove(channel);
