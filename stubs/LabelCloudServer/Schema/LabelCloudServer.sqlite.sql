@@ -1,0 +1,7 @@
+-- The LabelCloud server stand-in's own tables (run at every start; existing rows stay).
+CREATE TABLE IF NOT EXISTS t_domains (FNumber TEXT PRIMARY KEY, FName TEXT);
+CREATE TABLE IF NOT EXISTS t_users (FUserId TEXT PRIMARY KEY COLLATE NOCASE, FDomainNumber TEXT NOT NULL, FUserName TEXT, FPassword TEXT NOT NULL, FIsAdmin INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS t_appinstances (FInstanceKey TEXT PRIMARY KEY, FDomainNumber TEXT NOT NULL, FAppKey TEXT NOT NULL, FVersion TEXT, FIsActive INTEGER NOT NULL DEFAULT 1, FOrderIndex INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE IF NOT EXISTS t_tokens (FToken TEXT PRIMARY KEY, FAppName TEXT NOT NULL, FAuthInfo TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS t_containers (FDomainNumber TEXT NOT NULL, FServerId TEXT NOT NULL, FClientId TEXT NOT NULL, PRIMARY KEY (FDomainNumber, FServerId));
+CREATE TABLE IF NOT EXISTS t_documents (FDatabase TEXT NOT NULL, FCollection TEXT NOT NULL, FId TEXT NOT NULL, FBody TEXT NOT NULL, PRIMARY KEY (FDatabase, FCollection, FId));

@@ -1,0 +1,47 @@
+// Stand-in for the LabelCloud server's storage: one data folder holding the SQLite database LabelCloud.db3
+// (domains, users, app instances, domain tokens, registered containers and the documents of the document store,
+// through 013's DbAccess over the System.Data.SQLite stand-in) and the app instances' files under
+// Domains/<domain number>/<instance key>/.
+using System;
+using System.IO;
+using Newtonsoft.Json;
+using Selvirio.Common;
+using Selvirio.Data;
+
+namespace LabelCloud.Server
+{
+    public class ServerData
+    {
+        public ServerData(string folder)
+        {
+            Folder = Path.GetFullPath(folder);
+            Directory.CreateDirectory(Folder);
+            Db = new SingleDbAccess("Data Source=" + Path.Combine(Folder, "LabelCloud.db3") + ";BinaryGUID=False;",
+                new DbAccess(new SqliteDbFactory()));
+            Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(Global.CurrentDirectory, "Schema", "LabelCloudServer.sqlite.sql")));
+        }
+
+        public string Folder { get; }
+
+        public ISingleDbAccess Db { get; }
+
+        /// <summary>A file of one app instance (paths as the callers write them, relative to the instance).</summary>
+        public string InstanceFile(string domainNumber, string instanceKey, string path)
+        {
+            return Path.Combine(Folder, "Domains", domainNumber, instanceKey, (path ?? string.Empty).TrimStart('/', '\\'));
+        }
+
+        public static string ToJson(IgnoreCaseHashtable value)
+        {
+            return JsonConvert.SerializeObject(value);
+        }
+
+        public static IgnoreCaseHashtable FromJson(string json)
+        {
+            var result = new IgnoreCaseHashtable();
+            foreach (var item in JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(json))
+                result[item.Key] = item.Value is Newtonsoft.Json.Linq.JToken token ? token.ToString() : item.Value;
+            return result;
+        }
+    }
+}

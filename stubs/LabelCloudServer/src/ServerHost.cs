@@ -1,0 +1,72 @@
+// Stand-in for the LabelCloud server program's host: 013's AppHostBase holding the Ice hub (IceService serving
+// ByteServiceCenterObject, requests run by ServicePortal) and the server's services under the names the clients
+// resolve them by (017 DomainContainerHost, 014 AppClientHost): 023's and 003's where they exist, this folder's
+// classes for the contracts nothing implements. Registered in code; the data live in one folder (ServerData).
+using LabelCloud.Business.AppPlugs;
+using LabelCloud.Business.DataServices;
+using Selvirio.Application;
+using Selvirio.Authentication;
+using Selvirio.Business;
+using Selvirio.Common;
+using Selvirio.Communication;
+using Selvirio.Data;
+using Microsoft.Practices.Unity;
+
+namespace LabelCloud.Server
+{
+    public class ServerHost : AppHostBase
+    {
+        private readonly string dataFolder;
+        private readonly IceService service;
+
+        public ServerHost(string adapterName, string address, int port, string dataFolder)
+        {
+            this.dataFolder = dataFolder;
+            service = new IceService(adapterName, address, port);
+            OnInitializeHost = host => service.Listen();
+            OnDisposeHost = host => service.Close();
+        }
+
+        public ServerData Data { get; private set; }
+
+        protected override void InitializeComponent()
+        {
+            var container = Global.Instance.Container;
+            Data = new ServerData(dataFolder);
+            var store = new DocumentStore(Data);
+            container.RegisterInstance(Data);
+            container.RegisterInstance<MongoAccessBase>(store);
+            container.RegisterInstance<ICacheAccess>(new CacheAccess());
+            container.RegisterInstance<IDbAccess>(new DbAccess(new SqliteDbFactory()));
+            container.RegisterInstance<ITerminalInfo>(new TerminalInfo());
+            container.RegisterInstance<IMethodInvoke>(new MethodInvoke());
+            container.RegisterInstance<IServicePortal>(new ServicePortal(container));
+
+            container.RegisterInstance<ISessionManager>("ServerObj", new SessionManager(Data));
+            container.RegisterInstance<IAppServicePortal>("ServerObj", new AppServicePortal(Data, store));
+            container.RegisterType<IMongoAccess, MongoAccess>("ServerObj");
+
+            container.RegisterType<IGlobalEnvironment, GlobalEnvironment>("ServerObj");
+            container.RegisterType<IAutoUpdate, AutoUpdate>("ServerObj");
+            container.RegisterType<ILangService, RemoteLangService>("ServerObj");
+            container.RegisterType<ILangService, TemplateLangService>("TemplateLangService");
+            container.RegisterType<IDomainLogService, DomainLogService>("ServerObj");
+            container.RegisterType<IMessageCenter, MessageCenter>("ServerObj");
+            container.RegisterType<IPartnerShip, PartnerShip>("ServerObj");
+            container.RegisterType<IAttachmentManager, AttachmentManager>("ServerObj");
+            container.RegisterType<IFileServices, WinFileServices>("ServerObj");
+            container.RegisterType<IShortCode, ShortCode>("ServerObj");
+            container.RegisterType<INotifyService, NotifyService>();
+            container.RegisterType<IPrintLabelController, SerialLabelController>("SerialLabelController");
+            container.RegisterType<IPrintLabelController, AntiFakeLabelController>("AntiFakeLabelController");
+            container.RegisterType<IStoreDataProvider, StandardStoreDataProvider>("StandardStoreDataProvider");
+            container.RegisterType<IStoreDataProvider, AntiFakeStoreDataProvider>("AntiFakeStoreDataProvider");
+
+            container.RegisterInstance<ByteServicePortal>(new HubCenter(30));
+        }
+
+        protected override void InitializeComponentProxy()
+        {
+        }
+    }
+}
