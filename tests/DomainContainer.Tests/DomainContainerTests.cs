@@ -5,11 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Xml;
-using Castle.DynamicProxy;
 using LabelCloud.Business.AppPlugs;
+using LabelCloud.Server;
 using NUnit.Framework;
-using Selvirio.Application;
-using Selvirio.Authentication;
 using Selvirio.Common;
 using Selvirio.Communication;
 using Selvirio.Data;
@@ -17,101 +15,46 @@ using Unity;
 
 namespace DomainContainer.Tests
 {
-    /// <summary>The hub's services as the test answers them: each call is recorded; the answers are the login replies.</summary>
-    class HubServices : IInterceptor
-    {
-        public readonly List<string> Calls = new List<string>();
-        public readonly string ClientId = "container-client";
-
-        public void Intercept(IInvocation invocation)
-        {
-            var args = invocation.Arguments;
-            lock (Calls)
-            {
-                Calls.Add(invocation.Method.Name + "(" + string.Join(",", args.Select(a => a is Guid ? "guid" : Convert.ToString(a))) + ")");
-                Monitor.PulseAll(Calls);
-            }
-            switch (invocation.Method.Name)
-            {
-                case "Login":
-                    var passport = new Passport();
-                    passport.Properties["ClientId"] = ClientId;
-                    invocation.ReturnValue = passport;
-                    break;
-                case "CreateAuthToken":
-                    invocation.ReturnValue = "token-of-" + ((IgnoreCaseHashtable)args[1]).GetString("DomainNumber");
-                    break;
-                case "Validate":
-                    var domain = ((string)args[1]).Substring("token-of-".Length);
-                    invocation.ReturnValue = new IgnoreCaseHashtable { { "DomainNumber", domain } };
-                    break;
-                case "GetDocuments":
-                    invocation.ReturnValue = new List<IgnoreCaseHashtable>();
-                    break;
-            }
-        }
-
-        public bool WaitFor(string prefix, int milliseconds)
-        {
-            var until = DateTime.Now.AddMilliseconds(milliseconds);
-            lock (Calls)
-            {
-                while (!Calls.Any(c => c.StartsWith(prefix)))
-                {
-                    var left = until - DateTime.Now;
-                    if (left <= TimeSpan.Zero)
-                        return false;
-                    Monitor.Wait(Calls, left);
-                }
-                return true;
-            }
-        }
-    }
-
-    /// <summary>The LabelCloud hub (no host in the repo): 013's IceService with ByteServiceCenterObject and ServicePortal.</summary>
-    class HubHost : AppHostBase
-    {
-        private readonly int port;
-        private readonly HubServices services;
-        private IceService service;
-
-        public HubHost(int port, HubServices services)
-        {
-            this.port = port;
-            this.services = services;
-            OnInitializeHost = host =>
-            {
-                service = new IceService("ServiceCenter", "127.0.0.1", port);
-                service.Listen();
-            };
-            OnDisposeHost = host => service.Close();
-        }
-
-        protected override void InitializeComponent()
-        {
-            var container = Global.Instance.Container;
-            var generator = new ProxyGenerator();
-            container.RegisterInstance(generator.CreateInterfaceProxyWithoutTarget<ICacheAccess>(services));
-            container.RegisterInstance<ITerminalInfo>(new TerminalInfo());
-            container.RegisterInstance<IMethodInvoke>(new MethodInvoke());
-            container.RegisterInstance<IServicePortal>(new ServicePortal(container));
-            container.RegisterInstance("ServerObj", generator.CreateInterfaceProxyWithoutTarget<ISessionManager>(services));
-            container.RegisterInstance("ServerObj", generator.CreateInterfaceProxyWithoutTarget<IAppServicePortal>(services));
-            container.RegisterInstance("ServerObj", generator.CreateInterfaceProxyWithoutTarget<IMongoAccess>(services));
-            container.RegisterInstance<ByteServicePortal>(new ByteServiceCenterObject(30));
-        }
-
-        protected override void InitializeComponentProxy()
-        {
-        }
-    }
-
+    /// <summary>DomainContainer.exe started as its user starts it, against the LabelCloud server stand-in hosted here.</summary>
     [TestFixture]
     public class DomainContainerTests
     {
         private const int Timeout = 30000;
+        private const string Domain = "90000002";
+        private string binDir, folder, registry;
+        private ServerHost server;
 
-        private static Process StartContainer(string binDir, string registry, string arguments, List<string> output)
+        [SetUp]
+        public void StartServer()
+        {
+            binDir = Path.GetDirectoryName(typeof(DomainContainerTests).Assembly.Location);
+            folder = Path.Combine(Path.GetTempPath(), "lcserver-" + Guid.NewGuid().ToString("N"));
+            // This machine's registry (server mark, stored token) lives in a temp folder.
+            registry = Path.Combine(folder, "registry");
+            var portalConfig = new XmlDocument();
+            portalConfig.Load(Path.Combine(binDir, "serverportal.config"));
+            var port = int.Parse(portalConfig.SelectSingleNode("//param[@name='serverPort']/@value").Value);
+            server = new ServerHost("ServiceCenter", "127.0.0.1", port, Path.Combine(folder, "data"));
+            server.Start();
+
+            // One domain, its administrator and one app instance whose appInfo.xml offers a container service.
+            server.Data.Db.ExecuteNonQuery("insert into t_users (FUserId, FDomainNumber, FPassword) values ('admin', @domain, 'secret');" +
+                "insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey) values ('lang-1', @domain, 'LangApp')",
+                new IgnoreCaseHashtable { { "@domain", Domain } });
+            var appInfo = server.Data.InstanceFile(Domain, "lang-1", "appInfo.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(appInfo));
+            File.WriteAllText(appInfo, "<appInfo><domainContainer><appService key='LangService' interfaceType='Selvirio.Common.ILangService, Selvirio.Core' " +
+                "instanceType='Selvirio.Business.LocalLangService, Selvirio.Business' /></domainContainer></appInfo>");
+        }
+
+        [TearDown]
+        public void StopServer()
+        {
+            server.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private Process StartContainer(string arguments, List<string> output)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(binDir, "DomainContainer.exe") + "\" " + arguments)
             {
@@ -121,7 +64,6 @@ namespace DomainContainer.Tests
                 RedirectStandardError = true,
                 WorkingDirectory = binDir
             };
-            // This machine's registry (server mark, stored token) lives in a temp folder.
             start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
             var process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { lock (output) output.Add(e.Data); };
@@ -131,110 +73,83 @@ namespace DomainContainer.Tests
             return process;
         }
 
-        private static int ConfiguredPort(string binDir)
+        private long Count(string table)
         {
-            var portalConfig = new XmlDocument();
-            portalConfig.Load(Path.Combine(binDir, "serverportal.config"));
-            return int.Parse(portalConfig.SelectSingleNode("//param[@name='serverPort']/@value").Value);
+            return Convert.ToInt64(server.Data.Db.ExecuteScalar("select count(*) from " + table));
         }
 
         [Test]
-        public void ConsoleModeWithoutAStoredTokenStopsBeforeSigningIn()
+        public void AWrongPasswordIsRefusedAndTheContainerStopsBeforeSigningIn()
         {
-            var binDir = Path.GetDirectoryName(typeof(DomainContainerTests).Assembly.Location);
-            var registry = Path.Combine(Path.GetTempPath(), "dc-registry-" + Guid.NewGuid().ToString("N"));
-            var services = new HubServices();
             var output = new List<string>();
-            try
+            using (var process = StartContainer("--domain=" + Domain + " --runtime=0 --userId=admin --userPwd=wrong", output))
             {
-                using (var hub = new HubHost(ConfiguredPort(binDir), services))
+                try
                 {
-                    hub.Start();
-                    using (var process = StartContainer(binDir, registry, "--domain=90000003 --runtime=0", output))
-                    {
-                        try
-                        {
-                            Assert.IsTrue(process.WaitForExit(Timeout), "container stops by itself");
-                        }
-                        finally
-                        {
-                            if (!process.HasExited)
-                                process.Kill();
-                        }
-                        Assert.AreNotEqual(0, process.ExitCode);
-                    }
+                    Assert.IsTrue(process.WaitForExit(Timeout), "container stops by itself");
                 }
-            }
-            finally
-            {
-                if (Directory.Exists(registry))
-                    Directory.Delete(registry, true);
+                finally
+                {
+                    if (!process.HasExited)
+                        process.Kill();
+                }
+                Assert.AreNotEqual(0, process.ExitCode);
             }
             lock (output)
-                Assert.IsTrue(output.Any(l => l != null && l.Contains("SelvirioException") && l.Contains("90000003")), string.Join("\n", output));
-            Assert.IsFalse(services.Calls.Any(c => c.StartsWith("Login(") || c.StartsWith("RegisterContainer(")), string.Join(" ", services.Calls));
+            {
+                var log = string.Join("\n", output);
+                StringAssert.Contains("账号或密码错误", log);
+                StringAssert.Contains(Domain + "未在本机登记", log);
+            }
+            Assert.AreEqual(0, Count("t_tokens"), "no token made");
+            Assert.AreEqual(0, Count("t_containers"), "no container registered");
         }
 
         [Test]
-        public void ConsoleModeSignsInRegistersTheContainerAndUnregistersOnExit()
+        public void SignsInRegistersStartsTheAppServiceWhoseQueryIsAnsweredAndUnregistersOnExit()
         {
-            var binDir = Path.GetDirectoryName(typeof(DomainContainerTests).Assembly.Location);
-            var port = ConfiguredPort(binDir);
-            var registry = Path.Combine(Path.GetTempPath(), "dc-registry-" + Guid.NewGuid().ToString("N"));
-            var services = new HubServices();
-
-            try
+            var store = Selvirio.Common.Global.Instance.Container.Resolve<MongoAccessBase>();
+            store.SaveDocument(Domain, "LanguageItemDoc", new IgnoreCaseHashtable { { "__ROWID__", Guid.NewGuid() }, { "FKey", "Greeting" }, { "zh-CN", "你好" } });
+            var portal = Selvirio.Common.Global.Instance.Container.Resolve<IAppServicePortal>("ServerObj");
+            var output = new List<string>();
+            using (var process = StartContainer("--domain=" + Domain + " --runtime=0 --userId=admin --userPwd=secret", output))
             {
-                using (var hub = new HubHost(port, services))
+                try
                 {
-                    hub.Start();
-                    var output = new List<string>();
-                    using (var process = StartContainer(binDir, registry, "--domain=90000002 --runtime=0 --userId=admin --userPwd=secret", output))
+                    string answer = null;
+                    for (var until = DateTime.Now.AddMilliseconds(Timeout); answer == null && DateTime.Now < until; Thread.Sleep(500))
                     {
                         try
                         {
-                            Assert.IsTrue(services.WaitFor("GetDocuments(ContainerServicesCache", Timeout),
-                                "container services asked for; hub saw: " + string.Join(" ", services.Calls) + "\n" + string.Join("\n", output));
-                            process.StandardInput.WriteLine("exit");
-                            Assert.IsTrue(process.WaitForExit(Timeout), "container exits on 'exit'");
+                            // The plug-ins' way to an app service: the server names the container that runs it.
+                            var container = portal.GetServiceContainer(Domain, "lang-1", "LangService");
+                            answer = new IceProxyFactory(Selvirio.Common.Global.Instance.Container.Resolve<ByteServicePortal>())
+                                .Forward<ILangService>(container, "LangService").GetStringByLang(Domain, "zh-CN", "Greeting", true);
                         }
-                        finally
+                        catch (Exception)
                         {
-                            if (!process.HasExited)
-                                process.Kill();
+                            if (process.HasExited)
+                                break;
                         }
                     }
+                    lock (output)
+                        Assert.AreEqual("你好", answer, string.Join("\n", output));
+                    Assert.AreEqual(1, Count("t_containers"), "container registered");
+
+                    process.StandardInput.WriteLine("exit");
+                    Assert.IsTrue(process.WaitForExit(Timeout), "container exits on 'exit'");
+                }
+                finally
+                {
+                    if (!process.HasExited)
+                        process.Kill();
                 }
             }
-            finally
-            {
-                if (Directory.Exists(registry))
-                    Directory.Delete(registry, true);
-            }
-
-            var serverId = services.Calls.First(c => c.StartsWith("RegisterContainer(")).Split(',')[1];
-            Guid.Parse(serverId);
-            // In order: the console credentials become a stored token, the container signs in with it,
-            // registers under this machine's server mark, starts its services, and unregisters on exit.
-            var expected = new[]
-            {
-                "Login(DomainContainer,admin,secret,zh-CN)",
-                "CreateAuthToken(DomainContainer,",
-                "Logout(guid)",
-                "Validate(DomainContainer,token-of-90000002)",
-                "Login(DomainContainer,token-of-90000002)",
-                "RegisterContainer(90000002," + serverId + ",container-client)",
-                "GetDocuments(ContainerServicesCache,",
-                "UnregisterContainer(90000002," + serverId + ",container-client)",
-            };
-            var seen = services.Calls.Where(c => !c.StartsWith("Set") && !c.StartsWith("UpdateExpireTime") && !c.StartsWith("DeleteKey")).ToList();
-            var at = 0;
-            foreach (var call in expected)
-            {
-                var index = seen.FindIndex(at, c => c.StartsWith(call));
-                Assert.GreaterOrEqual(index, 0, call + " after " + at + " in " + string.Join(" ", seen));
-                at = index + 1;
-            }
+            Assert.AreEqual(0, Count("t_containers"), "container unregistered");
+            // The console credentials became a token of the domain, which the container signed in with.
+            var token = server.Data.Db.ExecuteDbRecord("select FAppName, FAuthInfo from t_tokens");
+            Assert.AreEqual("DomainContainer", token.GetString("FAppName"));
+            StringAssert.Contains("\"DomainNumber\":\"" + Domain + "\"", token.GetString("FAuthInfo"));
         }
     }
 }
