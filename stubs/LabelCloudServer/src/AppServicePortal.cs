@@ -88,15 +88,12 @@ namespace LabelCloud.Server
 
         public IgnoreCaseHashtable LoadConfig(string domainNumber, string instanceKey, string storeKey)
         {
-            var file = ConfigFile(domainNumber, instanceKey, storeKey);
-            return File.Exists(file) ? ServerData.FromJson(File.ReadAllText(file)) : new IgnoreCaseHashtable();
+            return ServerData.LoadJson(ConfigFile(domainNumber, instanceKey, storeKey));
         }
 
         public void SaveConfig(string domainNumber, string instanceKey, string storeKey, IgnoreCaseHashtable config)
         {
-            var file = ConfigFile(domainNumber, instanceKey, storeKey);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, ServerData.ToJson(config));
+            ServerData.SaveJson(ConfigFile(domainNumber, instanceKey, storeKey), config);
         }
 
         public byte[] LoadFileData(string domainNumber, string instanceKey, string filePath)

@@ -31,6 +31,18 @@ namespace LabelCloud.Server
             return Path.Combine(Folder, "Domains", domainNumber, instanceKey, (path ?? string.Empty).TrimStart('/', '\\'));
         }
 
+        /// <summary>Settings kept as a JSON file (empty when the file is missing).</summary>
+        public static IgnoreCaseHashtable LoadJson(string file)
+        {
+            return File.Exists(file) ? FromJson(File.ReadAllText(file)) : new IgnoreCaseHashtable();
+        }
+
+        public static void SaveJson(string file, IgnoreCaseHashtable value)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, ToJson(value));
+        }
+
         public static string ToJson(IgnoreCaseHashtable value)
         {
             return JsonConvert.SerializeObject(value);

@@ -3,6 +3,8 @@
 // resolve them by (017 DomainContainerHost, 014 AppClientHost): 023's and 003's where they exist, this folder's
 // classes for the contracts nothing implements. Registered in code; the data live in one folder (ServerData).
 using LabelCloud.Business.AppPlugs;
+using LabelCloud.Business.Authentication;
+using LabelCloud.Business.Messages;
 using LabelCloud.Business.DataServices;
 using Selvirio.Application;
 using Selvirio.Authentication;
@@ -45,6 +47,12 @@ namespace LabelCloud.Server
             container.RegisterInstance<ISessionManager>("ServerObj", new SessionManager(Data));
             container.RegisterInstance<IAppServicePortal>("ServerObj", new AppServicePortal(Data, store));
             container.RegisterType<IMongoAccess, MongoAccess>("ServerObj");
+            container.RegisterInstance<IAppStore>("ServerObj", new AppStore(Data));
+            container.RegisterInstance<IQuerySourceStoreCenter>("ServerObj", new QuerySourceStoreCenter(store));
+            container.RegisterInstance<IMailBox>("ServerObj", new MailBox(Data, store));
+            container.RegisterInstance<IBroadcastStation>("ServerObj", new BroadcastStation());
+            container.RegisterInstance<IModulePortal>("ServerObj", new ModulePortal(store));
+            container.RegisterInstance<IDomainService>("ServerObj", new DomainService(Data, store));
 
             container.RegisterType<IGlobalEnvironment, GlobalEnvironment>("ServerObj");
             container.RegisterType<IAutoUpdate, AutoUpdate>("ServerObj");
