@@ -1,11 +1,13 @@
 // Stand-in for the LabelCloud server's document store (MongoAccessBase, MongoDB): each document is a JSON row of
 // t_documents in the server's SQLite database, keyed by database (the domain number), collection and id
-// (__ROWID__, else _id). Queries match fields by equality; sort arguments order by field (1 up, -1 down).
+// (__ROWID__, else _id). Queries match fields by equality or {$regex, $options}; sort arguments order by field
+// (1 up, -1 down).
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using LabelCloud.Business;
 using Selvirio.Common;
 using Selvirio.Data;
@@ -26,9 +28,12 @@ namespace LabelCloud.Server
             return Convert.ToString(value is DBNull ? null : value, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A field equals the argument, or matches its {$regex, $options} (the plug-ins' keyword lookups).</summary>
         private static bool Matches(IgnoreCaseHashtable document, IgnoreCaseHashtable queryArgs)
         {
-            return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && Text(value) == Text(arg.Value));
+            return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && (arg.Value is IgnoreCaseHashtable regex
+                ? Regex.IsMatch(Text(value), regex.GetString("$regex"), Text(regex.GetString("$options")).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None)
+                : Text(value) == Text(arg.Value)));
         }
 
         private IList<IgnoreCaseHashtable> Find(string databaseName, string collectionName, IgnoreCaseHashtable queryArgs,

@@ -4,6 +4,7 @@
 // classes for the contracts nothing implements. Registered in code; the data live in one folder (ServerData).
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.Authentication;
+using LabelCloud.Business.LabelServices;
 using LabelCloud.Business.Messages;
 using LabelCloud.Business.DataServices;
 using Selvirio.Application;
@@ -53,6 +54,8 @@ namespace LabelCloud.Server
             container.RegisterInstance<IBroadcastStation>("ServerObj", new BroadcastStation());
             container.RegisterInstance<IModulePortal>("ServerObj", new ModulePortal(store));
             container.RegisterInstance<IDomainService>("ServerObj", new DomainService(Data, store));
+            container.RegisterInstance<IQuerySourceEditService>("ServerObj", new QuerySourceEditService(store));
+            container.RegisterInstance<ICooperationService>("ServerObj", new CooperationService(store));
 
             container.RegisterType<IGlobalEnvironment, GlobalEnvironment>("ServerObj");
             container.RegisterType<IAutoUpdate, AutoUpdate>("ServerObj");
