@@ -13,6 +13,7 @@ using LabelCloud.Business.AppPlugs;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.Data;
+using log4net;
 
 namespace LabelCloud.Server
 {
@@ -21,6 +22,7 @@ namespace LabelCloud.Server
         private const string ContainerServicesCache = "ContainerServicesCache";
         private readonly ServerData data;
         private readonly MongoAccessBase store;
+        private readonly ILog logger = LogManager.GetLogger(typeof(AppServicePortal));
 
         public AppServicePortal(ServerData data, MongoAccessBase store)
         {
@@ -32,6 +34,7 @@ namespace LabelCloud.Server
         {
             data.Db.ExecuteNonQuery("insert or replace into t_containers (FDomainNumber, FServerId, FClientId) values (@domain, @server, @client)",
                 new IgnoreCaseHashtable { { "@domain", domainNumber }, { "@server", serverId }, { "@client", clientId } });
+            logger.InfoFormat("企业域 {0} 的容器已登记: 服务器 {1}, 客户端 {2}", domainNumber, serverId, clientId);
             var instances = data.Db.ExecuteDbRecords("select FInstanceKey from t_appinstances where FDomainNumber = @domain and FIsActive <> 0",
                 new IgnoreCaseHashtable { { "@domain", domainNumber } });
             foreach (var instanceKey in instances.Select(i => i.GetString("FInstanceKey")))
@@ -49,6 +52,7 @@ namespace LabelCloud.Server
 
         public void UnregisterContainer(string domainNumber, string serverId, string clientId)
         {
+            logger.InfoFormat("企业域 {0} 的容器已注销: 服务器 {1}, 客户端 {2}", domainNumber, serverId, clientId);
             data.Db.ExecuteNonQuery("delete from t_containers where FDomainNumber = @domain and FServerId = @server and FClientId = @client",
                 new IgnoreCaseHashtable { { "@domain", domainNumber }, { "@server", serverId }, { "@client", clientId } });
         }

@@ -5,6 +5,7 @@
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.Authentication;
 using LabelCloud.Business.LabelServices;
+using LabelCloud.Business.Logger;
 using LabelCloud.Business.Messages;
 using LabelCloud.Business.DataServices;
 using Selvirio.Application;
@@ -40,6 +41,7 @@ namespace LabelCloud.Server
             container.RegisterInstance(Data);
             container.RegisterInstance<MongoAccessBase>(store);
             container.RegisterInstance<ICacheAccess>(new CacheAccess());
+            container.RegisterInstance<ILogWriter>(new LogWriter(store));
             container.RegisterInstance<IDbAccess>(new DbAccess(new SqliteDbFactory()));
             container.RegisterInstance<ITerminalInfo>(new TerminalInfo());
             container.RegisterInstance<IMethodInvoke>(new MethodInvoke());
