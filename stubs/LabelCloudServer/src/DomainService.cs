@@ -1,6 +1,7 @@
 // Stand-in for the LabelCloud server's domain service (IDomainService): domains are rows of t_domains (FNumber,
-// FName, FHonors: comma-separated honours), a domain's settings a JSON file Domains/<domain>/domainConfig.json in
-// the data folder, its label count the documents of its "LabelDocs" collection (003's label stores).
+// FName, FHonors: comma-separated honours, FLog*: what the domain log keeps), a domain's settings a JSON file
+// Domains/<domain>/domainConfig.json in the data folder, its label count the documents of its "LabelDocs"
+// collection (003's label stores).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,7 @@ namespace LabelCloud.Server
 
         public IgnoreCaseHashtable GetDomainDetailByNumber(string domainNumber)
         {
-            return data.Db.ExecuteDbRecord("select FNumber, FName from t_domains where FNumber = @domain", new IgnoreCaseHashtable { { "@domain", domainNumber } })
+            return data.Db.ExecuteDbRecord("select * from t_domains where FNumber = @domain", new IgnoreCaseHashtable { { "@domain", domainNumber } })
                 ?? throw new SelvirioException("企业域 " + domainNumber + " 不存在");
         }
 

@@ -74,6 +74,12 @@ namespace LabelCloud.Server
             container.RegisterType<IPrintLabelController, AntiFakeLabelController>("AntiFakeLabelController");
             container.RegisterType<IStoreDataProvider, StandardStoreDataProvider>("StandardStoreDataProvider");
             container.RegisterType<IStoreDataProvider, AntiFakeStoreDataProvider>("AntiFakeStoreDataProvider");
+            // The domain log (DomainLogService writes it) is handled by 023's handlers; AppHostBase starts the add-ins.
+            container.RegisterType<IDomainLogHandler, ActiveDomainLogHandler>("ActiveDomainLogHandler");
+            container.RegisterType<IDomainLogHandler, BuildLabelLogHandler>("BuildLabelLogHandler");
+            var logStream = new DomainLogStream("ActiveDomainLogHandler", "BuildLabelLogHandler");
+            container.RegisterInstance<IServiceAddin>("DomainLogStream", logStream);
+            container.RegisterInstance<IServiceAddinManager>(new ServiceAddinManager(new object[] { logStream }, null));
 
             container.RegisterInstance<ByteServicePortal>(new HubCenter(30));
         }
