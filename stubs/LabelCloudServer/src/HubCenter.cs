@@ -35,10 +35,5 @@ namespace LabelCloud.Server
             }
             throw new SelvirioException("客户端未在服务中心登记: " + address);
         }
-
-        public bool IsOnline(string clientId)
-        {
-            return Clients.ContainsKey(clientId);
-        }
     }
 }

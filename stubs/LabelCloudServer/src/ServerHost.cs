@@ -38,7 +38,6 @@ namespace LabelCloud.Server
             var container = Global.Instance.Container;
             Data = new ServerData(dataFolder);
             var store = new DocumentStore(Data);
-            container.RegisterInstance(Data);
             container.RegisterInstance<MongoAccessBase>(store);
             container.RegisterInstance<ICacheAccess>(new CacheAccess());
             container.RegisterInstance<ILogWriter>(new LogWriter(store));
@@ -69,7 +68,6 @@ namespace LabelCloud.Server
             container.RegisterType<IAttachmentManager, AttachmentManager>("ServerObj");
             container.RegisterType<IFileServices, WinFileServices>("ServerObj");
             container.RegisterType<IShortCode, ShortCode>("ServerObj");
-            container.RegisterType<INotifyService, NotifyService>();
             container.RegisterType<IPrintLabelController, SerialLabelController>("SerialLabelController");
             container.RegisterType<IPrintLabelController, AntiFakeLabelController>("AntiFakeLabelController");
             container.RegisterType<IStoreDataProvider, StandardStoreDataProvider>("StandardStoreDataProvider");
