@@ -37,5 +37,28 @@ namespace Selvirio.Business
         Compact = 16,
 
         CompactTypes = 240,
+
+        /// <summary>
+        /// The desktop ERP client (030 AppClient MainForm) by its other name: Desktop.
+        /// </summary>
+        SelvirioErp = Desktop,
+
+        /// <summary>
+        /// The handheld client by its other name: Compact.
+        /// </summary>
+        SelvirioPhone = Compact,
+
+        /// <summary>
+        /// The web client: a bit of its own, outside the desktop and compact types.
+        /// </summary>
+        SelvirioWeb = 256,
+    }
+
+    /// <summary>
+    /// The client bits of a function group's FType (T_FunctionalNode), the same bits as ClientType.
+    /// </summary>
+    public enum SelvirioFuncType
+    {
+        SelvirioFuncTypePhoneClient = ClientType.SelvirioPhone,
     }
 }

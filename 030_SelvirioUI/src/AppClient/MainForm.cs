@@ -529,7 +529,7 @@ namespace Selvirio.UI.AppClient
             // The form is closed before the new process starts. The new instance starts from the
             // beginning and asks for a login again.
             Close();
-            System.Diagnostics.Process.Start(Application.ExecutablePath);
+            System.Diagnostics.Process.Start(System.Windows.Forms.Application.ExecutablePath);
         }
 
         /// <summary>
