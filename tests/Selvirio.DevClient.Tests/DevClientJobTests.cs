@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using log4net.Appender;
@@ -24,8 +25,9 @@ namespace Selvirio.DevClient.Tests
             // The start's own logger, which Logger.config leaves as it is.
             var log = new MemoryAppender();
             ((Logger)LogManager.GetLogger(typeof(Selvirio.UI.DesktopApplicationRun)).Logger).AddAppender(log);
-            using (var server = new AppServerHost("DevClient.config",
-                string.Format("Insert Into T_User (FRowID, FUserName) Values ('{0}', 'admin')", Guid.NewGuid())))
+            string data = ServerHost.CreateDatabase(
+                string.Format("Insert Into T_User (FRowID, FUserName) Values ('{0}', 'admin')", Guid.NewGuid()));
+            using (var server = ServerHost.AppServer("DevClient.config", data))
             {
                 var shown = new List<string>();
                 var timer = new Timer { Interval = 200 };
@@ -47,6 +49,9 @@ namespace Selvirio.DevClient.Tests
                 Assert.That(shown, Has.None.EqualTo(typeof(MainForm).FullName));
                 Assert.That(server.PassportCount, Is.EqualTo(0));
             }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Directory.Delete(data, true);
         }
     }
 }
