@@ -127,12 +127,13 @@ namespace Selvirio.Business
                 if (ReportTemplateType != ReportTemplateType.ServerTemplate)
                     return null;
 
-                // Only server templates reach this point; the lookup uses positional parameters
-                // rather than named ones.
+                // Only server templates reach this point.
                 if (publicTempalteRecord == null)
                 {
+                    IgnoreCaseHashtable queryData = new IgnoreCaseHashtable();
+                    queryData["@FFunctionalID"] = PrintFunctionRecord["FRowId"];
                     publicTempalteRecord =
-                        MelnomexDbAccess.ExecuteDbRecord(SqlResources.SearchActiveReportTemplateByFunctional, IsolationLevel.ReadUncommitted,new object[] { PrintFunctionRecord["FRowId"] });
+                        MelnomexDbAccess.ExecuteDbRecord(SqlResources.SearchActiveReportTemplateByFunctional, IsolationLevel.ReadUncommitted,queryData);
                 }
 
                 return publicTempalteRecord;

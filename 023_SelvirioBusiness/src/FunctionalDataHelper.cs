@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Furious.Common;
+using Selvirio.Business.Metadata;
 using System.Data;
 using Selvirio.Business.PrintService;
 using Furious.Data;
@@ -171,9 +172,7 @@ namespace Selvirio.Business
                         item.RuleName = (record["RuleName"] == DBNull.Value ? "" : record["RuleName"] + "");
                         item.RuleNumber = (record["RuleNumber"] == DBNull.Value ? "" : record["RuleNumber"] + "");
                         item.RuleColumnName = (record["RuleColumnName"] == DBNull.Value ? "" : record["RuleColumnName"] + "");
-                        // IsDefault is read from the RuleNumber column, which RuleNumber also
-                        // reads as text.
-                        item.IsDefault = (record["RuleNumber"] != DBNull.Value && (bool)record["RuleNumber"]);
+                        item.IsDefault = (record["IsDefault"] != DBNull.Value && Convert.ToBoolean(record["IsDefault"]));
 
                         ruleDatas.Add(item);
                     }

@@ -226,7 +226,7 @@ namespace Selvirio.UI
                 // it is not queried again.
                 if (!GlobalObject.ContainsKey("UserGuid"))
                 {
-                    object result = GlobalObject.ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy
+                    object result = ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy
                         <ISingleDbAccess>().ExecuteScalar(SqlResources.TemplateFrame_GetUserId, authInfo.UserId,
                                                           authInfo.ErpAccountNumber);
                     if (result != null)

@@ -193,19 +193,12 @@ namespace Selvirio.UI
         {
             base.OnInitializationActionGroups(actionGroups);
 
-            ActionInfoGroup group1 = new ActionInfoGroup { new ActionInfo() };
-            group1[0].Key = "SetRuleMapping";
-            group1[0].Caption = Properties.Resources.BarcodeDocument_SetRuleMapping;
-            group1[0].Glyph = Properties.Resources.Simg_CodeRule;
-            group1[0].DisplayCaptionInBar = true;
-            group1[0].Shortcut = Shortcut.None;
+            // A group is keyed by its action's key, so each action is made with its key.
+            ActionInfoGroup group1 = new ActionInfoGroup { new ActionInfo("SetRuleMapping",
+                Properties.Resources.BarcodeDocument_SetRuleMapping, Properties.Resources.Simg_CodeRule, Shortcut.None, true) };
 
-            ActionInfoGroup group2 = new ActionInfoGroup { new ActionInfo() };
-            group2[0].Key = "AppendBarcode";
-            group2[0].Caption = Properties.Resources.BarcodeDocument_AppendBarcode;
-            group2[0].Glyph = Properties.Resources.Common_DocAppend;
-            group2[0].DisplayCaptionInBar = true;
-            group2[0].Shortcut = Shortcut.CtrlIns;
+            ActionInfoGroup group2 = new ActionInfoGroup { new ActionInfo("AppendBarcode",
+                Properties.Resources.BarcodeDocument_AppendBarcode, Properties.Resources.Common_DocAppend, Shortcut.CtrlIns, true) };
 
             // Inserting at positions 2 and 3 needs the base to supply at least two groups. With
             // fewer, Insert throws ArgumentOutOfRangeException.

@@ -1,5 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using Selvirio.Business;
 using Selvirio.Common;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Viewer;
@@ -118,6 +119,7 @@ namespace Selvirio.UI
         }
     }
 
+#if TEMPLATEPUBLISHER_REPEAT // the same class as 023 Selvirio.Business.PrintService.TemplatePublisher: one copy is built
     [Serializable]
     public class TemplatePublisher
     {
@@ -134,4 +136,5 @@ namespace Selvirio.UI
         /// </summary>
         public DateTime Time { get; set; }
     }
+#endif
 }

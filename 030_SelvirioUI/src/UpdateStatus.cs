@@ -11,6 +11,12 @@ namespace Selvirio.UI {
         /// <summary>
         /// The on edit mode
         /// </summary>
-        OnEditMode
+        OnEditMode,
+
+        /// <summary>
+        /// The names the dynamic forms use for the initial (view-mode) set-up of grids and columns
+        /// </summary>
+        Prepare = OnInitialization,
+        View = OnInitialization
     };
 }

@@ -10,6 +10,10 @@ namespace Selvirio.Business.Metadata
         PublicTemplate = 0,
         PrivateTemplate = 1,
         Barcode = 2,
-        StiDotmatrixReport = 3
+        StiDotmatrixReport = 3,
+        // The names the print-preview callers use for the published (schema-mapped) template.
+        Normal = PublicTemplate,
+        Simple = PublicTemplate,
+        ServerTemplate = PublicTemplate
     }
 }

@@ -747,6 +747,14 @@ namespace Selvirio.Business.Metadata
         }
 
         /// <summary>
+        /// A source with no parent.
+        /// </summary>
+        public SmartSource CreateSmartSource(ISource source)
+        {
+            return CreateSmartSource(source, null);
+        }
+
+        /// <summary>
         /// The script's WHERE is held separately so it can be combined with other conditions later.
         /// TableName is the root table's, and the caption comes from the view.
         /// </summary>

@@ -17,6 +17,56 @@ namespace Selvirio.Business.PrintService
 
         public ISmartDbAccess SmartDbAccess { get; private set; }
 
+        /// <summary>
+        /// 模板对照: 对照ID -> (模板字段, 数据源列别名)
+        /// </summary>
+        private readonly Dictionary<Guid, List<KeyValuePair<string, string>>> mappingSchemas =
+            new Dictionary<Guid, List<KeyValuePair<string, string>>>();
+
+        /// <summary>
+        /// 重新读取所有公共模板对照 (T_ReportTemplate_SchemaMapping 的字段与元数据列)
+        /// </summary>
+        public void RefrushMappingSchemas()
+        {
+            mappingSchemas.Clear();
+            foreach (var record in SmartDbAccess.ExecuteDbRecords("TemplateSourceBuilder_MappingSchemas", IsolationLevel.ReadUncommitted))
+            {
+                var mappingId = (Guid)record["FMappingID"];
+                if (!mappingSchemas.ContainsKey(mappingId))
+                    mappingSchemas[mappingId] = new List<KeyValuePair<string, string>>();
+                mappingSchemas[mappingId].Add(new KeyValuePair<string, string>(
+                    record["FFieldName"].ToString(), record["FColumnName"].ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 按公共模板对照创建数据集: 列为模板字段, 值取自对照的数据源列, 每行按其打印份数重复
+        /// </summary>
+        public DataSet CreateDataSource(Guid mappingId, SmartSource source, List<KeyValuePair<DataRowView, int>> items)
+        {
+            if (!mappingSchemas.ContainsKey(mappingId))
+                RefrushMappingSchemas();
+            var fields = mappingSchemas[mappingId];
+
+            DataTable sourceTable = source.CurrentTable;
+            var table = new DataTable(string.IsNullOrEmpty(sourceTable.TableName) ? "Table" : sourceTable.TableName);
+            foreach (var field in fields)
+                table.Columns.Add(field.Key, sourceTable.Columns[field.Value].DataType);
+            foreach (KeyValuePair<DataRowView, int> item in items)
+            {
+                for (int i = 0; i < item.Value; i++)
+                {
+                    DataRow newRow = table.NewRow();
+                    foreach (var field in fields)
+                        newRow[field.Key] = item.Key.Row[field.Value];
+                    table.Rows.Add(newRow);
+                }
+            }
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(table);
+            return dataSet;
+        }
+
         public DataSet CreateDataSource(SmartSource source, List<DataRow> rows, Predicate<DataColumn> columnCanUse)
         {
             var items = new List<KeyValuePair<DataRow, int>>();
@@ -30,7 +80,7 @@ namespace Selvirio.Business.PrintService
         /// <summary>
         /// 每行按其打印份数重复
         /// </summary>
-        public DataSet CreateDataSource(SmartSource source, List<KeyValuePair<DataRowView, int>> items, Predicate<DataColumn> columnCanUse)
+        public DataSet CreateDataSource(SmartSource source, List<KeyValuePair<DataRowView, int>> items, Predicate<DataColumn> columnCanUse = null)
         {
             var rows = new List<KeyValuePair<DataRow, int>>();
             foreach (KeyValuePair<DataRowView, int> item in items)

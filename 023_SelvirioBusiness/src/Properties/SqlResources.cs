@@ -28,5 +28,48 @@ Group By t1.FRowID, t3.FPermissionKey
 Order By t1.FOrder";
             }
         }
+
+        /// <summary>功能 (@FKey)</summary>
+        internal static string GetFunctionalByKey
+        {
+            get { return "Select * From T_Functional Where FKey = @FKey"; }
+        }
+
+        /// <summary>功能 (@FFunctionalID) 的条码来源设置 (FReportType 等)</summary>
+        internal static string SearchFunctionalBarcodeSource
+        {
+            get { return "Select * From T_BarcodeSource Where FFunctionalID = @FFunctionalID"; }
+        }
+
+        /// <summary>功能 (@FFunctionalID) 当前启用的公共模板对照 (FRowID, FSchemaID)</summary>
+        internal static string SearchActiveReportTemplateByFunctional
+        {
+            get { return "Select FRowID, FSchemaID From T_ReportTemplate_SchemaMapping Where FIsActive = 1 And FFunctionalID = @FFunctionalID"; }
+        }
+
+        /// <summary>所有者 (@FOwnerId) 下编号为 @FNumber 的报表模板</summary>
+        internal static string SearchReportTemplateByNumber
+        {
+            get { return "Select * From T_ReportTemplate Where FOwnerID = @FOwnerId And FNumber = @FNumber"; }
+        }
+
+        /// <summary>所有者 (@FOwnerId) 的报表模板</summary>
+        internal static string SearchReportTemplates
+        {
+            get { return "Select FRowID, FOwnerID, FNumber, FName From T_ReportTemplate Where FOwnerID = @FOwnerId Order By FNumber"; }
+        }
+
+        /// <summary>功能 (@FRowId) 的编码规则对照</summary>
+        internal static string SearchFunctionalCodeRules
+        {
+            get
+            {
+                return @"Select m.FCodeInstanceID As FunctionalId, m.FRuleID As RuleId, r.FChsName As RuleName, r.FNumber As RuleNumber,
+       m.FStoreColumn As RuleColumnName, m.FIsDefaultUse As IsDefault
+From T_Code_Rule_Mapping m Inner Join T_Code_Rule r On r.FRowID = m.FRuleID
+Where m.FCodeInstanceID = @FRowId
+Order By m.FOrder";
+            }
+        }
     }
 }

@@ -91,8 +91,8 @@ namespace DevExpress.XtraEditors
     /// <summary>Two panels with a splitter between them (a SplitContainer underneath).</summary>
     public class SplitContainerControl : Control, ISupportInitialize
     {
-        void ISupportInitialize.BeginInit() { }
-        void ISupportInitialize.EndInit() { }
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
         private int splitterPosition = -1;
 

@@ -100,8 +100,8 @@ namespace DevExpress.Utils
     /// <summary>A keyed list of images; hands a System.Windows.Forms.ImageList to the controls that draw them.</summary>
     public class ImageCollection : Component, ISupportInitialize
     {
-        void ISupportInitialize.BeginInit() { }
-        void ISupportInitialize.EndInit() { }
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly Images images = new Images();
         private System.Windows.Forms.ImageList winImages;
 
