@@ -269,9 +269,9 @@ namespace Selvirio.UI.Properties
             get { return new Bitmap(1, 1); }
         }
 
-        public static string Common_Append
+        public static Bitmap Common_Append
         {
-            get { return "Append"; }
+            get { return new Bitmap(1, 1); }
         }
 
         public static Bitmap Common_Close
@@ -324,9 +324,9 @@ namespace Selvirio.UI.Properties
             get { return new Bitmap(1, 1); }
         }
 
-        public static string Common_Left
+        public static Bitmap Common_Left
         {
-            get { return "Left"; }
+            get { return new Bitmap(1, 1); }
         }
 
         public static Bitmap Common_Next
@@ -344,14 +344,14 @@ namespace Selvirio.UI.Properties
             get { return new Bitmap(1, 1); }
         }
 
-        public static string Common_Remove
+        public static Bitmap Common_Remove
         {
-            get { return "Remove"; }
+            get { return new Bitmap(1, 1); }
         }
 
-        public static string Common_Right
+        public static Bitmap Common_Right
         {
-            get { return "Right"; }
+            get { return new Bitmap(1, 1); }
         }
 
         public static Bitmap Common_Save
@@ -1229,9 +1229,9 @@ namespace Selvirio.UI.Properties
             get { return new Bitmap(1, 1); }
         }
 
-        public static string QRCode
+        public static Bitmap QRCode
         {
-            get { return "Qrcode"; }
+            get { return new Bitmap(1, 1); }
         }
 
         public static string RelationColumnsFrame_JoinKeys_InnerJoin
