@@ -18,7 +18,7 @@ Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvar
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,
-    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FFullTypeName nvarchar(500), FPythonScript TEXT, FVersionID GUID);
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
@@ -62,6 +62,54 @@ Create View V_MetadataColumn As
     Union All
     Select FRowID, FOwnerID, FLogicalTableID, FAlias, FChsName, FChtName, FEnName, FOrder From T_Metadata_LogicalColumn;
 
+-- Smart sources: a tree of sources over metadata tables, their columns and the child-to-parent joins.
+Create Table T_SmartSource (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLinkSourceID GUID, FParentSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_SmartSource_Column (FRowID GUID Not Null Primary Key, FSourceID GUID, FOwnerID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FIsDisplayColumn BIT, FDisplayOrder INT,
+    FIsSearchColumn BIT, FSearchOrder INT, FIsReadOnly BIT, FIsPrimary BIT, FPrimaryOrder INT);
+Create Table T_SmartSource_Relation (FRowID GUID Not Null Primary Key, FChildSourceID GUID, FParentLinkColumnID GUID, FChildLinkColumnID GUID);
+
 Create Table T_CustomQuerySetting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID);
 Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkColumnID GUID, FIsDisplayColumn BIT, FIsQueryColumn BIT, FOrder INT,
     FCaption nvarchar(255), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+
+-- Barcode sources of a function: the query source (ERP data) and the store source (its barcodes) over metadata tables,
+-- their columns (flags and orders say where each shows), the store's property groups and the query-to-store copy mappings.
+Create Table T_BarcodeSource (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID, FStoreSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FReportType INT Default 0, FCanAppendBarcodes BIT Default 1);
+Create Table T_BarcodeSource_QueryColumn (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT);
+Create Table T_BarcodeSource_StoreColumn (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FPropertyGroupID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100), FIsReadonly BIT,
+    FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT, FIsReportColumn BIT, FReportOrder INT,
+    FIsPropertyColumn BIT, FPropertyOrder INT, FIsStoreColumn BIT, FStoreOrder INT);
+Create Table T_BarcodeSource_ProperyGroup (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_BarcodeSource_CopyMapping (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FQueryColumnID GUID, FStoreColumnID GUID);
+
+-- Print templates (FBytes: the report), the common template schemas with their fields, and a function's mapping of
+-- those fields to metadata columns.
+Create Table T_ReportTemplate (FRowID GUID Not Null Primary Key, FFolderID GUID, FOwnerID GUID, FNumber nvarchar(100), FName nvarchar(255), FBytes BLOB);
+Create Table T_ReportTemplate_Schema (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500));
+Create Table T_ReportTemplate_SchemaEntry (FRowID GUID Not Null Primary Key, FSchemaID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FType INT, FOrder INT);
+Create Table T_ReportTemplate_SchemaMapping (FRowID GUID Not Null Primary Key, FSchemaID GUID, FFunctionalID GUID, FIsActive BIT);
+Create Table T_ReportTemplate_SchemaMappingEntry (FRowID GUID Not Null Primary Key, FMappingID GUID, FSchemaEntryID GUID, FLinkColumnID GUID);
+-- TemplateSourceBuilder: every mapping's template fields with the metadata column each takes its value from.
+Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1e-7a4d2b8c0002', 'TemplateSourceBuilder_MappingSchemas',
+'Select e.FMappingID, s.FChsName As FFieldName, c.FColumnName From T_ReportTemplate_SchemaMappingEntry e
+     Inner Join T_ReportTemplate_SchemaEntry s On s.FRowID = e.FSchemaEntryID
+     Inner Join V_MetadataColumn c On c.FRowID = e.FLinkColumnID
+Order By s.FOrder');
+
+-- Dynamic documents: a function's document over a smart source, its queries (a master and its children), their columns
+-- and the master's card layout.
+Create Table T_DynamicSource (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FReportType INT Default 1);
+Create Table T_Dynamic_LayoutControl (FRowID GUID Not Null Primary Key, FDynamicID GUID, FSmartSourceID GUID, FLayoutStream BLOB, FBaseEditType TEXT);
+Create Table T_Dynamic_Query (FRowID GUID Not Null Primary Key, FDynamicID GUID, FSmartSourceID GUID, FParentQuery GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_Dynamic_QueryColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FSmartColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT);

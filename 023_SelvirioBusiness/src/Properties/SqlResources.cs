@@ -6,7 +6,7 @@ namespace Selvirio.Business.Properties
     internal static class SqlResources
     {
         /// <summary>
-        /// 用户(@UserName)在账套(@AcctNumber)下每个功能的每项权限一行: 功能列, FImage, FPermissionKey,
+        /// 用户(@UserName)在账套(@AcctNumber)下每个功能的每项权限一行: 功能列(含加载适配器读的FFullTypeName), FImage, FPermissionKey,
         /// FType(权限类型, 1为权限项)与FCanUse(任一角色授予即可用). 只有CanOpen行带FNodeID, 功能在其节点下只出现一次.
         /// </summary>
         internal static string GetFunctionalPermission
@@ -14,7 +14,7 @@ namespace Selvirio.Business.Properties
             get
             {
                 return @"Select t1.FRowID, t1.FOwnerID, t8.FRowID As FNodeID, t1.FKey, t1.FFuncType, t1.FImageID, t1.FOrder,
-       t1.FChsName, t1.FChtName, t1.FEnName, t2.FImage, t3.FPermissionKey, t3.FType, t4.FCanUse, Max(t4.FCanUse) As FAnyCanUse
+       t1.FChsName, t1.FChtName, t1.FEnName, t1.FFullTypeName, t2.FImage, t3.FPermissionKey, t3.FType, t4.FCanUse, Max(t4.FCanUse) As FAnyCanUse
 From T_Functional t1
      Left Join T_ImageResource t2 On t2.FRowID = t1.FImageID
      Inner Join T_Permission_Schema t3 On t3.FFunctionalID = t1.FRowID

@@ -98,7 +98,8 @@ namespace DevExpress.XtraTreeList
         internal TreeListMultiSelection(TreeList owner) { this.owner = owner; }
         private List<TreeListNode> Current { get { return owner.FocusedNode == null ? new List<TreeListNode>() : new List<TreeListNode> { owner.FocusedNode }; } }
         public int Count { get { return Current.Count; } }
-        public TreeListNode this[int index] { get { return Current[index]; } }
+        /// <summary>Null past the selected nodes (no focused node: none selected).</summary>
+        public TreeListNode this[int index] { get { var current = Current; return index >= 0 && index < current.Count ? current[index] : null; } }
         public IEnumerator<TreeListNode> GetEnumerator() { return Current.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -209,7 +210,8 @@ namespace DevExpress.XtraTreeList
             if (nodeData is object[] values) for (int i = 0; i < values.Length; i++) node.SetValue(i, values[i]);
             else if (nodeData != null) node.SetValue(0, nodeData);
             (parentNode == null ? Nodes : parentNode.Nodes).Add(node);
-            if (focusedNode == null && unboundLoad == 0 && parentNode == null) SetFocusedNode(node);
+            // The tree gives its first node the focus itself: no BeforeFocusNode, as for no user's move.
+            if (focusedNode == null && unboundLoad == 0 && parentNode == null) SetFocusedNodeSilently(node);
             return node;
         }
 
@@ -281,7 +283,7 @@ namespace DevExpress.XtraTreeList
         {
             if (unboundLoad > 0) unboundLoad--;
             View.EndUpdate();
-            if (unboundLoad == 0 && FocusedNode == null && Nodes.Count > 0) SetFocusedNode(Nodes[0]);
+            if (unboundLoad == 0 && FocusedNode == null && Nodes.Count > 0) SetFocusedNodeSilently(Nodes[0]);
         }
 
         public void BeginUpdate() { View.BeginUpdate(); }
