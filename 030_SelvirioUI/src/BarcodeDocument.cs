@@ -186,6 +186,10 @@ namespace Selvirio.UI
                 if (queryRow == null) continue;
 
                 DataRow storeRow = StoreSource.CurrentTable.NewRow();
+                // A new barcode row gets its own key when the store is keyed by FRowID.
+                DataColumn key = StoreSource.CurrentTable.Columns["FRowID"];
+                if (key != null && key.DataType == typeof(Guid))
+                    storeRow[key] = Guid.NewGuid();
                 foreach (ColumnMapping mapping in Setting.ColumnMappings)
                     storeRow[mapping.StoreColumn.Alias] = queryRow[mapping.QueryColumn.Alias];
                 StoreSource.CurrentTable.Rows.Add(storeRow);

@@ -102,5 +102,85 @@ namespace Selvirio.UI.Tests
             Assert.That(host.Messages, Has.Some.Contains(Properties.Resources.BarcodeSource_Info_SourceError));
             Assert.AreEqual(Guid.Empty, host.Rows("Select * From T_BarcodeSource").Rows[0]["FStoreSourceID"]);
         }
+
+        /// <summary>
+        /// A function printing labels from items: query t_Item (FNumber searched and shown, FName shown), store
+        /// T_Label (both shown and appended), FNumber and FName copied.
+        /// </summary>
+        private FunctionalInfo SeedLabelDocument(string fullTypeName)
+        {
+            host.Db.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
+            host.Db.ExecuteNonQuery("Create Table T_Label (FRowID GUID Not Null Primary Key, FNumber nvarchar(50), FName nvarchar(100))");
+            host.Db.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
+            FunctionalInfo functional = host.Functional("Func_Label", fullTypeName);
+            KeyValuePair<Guid, Guid[]> items = host.MetadataTable("t_Item", "FNumber", "FName");
+            KeyValuePair<Guid, Guid[]> labels = host.MetadataTable("T_Label", "FNumber", "FName", "FRowID");
+            Guid source = Guid.NewGuid();
+            host.Insert("T_BarcodeSource", new IgnoreCaseHashtable { { "FRowID", source }, { "FFunctionalID", functional.Id },
+                { "FQuerySourceID", items.Key }, { "FStoreSourceID", labels.Key }, { "FReportType", 0 }, { "FCanAppendBarcodes", true } });
+            string[] aliases = { "FNumber", "FName" };
+            for (int i = 0; i < aliases.Length; i++)
+            {
+                Guid query = Guid.NewGuid(), store = Guid.NewGuid();
+                host.Insert("T_BarcodeSource_QueryColumn", new IgnoreCaseHashtable { { "FRowID", query }, { "FBarcodeSourceID", source },
+                    { "FLinkColumnID", items.Value[i] }, { "FChsName", aliases[i] }, { "FAlias", aliases[i] }, { "FIsQueryColumn", i == 0 },
+                    { "FQueryOrder", i }, { "FIsDisplayColumn", true }, { "FDisplayOrder", i } });
+                host.Insert("T_BarcodeSource_StoreColumn", new IgnoreCaseHashtable { { "FRowID", store }, { "FBarcodeSourceID", source },
+                    { "FPropertyGroupID", Guid.Empty }, { "FLinkColumnID", labels.Value[i] }, { "FChsName", aliases[i] }, { "FAlias", aliases[i] },
+                    { "FIsReadonly", false }, { "FIsQueryColumn", i == 0 }, { "FQueryOrder", i }, { "FIsDisplayColumn", true }, { "FDisplayOrder", i },
+                    { "FIsReportColumn", true }, { "FReportOrder", i }, { "FIsPropertyColumn", false }, { "FPropertyOrder", i },
+                    { "FIsStoreColumn", true }, { "FStoreOrder", i } });
+                host.Insert("T_BarcodeSource_CopyMapping", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
+                    { "FQueryColumnID", query }, { "FStoreColumnID", store } });
+            }
+            // The store's key, neither shown nor copied.
+            host.Insert("T_BarcodeSource_StoreColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
+                { "FPropertyGroupID", Guid.Empty }, { "FLinkColumnID", labels.Value[2] }, { "FChsName", "FRowID" }, { "FAlias", "FRowID" },
+                { "FIsReadonly", true }, { "FIsQueryColumn", false }, { "FQueryOrder", 0 }, { "FIsDisplayColumn", false }, { "FDisplayOrder", 0 },
+                { "FIsReportColumn", false }, { "FReportOrder", 0 }, { "FIsPropertyColumn", false }, { "FPropertyOrder", 0 },
+                { "FIsStoreColumn", false }, { "FStoreOrder", 0 } });
+            return functional;
+        }
+
+        /// <summary>Opens a function as the desktop shell's menu does: its load adapter builds the screen, the shell registers it.</summary>
+        private IFunctional OpenThroughAdapter(ILoadAdapter adapter, FunctionalInfo functional)
+        {
+            IFunctional screen = adapter.LoadFunctional(functional);
+            host.Host.Register(screen);
+            host.Host.Active(functional.Id);
+            System.Windows.Forms.Application.DoEvents();
+            return screen;
+        }
+
+        [Test]
+        public void BarcodeDocumentAppendsQueriedItemsAsLabels()
+        {
+            FunctionalInfo functional = SeedLabelDocument("");
+            var form = (DynamicBarcodeForm)OpenThroughAdapter(new BarcodeBuilderLoadAdapter(), functional);
+
+            DocumentScreensHost.Run(form, "Append");
+            var querySearch = DocumentScreensHost.Field<Selvirio.UI.AdvancedQuery.SearchPanel>(form, "querySearchPanel");
+            DocumentScreensHost.Call(querySearch, "SearchNow");
+            Assert.AreEqual(2, form.QuerySource.CurrentView.Count);
+
+            form.SourceQueryView.SelectAll();
+            DocumentScreensHost.Run(form, "AppendBarcode");
+            Assert.AreEqual(2, ((DataView)form.StoreAppendView.GridControl.DataSource).Count);
+            DocumentScreensHost.Run(form, "Save");
+
+            DataTable labels = host.Rows("Select FNumber, FName From T_Label Order By FNumber");
+            Assert.AreEqual(2, labels.Rows.Count);
+            Assert.AreEqual("Bolt", labels.Rows[0]["FName"]);
+            Assert.AreEqual(0, ((DataView)form.StoreAppendView.GridControl.DataSource).Count);
+            Assert.IsEmpty(host.Messages);
+        }
+
+        [Test]
+        public void BarcodeAdapterRefusesAFormOutsideTheBarcodeDocuments()
+        {
+            FunctionalInfo functional = SeedLabelDocument(typeof(DynamicDocumentForm).AssemblyQualifiedName);
+            var error = Assert.Throws<Furious.FuriousException>(() => new BarcodeBuilderLoadAdapter().LoadFunctional(functional));
+            StringAssert.Contains("DynamicDocumentForm", error.Message);
+        }
     }
 }
