@@ -182,5 +182,91 @@ namespace Selvirio.UI.Tests
             var error = Assert.Throws<Furious.FuriousException>(() => new BarcodeBuilderLoadAdapter().LoadFunctional(functional));
             StringAssert.Contains("DynamicDocumentForm", error.Message);
         }
+
+        /// <summary>
+        /// A dynamic document over a smart source of t_Item (FNumber searched, both shown), whose function prints the
+        /// common template schema "Item label" (fields 编号 = FNumber, 品名 = FName) with one template of that schema.
+        /// </summary>
+        private FunctionalInfo SeedItemDocument()
+        {
+            host.Db.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
+            host.Db.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
+            FunctionalInfo functional = host.Functional("Func_Items", "");
+            KeyValuePair<Guid, Guid[]> items = host.MetadataTable("t_Item", "FNumber", "FName");
+            Guid smart = Guid.NewGuid(), dynamic = Guid.NewGuid(), query = Guid.NewGuid();
+            host.Insert("T_SmartSource", new IgnoreCaseHashtable { { "FRowID", smart }, { "FOwnerID", host.Erp }, { "FLinkSourceID", items.Key },
+                { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 1 } });
+            host.Insert("T_DynamicSource", new IgnoreCaseHashtable { { "FRowID", dynamic }, { "FFunctionalID", functional.Id }, { "FReportType", 0 } });
+            // The builder writes the master's layout row with an empty layout at first.
+            host.Insert("T_Dynamic_LayoutControl", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FDynamicID", dynamic },
+                { "FSmartSourceID", smart }, { "FLayoutStream", new byte[0] }, { "FBaseEditType", "" } });
+            host.Insert("T_Dynamic_Query", new IgnoreCaseHashtable { { "FRowID", query }, { "FDynamicID", dynamic }, { "FSmartSourceID", smart },
+                { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 0 } });
+            string[] aliases = { "FNumber", "FName" };
+            for (int i = 0; i < aliases.Length; i++)
+            {
+                Guid column = Guid.NewGuid();
+                host.Insert("T_SmartSource_Column", new IgnoreCaseHashtable { { "FRowID", column }, { "FSourceID", smart }, { "FOwnerID", host.Erp },
+                    { "FLinkColumnID", items.Value[i] }, { "FChsName", aliases[i] }, { "FChtName", aliases[i] }, { "FEnName", aliases[i] },
+                    { "FIsDisplayColumn", true }, { "FDisplayOrder", i }, { "FIsSearchColumn", true }, { "FSearchOrder", i },
+                    { "FIsReadOnly", false }, { "FIsPrimary", i == 0 }, { "FPrimaryOrder", i } });
+                host.Insert("T_Dynamic_QueryColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FQueryID", query },
+                    { "FSmartColumnID", column }, { "FChsName", aliases[i] }, { "FChtName", aliases[i] }, { "FEnName", aliases[i] },
+                    { "FAlias", aliases[i] }, { "FIsDisplayColumn", true }, { "FDisplayOrder", i }, { "FIsSearchColumn", i == 0 }, { "FSearchOrder", i } });
+            }
+
+            Guid schema = Guid.NewGuid(), mapping = Guid.NewGuid();
+            host.Insert("T_ReportTemplate_Schema", new IgnoreCaseHashtable { { "FRowID", schema }, { "FChsName", "Item label" } });
+            host.Insert("T_ReportTemplate_SchemaMapping", new IgnoreCaseHashtable { { "FRowID", mapping }, { "FSchemaID", schema },
+                { "FFunctionalID", functional.Id }, { "FIsActive", true } });
+            string[] fields = { "编号", "品名" };
+            for (int i = 0; i < fields.Length; i++)
+            {
+                Guid entry = Guid.NewGuid();
+                host.Insert("T_ReportTemplate_SchemaEntry", new IgnoreCaseHashtable { { "FRowID", entry }, { "FSchemaID", schema },
+                    { "FChsName", fields[i] }, { "FType", 0 }, { "FOrder", i } });
+                host.Insert("T_ReportTemplate_SchemaMappingEntry", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FMappingID", mapping },
+                    { "FSchemaEntryID", entry }, { "FLinkColumnID", items.Value[i] } });
+            }
+            host.Insert("T_ReportTemplate", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FOwnerID", schema }, { "FNumber", "L1" },
+                { "FName", "Item label" }, { "FBytes", new byte[] { 1, 2, 3 } } });
+            return functional;
+        }
+
+        [Test]
+        public void DynamicDocumentPreviewsItsRowsInTheMappedTemplate()
+        {
+            FunctionalInfo functional = SeedItemDocument();
+            var form = (DynamicDocumentForm)OpenThroughAdapter(new DynamicDefaultLoadAdapter(), functional);
+            DocumentScreensHost.Call(form.searchPanel, "SearchNow");
+            Assert.AreEqual(2, form.MasterSource.CurrentView.Count);
+
+            form.MasterGridView.SelectAll();
+            DocumentScreensHost.Field<CheckEdit>(form, "chkPreview").Checked = true;
+            var preview = DocumentScreensHost.Field<PreviewFrame>(form, "previewFrame");
+            var templates = DocumentScreensHost.Field<System.Windows.Forms.TreeView>(preview.TemplateFrame, "tvTemplates");
+            Assert.AreEqual(1, templates.Nodes[0].Nodes.Count);
+            templates.SelectedNode = templates.Nodes[0].Nodes[0];
+            DocumentScreensHost.Call(preview, "OnSelectTemplate", null, EventArgs.Empty);
+
+            Assert.IsEmpty(host.Messages);
+            DataTable printed = preview.Report.DataSources[0];
+            Assert.AreEqual(new[] { "编号", "品名" }, new[] { printed.Columns[0].ColumnName, printed.Columns[1].ColumnName });
+            Assert.AreEqual(2, printed.Rows.Count);
+            Assert.That(new[] { printed.Rows[0]["品名"], printed.Rows[1]["品名"] }, Is.EquivalentTo(new[] { "Bolt", "Nut" }));
+        }
+
+        [Test]
+        public void PreviewAsksForAnActiveTemplateMapping()
+        {
+            FunctionalInfo functional = SeedItemDocument();
+            host.Db.ExecuteNonQuery("Update T_ReportTemplate_SchemaMapping Set FIsActive = 0");
+            var form = (DynamicDocumentForm)OpenThroughAdapter(new DynamicDefaultLoadAdapter(), functional);
+
+            DocumentScreensHost.Field<CheckEdit>(form, "chkPreview").Checked = true;
+
+            Assert.That(host.Messages, Has.Some.EqualTo(Properties.Resources.BarcodeDocument_UnBindingCommonTemplateFields));
+            Assert.IsNull(DocumentScreensHost.Field<PreviewFrame>(form, "previewFrame").TemplateFrame);
+        }
     }
 }

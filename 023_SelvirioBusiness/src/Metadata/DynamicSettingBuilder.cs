@@ -120,7 +120,8 @@ namespace Selvirio.Business.Metadata
                     var setting = new DynamicSetting
                     {
                         SourceRecord = sourceRecord,
-                        LayoutRecord = layoutRecord
+                        LayoutRecord = layoutRecord,
+                        ReportTemplateType = (ReportTemplateType)Convert.ToInt32(sourceRecord["FReportType"])
                     };
                     setting.QueryRecords.AddRange(queryRecords);
                     setting.ColumnRecords.AddRange(colRecords);
