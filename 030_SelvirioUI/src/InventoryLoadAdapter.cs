@@ -4,7 +4,6 @@ using Selvirio.Business;
 using Furious;
 using Furious.Common;
 using log4net;
-using Selvirio.UI.ReportSystem;
 using Furious.Data;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;

@@ -40,6 +40,17 @@ namespace Selvirio.UI
         {
             get { return IsDisposed; }
         }
+
+        /// <summary>
+        /// Registers the handler of an action key; registering a key again replaces its handler.
+        /// </summary>
+        public void RegisterActionHandler(string actionKey, ActionHandler handler)
+        {
+            if (this.ActionHandlers.ContainsKey(actionKey))
+                this.ActionHandlers[actionKey] = handler;
+            else
+                this.ActionHandlers.Add(actionKey, handler);
+        }
         [global::System.ComponentModel.Browsable(false)]
         public FunctionalInfo CurrentFunctionalInfo { get; private set; }
 
