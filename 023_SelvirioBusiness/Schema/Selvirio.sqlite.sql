@@ -113,3 +113,15 @@ Create Table T_Dynamic_Query (FRowID GUID Not Null Primary Key, FDynamicID GUID,
 Create Table T_Dynamic_QueryColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FSmartColumnID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
     FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT);
+
+-- Remote printing: the server's printers and the print items (an owner's source, its request filters, its templates
+-- and the printers it prints on).
+Create Table T_PrintSetting_Root (FRowID GUID Not Null Primary Key);
+Create Table T_PrintSetting_Printer (FRowID GUID Not Null Primary Key, FRootID GUID, FPrinterNumber nvarchar(100), FPrinterName nvarchar(255),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_PrintSetting_Config (FRowID GUID Not Null Primary Key, FOwnerID GUID, FRootID GUID, FSourceType INT, FTemplateType INT,
+    FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_PrintSetting_Config_Printer (FRowID GUID Not Null Primary Key, FConfigID GUID, FPrinterID GUID, FOrder INT);
+Create Table T_PrintSetting_Config_Source (FRowID GUID Not Null Primary Key, FConfigID GUID, FSourceID GUID);
+Create Table T_PrintSetting_Config_Filter (FRowID GUID Not Null Primary Key, FSourceID GUID, FLinkColumnID GUID, FParamName nvarchar(100), FOrder INT);
+Create Table T_PrintSetting_Config_Template (FRowID GUID Not Null Primary Key, FConfigID GUID, FTemplateID GUID, FOrder INT);

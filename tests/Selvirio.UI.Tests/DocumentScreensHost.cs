@@ -49,13 +49,14 @@ namespace Selvirio.UI.Tests
             Container.RegisterInstance<ISingleDbAccess>(Db);
             Container.RegisterInstance<ISmartDbAccess>(new SmartDbAccess(Db));
             Container.RegisterInstance<IBarcodeService>(new BarcodeService(Container));
+            Container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(new Selvirio.Business.PrintService.RemotePrintService(Db));
             Container.RegisterInstance<IProxyFactory>(new LocalServices());
             Global.Instance["Passport"] = new Passport(new Session(), new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = Account });
 
             Insert("T_Erp", new IgnoreCaseHashtable { { "FRowID", Erp }, { "FName", "ERP" } });
             Insert("T_ErpInstance", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FErpID", Erp }, { "FNumber", Account }, { "FName", "Account 001" } });
 
-            // Every message box the screens raise is recorded and closed, as a user would answer it.
+            // Every message box the screens raise is recorded and answered Yes (OK), as a user would answer it.
             messageCloser.Tick += (sender, e) =>
             {
                 foreach (Form form in System.Windows.Forms.Application.OpenForms)
@@ -64,7 +65,7 @@ namespace Selvirio.UI.Tests
                     {
                         System.Reflection.FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                         Messages.Add(text == null ? form.Text : (string)text.GetValue(form));
-                        form.Close();
+                        form.DialogResult = DialogResult.Yes;
                         return;
                     }
                 }
@@ -132,6 +133,15 @@ namespace Selvirio.UI.Tests
         {
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
             System.Windows.Forms.Application.DoEvents();
+        }
+
+        /// <summary>Opens a screen as the dev shell does: Initialization with its functional, shown in the MDI host.</summary>
+        public T Open<T>(T screen, FunctionalInfo functional) where T : MdiChildForm
+        {
+            screen.Initialization(functional, Host);
+            screen.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return screen;
         }
 
         /// <summary>Runs an action of the screen as the shell's bar button does.</summary>

@@ -268,5 +268,73 @@ namespace Selvirio.UI.Tests
             Assert.That(host.Messages, Has.Some.EqualTo(Properties.Resources.BarcodeDocument_UnBindingCommonTemplateFields));
             Assert.IsNull(DocumentScreensHost.Field<PreviewFrame>(form, "previewFrame").TemplateFrame);
         }
+
+        private static T Frame<T>(MdiContainerForm form) where T : FrameBase
+        {
+            return DocumentScreensHost.Field<T>(form, "currentFrame");
+        }
+
+        /// <summary>A printer and a print item over t_Item printing on it, saved through the screen's own actions.</summary>
+        private PrintSetting.PrintSettingForm SetUpPrintItem(out Guid items)
+        {
+            items = host.MetadataTable("t_Item", "FNumber", "FName").Key;
+            // The print system's root row, as an installed system has it.
+            host.Insert("T_PrintSetting_Root", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() } });
+            var form = host.Open(new PrintSetting.PrintSettingForm(), host.Functional("Func_PrintSetting", ""));
+
+            DocumentScreensHost.Run(form, "AppendPrinter");
+            var printer = Frame<PrintSetting.PrinterFrame>(form);
+            DocumentScreensHost.Field<TextEdit>(printer, "txtNumber").EditValue = "P1";
+            DocumentScreensHost.Field<ImageComboBoxEdit>(printer, "icbePrinter").EditValue = "Office";
+            foreach (string name in new[] { "txtChsName", "txtChtName", "txtEnName" })
+                DocumentScreensHost.Field<TextEdit>(printer, name).EditValue = "Printer 1";
+            DocumentScreensHost.Run(form, "Save");
+
+            DocumentScreensHost.Run(form, "AppendConfig");
+            var config = Frame<PrintSetting.PrintConfigFrame>(form);
+            DocumentScreensHost.Field<TextEdit>(config, "txtNumber").EditValue = "R1";
+            foreach (string name in new[] { "txtChsName", "txtChtName", "txtEnName" })
+                DocumentScreensHost.Field<TextEdit>(config, name).EditValue = "Item labels";
+            DocumentScreensHost.Field<ImageComboBoxEdit>(config, "cbbOwner").EditValue = host.Erp;
+            DocumentScreensHost.Field<System.Windows.Forms.CheckedListBox>(config, "lstPrinters").SetItemChecked(0, true);
+            DocumentScreensHost.Run(form, "Save");
+            return form;
+        }
+
+        [Test]
+        public void PrintItemKeepsItsPrinterSourceAndFilter()
+        {
+            Guid items;
+            PrintSetting.PrintSettingForm form = SetUpPrintItem(out items);
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.FocusedNode.Nodes[0];
+            System.Windows.Forms.Application.DoEvents();
+            var source = Frame<PrintSetting.MetaSourceFrame>(form);
+            DocumentScreensHost.Field<ImageComboBoxEdit>(source, "cbbSource").EditValue = items;
+            DocumentScreensHost.Field<System.Windows.Forms.CheckedListBox>(source, "lstColumns").SetItemChecked(0, true);
+            DocumentScreensHost.Run(form, "Save");
+
+            Assert.IsEmpty(host.Messages);
+            DataTable printers = host.Rows(@"Select p.FPrinterNumber From T_PrintSetting_Config c
+                Inner Join T_PrintSetting_Config_Printer cp On cp.FConfigID = c.FRowID Inner Join T_PrintSetting_Printer p On p.FRowID = cp.FPrinterID");
+            Assert.AreEqual("P1", printers.Rows[0]["FPrinterNumber"]);
+            DataTable filters = host.Rows(@"Select s.FSourceID, f.FParamName From T_PrintSetting_Config_Source s
+                Inner Join T_PrintSetting_Config_Filter f On f.FSourceID = s.FRowID");
+            Assert.AreEqual(1, filters.Rows.Count);
+            Assert.AreEqual(items, filters.Rows[0]["FSourceID"]);
+            Assert.AreEqual("@FNumber", filters.Rows[0]["FParamName"]);
+        }
+
+        [Test]
+        public void PrintItemWithPrintersIsNotDeleted()
+        {
+            Guid items;
+            PrintSetting.PrintSettingForm form = SetUpPrintItem(out items);
+
+            DocumentScreensHost.Run(form, "DeleteConfig");
+
+            Assert.That(host.Messages, Has.Some.EqualTo("请先取消所有配置的打印机!"));
+            Assert.AreEqual(1, host.Rows("Select * From T_PrintSetting_Config").Rows.Count);
+        }
     }
 }
