@@ -125,3 +125,32 @@ Create Table T_PrintSetting_Config_Printer (FRowID GUID Not Null Primary Key, FC
 Create Table T_PrintSetting_Config_Source (FRowID GUID Not Null Primary Key, FConfigID GUID, FSourceID GUID);
 Create Table T_PrintSetting_Config_Filter (FRowID GUID Not Null Primary Key, FSourceID GUID, FLinkColumnID GUID, FParamName nvarchar(100), FOrder INT);
 Create Table T_PrintSetting_Config_Template (FRowID GUID Not Null Primary Key, FConfigID GUID, FTemplateID GUID, FOrder INT);
+
+-- Handheld bill set-up of a function (ErpTerminalSettingForm): the scan buffer's columns and joined tables, the barcode
+-- lookup and its mapping into the buffer, the layout's editors, the buffer's list view, the stock lookup and remote printing.
+Create Table T_ErpTerminal_Setting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FBillKey nvarchar(100), FBillType INT);
+Create Table T_ErpTerminal_BufferColumn (FRowID GUID Not Null Primary Key, FSettingID GUID, FIsHeaderColumn BIT, FIsMustInput BIT, FColumnName nvarchar(100),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FSummaryType INT, FBufferRelationID GUID, FLinkColumnID GUID, FIsCommit BIT,
+    FIsNewTriggerColumn BIT, FDisplayInSearchView BIT, FCanInhertedValue BIT, FExpressionOnChanged nvarchar(500), FMasterBufferColumnID GUID,
+    FCanBatchModifyInPackage BIT, FIsMatchColumn BIT, FOrder INT, FRelationOrder INT, FCanModifyContainerBarcode BIT, FCanModifyDeductedBarcode BIT);
+Create Table T_ErpTerminal_BufferRelationTable (FRowID GUID Not Null Primary Key, FSettingID GUID, FIsHeaderColumn BIT, FLinkSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FCanInhertedValue BIT, FCanBatchModifyInPackage BIT, FFilter nvarchar(500), FOrder INT);
+Create Table T_ErpTerminal_BarcodeQuery (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkSourceID GUID, FQueryLinkColumnID GUID, FFilter nvarchar(500));
+Create Table T_ErpTerminal_BarcodeMapping (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID, FBufferColumnID GUID);
+Create Table T_ErpTerminal_Layout (FRowID GUID Not Null Primary Key, FSettingID GUID);
+Create Table T_ErpTerminal_Layout_Editor (FRowID GUID Not Null Primary Key, FLayoutID GUID, FEditorKey nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255),
+    FEnName nvarchar(255), FDisplayBufferColumnID GUID, FValueBufferColumnID GUID, FIsReadOnly BIT, FInputType INT, FInputScaleLength INT, FOrder INT,
+    FIsHeaderColumn BIT);
+Create Table T_ErpTerminal_BufferView (FRowID GUID Not Null Primary Key, FSettingID GUID, FBufferColumnID GUID, FOrder INT, FAlign INT);
+Create Table T_ErpTerminal_StoreQuery (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkSourceID GUID);
+Create Table T_ErpTerminal_StoreQueryMapping (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID, FBufferColumnID GUID, FOrder INT);
+Create Table T_ErpTerminal_StoreQueryViewColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_ErpTerminal_Print (FRowID GUID Not Null Primary Key, FSettingID GUID, FPrintConfigID GUID);
+Create Table T_ErpTerminal_PrintFilter (FRowID GUID Not Null Primary Key, FPrintID GUID, FFilterID GUID, FColumnName nvarchar(100));
+
+-- Fixed-asset inventory of a function: its asset source, the counting column, and the source's columns (FRowID the
+-- metadata column's id) marked as shown or grouped by.
+Create Table T_Fa_Setting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FSourceID GUID, FQtyLinkColumnID GUID);
+Create Table T_Fa_DataColumn (FRowID GUID Not Null, FSettingID GUID Not Null, FIsDataColumn BIT, FIsGroupColumn BIT, FOrder INT, FChsName nvarchar(255),
+    Primary Key (FRowID, FSettingID));

@@ -93,7 +93,7 @@ namespace Selvirio.UI
             result.Key = functionalInfo.Key;
             result.Caption = functionalInfo.Caption;
             result.Permissions.CopyFrom(functionalInfo.Permissions);
-            ((IgnoreCaseDictionary<object>)result.Properties).CopyFrom((IgnoreCaseDictionary<object>)functionalInfo.Properties);
+            ((Selvirio.Common.IgnoreCaseDictionary<object>)result.Properties).CopyFrom(functionalInfo.Properties);
             return result;
         }
 
@@ -297,7 +297,7 @@ namespace Selvirio.UI
                                       });
             if (blData.Count <= 0) return null;
             FuncationalGroupInfo groupInfo = new FuncationalGroupInfo();
-            ((IgnoreCaseDictionary<object>)groupInfo.Properties).CopyFrom((IgnoreCaseDictionary<object>)functionalInfo.Properties);
+            ((Selvirio.Common.IgnoreCaseDictionary<object>)groupInfo.Properties).CopyFrom(functionalInfo.Properties);
             groupInfo.Glyph = Resources.Simg_Folder;
             foreach (BillLink bl in blData)
             {

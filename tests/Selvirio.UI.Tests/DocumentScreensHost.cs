@@ -31,6 +31,7 @@ namespace Selvirio.UI.Tests
         public readonly Shell Host;
         public readonly Guid Erp = Guid.NewGuid();
         public readonly List<string> Messages = new List<string>();
+        public readonly ErpDouble ErpAdapter = new ErpDouble();
         private readonly Timer messageCloser = new Timer { Interval = 50 };
 
         static DocumentScreensHost()
@@ -50,6 +51,7 @@ namespace Selvirio.UI.Tests
             Container.RegisterInstance<ISmartDbAccess>(new SmartDbAccess(Db));
             Container.RegisterInstance<IBarcodeService>(new BarcodeService(Container));
             Container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(new Selvirio.Business.PrintService.RemotePrintService(Db));
+            Container.RegisterInstance<IErpAdapter>(ErpAdapter);
             Container.RegisterInstance<IProxyFactory>(new LocalServices());
             Global.Instance["Passport"] = new Passport(new Session(), new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = Account });
 
@@ -177,6 +179,26 @@ namespace Selvirio.UI.Tests
             protected override BarManager CurrentBarManager { get { return barManager; } }
 
             protected override XtraTabbedMdiManager CurrentMdiManager { get { return mdiManager; } }
+        }
+
+        /// <summary>The ERP adapter (032's stand-in ERP lists accounts only): the bill links it is given.</summary>
+        internal sealed class ErpDouble : IErpAdapter
+        {
+            public readonly List<Selvirio.Business.Terminals.BillLink> UsedBillLinks = new List<Selvirio.Business.Terminals.BillLink>();
+            public List<Selvirio.Business.Terminals.BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { return UsedBillLinks; }
+            public List<Selvirio.Business.Terminals.BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { return UsedBillLinks; }
+            public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { new ErpAccountInfo { AccountId = Account, AccountName = "Account 001" } }; }
+            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
+            public object LoginSystem(SelvirioAuthInfo authInfo) { return 0; }
+            public IList<string> GetAccountUsers(string accountNumber) { return new List<string> { "admin" }; }
+            public void CleanServiceSettingBuffer() { }
+            public Selvirio.Business.Terminals.ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink) { throw new NotSupportedException(); }
+            public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink, string filter) { throw new NotSupportedException(); }
+            public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink, object primaryValue,
+                IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
+            public Selvirio.Business.OperationResponse Query(SelvirioAuthInfo authInfo, Selvirio.Business.BarcodeRequest request) { throw new NotSupportedException(); }
+            public Selvirio.Business.OperationResponse Commit(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink,
+                Selvirio.Business.CommitRequest commitRequest) { throw new NotSupportedException(); }
         }
 
         /// <summary>The client's proxy factory, with the app server's services in process instead of behind 033.</summary>

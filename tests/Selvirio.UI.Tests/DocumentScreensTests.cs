@@ -269,7 +269,7 @@ namespace Selvirio.UI.Tests
             Assert.IsNull(DocumentScreensHost.Field<PreviewFrame>(form, "previewFrame").TemplateFrame);
         }
 
-        private static T Frame<T>(MdiContainerForm form) where T : FrameBase
+        private static T Frame<T>(System.Windows.Forms.Form form) where T : FrameBase
         {
             return DocumentScreensHost.Field<T>(form, "currentFrame");
         }
@@ -278,8 +278,6 @@ namespace Selvirio.UI.Tests
         private PrintSetting.PrintSettingForm SetUpPrintItem(out Guid items)
         {
             items = host.MetadataTable("t_Item", "FNumber", "FName").Key;
-            // The print system's root row, as an installed system has it.
-            host.Insert("T_PrintSetting_Root", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() } });
             var form = host.Open(new PrintSetting.PrintSettingForm(), host.Functional("Func_PrintSetting", ""));
 
             DocumentScreensHost.Run(form, "AppendPrinter");
@@ -335,6 +333,127 @@ namespace Selvirio.UI.Tests
 
             Assert.That(host.Messages, Has.Some.EqualTo("请先取消所有配置的打印机!"));
             Assert.AreEqual(1, host.Rows("Select * From T_PrintSetting_Config").Rows.Count);
+        }
+
+        /// <summary>Runs an action of a setting window as its toolbar button does.</summary>
+        private static void RunSetting(SdiContainerForm form, string key)
+        {
+            var handlers = (Furious.Common.IgnoreCaseDictionary<ActionHandler>)typeof(SdiContainerForm)
+                .GetProperty("ActionHandlers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form, null);
+            handlers[key](form, new ActionEventArgs(new ActionInfo { Key = key }));
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        [Test]
+        public void HandheldBillSettingKeepsItsBillAndBufferColumn()
+        {
+            FunctionalInfo functional = host.Functional("Func_Scan", "");
+            var action = new ActionInfo();
+            action.Properties["CurrentRecord"] = functional.Properties;
+            var form = new ErpTerminal.ErpTerminalSettingForm(action);
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+
+            var root = Frame<ErpTerminal.RootFrame>(form);
+            DocumentScreensHost.Field<Dictionary<string, BaseEdit>>(root, "editors")["FBillKey"].EditValue = "21";
+            RunSetting(form, "Save");
+
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.Nodes[0].Nodes[0];
+            RunSetting(form, "AppendBufferColumn");
+            var column = Frame<ErpTerminal.BufferColumnFrame>(form);
+            var editors = DocumentScreensHost.Field<Dictionary<string, BaseEdit>>(column, "editors");
+            editors["FColumnName"].EditValue = "FBarcode";
+            foreach (string name in new[] { "FChsName", "FChtName", "FEnName" })
+                editors[name].EditValue = "条码";
+            editors["FIsMustInput"].EditValue = true;
+            RunSetting(form, "Save");
+            form.Close();
+
+            Assert.IsEmpty(host.Messages);
+            DataTable saved = host.Rows(@"Select s.FBillKey, c.FColumnName, c.FIsMustInput, c.FIsHeaderColumn From T_ErpTerminal_Setting s
+                Inner Join T_ErpTerminal_BufferColumn c On c.FSettingID = s.FRowID");
+            Assert.AreEqual(1, saved.Rows.Count);
+            Assert.AreEqual("21", saved.Rows[0]["FBillKey"]);
+            Assert.AreEqual("FBarcode", saved.Rows[0]["FColumnName"]);
+            Assert.AreEqual(true, saved.Rows[0]["FIsMustInput"]);
+            Assert.AreEqual(false, saved.Rows[0]["FIsHeaderColumn"]);
+        }
+
+        [Test]
+        public void ErpBillsOfAFunctionAreItsBillLinks()
+        {
+            FunctionalInfo functional = host.Functional("Func_Scan", "");
+            host.Insert("T_ErpTerminal_Setting", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFunctionalID", functional.Id }, { "FBillKey", "21" } });
+            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "21", SourceBillKey = "81", SourceBillTitle = "Order", RobFlag = 0 });
+            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "21", SourceBillKey = "0", DestBillTitle = "Sale" });
+            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "24", SourceBillKey = "0", DestBillTitle = "Other" });
+            var auth = new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = DocumentScreensHost.Account };
+
+            FuncationalGroupInfo bills = new ErpBillLoadAdapter().GetExtendFunctionals(auth, functional);
+
+            // The order link gives a normal and a reversing entry, the bill without source one entry.
+            Assert.AreEqual(3, bills.ChildFunctionals.Count);
+            Assert.AreEqual(new[] { 1, 2 }, new[] {
+                ((Selvirio.Business.Terminals.BillLink)bills.ChildFunctionals[0].Properties["_BillLink_"]).RobFlag,
+                ((Selvirio.Business.Terminals.BillLink)bills.ChildFunctionals[1].Properties["_BillLink_"]).RobFlag });
+            Assert.AreEqual("Sale", ((Selvirio.Business.Terminals.BillLink)bills.ChildFunctionals[2].Properties["_BillLink_"]).DestBillTitle);
+        }
+
+        [Test]
+        public void FunctionWithoutHandheldSettingHasNoErpBills()
+        {
+            FunctionalInfo functional = host.Functional("Func_Scan", "");
+            var auth = new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = DocumentScreensHost.Account };
+
+            Assert.IsNull(new ErpBillLoadAdapter().GetExtendFunctionals(auth, functional));
+        }
+
+        [Test]
+        public void InventoryListsTheConfiguredAssetColumnsWithTheirTotal()
+        {
+            host.Db.ExecuteNonQuery("Create Table t_Asset (FNumber nvarchar(50), FName nvarchar(100), FDept nvarchar(50), FQty INT)");
+            host.Db.ExecuteNonQuery("Insert Into t_Asset Values ('A1', 'Desk', 'IT', 2); Insert Into t_Asset Values ('A2', 'Chair', 'HR', 3)");
+            KeyValuePair<Guid, Guid[]> assets = host.MetadataTable("t_Asset", "FNumber", "FName", "FDept", "FQty");
+            FunctionalInfo functional = host.Functional("Func_Inventory", "");
+
+            var form = new InventoryForm(functional.Properties, new ActionInfo());
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+            var info = Frame<InventoryInfoFrame>(form);
+            DocumentScreensHost.Field<ImageComboBoxEdit>(info, "cbbSource").EditValue = assets.Key;
+            DocumentScreensHost.Field<ImageComboBoxEdit>(info, "cbbQtyColumn").EditValue = assets.Value[3];
+            RunSetting(form, "Save");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.Nodes[0].Nodes[0];
+            System.Windows.Forms.Application.DoEvents();
+            var columns = (Furious.Data.SmartSource)Frame<InventorySourceFrame>(form).Properties["ds_Column"];
+            foreach (DataRowView column in columns.CurrentView)
+            {
+                column["FIsDataColumn"] = !Equals(column["FChsName"], "FDept");
+                column["FIsGroupColumn"] = Equals(column["FChsName"], "FDept");
+            }
+            RunSetting(form, "Save");
+            form.Close();
+            Assert.IsEmpty(host.Messages);
+
+            var inventory = (FaInventoryForm)OpenThroughAdapter(new InventoryLoadAdapter(), functional);
+            DocumentScreensHost.Call(inventory.searchPanel, "SearchNow");
+
+            var shown = new List<string>();
+            foreach (DevExpress.XtraGrid.Columns.GridColumn column in inventory.MasterGridView.Columns)
+                shown.Add(column.FieldName);
+            Assert.AreEqual(new[] { "FNumber", "FName", "FQty" }, shown.ToArray());
+            Assert.AreEqual(DevExpress.Data.SummaryItemType.Sum, inventory.MasterGridView.Columns["FQty"].SummaryItem.SummaryType);
+            Assert.AreEqual("Chair", inventory.MasterSource.CurrentView[0]["FName"]);
+        }
+
+        [Test]
+        public void InventoryAdapterRefusesAFormOutsideTheInventories()
+        {
+            FunctionalInfo functional = host.Functional("Func_Inventory", typeof(DynamicDocumentForm).AssemblyQualifiedName);
+            var error = Assert.Throws<Furious.FuriousException>(() => new InventoryLoadAdapter().LoadFunctional(functional));
+            StringAssert.Contains("FaInventoryForm", error.Message);
         }
     }
 }

@@ -1601,8 +1601,18 @@ namespace Furious.Data
 
         public DataRowView AddNew()
         {
-            return (DataRowView)base.AddNew();
+            int raised = currentChangedCount;
+            var rowView = (DataRowView)base.AddNew();
+            // Moving to the new row is a current change (the children follow it); Mono's BindingSource
+            // raises it only at EndEdit, which AcceptChanges runs with row events off.
+            if (raised == currentChangedCount)
+            {
+                OnCurrentChanged(EventArgs.Empty);
+            }
+            return rowView;
         }
+
+        private int currentChangedCount;
 
         /// <summary>
         /// Item-changed notifications are dropped while column events are off, so programmatic
@@ -1623,6 +1633,7 @@ namespace Furious.Data
         /// </summary>
         protected override void OnCurrentChanged(EventArgs e)
         {
+            currentChangedCount++;
             if (!CanRaiseRowChangeEvent)
             {
                 return;
