@@ -1,6 +1,7 @@
-// Written for the build from its caller (BarcodeSourceForm, the query column list node): the query source's
-// columns in a grid, where a user marks which are searched and which are shown, and in what order; saving
-// rebuilds the column nodes under the list node.
+// Written for the build from its callers (BarcodeSourceForm's query column list node; BarcodesForm's frames): the
+// rows of one of the barcode source's column sources in a grid, where a user marks where each column shows
+// (search, list, store, report, properties) and in what order. BarcodeSourceQueryColumnsFrame shows the query
+// source's columns; saving rebuilds the column nodes under its node.
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -9,17 +10,19 @@ using Furious.Data;
 
 namespace Selvirio.UI
 {
-    public class BarcodeSourceQueryColumnsFrame : FrameBase
+    public class BarcodeSourceColumnsFrame : FrameBase
     {
+        private readonly string sourceKey;
         private readonly GridControl gridColumns = new GridControl { Dock = DockStyle.Fill };
         private readonly GridView viewColumns = new GridView();
 
-        public BarcodeSourceQueryColumnsFrame()
+        protected BarcodeSourceColumnsFrame(string sourceKey, params string[] fields)
         {
+            this.sourceKey = sourceKey;
             gridColumns.MainView = viewColumns;
             viewColumns.GridControl = gridColumns;
             viewColumns.OptionsView.ShowGroupPanel = false;
-            foreach (string field in new[] { "FChsName", "FAlias", "FIsQueryColumn", "FQueryOrder", "FIsDisplayColumn", "FDisplayOrder" })
+            foreach (string field in fields)
             {
                 var column = new GridColumn { FieldName = field, Caption = field, Visible = true, VisibleIndex = viewColumns.Columns.Count };
                 column.OptionsColumn.AllowEdit = field != "FAlias";
@@ -30,14 +33,14 @@ namespace Selvirio.UI
         }
 
         protected SmartSource DsMaster { get { return (SmartSource)Properties["dsMaster"]; } }
-        protected SmartSource DsQueryColumn { get { return (SmartSource)Properties["dsQueryColumn"]; } }
+        protected SmartSource Rows { get { return (SmartSource)Properties[sourceKey]; } }
 
         public override bool HasChanged { get { return DsMaster.HasChanged; } }
 
         protected override void OnInitialization()
         {
             base.OnInitialization();
-            gridColumns.DataSource = DsQueryColumn;
+            gridColumns.DataSource = Rows;
         }
 
         public override void UpdateEditorValues(object currentObject)
@@ -46,17 +49,26 @@ namespace Selvirio.UI
             gridColumns.RefreshDataSource();
         }
 
-        public override void AcceptChanges()
-        {
-            base.AcceptChanges();
-            var form = (BarcodeSourceForm)FrameContainer;
-            form.BuildQueryColumnNodes(form.CurrentTreeNode);
-        }
-
         public override void CancelChanges()
         {
             base.CancelChanges();
             gridColumns.RefreshDataSource();
+        }
+    }
+
+    public class BarcodeSourceQueryColumnsFrame : BarcodeSourceColumnsFrame
+    {
+        public BarcodeSourceQueryColumnsFrame()
+            : base("dsQueryColumn", "FChsName", "FAlias", "FIsQueryColumn", "FQueryOrder", "FIsDisplayColumn", "FDisplayOrder")
+        {
+        }
+
+        public override void AcceptChanges()
+        {
+            base.AcceptChanges();
+            var form = FrameContainer as BarcodeSourceForm;
+            if (form != null)
+                form.BuildQueryColumnNodes(form.CurrentTreeNode);
         }
     }
 }

@@ -19,7 +19,7 @@ using ActionEventArgs = Selvirio.Business.ActionEventArgs;
 
 namespace Selvirio.UI
 {
-    public class BarcodesForm : SdiTreeContainerForm
+    public partial class BarcodesForm : SdiTreeContainerForm
     {
         #region #2 属性
 
@@ -350,7 +350,7 @@ namespace Selvirio.UI
         /// <returns></returns>
         public Dictionary<Guid, Selvirio.Business.RecordInfo> LoadsQueryMetaData(System.Guid tableID)
         {
-            Selvirio.Business.ISmartDbAccess smartDbAccess = Furious.ProxyFactory.ResolveProxy<Selvirio.Business.ISmartDbAccess>();
+            Selvirio.Business.ISmartDbAccess smartDbAccess = this.ProxyFactory.ResolveProxy<Selvirio.Business.ISmartDbAccess>();
             if (dsQueryMetaData.ContainsKey(tableID))
                 return dsQueryMetaData[tableID];
 
@@ -391,7 +391,7 @@ namespace Selvirio.UI
         /// <returns></returns>
         public Dictionary<Guid, Selvirio.Business.RecordInfo> LoadsStoreMetaData(System.Guid tableID)
         {
-            Selvirio.Business.ISmartDbAccess smartDbAccess = Furious.ProxyFactory.ResolveProxy<Selvirio.Business.ISmartDbAccess>();
+            Selvirio.Business.ISmartDbAccess smartDbAccess = this.ProxyFactory.ResolveProxy<Selvirio.Business.ISmartDbAccess>();
             if (dsStoreMetaData.ContainsKey(tableID))
                 return dsStoreMetaData[tableID];
 

@@ -455,5 +455,25 @@ namespace Selvirio.UI.Tests
             var error = Assert.Throws<Furious.FuriousException>(() => new InventoryLoadAdapter().LoadFunctional(functional));
             StringAssert.Contains("FaInventoryForm", error.Message);
         }
+
+        [Test]
+        public void BarcodesFormShowsTheSourceAndItsMappings()
+        {
+            FunctionalInfo functional = SeedLabelDocument("");
+            var action = new ActionInfo();
+            action.Properties["CurrentRecord"] = functional.Properties;
+            var form = new BarcodesForm(functional.Id, action);
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.Nodes[0].Nodes[1].Nodes[0];
+            System.Windows.Forms.Application.DoEvents();
+            var mappings = (Furious.Data.SmartSource)Frame<BarcodesForm.BarcodesMappingFrame>(form).Properties["dsCopyMapping"];
+
+            Assert.IsEmpty(host.Messages);
+            Assert.AreEqual(2, mappings.CurrentView.Count);
+            Assert.That(new[] { mappings.CurrentView[0]["FQueryAlias"], mappings.CurrentView[1]["FQueryAlias"] }, Is.EquivalentTo(new[] { "FNumber", "FName" }));
+        }
     }
 }
