@@ -10,6 +10,9 @@ namespace Selvirio.UI.Functionals
         public StandardPackageViewForm()
         {
             InitializeComponent();
+            // The base window links PackageEntry to its store while it initializes, so it is set here,
+            // before that (as AdvancePackageBarcodeForm does).
+            this.PackageEntry = this.dsPackageEntry;
         }
 
         /// <summary>
@@ -18,12 +21,8 @@ namespace Selvirio.UI.Functionals
         protected override void OnInitialization()
         {
             base.OnInitialization();
-            // Runs after base.OnInitialization, so the base window gets this grid view and data
-            // source only after its own setup has finished.
+            // The base window's search handler sizes this view's columns.
             this.PackageDetailView = this.gridView1;
-
-            // The base window reads packing rows through this source.
-            this.PackageEntry = this.dsPackageEntry;
         }
     }
 }

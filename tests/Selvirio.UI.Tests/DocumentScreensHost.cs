@@ -149,7 +149,10 @@ namespace Selvirio.UI.Tests
         /// <summary>Runs an action of the screen as the shell's bar button does.</summary>
         public static void Run(IFunctional screen, string key)
         {
-            screen.ActionHandlers[key](screen, new ActionEventArgs(new ActionInfo { Key = key }));
+            ActionInfo action = new ActionInfo { Key = key };
+            foreach (ActionInfoGroup group in screen.CurrentFunctionalInfo.ActionGroups)
+                if (group.ContainsKey(key)) action = group[key];
+            screen.ActionHandlers[key](screen, new ActionEventArgs(action));
             System.Windows.Forms.Application.DoEvents();
         }
 
