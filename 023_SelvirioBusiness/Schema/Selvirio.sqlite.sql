@@ -23,9 +23,13 @@ Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalI
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
 
-Create Table T_Report (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
-Create Table T_Report_Column (FRowID GUID Not Null Primary Key, FReportID GUID, FColumnName nvarchar(100), FOrder INT);
-Create Table T_Report_Params (FRowID GUID Not Null Primary Key, FReportID GUID, FParamName nvarchar(100), FParamType INT, FOrder INT);
+-- A function's report (FScript: its query), its columns and parameters, as the report builder edits them.
+Create Table T_Report (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FNumber nvarchar(100), FScript TEXT);
+Create Table T_Report_Column (FRowID GUID Not Null Primary Key, FReportID GUID, FColumnName nvarchar(100), FOrder INT,
+    FName nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FIsDisplayColumn BIT);
+Create Table T_Report_Params (FRowID GUID Not Null Primary Key, FReportID GUID, FParamName nvarchar(100), FParamType INT, FOrder INT,
+    FName nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FParamEnumGroupID GUID, FParamDataType INT);
 
 Create Table T_Sql_Script (FRowID GUID Not Null Primary Key, FKey nvarchar(200), FScript TEXT);
 -- Runs on the account database (ErpAccount.sqlite.sql) with @RuleId, @UniqueField, @UniqueValue, @ExtendType, @ExtendValue.
@@ -113,6 +117,11 @@ Create Table T_Dynamic_Query (FRowID GUID Not Null Primary Key, FDynamicID GUID,
 Create Table T_Dynamic_QueryColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FSmartColumnID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
     FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT);
+-- Serial-number documents: a function's source (a metadata table) and its columns.
+Create Table T_Dynamic_Serial (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FLinkSourceID GUID, FReportType INT Default 1);
+Create Table T_Dynamic_SerialColumn (FRowID GUID Not Null Primary Key, FSerialID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT, FCanWrite BIT);
 
 -- Remote printing: the server's printers and the print items (an owner's source, its request filters, its templates
 -- and the printers it prints on).

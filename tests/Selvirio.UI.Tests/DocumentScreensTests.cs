@@ -521,5 +521,47 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual("Bolt", entries.CurrentView[0]["FItemName"]);
             Assert.IsTrue(DocumentScreensHost.Field<DevExpress.XtraTab.XtraTabPage>(form, "tabpageDetail").PageVisible);
         }
+
+        [Test]
+        public void DynamicReportShowsItsReportColumns()
+        {
+            FunctionalInfo functional = host.Functional("Func_Report", "");
+            Guid report = Guid.NewGuid();
+            host.Insert("T_Report", new IgnoreCaseHashtable { { "FRowID", report }, { "FFunctionalID", functional.Id }, { "FChsName", "Items" },
+                { "FScript", "Select FNumber, FName From t_Item" } });
+            string[] names = { "FNumber", "FName" };
+            for (int i = 0; i < names.Length; i++)
+                host.Insert("T_Report_Column", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FReportID", report }, { "FName", names[i] },
+                    { "FChsName", names[i] }, { "FOrder", i }, { "FIsDisplayColumn", true } });
+
+            var form = (DynamicReportForm)OpenThroughAdapter(new ReportLoadAdapter(), functional);
+
+            Assert.IsEmpty(host.Messages);
+            var grid = DocumentScreensHost.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvMaster");
+            Assert.AreEqual(new[] { "FNumber", "FName" }, new[] { grid.Columns[0].FieldName, grid.Columns[1].FieldName });
+        }
+
+        [Test]
+        public void SerialNumberDocumentListsItsSourceRows()
+        {
+            host.Db.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
+            host.Db.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
+            FunctionalInfo functional = host.Functional("Func_Serial", "");
+            KeyValuePair<Guid, Guid[]> items = host.MetadataTable("t_Item", "FNumber", "FName");
+            Guid serial = Guid.NewGuid();
+            host.Insert("T_Dynamic_Serial", new IgnoreCaseHashtable { { "FRowID", serial }, { "FFunctionalID", functional.Id },
+                { "FLinkSourceID", items.Key }, { "FReportType", 1 } });
+            string[] aliases = { "FNumber", "FName" };
+            for (int i = 0; i < aliases.Length; i++)
+                host.Insert("T_Dynamic_SerialColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FSerialID", serial },
+                    { "FLinkColumnID", items.Value[i] }, { "FChsName", aliases[i] }, { "FAlias", aliases[i] }, { "FIsDisplayColumn", true },
+                    { "FDisplayOrder", i }, { "FIsSearchColumn", i == 0 }, { "FSearchOrder", i }, { "FCanWrite", false } });
+
+            var form = (DynamicSerialNumberForm)OpenThroughAdapter(new SerialNumberLoadAdapter(), functional);
+            DocumentScreensHost.Call(form.searchPanel, "SearchNow");
+
+            Assert.IsEmpty(host.Messages);
+            Assert.AreEqual(2, form.MasterSource.CurrentView.Count);
+        }
     }
 }
