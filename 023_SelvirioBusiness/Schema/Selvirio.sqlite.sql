@@ -19,14 +19,18 @@ Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvar
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,
-    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FFullTypeName nvarchar(500), FPythonScript TEXT, FVersionID GUID);
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
 
-Create Table T_Report (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
-Create Table T_Report_Column (FRowID GUID Not Null Primary Key, FReportID GUID, FColumnName nvarchar(100), FOrder INT);
-Create Table T_Report_Params (FRowID GUID Not Null Primary Key, FReportID GUID, FParamName nvarchar(100), FParamType INT, FOrder INT);
+-- A function's report (FScript: its query), its columns and parameters, as the report builder edits them.
+Create Table T_Report (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FNumber nvarchar(100), FScript TEXT);
+Create Table T_Report_Column (FRowID GUID Not Null Primary Key, FReportID GUID, FColumnName nvarchar(100), FOrder INT,
+    FName nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FIsDisplayColumn BIT);
+Create Table T_Report_Params (FRowID GUID Not Null Primary Key, FReportID GUID, FParamName nvarchar(100), FParamType INT, FOrder INT,
+    FName nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FParamEnumGroupID GUID, FParamDataType INT);
 
 Create Table T_Sql_Script (FRowID GUID Not Null Primary Key, FKey nvarchar(200), FScript TEXT);
 -- Runs on the account database (ErpAccount.sqlite.sql) with @RuleId, @UniqueField, @UniqueValue, @ExtendType, @ExtendValue.
@@ -63,6 +67,14 @@ Create View V_MetadataColumn As
     Union All
     Select FRowID, FOwnerID, FLogicalTableID, FAlias, FChsName, FChtName, FEnName, FOrder From T_Metadata_LogicalColumn;
 
+-- Smart sources: a tree of sources over metadata tables, their columns and the child-to-parent joins.
+Create Table T_SmartSource (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLinkSourceID GUID, FParentSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_SmartSource_Column (FRowID GUID Not Null Primary Key, FSourceID GUID, FOwnerID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FIsDisplayColumn BIT, FDisplayOrder INT,
+    FIsSearchColumn BIT, FSearchOrder INT, FIsReadOnly BIT, FIsPrimary BIT, FPrimaryOrder INT);
+Create Table T_SmartSource_Relation (FRowID GUID Not Null Primary Key, FChildSourceID GUID, FParentLinkColumnID GUID, FChildLinkColumnID GUID);
+
 Create Table T_CustomQuerySetting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID);
 Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkColumnID GUID, FIsDisplayColumn BIT, FIsQueryColumn BIT, FOrder INT,
     FCaption nvarchar(255), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
@@ -71,3 +83,88 @@ Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID 
 Create Table T_Version (FRowID GUID Not Null Primary Key, FCreateTime DATETIME);
 Create View V_CurrentVersion As Select FRowID From T_Version Order By FCreateTime Desc Limit 1;
 Insert Into T_Version (FRowID, FCreateTime) Values ('5d1a4c3e-0b7f-4a52-9c1e-2f6b8d3a0001', '2014-08-08 00:00:00');
+-- Barcode sources of a function: the query source (ERP data) and the store source (its barcodes) over metadata tables,
+-- their columns (flags and orders say where each shows), the store's property groups and the query-to-store copy mappings.
+Create Table T_BarcodeSource (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID, FStoreSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FReportType INT Default 0, FCanAppendBarcodes BIT Default 1);
+Create Table T_BarcodeSource_QueryColumn (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT);
+Create Table T_BarcodeSource_StoreColumn (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FPropertyGroupID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100), FIsReadonly BIT,
+    FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT, FIsReportColumn BIT, FReportOrder INT,
+    FIsPropertyColumn BIT, FPropertyOrder INT, FIsStoreColumn BIT, FStoreOrder INT);
+Create Table T_BarcodeSource_ProperyGroup (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_BarcodeSource_CopyMapping (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FQueryColumnID GUID, FStoreColumnID GUID);
+
+-- Print templates (FBytes: the report), the common template schemas with their fields, and a function's mapping of
+-- those fields to metadata columns.
+Create Table T_ReportTemplate (FRowID GUID Not Null Primary Key, FFolderID GUID, FOwnerID GUID, FNumber nvarchar(100), FName nvarchar(255), FBytes BLOB);
+Create Table T_ReportTemplate_Schema (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500));
+Create Table T_ReportTemplate_SchemaEntry (FRowID GUID Not Null Primary Key, FSchemaID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FType INT, FOrder INT);
+Create Table T_ReportTemplate_SchemaMapping (FRowID GUID Not Null Primary Key, FSchemaID GUID, FFunctionalID GUID, FIsActive BIT);
+Create Table T_ReportTemplate_SchemaMappingEntry (FRowID GUID Not Null Primary Key, FMappingID GUID, FSchemaEntryID GUID, FLinkColumnID GUID);
+-- TemplateSourceBuilder: every mapping's template fields with the metadata column each takes its value from.
+Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1e-7a4d2b8c0002', 'TemplateSourceBuilder_MappingSchemas',
+'Select e.FMappingID, s.FChsName As FFieldName, c.FColumnName From T_ReportTemplate_SchemaMappingEntry e
+     Inner Join T_ReportTemplate_SchemaEntry s On s.FRowID = e.FSchemaEntryID
+     Inner Join V_MetadataColumn c On c.FRowID = e.FLinkColumnID
+Order By s.FOrder');
+
+-- Dynamic documents: a function's document over a smart source, its queries (a master and its children), their columns
+-- and the master's card layout.
+Create Table T_DynamicSource (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FReportType INT Default 1);
+Create Table T_Dynamic_LayoutControl (FRowID GUID Not Null Primary Key, FDynamicID GUID, FSmartSourceID GUID, FLayoutStream BLOB, FBaseEditType TEXT);
+Create Table T_Dynamic_Query (FRowID GUID Not Null Primary Key, FDynamicID GUID, FSmartSourceID GUID, FParentQuery GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_Dynamic_QueryColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FSmartColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT);
+-- Serial-number documents: a function's source (a metadata table) and its columns.
+Create Table T_Dynamic_Serial (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FLinkSourceID GUID, FReportType INT Default 1);
+Create Table T_Dynamic_SerialColumn (FRowID GUID Not Null Primary Key, FSerialID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
+    FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT, FCanWrite BIT);
+
+-- Remote printing: the server's printers and the print items (an owner's source, its request filters, its templates
+-- and the printers it prints on).
+Create Table T_PrintSetting_Root (FRowID GUID Not Null Primary Key);
+Create Table T_PrintSetting_Printer (FRowID GUID Not Null Primary Key, FRootID GUID, FPrinterNumber nvarchar(100), FPrinterName nvarchar(255),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_PrintSetting_Config (FRowID GUID Not Null Primary Key, FOwnerID GUID, FRootID GUID, FSourceType INT, FTemplateType INT,
+    FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_PrintSetting_Config_Printer (FRowID GUID Not Null Primary Key, FConfigID GUID, FPrinterID GUID, FOrder INT);
+Create Table T_PrintSetting_Config_Source (FRowID GUID Not Null Primary Key, FConfigID GUID, FSourceID GUID);
+Create Table T_PrintSetting_Config_Filter (FRowID GUID Not Null Primary Key, FSourceID GUID, FLinkColumnID GUID, FParamName nvarchar(100), FOrder INT);
+Create Table T_PrintSetting_Config_Template (FRowID GUID Not Null Primary Key, FConfigID GUID, FTemplateID GUID, FOrder INT);
+
+-- Handheld bill set-up of a function (ErpTerminalSettingForm): the scan buffer's columns and joined tables, the barcode
+-- lookup and its mapping into the buffer, the layout's editors, the buffer's list view, the stock lookup and remote printing.
+Create Table T_ErpTerminal_Setting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FBillKey nvarchar(100), FBillType INT);
+Create Table T_ErpTerminal_BufferColumn (FRowID GUID Not Null Primary Key, FSettingID GUID, FIsHeaderColumn BIT, FIsMustInput BIT, FColumnName nvarchar(100),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FSummaryType INT, FBufferRelationID GUID, FLinkColumnID GUID, FIsCommit BIT,
+    FIsNewTriggerColumn BIT, FDisplayInSearchView BIT, FCanInhertedValue BIT, FExpressionOnChanged nvarchar(500), FMasterBufferColumnID GUID,
+    FCanBatchModifyInPackage BIT, FIsMatchColumn BIT, FOrder INT, FRelationOrder INT, FCanModifyContainerBarcode BIT, FCanModifyDeductedBarcode BIT);
+Create Table T_ErpTerminal_BufferRelationTable (FRowID GUID Not Null Primary Key, FSettingID GUID, FIsHeaderColumn BIT, FLinkSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FCanInhertedValue BIT, FCanBatchModifyInPackage BIT, FFilter nvarchar(500), FOrder INT);
+Create Table T_ErpTerminal_BarcodeQuery (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkSourceID GUID, FQueryLinkColumnID GUID, FFilter nvarchar(500));
+Create Table T_ErpTerminal_BarcodeMapping (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID, FBufferColumnID GUID);
+Create Table T_ErpTerminal_Layout (FRowID GUID Not Null Primary Key, FSettingID GUID);
+Create Table T_ErpTerminal_Layout_Editor (FRowID GUID Not Null Primary Key, FLayoutID GUID, FEditorKey nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255),
+    FEnName nvarchar(255), FDisplayBufferColumnID GUID, FValueBufferColumnID GUID, FIsReadOnly BIT, FInputType INT, FInputScaleLength INT, FOrder INT,
+    FIsHeaderColumn BIT);
+Create Table T_ErpTerminal_BufferView (FRowID GUID Not Null Primary Key, FSettingID GUID, FBufferColumnID GUID, FOrder INT, FAlign INT);
+Create Table T_ErpTerminal_StoreQuery (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkSourceID GUID);
+Create Table T_ErpTerminal_StoreQueryMapping (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID, FBufferColumnID GUID, FOrder INT);
+Create Table T_ErpTerminal_StoreQueryViewColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_ErpTerminal_Print (FRowID GUID Not Null Primary Key, FSettingID GUID, FPrintConfigID GUID);
+Create Table T_ErpTerminal_PrintFilter (FRowID GUID Not Null Primary Key, FPrintID GUID, FFilterID GUID, FColumnName nvarchar(100));
+
+-- Fixed-asset inventory of a function: its asset source, the counting column, and the source's columns (FRowID the
+-- metadata column's id) marked as shown or grouped by.
+Create Table T_Fa_Setting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FSourceID GUID, FQtyLinkColumnID GUID);
+Create Table T_Fa_DataColumn (FRowID GUID Not Null, FSettingID GUID Not Null, FIsDataColumn BIT, FIsGroupColumn BIT, FOrder INT, FChsName nvarchar(255),
+    Primary Key (FRowID, FSettingID));
