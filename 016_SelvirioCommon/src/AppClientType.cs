@@ -10,6 +10,11 @@ namespace Selvirio.Common
         /// </summary>
         AppClient=0,
         DevClient=1,
-        CompactClient=2
+        CompactClient=2,
+        /// <summary>
+        /// The names 030's UserManagerForm uses: a client user (AppClient) and the dev shell's administrator (DevClient).
+        /// </summary>
+        Client=AppClient,
+        Administrator=DevClient
     }
 }

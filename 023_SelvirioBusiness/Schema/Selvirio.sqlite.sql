@@ -9,7 +9,8 @@ Create View V_Erp As
     Union All
     Select Null, FRowID, FErpID, FName, FAdapterID From T_ErpInstance;
 
-Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FUserName nvarchar(100));
+-- FName: the user's name as the ERP account knows it (030 UserManagerForm adds users by it, RoleManagerForm shows it).
+Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FUserName nvarchar(100), FName nvarchar(100));
 Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
@@ -117,3 +118,19 @@ Create Table T_Dynamic_Query (FRowID GUID Not Null Primary Key, FDynamicID GUID,
 Create Table T_Dynamic_QueryColumn (FRowID GUID Not Null Primary Key, FQueryID GUID, FSmartColumnID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100),
     FIsDisplayColumn BIT, FDisplayOrder INT, FIsSearchColumn BIT, FSearchOrder INT);
+
+-- SQL reports (030 ReportDesignForm designs them, SqlReportLoadAdapter lists them, ReportSystemForm runs them on the ERP
+-- account): the report's script, its query parameters (FParamType 0 value, 1 enum, 2 script, 3 metadata; FValueType a
+-- Furious FieldType) with their enum values, Python script or metadata source and shown columns, and the shown result columns.
+Create Table T_ReportSystem_Config (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FScript TEXT, FCreateUser nvarchar(100), FCreateTime DATETIME, FModifyUser nvarchar(100), FModifyTime DATETIME, FOrder INT);
+Create Table T_ReportSystem_Param (FRowID GUID Not Null Primary Key, FConfigID GUID, FParamName nvarchar(100),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FParamType INT, FValueType INT, FDefaultValue nvarchar(255), FOrder INT);
+Create Table T_ReportSystem_Param_Enum (FRowID GUID Not Null Primary Key, FParamID GUID, FValue nvarchar(255),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_ReportSystem_Param_Python (FRowID GUID Not Null Primary Key, FParamID GUID, FScript TEXT);
+Create Table T_ReportSystem_Param_Meta (FRowID GUID Not Null Primary Key, FParamID GUID, FLinkSourceID GUID, FLinkColumnID GUID, FFilter nvarchar(500));
+Create Table T_ReportSystem_Param_MetaColumn (FRowID GUID Not Null Primary Key, FMetaID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_ReportSystem_Column (FRowID GUID Not Null Primary Key, FConfigID GUID, FColumnName nvarchar(100),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDisplayFormat nvarchar(100), FOrder INT);

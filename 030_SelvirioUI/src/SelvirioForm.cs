@@ -239,6 +239,17 @@ namespace Selvirio.UI
             {
                 this.Icon = (System.Drawing.Icon)Global.Instance["Icon"];
             }
+            if (!this.IsDesignMode)
+            {
+                this.OnInitLocalLangStrings();
+            }
+        }
+
+        /// <summary>
+        /// Sets the form's texts in the client's language once it loads (LabelCloud generation; as SelvirioControl's).
+        /// </summary>
+        protected virtual void OnInitLocalLangStrings()
+        {
         }
     }
 }

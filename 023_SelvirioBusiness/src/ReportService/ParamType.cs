@@ -8,6 +8,14 @@ namespace Selvirio.Business.ReportService
         ValueParam = 0,
         EnumParam = 1,
         ScriptParam = 2,
-        MetaParam = 3
+        MetaParam = 3,
+        /// <summary>
+        /// The names 030's report system (ReportSystemForm, QueryValuesBuilderForm) gives the same kinds.
+        /// </summary>
+        Enum = EnumParam,
+        Script = ScriptParam,
+        ReadonlyScript = ScriptParam,
+        Metadata = MetaParam,
+        MetadataColumn = MetaParam
     }
 }

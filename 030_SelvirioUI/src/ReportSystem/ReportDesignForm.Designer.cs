@@ -20,7 +20,8 @@ namespace Selvirio.UI.ReportSystem
         Params = 4,
         Root = 6,
         Config = 5,
-        Columns = 7
+        Columns = 7,
+        NullParam = 8
     }
 
     #endregion

@@ -249,9 +249,7 @@ namespace Selvirio.UI.ReportSystem
             {
                 schema[rowView["FParamName"].ToString()] = DBNull.Value;
                 QueryParam param;
-                // Metadata and Enum are picked by FParamType, but the script branch tests
-                // FValueType, so a row reaches ScriptParam only when its FParamType is neither
-                // Metadata nor Enum.
+                // The kind of parameter is its FParamType.
                 if (((ParamType)rowView["FParamType"]) == ParamType.Metadata)
                 {
                     var metadata = new MetadateParam(rowView);
@@ -290,7 +288,7 @@ namespace Selvirio.UI.ReportSystem
 
                     param = enumParam;
                 }
-                else if (((ParamType)rowView["FValueType"]) == ParamType.Script)
+                else if (((ParamType)rowView["FParamType"]) == ParamType.Script)
                 {
                     var script = DbSelvirio.ExecuteDbRecord("Select * From T_ReportSystem_Param_Python Where FParamID = '{0}'", rowView["FRowID"]);
                     var scriptItem = new ScriptParamItem(script);
