@@ -227,6 +227,8 @@ namespace DevExpress.XtraTabbedMdi
                 if (value == null) return;
                 value.MdiChildActivate += OnMdiChildActivate;
                 value.ControlAdded += OnControlAdded;
+                // A child gets its page when it is added to the parent's MDI client, before it loads.
+                foreach (var client in value.Controls.OfType<MdiClient>()) client.ControlAdded += OnControlAdded;
                 foreach (var child in value.MdiChildren) AddPage(child);
             }
         }
@@ -244,6 +246,7 @@ namespace DevExpress.XtraTabbedMdi
 
         private void OnControlAdded(object sender, ControlEventArgs e)
         {
+            if (e.Control is MdiClient) e.Control.ControlAdded += OnControlAdded;
             foreach (var child in mdiParent.MdiChildren) AddPage(child);
         }
 

@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraVerticalGrid.Rows;
+using Furious.Common;
+using Furious.Data;
+using Furious.Proxys;
+using NUnit.Framework;
+using Selvirio.Business;
+using Selvirio.UI.ReportSystem;
+using Unity;
+
+namespace Selvirio.UI.Tests
+{
+    /// <summary>
+    /// The 030 admin screens of part A's last groups as a user runs them against the SQLite schema: an SQL report designed
+    /// with a parameter and run through its load adapter, a user added to an ERP account.
+    /// </summary>
+    [TestFixture, NonParallelizable, Apartment(System.Threading.ApartmentState.STA)]
+    public class ReportLogsUsersTests
+    {
+        private DocumentScreensHost host;
+        private Exception answerFailure;
+
+        [SetUp]
+        public void Start()
+        {
+            host = new DocumentScreensHost();
+            answerFailure = null;
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            host.Dispose();
+        }
+
+        /// <summary>Answers the next dialog of type T when it shows, as its user would.</summary>
+        private void Answer<T>(Action<T> answer) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                try { answer(form); }
+                catch (Exception ex) { answerFailure = ex; form.Close(); }
+            };
+            timer.Start();
+        }
+
+        private IFunctional Open(ILoadAdapter adapter, FunctionalInfo functional)
+        {
+            IFunctional screen = adapter.LoadFunctional(functional);
+            host.Host.Register(screen);
+            host.Host.Active(functional.Id);
+            System.Windows.Forms.Application.DoEvents();
+            return screen;
+        }
+
+        private static TreeListNode Focus(Form form, TreeListNode node)
+        {
+            DocumentScreensHost.Field<TreeList>(form, "treeList").FocusedNode = node;
+            System.Windows.Forms.Application.DoEvents();
+            return node;
+        }
+
+        private static T Frame<T>(Form form) where T : FrameBase
+        {
+            return DocumentScreensHost.Field<T>(form, "currentFrame");
+        }
+
+        private static void Type(object owner, string editor, object value)
+        {
+            DocumentScreensHost.Field<BaseEdit>(owner, editor).EditValue = value;
+        }
+
+        private ReportDesignForm OpenDesign()
+        {
+            return (ReportDesignForm)Open(new LoadAdapter(), host.Functional("Func_ReportTemplate", typeof(ReportDesignForm).AssemblyQualifiedName));
+        }
+
+        /// <summary>Adds a report on t_Item and a value parameter to it; the parameter's name as given.</summary>
+        private ReportDesignForm DesignReport(string paramName)
+        {
+            ReportDesignForm design = OpenDesign();
+            DocumentScreensHost.Run(design, "AppendConfig");
+            var config = Frame<ReportSystemConfigFrame>(design);
+            Type(config, "txtChsName", "物料报表");
+            Type(config, "txtScript", "Select FNumber, FName From t_Item Where FNumber = @Number");
+            DocumentScreensHost.Run(design, "Save");
+            design.Close();
+
+            // Reopened, the report's parameters are added under it.
+            design = OpenDesign();
+            Focus(design, DocumentScreensHost.Field<TreeList>(design, "treeList").Nodes[0].Nodes[0]);
+            Answer<SelectParamTypeForm>(form => { form.SelectValue = 0; DocumentScreensHost.Field<SimpleButton>(form, "btnOK").PerformClick(); });
+            DocumentScreensHost.Run(design, "AppendParam");
+            var param = Frame<ReportParamContainerFrame>(design);
+            Type(param, "txtParamName", paramName);
+            foreach (string caption in new[] { "txtChsName", "txtChtName", "txtEnName" })
+                Type(param, caption, "编号");
+            DocumentScreensHost.Run(design, "Save");
+            return design;
+        }
+
+        [Test]
+        public void ReportWithAParameterIsDesignedReopenedAndRun()
+        {
+            ISingleDbAccess account = AccountDb();
+            account.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
+            account.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
+            ReportDesignForm design = DesignReport("@Number");
+
+            // The report's columns come from its script, run with its parameters empty.
+            TreeListNode configNode = DocumentScreensHost.Field<TreeList>(design, "treeList").Nodes[0].Nodes[0];
+            Focus(design, configNode.Nodes[1]);
+            DocumentScreensHost.Field<SimpleButton>(Frame<ReportSystemColumnsFrame>(design), "btnAddAll").PerformClick();
+            DocumentScreensHost.Run(design, "Save");
+            Assert.IsEmpty(host.Messages);
+            design.Close();
+
+            DataTable param = host.Rows("Select * From T_ReportSystem_Param");
+            Assert.AreEqual(1, param.Rows.Count);
+            Assert.AreEqual("@Number", param.Rows[0]["FParamName"]);
+            Assert.AreEqual(6, Convert.ToInt32(param.Rows[0]["FValueType"]), "a string value");
+            DataTable columns = host.Rows("Select FColumnName From T_ReportSystem_Column Order By FOrder");
+            Assert.AreEqual(new[] { "FNumber", "FName" }, columns.Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+
+            // Reopened, the designer shows the report with its parameter.
+            design = OpenDesign();
+            TreeListNode report = DocumentScreensHost.Field<TreeList>(design, "treeList").Nodes[0].Nodes[0];
+            Assert.AreEqual("物料报表", report["FCaption"]);
+            Assert.AreEqual(1, report.Nodes[0].Nodes.Count);
+            design.Close();
+
+            // The report menu lists it under its group; opened, it asks for the parameter and shows the rows found.
+            FunctionalInfo reports = host.Functional("Func_SqlReport", "");
+            var adapter = new SqlReportLoadAdapter();
+            FuncationalGroupInfo group = adapter.GetExtendFunctionals(new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = DocumentScreensHost.Account }, reports);
+            FunctionalInfo child = group.ChildFunctionals.Single();
+            Assert.AreEqual("物料报表", child.Properties["FChsName"]);
+            Answer<QueryValuesBuilderForm>(form =>
+            {
+                var row = (EditorRow)form.vgProperites.Rows.Single();
+                Assert.AreEqual("编号", row.Properties.Caption);
+                row.Properties.Value = "1.02";
+                DocumentScreensHost.Field<SimpleButton>(form, "btnOK").PerformClick();
+            });
+            var screen = (ReportSystemForm)Open(adapter, child);
+            var grid = DocumentScreensHost.Field<DevExpress.XtraGrid.GridControl>(screen, "gridSourceTable");
+            for (int i = 0; i < 50 && grid.DataSource == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            Assert.IsNull(answerFailure);
+            var table = DocumentScreensHost.Field<DataTable>(screen, "currentTable");
+            Assert.AreEqual(1, table.Rows.Count);
+            Assert.AreEqual("Nut", table.Rows[0]["FName"]);
+            screen.Close();
+        }
+
+        [Test]
+        public void ReportParameterWithoutANameIsRefused()
+        {
+            ReportDesignForm design = DesignReport(null);
+            Assert.That(host.Messages, Has.Some.Contains("参数名称"));
+            Assert.AreEqual(0, host.Rows("Select * From T_ReportSystem_Param").Rows.Count);
+            Assert.AreEqual(1, host.Rows("Select * From T_ReportSystem_Config").Rows.Count);
+            design.Close();
+        }
+
+        /// <summary>
+        /// The account's own database (023's ErpAccount.sqlite.sql), which the client reaches by the account number as the
+        /// proxies' service key; every other service stays the host's.
+        /// </summary>
+        private ISingleDbAccess AccountDb()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ui-account-" + Guid.NewGuid().ToString("N") + ".db3");
+            var db = new Furious.Data.SingleDbAccess("Data Source=" + file + ";BinaryGUID=False;", new DbAccess(new SqliteDbFactory()));
+            db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "ErpAccount.sqlite.sql")));
+            IUnityContainer container = Furious.Common.Global.Instance.UnityContainer;
+            container.RegisterInstance<IProxyFactory>(new AccountServices(container.Resolve<IProxyFactory>(), db));
+            return db;
+        }
+
+        private sealed class AccountServices : IProxyFactory
+        {
+            private readonly IProxyFactory services;
+            private readonly ISingleDbAccess account;
+            public AccountServices(IProxyFactory services, ISingleDbAccess account) { this.services = services; this.account = account; }
+            public object ResolveProxy(Type t, string serviceKey)
+            {
+                return t == typeof(ISingleDbAccess) && serviceKey == DocumentScreensHost.Account ? account : services.ResolveProxy(t, serviceKey);
+            }
+            public object ResolveProxy(Type t) { return services.ResolveProxy(t); }
+            public T ResolveProxy<T>(string serviceKey) { return (T)ResolveProxy(typeof(T), serviceKey); }
+            public T ResolveProxy<T>() { return (T)ResolveProxy(typeof(T)); }
+        }
+
+        [Test]
+        public void UserOfTheAccountIsAddedAndOfferedOnlyOnce()
+        {
+            AccountDb().ExecuteNonQuery("Insert Into t_User (FUserID, FName) Values (1, 'alice'); Insert Into t_User (FUserID, FName) Values (2, 'bob')");
+            var users = (UserManagerForm)Open(new LoadAdapter(), host.Functional("Func_Users", typeof(UserManagerForm).AssemblyQualifiedName));
+
+            var offered = new List<string>();
+            Answer<UserSelectForm>(form =>
+            {
+                var list = DocumentScreensHost.Field<CheckedListBoxControl>(form, "lstUsers");
+                offered.AddRange(Enumerable.Range(0, list.Items.Count).Select(i => (string)list.Items[i].Value));
+                list.SetItemChecked(0, true);
+                DocumentScreensHost.Field<SimpleButton>(form, "btnOK").PerformClick();
+            });
+            DocumentScreensHost.Run(users, "Append");
+            Assert.IsNull(answerFailure);
+            Assert.AreEqual(new[] { "alice", "bob" }, offered);
+
+            DataTable saved = host.Rows("Select t1.FName, t2.FNumber From T_User t1 Inner Join T_ErpInstance t2 On t2.FRowID = t1.FInstanceID");
+            Assert.AreEqual(1, saved.Rows.Count);
+            Assert.AreEqual("alice", saved.Rows[0]["FName"]);
+            Assert.AreEqual(DocumentScreensHost.Account, saved.Rows[0]["FNumber"]);
+
+            offered.Clear();
+            Answer<UserSelectForm>(form =>
+            {
+                var list = DocumentScreensHost.Field<CheckedListBoxControl>(form, "lstUsers");
+                offered.AddRange(Enumerable.Range(0, list.Items.Count).Select(i => (string)list.Items[i].Value));
+                form.Close();
+            });
+            DocumentScreensHost.Run(users, "Append");
+            Assert.AreEqual(new[] { "bob" }, offered);
+            Assert.AreEqual(1, host.Rows("Select * From T_User").Rows.Count);
+            users.Close();
+        }
+    }
+}
