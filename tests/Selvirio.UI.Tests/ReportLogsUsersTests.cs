@@ -207,7 +207,7 @@ namespace Selvirio.UI.Tests
         }
 
         [Test]
-        public void UserOfTheAccountIsAddedAndOfferedOnlyOnce()
+        public void UserOfTheAccountIsAddedOnceAndGivenARole()
         {
             AccountDb().ExecuteNonQuery("Insert Into t_User (FUserID, FName) Values (1, 'alice'); Insert Into t_User (FUserID, FName) Values (2, 'bob')");
             var users = (UserManagerForm)Open(new LoadAdapter(), host.Functional("Func_Users", typeof(UserManagerForm).AssemblyQualifiedName));
@@ -240,6 +240,22 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(new[] { "bob" }, offered);
             Assert.AreEqual(1, host.Rows("Select * From T_User").Rows.Count);
             users.Close();
+
+            // The role manager gives a role the user.
+            host.Insert("T_Role", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FChsName", "仓管员" }, { "FChtName", "倉管員" },
+                { "FEnName", "Storekeeper" }, { "FIsSystem", false }, { "FIsDisabled", false } });
+            var roles = (RoleManagerForm)Open(new LoadAdapter(), host.Functional("Func_Roles", typeof(RoleManagerForm).AssemblyQualifiedName));
+            TreeListNode role = DocumentScreensHost.Field<TreeList>(roles, "treeList").Nodes[0];
+            Focus(roles, role.Nodes[0]);
+            DocumentScreensHost.Field<CheckedListBox>(Frame<RoleManagerUserFrame>(roles), "lstCandidates").SetItemChecked(0, true);
+            DocumentScreensHost.Run(roles, "Save");
+            roles.Close();
+            Assert.IsEmpty(host.Messages);
+            DataTable granted = host.Rows(@"Select r.FChsName, u.FName From T_RoleMapping m
+                Inner Join T_Role r On r.FRowID = m.FRoleID Inner Join T_User u On u.FRowID = m.FUserID");
+            Assert.AreEqual(1, granted.Rows.Count);
+            Assert.AreEqual("仓管员", granted.Rows[0]["FChsName"]);
+            Assert.AreEqual("alice", granted.Rows[0]["FName"]);
         }
     }
 }
