@@ -14,7 +14,9 @@ using Furious.Proxys;
 using NUnit.Framework;
 using Selvirio.Business;
 using Selvirio.UI.ReportSystem;
+using Selvirio.UI.Logs;
 using Unity;
+using SelvirioTable = Selvirio.Common.IgnoreCaseHashtable;
 
 namespace Selvirio.UI.Tests
 {
@@ -256,6 +258,134 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(1, granted.Rows.Count);
             Assert.AreEqual("仓管员", granted.Rows[0]["FChsName"]);
             Assert.AreEqual("alice", granted.Rows[0]["FName"]);
+        }
+
+        /// <summary>The LabelCloud server's domain service, as the client reaches it ("ServerObj"): configs kept per domain.</summary>
+        private sealed class DomainServer : IDomainService
+        {
+            public readonly Dictionary<string, SelvirioTable> Configs = new Dictionary<string, SelvirioTable>();
+            public readonly List<string> Freebacks = new List<string>();
+            public SelvirioTable GetDomainConfig(string domainNumber) { return Configs.TryGetValue(domainNumber, out SelvirioTable config) ? config : new SelvirioTable(); }
+            public void SaveDomainConfig(string domainNumber, SelvirioTable config) { Configs[domainNumber] = config; }
+            public void PostFreeback(string freebackInfo) { Freebacks.Add(freebackInfo); }
+            public SelvirioTable GetDomainDetailByNumber(string domainNumber) { throw new NotSupportedException(); }
+            public IList<string> GetDomainHonor(string domainNumber) { throw new NotSupportedException(); }
+            public long GetDomainLabelCount(string domainNumber) { throw new NotSupportedException(); }
+            public void ConfirmInvitation(string invitationCode, string domainNumber) { throw new NotSupportedException(); }
+            public string CreateDomain(SelvirioTable domainProperty) { throw new NotSupportedException(); }
+            public byte[] GetRsaPrivateKey(string loginMail) { throw new NotSupportedException(); }
+        }
+
+        /// <summary>The client's language texts ("LocalObj"), one table per language.</summary>
+        private sealed class LangTexts : Selvirio.Common.ILangService
+        {
+            public readonly Dictionary<string, Dictionary<string, string>> Texts = new Dictionary<string, Dictionary<string, string>>
+            {
+                { "zh-CN", new Dictionary<string, string> { { "Freeback_Title", "意见反馈" } } }, { "en-US", new Dictionary<string, string>() }
+            };
+            public string GetStringByLang(string key) { return GetStringByLang("zh-CN", key, false); }
+            public string GetStringByLang(string langCode, string key, bool throwError)
+            {
+                return Texts[langCode].TryGetValue(key, out string text) ? text : key;
+            }
+            public string GetStringByLang(string domainNumber, string langCode, string key, bool throwError) { return GetStringByLang(langCode, key, throwError); }
+            public void WriteStringByLang(string langCode, string key, string langString) { Texts[langCode][key] = langString; }
+            public SelvirioTable GetSuportLanguages() { return new SelvirioTable { { "zh-CN", "简体中文" }, { "en-US", "English" } }; }
+        }
+
+        /// <summary>The LabelCloud client's container and passport (a domain user) for its forms.</summary>
+        private IUnityContainer LabelCloudClient(bool isAdmin)
+        {
+            var container = new UnityContainer();
+            typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, container);
+            var passport = new Selvirio.Authentication.Passport();
+            passport.Properties["IsAdmin"] = isAdmin;
+            passport.Properties["DomainNumber"] = "D01";
+            Selvirio.Common.Global.Instance["Passport"] = passport;
+            return container;
+        }
+
+        private static T Show<T>(T form) where T : Form
+        {
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return form;
+        }
+
+        [Test]
+        public void SystemSettingsAreSavedToTheDomainAndLocallyAndTheLogWindowShowsTheLog()
+        {
+            var domain = new DomainServer();
+            domain.Configs["D01"] = new SelvirioTable { { "PaperWidth", 8.0 }, { "LabelDeleteDay", 3 } };
+            LabelCloudClient(true).RegisterInstance<IDomainService>("ServerObj", domain);
+            string localFile = Path.Combine(Selvirio.Common.Global.CurrentUserAppDataDir, "LocalUserSetting.json");
+            string saved = File.Exists(localFile) ? File.ReadAllText(localFile) : null;
+            try
+            {
+                SystemConfigForm form = Show(new SystemConfigForm());
+                Assert.AreEqual(8m, Convert.ToDecimal(DocumentScreensHost.Field<BaseEdit>(form, "spPaperWidth").EditValue));
+                Type(form, "spPaperWidth", 10m);
+                Type(form, "chkGridOrder", true);
+                DocumentScreensHost.Field<SimpleButton>(form, "btnConfirm").PerformClick();
+                Assert.AreEqual(DialogResult.OK, form.DialogResult);
+                form.Close();
+                Assert.AreEqual(10m, Convert.ToDecimal(domain.Configs["D01"]["PaperWidth"]));
+                Assert.AreEqual(3, Convert.ToInt32(domain.Configs["D01"]["LabelDeleteDay"]));
+
+                // Reopened by a user who is no administrator: the local settings as saved, the domain's hidden.
+                LabelCloudClient(false).RegisterInstance<IDomainService>("ServerObj", domain);
+                form = Show(new SystemConfigForm());
+                Assert.AreEqual(true, DocumentScreensHost.Field<BaseEdit>(form, "chkGridOrder").EditValue);
+                Assert.IsFalse(DocumentScreensHost.Field<Control>(form, "groupControl1").Visible);
+                form.Close();
+            }
+            finally
+            {
+                if (saved == null) File.Delete(localFile); else File.WriteAllText(localFile, saved);
+            }
+
+            // The debug log window shows what the client logs while it is open.
+            LogsForm logs = Show(new LogsForm());
+            log4net.LogManager.GetLogger(typeof(ReportLogsUsersTests)).Error("printer offline");
+            System.Windows.Forms.Application.DoEvents();
+            StringAssert.Contains("printer offline", logs.Controls.OfType<MemoEdit>().Single().Text);
+            logs.Close();
+            Assert.IsEmpty(host.Messages);
+        }
+
+        [Test]
+        public void FeedbackIsPostedOnlyWithTextAndLanguageTextsAreEditedByKey()
+        {
+            var domain = new DomainServer();
+            var lang = new LangTexts();
+            IUnityContainer container = LabelCloudClient(false);
+            container.RegisterInstance<IDomainService>("ServerObj", domain);
+            container.RegisterInstance<Selvirio.Common.ILangService>("LocalObj", lang);
+
+            FreebackForm feedback = Show(new FreebackForm());
+            Assert.AreEqual("意见反馈", feedback.Text, "the title in the client's language");
+            var confirm = DocumentScreensHost.Field<SimpleButton>(feedback, "btnConfirm");
+            confirm.PerformClick();
+            Assert.IsEmpty(domain.Freebacks);
+            Assert.AreEqual(new[] { "Freeback_Info1" }, host.Messages, "empty feedback refused");
+            Type(feedback, "txtFreeback", "Print faster, please");
+            confirm.PerformClick();
+            Assert.AreEqual(new[] { "Print faster, please" }, domain.Freebacks);
+            Assert.AreEqual(DialogResult.OK, feedback.DialogResult);
+            feedback.Close();
+
+            LanguageEditorForm editor = Show(new LanguageEditorForm());
+            var strings = (DataTable)DocumentScreensHost.Field<DevExpress.XtraGrid.GridControl>(editor, "gridStrings").DataSource;
+            DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
+            StringAssert.Contains("键值", host.Messages.Last(), "no key, nothing saved");
+            Type(editor, "txtKey", "Freeback_Title");
+            DocumentScreensHost.Field<SimpleButton>(editor, "btnLoad").PerformClick();
+            Assert.AreEqual("意见反馈", strings.Select("FLangCode = 'zh-CN'")[0]["FLangString"]);
+            strings.Select("FLangCode = 'en-US'")[0]["FLangString"] = "Feedback";
+            DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
+            editor.Close();
+            Assert.AreEqual("Feedback", lang.Texts["en-US"]["Freeback_Title"]);
+            Assert.AreEqual("意见反馈", lang.Texts["zh-CN"]["Freeback_Title"]);
         }
     }
 }
