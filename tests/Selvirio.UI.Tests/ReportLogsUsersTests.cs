@@ -171,13 +171,31 @@ namespace Selvirio.UI.Tests
         }
 
         [Test]
-        public void ReportParameterWithoutANameIsRefused()
+        public void ReportParameterIsRefusedWithoutANameAndTheNextIsSavedWithItsScript()
         {
             ReportDesignForm design = DesignReport(null);
             Assert.That(host.Messages, Has.Some.Contains("参数名称"));
             Assert.AreEqual(0, host.Rows("Select * From T_ReportSystem_Param").Rows.Count);
-            Assert.AreEqual(1, host.Rows("Select * From T_ReportSystem_Config").Rows.Count);
+            Type(Frame<ReportParamContainerFrame>(design), "txtParamName", "@Number");
+            DocumentScreensHost.Run(design, "Save");
+
+            // A second parameter, whose value a script gives: the one being edited is the one saved.
+            Answer<SelectParamTypeForm>(form => { form.SelectValue = 2; DocumentScreensHost.Field<SimpleButton>(form, "btnOK").PerformClick(); });
+            DocumentScreensHost.Run(design, "AppendParam");
+            var param = Frame<ReportParamContainerFrame>(design);
+            Type(param, "txtParamName", "@Today");
+            foreach (string caption in new[] { "txtChsName", "txtChtName", "txtEnName" })
+                Type(param, caption, "日期");
+            Type(DocumentScreensHost.Field<FPythonParamFrame>(param, "currentFrame"), "txtScript", "'2014-08-08'");
+            DocumentScreensHost.Run(design, "Save");
             design.Close();
+
+            DataTable saved = host.Rows(@"Select p.FParamName, p.FParamType, s.FScript From T_ReportSystem_Param p
+                Left Join T_ReportSystem_Param_Python s On s.FParamID = p.FRowID Order By p.FOrder");
+            Assert.AreEqual(new object[] { "@Number", "@Today" }, saved.Rows.Cast<DataRow>().Select(r => r["FParamName"]).ToArray());
+            Assert.AreEqual(2, Convert.ToInt32(saved.Rows[1]["FParamType"]));
+            Assert.AreEqual("'2014-08-08'", saved.Rows[1]["FScript"]);
+            Assert.AreEqual(1, host.Rows("Select * From T_ReportSystem_Config").Rows.Count);
         }
 
         /// <summary>

@@ -1599,9 +1599,19 @@ namespace Furious.Data
             return string.Format("{0}[{1}]", TableName, TableCaption);
         }
 
+        /// <summary>
+        /// The new row becomes the current one, as on .NET; Mono's BindingSource leaves the position where it was
+        /// when the list already holds rows.
+        /// </summary>
         public DataRowView AddNew()
         {
-            return (DataRowView)base.AddNew();
+            var row = (DataRowView)base.AddNew();
+            int index = List.IndexOf(row);
+            if (index >= 0 && Position != index)
+            {
+                Position = index;
+            }
+            return row;
         }
 
         /// <summary>
