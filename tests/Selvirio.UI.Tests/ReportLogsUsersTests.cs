@@ -380,28 +380,35 @@ namespace Selvirio.UI.Tests
             container.RegisterInstance<IDomainService>("ServerObj", domain);
             container.RegisterInstance<Selvirio.Common.ILangService>("LocalObj", lang);
 
-            FreebackForm feedback = Show(new FreebackForm());
-            Assert.AreEqual("意见反馈", feedback.Text, "the title in the client's language");
-            var confirm = DocumentScreensHost.Field<SimpleButton>(feedback, "btnConfirm");
-            confirm.PerformClick();
-            Assert.IsEmpty(domain.Freebacks);
-            Assert.AreEqual(new[] { "Freeback_Info1" }, host.Messages, "empty feedback refused");
-            Type(feedback, "txtFreeback", "Print faster, please");
-            confirm.PerformClick();
+            // As the client's commands (open mode 6) show them.
+            Answer<FreebackForm>(feedback =>
+            {
+                Assert.AreEqual("意见反馈", feedback.Text, "the title in the client's language");
+                var confirm = DocumentScreensHost.Field<SimpleButton>(feedback, "btnConfirm");
+                confirm.PerformClick();
+                Assert.IsEmpty(domain.Freebacks);
+                Assert.AreEqual(new[] { "Freeback_Info1" }, host.Messages, "empty feedback refused");
+                Type(feedback, "txtFreeback", "Print faster, please");
+                confirm.PerformClick();
+            });
+            new FreebackCommand().Execute(null);
+            Assert.IsNull(answerFailure);
             Assert.AreEqual(new[] { "Print faster, please" }, domain.Freebacks);
-            Assert.AreEqual(DialogResult.OK, feedback.DialogResult);
-            feedback.Close();
 
-            LanguageEditorForm editor = Show(new LanguageEditorForm());
-            var strings = (DataTable)DocumentScreensHost.Field<DevExpress.XtraGrid.GridControl>(editor, "gridStrings").DataSource;
-            DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
-            StringAssert.Contains("键值", host.Messages.Last(), "no key, nothing saved");
-            Type(editor, "txtKey", "Freeback_Title");
-            DocumentScreensHost.Field<SimpleButton>(editor, "btnLoad").PerformClick();
-            Assert.AreEqual("意见反馈", strings.Select("FLangCode = 'zh-CN'")[0]["FLangString"]);
-            strings.Select("FLangCode = 'en-US'")[0]["FLangString"] = "Feedback";
-            DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
-            editor.Close();
+            Answer<LanguageEditorForm>(editor =>
+            {
+                var strings = (DataTable)DocumentScreensHost.Field<DevExpress.XtraGrid.GridControl>(editor, "gridStrings").DataSource;
+                DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
+                StringAssert.Contains("键值", host.Messages.Last(), "no key, nothing saved");
+                Type(editor, "txtKey", "Freeback_Title");
+                DocumentScreensHost.Field<SimpleButton>(editor, "btnLoad").PerformClick();
+                Assert.AreEqual("意见反馈", strings.Select("FLangCode = 'zh-CN'")[0]["FLangString"]);
+                strings.Select("FLangCode = 'en-US'")[0]["FLangString"] = "Feedback";
+                DocumentScreensHost.Field<SimpleButton>(editor, "btnSave").PerformClick();
+                editor.Close();
+            });
+            new LanguageEditorCommand().Execute(null);
+            Assert.IsNull(answerFailure);
             Assert.AreEqual("Feedback", lang.Texts["en-US"]["Freeback_Title"]);
             Assert.AreEqual("意见反馈", lang.Texts["zh-CN"]["Freeback_Title"]);
         }
