@@ -11,9 +11,7 @@ namespace Selvirio.Common
         AppClient=0,
         DevClient=1,
         CompactClient=2,
-        /// <summary>
-        /// The names 030's UserManagerForm uses: a client user (AppClient) and the dev shell's administrator (DevClient).
-        /// </summary>
+        /// <summary>The names 030's UserManagerForm uses: a client user, the developer client's administrator.</summary>
         Client=AppClient,
         Administrator=DevClient
     }

@@ -9,8 +9,7 @@ Create View V_Erp As
     Union All
     Select Null, FRowID, FErpID, FName, FAdapterID From T_ErpInstance;
 
--- FName: the user's name as the ERP account knows it (030 UserManagerForm adds users by it, RoleManagerForm shows it).
-Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FUserName nvarchar(100), FName nvarchar(100));
+Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FName nvarchar(100));
 Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
     FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500), FIsSystem BIT, FIsDisabled BIT, FVersionID GUID);
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);

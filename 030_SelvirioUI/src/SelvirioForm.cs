@@ -246,7 +246,7 @@ namespace Selvirio.UI
         }
 
         /// <summary>
-        /// Sets the form's texts in the client's language once it loads (LabelCloud generation; as SelvirioControl's).
+        /// The newer forms set their texts in the client's language here (as SelvirioControl's), after Load.
         /// </summary>
         protected virtual void OnInitLocalLangStrings()
         {

@@ -91,7 +91,7 @@ namespace Selvirio.UI.Tests
             Guid a01 = Guid.NewGuid(), b02 = Guid.NewGuid(), admin = Guid.NewGuid();
             db.ExecuteNonQuery("Insert Into T_ErpInstance (FRowID, FNumber) Values (@a, 'A01'), (@b, 'B02')",
                 new IgnoreCaseHashtable { { "@a", a01.ToString() }, { "@b", b02.ToString() } });
-            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FUserName) Values (@x, @a, 'o''brien'), (@y, @b, 'o''brien'), (@z, @a, 'admin')",
+            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FName) Values (@x, @a, 'o''brien'), (@y, @b, 'o''brien'), (@z, @a, 'admin')",
                 new IgnoreCaseHashtable { { "@x", Guid.NewGuid().ToString() }, { "@y", admin.ToString() }, { "@z", Guid.NewGuid().ToString() }, { "@a", a01.ToString() }, { "@b", b02.ToString() } });
 
             // DocumentBase.UserGuid reads this entry and passes the user id and the account number.

@@ -11,11 +11,6 @@ using log4net.Repository.Hierarchy;
 namespace Selvirio.UI.Logs
 {
     /// <summary>
-    /// Prints one log line to a log window.
-    /// </summary>
-    public delegate void PrintLogHandler(string message);
-
-    /// <summary>
     /// 调试日志: shows the client's log lines while it is open.
     /// </summary>
     public class LogsForm : SelvirioForm
