@@ -1,7 +1,7 @@
 // Written from its caller, UserManagerForm.OnAppendAction: a dialog that picks users of an ERP account and hands them back in
 // Results (FName, FInstanceID, FAcctNumber, FAcctName), empty when cancelled. The accounts are T_ErpInstance's (a client user
 // sees only its own, as UserManagerForm lists only its own); an account's users are its database's t_User names (the names
-// the client logs in with), less those T_User already holds for it.
+// the client logs in with; the server opens that database through IMiddleAdapter), less those T_User already holds for it.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -62,7 +62,7 @@ namespace Selvirio.UI
             {
                 this.cbbAccount.Properties.Items.Add(new ImageComboBoxItem(string.Format("{0} {1}", account["FNumber"], account["FName"]), account));
             }
-            this.cbbAccount.EditValueChanged += (s, args) => this.LoadUsers();
+            this.cbbAccount.EditValueChanged += (s, args) => this.Execute(this.LoadUsers);
             this.btnOK.Click += this.BtnOkClick;
             if (accounts.Count > 0)
             {
@@ -88,7 +88,10 @@ namespace Selvirio.UI
             {
                 existing.Add(string.Format("{0}", user["FName"]));
             }
-            var accountDb = this.ProxyFactory.ResolveProxy<ISingleDbAccess>(this.Account["FNumber"].ToString());
+            // The server opens the account's database under its number first, as the other account screens ask it to.
+            string number = this.Account["FNumber"].ToString();
+            this.ProxyFactory.ResolveProxy<IMiddleAdapter>().InitializeAccountDbAccess(number);
+            var accountDb = this.ProxyFactory.ResolveProxy<ISingleDbAccess>(number);
             foreach (IgnoreCaseHashtable user in accountDb.ExecuteDbRecords("Select FName From t_User Order By FName"))
             {
                 string name = string.Format("{0}", user["FName"]);

@@ -116,7 +116,7 @@ namespace Selvirio.UI.Tests
         [Test]
         public void ReportWithAParameterIsDesignedReopenedAndRun()
         {
-            ISingleDbAccess account = AccountDb();
+            ISingleDbAccess account = AccountDb(true);
             account.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
             account.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
             ReportDesignForm design = DesignReport("@Number");
@@ -200,28 +200,38 @@ namespace Selvirio.UI.Tests
 
         /// <summary>
         /// The account's own database (023's ErpAccount.sqlite.sql), which the client reaches by the account number as the
-        /// proxies' service key; every other service stays the host's.
+        /// proxies' service key once the server has opened it (IMiddleAdapter); every other service stays the host's.
+        /// With opened, the server has it open already (the account's business, 029 BusinessBase, opens it on first use).
         /// </summary>
-        private ISingleDbAccess AccountDb()
+        private ISingleDbAccess AccountDb(bool opened)
         {
             string file = Path.Combine(Path.GetTempPath(), "ui-account-" + Guid.NewGuid().ToString("N") + ".db3");
             var db = new Furious.Data.SingleDbAccess("Data Source=" + file + ";BinaryGUID=False;", new DbAccess(new SqliteDbFactory()));
             db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "ErpAccount.sqlite.sql")));
             IUnityContainer container = Furious.Common.Global.Instance.UnityContainer;
-            container.RegisterInstance<IProxyFactory>(new AccountServices(container.Resolve<IProxyFactory>(), db));
+            var services = new AccountServices(container.Resolve<IProxyFactory>(), db);
+            if (opened) services.InitializeAccountDbAccess(DocumentScreensHost.Account);
+            container.RegisterInstance<IProxyFactory>(services);
             return db;
         }
 
-        private sealed class AccountServices : IProxyFactory
+        private sealed class AccountServices : IProxyFactory, IMiddleAdapter
         {
             private readonly IProxyFactory services;
             private readonly ISingleDbAccess account;
+            private bool opened;
             public AccountServices(IProxyFactory services, ISingleDbAccess account) { this.services = services; this.account = account; }
             public object ResolveProxy(Type t, string serviceKey)
             {
-                return t == typeof(ISingleDbAccess) && serviceKey == DocumentScreensHost.Account ? account : services.ResolveProxy(t, serviceKey);
+                if (t == typeof(IMiddleAdapter)) return this;
+                return t == typeof(ISingleDbAccess) && serviceKey == DocumentScreensHost.Account && opened ? account : services.ResolveProxy(t, serviceKey);
             }
-            public object ResolveProxy(Type t) { return services.ResolveProxy(t); }
+            public void InitializeAccountDbAccess(string accountNumber) { opened |= accountNumber == DocumentScreensHost.Account; }
+            public IList<ErpAccountInfo> GetAvailableErpAccounts() { throw new NotSupportedException(); }
+            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { throw new NotSupportedException(); }
+            public Furious.Authentication.Passport LoginSystem(SelvirioAuthInfo authInfo, Furious.Authentication.Session session) { throw new NotSupportedException(); }
+            public SelvirioAuthInfo CreateAuthInfo(ErpAccountInfo accountInfo, string userName, string password) { throw new NotSupportedException(); }
+            public object ResolveProxy(Type t) { return ResolveProxy(t, null); }
             public T ResolveProxy<T>(string serviceKey) { return (T)ResolveProxy(typeof(T), serviceKey); }
             public T ResolveProxy<T>() { return (T)ResolveProxy(typeof(T)); }
         }
@@ -229,7 +239,7 @@ namespace Selvirio.UI.Tests
         [Test]
         public void UserOfTheAccountIsAddedOnceAndGivenARole()
         {
-            AccountDb().ExecuteNonQuery("Insert Into t_User (FUserID, FName) Values (1, 'alice'); Insert Into t_User (FUserID, FName) Values (2, 'bob')");
+            AccountDb(false).ExecuteNonQuery("Insert Into t_User (FUserID, FName) Values (1, 'alice'); Insert Into t_User (FUserID, FName) Values (2, 'bob')");
             var users = (UserManagerForm)Open(new LoadAdapter(), host.Functional("Func_Users", typeof(UserManagerForm).AssemblyQualifiedName));
 
             var offered = new List<string>();
