@@ -26,7 +26,7 @@ namespace Selvirio.DevClient.Tests
             var log = new MemoryAppender();
             ((Logger)LogManager.GetLogger(typeof(Selvirio.UI.DesktopApplicationRun)).Logger).AddAppender(log);
             string data = ServerHost.CreateDatabase(
-                string.Format("Insert Into T_User (FRowID, FUserName) Values ('{0}', 'admin')", Guid.NewGuid()));
+                string.Format("Insert Into T_User (FRowID, FName) Values ('{0}', 'admin')", Guid.NewGuid()));
             using (var server = ServerHost.AppServer("DevClient.config", data))
             {
                 var shown = new List<string>();

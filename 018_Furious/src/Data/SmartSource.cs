@@ -1599,12 +1599,22 @@ namespace Furious.Data
             return string.Format("{0}[{1}]", TableName, TableCaption);
         }
 
+        /// <summary>
+        /// The new row becomes the current one, as on .NET; Mono's BindingSource leaves the position where it was
+        /// when the list already holds rows.
+        /// </summary>
         public DataRowView AddNew()
         {
             int raised = currentChangedCount;
             var rowView = (DataRowView)base.AddNew();
-            // Moving to the new row is a current change (the children follow it); Mono's BindingSource
-            // raises it only at EndEdit, which AcceptChanges runs with row events off.
+            // The new row becomes the current one, and moving to it is a current change (the children follow it):
+            // under Mono the position stays where it was, and BindingSource raises the change only at EndEdit,
+            // which AcceptChanges runs with row events off.
+            int index = List.IndexOf(rowView);
+            if (index >= 0 && Position != index)
+            {
+                Position = index;
+            }
             if (raised == currentChangedCount)
             {
                 OnCurrentChanged(EventArgs.Empty);
