@@ -80,6 +80,7 @@ namespace Selvirio.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
+            File.Copy(typeof(Server).Assembly.Location, Path.Combine(copy, Path.GetFileName(typeof(Server).Assembly.Location)));
             int port = FreePort();
             SetValue(Path.Combine(copy, "Communication.config"), "//param[@name='port']", "value", port);
             SetValue(Path.Combine(bin, "ErpLink.config"), "//param[@name='serverPort']", "value", port);
@@ -99,13 +100,14 @@ namespace Selvirio.Tests
 
         /// <summary>
         /// Starts applicationRun (a type name) with baseDirectory as the program's folder and configurationFile as its
-        /// exe.config.
+        /// exe.config. Server comes from this assembly's copy in baseDirectory: under Mono a domain that loads a file of
+        /// the test's folder shares that image, and the references the image resolves there, with the test's domain.
         /// </summary>
         public ServerHost(string baseDirectory, string configurationFile, string applicationRun, string dataDirectory)
         {
             var setup = new AppDomainSetup { ApplicationBase = baseDirectory, ConfigurationFile = configurationFile };
             var domain = AppDomain.CreateDomain(applicationRun, null, setup);
-            server = (Server)domain.CreateInstanceFromAndUnwrap(typeof(Server).Assembly.Location, typeof(Server).FullName);
+            server = (Server)domain.CreateInstanceFromAndUnwrap(Path.Combine(baseDirectory, Path.GetFileName(typeof(Server).Assembly.Location)), typeof(Server).FullName);
             server.Start(applicationRun, dataDirectory);
         }
 
