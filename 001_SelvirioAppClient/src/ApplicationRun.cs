@@ -115,10 +115,10 @@ namespace Selvirio.AppClient
                 container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(proxyFactory.ResolveProxy<Selvirio.Business.PrintService.IRemotePrintService>());
                 container.RegisterInstance<ICustomQueryService>(proxyFactory.ResolveProxy<ICustomQueryService>());
 
-                // Global keeps the adapter (over this Furious container) so that forms and the static
-                // handlers below can resolve services. Global.UnityContainer is typed as the Unity 5
-                // container and is not set here.
+                // Global keeps the container so that forms and the static handlers below can
+                // resolve services.
                 Global.Instance.ContainerAdapter = clientContainerAdapter;
+                Global.Instance.UnityContainer = container;
                 //远程调用异常处理
                 serviceProxy.OnConnectError += SocketProxyOnConnectError;
                 RemoteInvoke.Current.OnResponseException += OnResponseException;

@@ -14,7 +14,7 @@ Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), F
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
 Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB);
-Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500));
+Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500), FAdapterType INT);
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,

@@ -36,6 +36,12 @@ namespace Selvirio.Business
 
         Compact = 16,
 
+        /// <summary>
+        /// The Windows CE client's menu (030 MainForm): the compact root, whose functions load through the
+        /// compact load adapters (T_LoadAdapter.FAdapterType 2) that window registers.
+        /// </summary>
+        Windows = Compact,
+
         CompactTypes = 240,
     }
 }

@@ -82,9 +82,10 @@ namespace Selvirio.Inventory
             // DownLoadForm resolves the ERP adapter, which has no client class: a remote proxy of it.
             container.RegisterInstance(adapter.Resolve<Furious.Proxys.IProxyFactory>().ResolveProxy<Selvirio.Business.IErpAdapter>());
 
-            // Global is given the adapter (over this Furious container) before the SingleDbAccess and
-            // the devices are created, so code run from those steps can already reach services through
-            // Global. Global.UnityContainer is typed as the Unity 5 container and is not set here.
+            //为Global容器赋值
+            Global.Instance.UnityContainer = container;
+            // Global is given the container and adapter before the SingleDbAccess and the devices
+            // are created, so code run from those steps can already reach services through Global.
             Global.Instance.ContainerAdapter = adapter;
 
             //程序运行环境...
@@ -144,7 +145,9 @@ namespace Selvirio.Inventory
             {
                 barcodeDevice.Stop();
             }
-            container.Dispose();
+            // This disposes the container held by Global, which SetUp set to this fixture's
+            // container.
+            Global.Instance.UnityContainer.Dispose();
         }
     }
 }

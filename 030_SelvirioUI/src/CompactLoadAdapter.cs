@@ -6,14 +6,23 @@ using Furious.Common;
 namespace Selvirio.UI
 {
     /// <summary>
-    /// Implements ILoadAdapter as a loader that supplies nothing: every query reports no capability
-    /// and every load, export or import call throws NotSupportedException.
+    /// The Windows CE main window's loader (T_LoadAdapter.FAdapterType 2): every query reports no
+    /// capability and every export or import call throws NotSupportedException.
     /// </summary>
     public class CompactLoadAdapter : ILoadAdapter
     {
+        /// <summary>
+        /// Creates the class an entry names by FFullTypeName (as the main window's exit entry does), else
+        /// the IFunctional the client registers under the function's key; it joins the main window.
+        /// </summary>
         public IFunctional LoadFunctional(FunctionalInfo functionalInfo)
         {
-            throw new NotSupportedException();
+            var container = (IFunctionalContainer)Global.Instance["MainForm"];
+            if (!functionalInfo.Properties.ContainsKey("FFullTypeName"))
+                return container.CreateFunctional(functionalInfo);
+            var functional = (IFunctional)Activator.CreateInstance(Type.GetType(functionalInfo.Properties["FFullTypeName"].ToString(), true));
+            functional.Initialization(functionalInfo, container);
+            return functional;
         }
 
         /// <summary>

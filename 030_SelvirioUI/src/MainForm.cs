@@ -1,4 +1,5 @@
 using System;
+using Furious;
 using System.Windows.Forms;
 using Furious.Authentication;
 using Selvirio.Business;
@@ -43,7 +44,7 @@ namespace Selvirio.UI
             var tbl = DbSelvirio.ExecuteDbRecords("SELECT FRowID, FFullTypeName FROM T_LoadAdapter WHERE FAdapterType=2");
             foreach (IgnoreCaseHashtable row in tbl)
             {
-               GlobalObject.UnityContainer.RegisterType(typeof(Selvirio.Business.ILoadAdapter), Type.GetType(row.GetValue<string>("FFullTypeName")),LifetimePolicy.ContainerControlled, row.GetValue<Guid>("FRowID").ToString());
+               Global.Instance.UnityContainer.RegisterType(typeof(Selvirio.Business.ILoadAdapter), Type.GetType(row.GetValue<string>("FFullTypeName")),LifetimePolicy.ContainerControlled, row.GetValue<Guid>("FRowID").ToString());
                 if (row.GetValue<string>("FFullTypeName").IndexOf(typeof(CompactLoadAdapter).Name, StringComparison.CurrentCultureIgnoreCase) != -1)
                     compactLoadAdapterInfo = row;
             }

@@ -10,7 +10,8 @@ namespace Selvirio.AppServer
 {
     /// <summary>
     /// The application server's sessions: a client's user must exist in the business database
-    /// (T_User, for the ERP account it signs in to); the licence rules are SessionManagerBase's.
+    /// (T_User, for the ERP account it signs in to) and sign in to that ERP account (IMiddleAdapter.LoginSystem,
+    /// which the ERP adapter server checks); the licence rules are SessionManagerBase's.
     /// </summary>
     public class SessionManager : SessionManagerBase
     {
@@ -46,6 +47,7 @@ Where t1.FUserName = @UserName And t2.FNumber = @AcctNumber",
                 {
                     throw new FuriousException("Invalid user '{0}' of ERP account '{1}'", authInfo.UserId, authInfo.ErpAccountNumber);
                 }
+                return this.containerAdapter.Resolve<IMiddleAdapter>().LoginSystem(authInfo, new Session());
             }
             else if (authenticationInfo is DevAuthInfo)
             {

@@ -1,7 +1,8 @@
 // Stand-in for the ERP's login COM object (ProgId "KDLogin.clsLogin"), reached by late binding. The ERP is not
 // here: GetAccountList lists the accounts named in the program's appSettings, one key per account:
 //   <add key="KDLogin.Account.{FAcctID}" value="{FAcctNumber}|{FAcctName}|{FConnectString}" />
-// in the order of FAcctID (an int).
+// in the order of FAcctID (an int). The users an account holds, one key each:
+//   <add key="KDLogin.User.{n}" value="{FAcctNumber}|{user name}|{password}" />
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -16,6 +17,25 @@ namespace KDLogin
     public class clsLogin
     {
         private const string KeyPrefix = "KDLogin.Account.";
+        private const string UserKeyPrefix = "KDLogin.User.";
+
+        /// <summary>True when the account holds the user with this password (user names ignore case).</summary>
+        public bool Login(string accountNumber, string userName, string password)
+        {
+            ConfigurationManager.RefreshSection("appSettings");
+            var settings = ConfigurationManager.AppSettings;
+            foreach (string key in settings.AllKeys)
+            {
+                if (!key.StartsWith(UserKeyPrefix, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                string[] parts = settings[key].Split(new[] { '|' }, 3);
+                if (parts.Length != 3)
+                    throw new ConfigurationErrorsException("Setting " + key + " must read FAcctNumber|user name|password.");
+                if (parts[0] == accountNumber && string.Equals(parts[1], userName, StringComparison.OrdinalIgnoreCase))
+                    return parts[2] == (password ?? string.Empty);
+            }
+            return false;
+        }
 
         /// <summary>The accounts as a recordset of FAcctID, FAcctNumber, FAcctName and FConnectString.</summary>
         public Recordset GetAccountList()

@@ -10,6 +10,7 @@ using Furious.Common;
 using Furious.Communication;
 using Furious.Data;
 using NUnit.Framework;
+using Selvirio.AppClient.Tests;
 using Selvirio.Business;
 
 namespace Selvirio.AppServer.Tests
@@ -18,7 +19,8 @@ namespace Selvirio.AppServer.Tests
     /// The application server as Program.Main runs it in console mode (ApplicationRun.Start with the shipped
     /// Core/Communication/ErpLink.config beside Furious.Core), called by a client as 001 calls it
     /// (SocketProxy + RemoteInvoke). The business database is SQLite in a temp folder (|DataDirectory|),
-    /// made from 023's Schema/Selvirio.sqlite.sql; no License.licx, so the no-licence rules apply.
+    /// made from 023's Schema/Selvirio.sqlite.sql; no License.licx, so the no-licence rules apply. The ERP adapter
+    /// server (032) runs as a process; its ERP stand-in holds account A01 and its user admin (password "secret").
     /// </summary>
     [TestFixture, NonParallelizable]
     public class AppServerJobTests
@@ -26,6 +28,7 @@ namespace Selvirio.AppServer.Tests
         private string folder;
         private ApplicationRun run;
         private SocketProxy proxy;
+        private ServerProcess erpService;
 
         private static int FreePort()
         {
@@ -58,6 +61,17 @@ namespace Selvirio.AppServer.Tests
             db.ExecuteNonQuery("Insert Into T_ErpInstance (FRowID, FNumber) Values (@id, 'A01')", new IgnoreCaseHashtable { { "@id", instance.ToString() } });
             db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FUserName) Values (@id, @instance, 'admin')",
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() }, { "@instance", instance.ToString() } });
+            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FUserName) Values (@id, @instance, 'clerk')",
+                new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() }, { "@instance", instance.ToString() } });
+
+            erpService = new ServerProcess("032_SelvirioErpService", "Selvirio.ErpService.exe");
+            File.Copy(Path.Combine(folder, "Selvirio.db3"), Path.Combine(erpService.Folder, "Selvirio.db3"));
+            erpService.AddSetting("KDLogin.Account.1", "A01|Account A01|Data Source=|DataDirectory|A01.db3;BinaryGUID=False;");
+            erpService.AddSetting("KDLogin.User.1", "A01|admin|secret");
+            int erpPort = FreePort();
+            ServerProcess.Set(Path.Combine(erpService.Folder, "Communication.config"), "//param[@name='port']", "value", erpPort);
+            SetPort("ErpLink.config", "//param[@name='serverPort']", "value", erpPort);
+            erpService.Start(erpPort);
 
             int port = FreePort();
             SetPort("Communication.config", "//param[@name='port']", "value", port);
@@ -80,6 +94,7 @@ namespace Selvirio.AppServer.Tests
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Directory.Delete(folder, true);
+            erpService.Dispose();
         }
 
         private static object Call<T>(string method, params object[] arguments)
@@ -94,9 +109,9 @@ namespace Selvirio.AppServer.Tests
             return Assert.Throws<AggregateException>(() => Call<T>(method, arguments)).InnerException;
         }
 
-        private static SelvirioAuthInfo User(string userId)
+        private static SelvirioAuthInfo User(string userId, string password = "secret")
         {
-            return new SelvirioAuthInfo { UserId = userId, ErpAccountNumber = "A01", LoginType = (int)LoginType.Normal };
+            return new SelvirioAuthInfo { UserId = userId, Password = password, ErpAccountNumber = "A01", LoginType = (int)LoginType.Normal };
         }
 
         [Test, Timeout(120000)]
@@ -123,6 +138,16 @@ namespace Selvirio.AppServer.Tests
 
             refused = CallError<ISessionManager>("Login", new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = "B02" });
             Assert.That(refused.Message, Does.Contain("B02"));
+        }
+
+        [Test, Timeout(120000)]
+        public void TheErpAccountRefusesAWrongPasswordAndAUserItDoesNotHold()
+        {
+            var refused = CallError<ISessionManager>("Login", User("admin", "WRONG-password"));
+            Assert.That(refused.Message, Does.Contain("Invalid user name or password of ERP account 'A01'"));
+
+            refused = CallError<ISessionManager>("Login", User("clerk"));
+            Assert.That(refused.Message, Does.Contain("Invalid user name or password of ERP account 'A01'"));
         }
     }
 }

@@ -50,7 +50,12 @@ namespace Furious.Common
 
         public IContainerAdapter ContainerAdapter { set; get; }
 
-        public IUnityContainer UnityContainer { set; get; }
+        /// <summary>
+        /// The container the program's start builds: Unity's in the servers (032, 033), the own Furious.Unity
+        /// container in the clients (001, 028), whose screens register into it with that container's API.
+        /// Each call is bound against the container it holds.
+        /// </summary>
+        public dynamic UnityContainer { set; get; }
 
         #region 动态指向的Python引擎
         private ScriptEngine pythonEngine;

@@ -331,10 +331,10 @@ namespace Furious.Communication
                 this.isActive = false;
                 if (!this.IsDisposing)
                 {
-                    // Serialises reconnect attempts with Start and Stop.
+                    // Serialises reconnect attempts with Start and Stop; a stopped proxy stays stopped.
                     lock (this)
                     {
-                        if (!this.IsDisposing)
+                        if (!this.IsDisposing && this.IsStarted)
                             this.DispachNetworkException(ex);
                     }
                 }

@@ -24,8 +24,20 @@ namespace Furious.Unity
 		
 		readonly Dictionary<Type, Dictionary<string, object>> namingInstances = new Dictionary<Type, Dictionary<string, object>>();
 		
+		/// <summary>
+		/// A client proxy class (IProxyMethod, e.g. Proxys.SingleDbAccess) has its bodies replaced by the
+		/// ProxyMethod aspect with remote calls under its service key; no weaver runs here, so the container
+		/// keeps a remote proxy of the interface under that key in its place.
+		/// </summary>
+		private static object Weave(Type t, object instance)
+		{
+			var proxyMethod = instance as Furious.Proxys.IProxyMethod;
+			return proxyMethod == null || !t.IsInterface ? instance : new Furious.Proxys.ProxyFactory(null, null).ResolveProxy(t, proxyMethod.ServiceKey);
+		}
+
 		public IUnityContainer RegisterInstance(Type t, string name, object instance)
 		{
+			instance = Weave(t, instance);
 			// Names are unique per type only, so the same name may be used under different types.
 			if (!namingInstances.ContainsKey(t)) {
 				namingInstances.Add(t, new Dictionary<string, object>());
@@ -41,6 +53,7 @@ namespace Furious.Unity
 		
 		public IUnityContainer RegisterInstance(Type t, object instance)
 		{
+			instance = Weave(t, instance);
 			if (anonymousInstances.ContainsKey(t)) {
 				throw new FuriousException("RegisterInstance Error! '{0}' exists", t);
 			}

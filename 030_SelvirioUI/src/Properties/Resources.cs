@@ -1181,7 +1181,8 @@ namespace Selvirio.UI.Properties
 
         public static string LoginForm_LoginError
         {
-            get { return "Login error"; }
+            // A format: LoginForm shows the error's message in it.
+            get { return "Login error: {0}"; }
         }
 
         public static string LoginForm_UserNameIsEmpty
