@@ -91,5 +91,14 @@ namespace Furious.Core.Tests
             Assert.That(error, Is.InstanceOf<ServerException>());
             Assert.That(error.Message, Does.Contain("refused"));
         }
+
+        [Test]
+        public void AStoppedProxyStaysStopped()
+        {
+            Assert.That(Call("Add", 1, 1), Is.EqualTo(2));
+            proxy.Stop();
+            System.Threading.Thread.Sleep(1500);
+            Assert.That(service.Clients.Count, Is.EqualTo(0), "the proxy connected again");
+        }
     }
 }
