@@ -80,6 +80,7 @@ namespace Selvirio.UI
                     .RegisterInstance(proxyFactory.ResolveProxy<ISelvirioService>())
                     .RegisterInstance(proxyFactory.ResolveProxy<ISingleDbAccess>());
                 Global.Instance.ContainerAdapter = adapter;
+                Global.Instance.UnityContainer = Container;
                 Global.Instance["ApplicationTitle"] = Selvirio.Common.Constants.ApplicationTitle;
                 Global.Instance["ProgramType"] = programType;
 

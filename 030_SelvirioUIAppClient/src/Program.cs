@@ -24,8 +24,6 @@ namespace Selvirio.UI.AppClient
 
         protected override bool SignIn()
         {
-            // LoginForm registers the account's database access into Global.UnityContainer (see HANDOFF.md).
-            Global.Instance.UnityContainer = new global::Unity.UnityContainer();
             using (var form = new LoginForm())
             {
                 return form.ShowDialog() == DialogResult.OK;
