@@ -18,7 +18,7 @@ Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvar
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,
-    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FFullTypeName nvarchar(500), FPythonScript TEXT, FVersionID GUID);
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
@@ -61,6 +61,14 @@ Create View V_MetadataColumn As
     Select FRowID, FOwnerID, FTableID, FColumnName, FChsName, FChtName, FEnName, FOrder From T_Metadata_SourceColumn
     Union All
     Select FRowID, FOwnerID, FLogicalTableID, FAlias, FChsName, FChtName, FEnName, FOrder From T_Metadata_LogicalColumn;
+
+-- Smart sources: a tree of sources over metadata tables, their columns and the child-to-parent joins.
+Create Table T_SmartSource (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLinkSourceID GUID, FParentSourceID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_SmartSource_Column (FRowID GUID Not Null Primary Key, FSourceID GUID, FOwnerID GUID, FLinkColumnID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FIsDisplayColumn BIT, FDisplayOrder INT,
+    FIsSearchColumn BIT, FSearchOrder INT, FIsReadOnly BIT, FIsPrimary BIT, FPrimaryOrder INT);
+Create Table T_SmartSource_Relation (FRowID GUID Not Null Primary Key, FChildSourceID GUID, FParentLinkColumnID GUID, FChildLinkColumnID GUID);
 
 Create Table T_CustomQuerySetting (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID);
 Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID GUID, FLinkColumnID GUID, FIsDisplayColumn BIT, FIsQueryColumn BIT, FOrder INT,

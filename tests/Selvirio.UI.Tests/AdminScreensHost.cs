@@ -1,0 +1,146 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Furious;
+using Furious.Common;
+using Furious.Data;
+using Furious.Proxys;
+using Selvirio.Business;
+using Selvirio.UI;
+using Unity;
+
+namespace Selvirio.UI.Tests
+{
+    /// <summary>
+    /// What the admin screens need around them, as the desktop shell gives it: Furious' Global with a container
+    /// whose IProxyFactory hands out the configuration database (the SQLite SingleDbAccess the app server uses,
+    /// over 023's Schema/Selvirio.sqlite.sql in a temp folder), and an MDI container the screen registers into.
+    /// </summary>
+    internal sealed class AdminScreensHost : IDisposable
+    {
+        private static readonly IUnityContainer Container = new UnityContainer();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ui-admin-" + Guid.NewGuid().ToString("N"));
+        public readonly ISingleDbAccess Db;
+        public readonly Shell Host = new Shell();
+        /// <summary>The text of every modal window (message boxes, dialogs) shown meanwhile; each is answered "Yes/OK".</summary>
+        public readonly System.Collections.Generic.List<string> Dialogs = new System.Collections.Generic.List<string>();
+        private readonly Timer dialogWatch = new Timer { Interval = 200 };
+
+        static AdminScreensHost()
+        {
+            Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
+            Global.Instance.UnityContainer = Container;
+            Container.RegisterInstance<IHelper>(new Helper());
+        }
+
+        public AdminScreensHost()
+        {
+            Directory.CreateDirectory(folder);
+            Db = new Furious.Data.SingleDbAccess(string.Format("Data Source={0};BinaryGUID=False;", Path.Combine(folder, "Selvirio.db3")),
+                new DbAccess(new SqliteDbFactory()));
+            Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "Selvirio.sqlite.sql")));
+            Container.RegisterInstance<IProxyFactory>(new LocalDb(Db));
+            Host.Show();
+            dialogWatch.Tick += (sender, e) => AnswerDialogs();
+            dialogWatch.Start();
+        }
+
+        private void AnswerDialogs()
+        {
+            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                if (!form.Modal || !form.Visible) continue;
+                var text = new System.Text.StringBuilder(form.Text);
+                var message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (message != null) text.Append(' ').Append(message.GetValue(form));
+                AppendTexts(form, text);
+                Dialogs.Add(text.ToString());
+                Console.WriteLine("dialog: " + text);
+                form.DialogResult = DialogResult.Yes;
+                form.Close();
+                return;
+            }
+        }
+
+        private static void AppendTexts(Control parent, System.Text.StringBuilder text)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (!string.IsNullOrEmpty(control.Text)) text.Append(" | ").Append(control.Text);
+                AppendTexts(control, text);
+            }
+        }
+
+        /// <summary>Opens a screen as the shell's load adapter does: Initialization, then shown in the MDI host.</summary>
+        public T Open<T>(T screen) where T : MdiChildForm
+        {
+            screen.Initialization(new FunctionalInfo { Id = Guid.NewGuid(), Key = typeof(T).Name }, Host);
+            screen.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return screen;
+        }
+
+        /// <summary>Runs an action as the shell's bar button does.</summary>
+        public static void Run(MdiChildForm screen, string key)
+        {
+            screen.ActionHandlers[key](screen, new ActionEventArgs(null));
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public void Insert(string table, IgnoreCaseHashtable row)
+        {
+            var args = new IgnoreCaseHashtable();
+            foreach (var pair in row)
+            {
+                args["@" + pair.Key] = pair.Value is Guid ? pair.Value.ToString() : pair.Value ?? DBNull.Value;
+            }
+            Db.ExecuteNonQuery(string.Format("Insert Into {0} ({1}) Values (@{2})", table, string.Join(",", row.Keys),
+                string.Join(",@", row.Keys)), args);
+        }
+
+        public DataTable Rows(string sql)
+        {
+            return Db.ExecuteTable(sql);
+        }
+
+        public void Dispose()
+        {
+            dialogWatch.Dispose();
+            Host.Close();
+            Host.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        internal sealed class Shell : ContainerForm
+        {
+            public Shell()
+            {
+                IsMdiContainer = true;
+            }
+        }
+
+        /// <summary>The client's proxy factory, with the configuration database in process instead of behind 033.</summary>
+        private sealed class LocalDb : IProxyFactory
+        {
+            private readonly ISingleDbAccess db;
+            public LocalDb(ISingleDbAccess db) { this.db = db; }
+            public object ResolveProxy(Type t, string serviceKey) { return t == typeof(ISingleDbAccess) ? db : null; }
+            public object ResolveProxy(Type t) { return ResolveProxy(t, null); }
+            public T ResolveProxy<T>(string serviceKey) { return (T)ResolveProxy(typeof(T), serviceKey); }
+            public T ResolveProxy<T>() { return (T)ResolveProxy(typeof(T), null); }
+        }
+    }
+}

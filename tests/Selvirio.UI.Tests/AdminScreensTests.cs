@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Furious.Common;
+using NUnit.Framework;
+using Selvirio.UI;
+
+namespace Selvirio.UI.Tests
+{
+    /// <summary>
+    /// The 030 admin screens (part A) as a user runs them from the desktop shell: each opens in the MDI host,
+    /// edits through its frames, saves with its own Save action, and shows the saved item when opened again.
+    /// </summary>
+    [TestFixture, NonParallelizable, Apartment(System.Threading.ApartmentState.STA)]
+    public class AdminScreensTests
+    {
+        private static readonly Guid CommonOwner = new Guid("00000000-0000-0000-0000-000000000001");
+        private AdminScreensHost host;
+
+        [SetUp]
+        public void Start()
+        {
+            host = new AdminScreensHost();
+            host.Insert("T_Erp", new IgnoreCaseHashtable { { "FRowID", CommonOwner }, { "FName", "通用" } });
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            host.Dispose();
+        }
+
+        private static TreeListNode Node(TreeListNodes nodes, string type)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                if (object.Equals(node["FType"].ToString(), type)) return node;
+                TreeListNode found = Node(node.Nodes, type);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static T Focus<T>(MdiChildForm form, string type) where T : FrameBase
+        {
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = Node(tree.Nodes, type);
+            return AdminScreensHost.Field<T>(form, "currentFrame");
+        }
+
+        private Guid SeedMetadataTable(params string[] columns)
+        {
+            Guid table = Guid.NewGuid();
+            host.Insert("T_Metadata_SourceTable", new IgnoreCaseHashtable { { "FRowID", table }, { "FOwnerID", CommonOwner },
+                { "FTableName", "t_Item" }, { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 1 } });
+            for (int i = 0; i < columns.Length; i++)
+            {
+                host.Insert("T_Metadata_SourceColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FOwnerID", CommonOwner },
+                    { "FTableID", table }, { "FColumnName", columns[i] }, { "FChsName", columns[i] }, { "FChtName", columns[i] },
+                    { "FEnName", columns[i] }, { "FOrder", i } });
+            }
+            return table;
+        }
+
+        [Test]
+        public void SmartSourceKeepsTwoColumnsAndItsPrimaryKey()
+        {
+            Guid table = SeedMetadataTable("FNumber", "FName");
+            Guid source = Guid.NewGuid();
+            host.Insert("T_SmartSource", new IgnoreCaseHashtable { { "FRowID", source }, { "FOwnerID", CommonOwner }, { "FLinkSourceID", table },
+                { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 1 } });
+
+            var form = host.Open(new SmartSourceForm());
+            var columnsFrame = Focus<SourceColumnsFrame>(form, "Columns");
+            AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnAddAll").PerformClick();
+            // Unsaved edits keep the tree on their node: save before tagging the key.
+            AdminScreensHost.Run(form, "Save");
+            var tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            Assert.AreEqual(2, tags.Items.Count);
+            tags.SetItemChecked(0, true);
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            CollectionAssert.IsEmpty(host.Dialogs);
+
+            DataTable saved = host.Rows("Select * From T_SmartSource_Column Order By FDisplayOrder");
+            Assert.AreEqual(2, saved.Rows.Count);
+            Assert.AreEqual(source.ToString(), saved.Rows[0]["FSourceID"].ToString());
+            Assert.AreEqual(1, saved.Select("FIsPrimary = 1").Length);
+
+            form = host.Open(new SmartSourceForm());
+            tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            Assert.AreEqual(1, tags.CheckedItems.Count);
+            form.Close();
+        }
+    }
+}
