@@ -28,8 +28,15 @@ namespace Selvirio.UI.Tests
         public readonly System.Collections.Generic.List<string> Dialogs = new System.Collections.Generic.List<string>();
         private readonly Timer dialogWatch = new Timer { Interval = 200 };
 
+        /// <summary>The LabelCloud server's domain service, as the newer screens resolve it ("ServerObj"): it keeps what it is given.</summary>
+        public static readonly DomainDouble Domain = new DomainDouble();
+
         static AdminScreensHost()
         {
+            // Local user settings (ConstantsClient) go to a temp folder, not the user's.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "ui-admin-home-" + Guid.NewGuid().ToString("N")));
+            typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, Container);
+            Container.RegisterInstance<IDomainService>("ServerObj", Domain);
             Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
             Global.Instance.UnityContainer = Container;
             Container.RegisterInstance<IHelper>(new Helper());
@@ -130,6 +137,26 @@ namespace Selvirio.UI.Tests
             {
                 IsMdiContainer = true;
             }
+        }
+
+        internal sealed class DomainDouble : IDomainService
+        {
+            public readonly System.Collections.Generic.Dictionary<string, Selvirio.Common.IgnoreCaseHashtable> Configs =
+                new System.Collections.Generic.Dictionary<string, Selvirio.Common.IgnoreCaseHashtable>();
+            public readonly System.Collections.Generic.List<string> Freebacks = new System.Collections.Generic.List<string>();
+            public Selvirio.Common.IgnoreCaseHashtable GetDomainConfig(string domainNumber)
+            {
+                Selvirio.Common.IgnoreCaseHashtable config;
+                return Configs.TryGetValue(domainNumber, out config) ? config : new Selvirio.Common.IgnoreCaseHashtable();
+            }
+            public void SaveDomainConfig(string domainNumber, Selvirio.Common.IgnoreCaseHashtable config) { Configs[domainNumber] = config; }
+            public void PostFreeback(string freebackInfo) { Freebacks.Add(freebackInfo); }
+            public Selvirio.Common.IgnoreCaseHashtable GetDomainDetailByNumber(string domainNumber) { throw new NotSupportedException(); }
+            public System.Collections.Generic.IList<string> GetDomainHonor(string domainNumber) { throw new NotSupportedException(); }
+            public long GetDomainLabelCount(string domainNumber) { throw new NotSupportedException(); }
+            public void ConfirmInvitation(string invitationCode, string domainNumber) { throw new NotSupportedException(); }
+            public string CreateDomain(Selvirio.Common.IgnoreCaseHashtable domainProperty) { throw new NotSupportedException(); }
+            public byte[] GetRsaPrivateKey(string loginMail) { throw new NotSupportedException(); }
         }
 
         /// <summary>The client's proxy factory, with the configuration database in process instead of behind 033.</summary>

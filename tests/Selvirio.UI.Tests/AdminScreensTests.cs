@@ -94,5 +94,32 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(1, tags.CheckedItems.Count);
             form.Close();
         }
+    
+        [Test]
+        public void SystemConfigKeepsDomainAndLocalSettings()
+        {
+            var passport = new Selvirio.Authentication.Passport();
+            passport.Properties["DomainNumber"] = "D001";
+            passport.Properties["IsAdmin"] = true;
+            Selvirio.Common.Global.Instance["Passport"] = passport;
+
+            using (var form = new SystemConfigForm())
+            {
+                form.Show();
+                AdminScreensHost.Field<DevExpress.XtraEditors.SpinEdit>(form, "spPaperWidth").EditValue = 80m;
+                AdminScreensHost.Field<DevExpress.XtraEditors.CheckEdit>(form, "chkGridOrder").EditValue = true;
+                AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(form, "btnConfirm").PerformClick();
+                Assert.AreEqual(DialogResult.OK, form.DialogResult);
+            }
+            Assert.AreEqual(80m, Convert.ToDecimal(AdminScreensHost.Domain.Configs["D001"]["PaperWidth"]));
+
+            using (var form = new SystemConfigForm())
+            {
+                form.Show();
+                Assert.AreEqual(true, AdminScreensHost.Field<DevExpress.XtraEditors.CheckEdit>(form, "chkGridOrder").EditValue);
+                Assert.AreEqual(80m, Convert.ToDecimal(AdminScreensHost.Field<DevExpress.XtraEditors.SpinEdit>(form, "spPaperWidth").EditValue));
+            }
+            CollectionAssert.IsEmpty(host.Dialogs);
+        }
     }
 }
