@@ -10,6 +10,9 @@ namespace Selvirio.Common
         /// </summary>
         AppClient=0,
         DevClient=1,
-        CompactClient=2
+        CompactClient=2,
+        /// <summary>The names 030's UserManagerForm uses: a client user, the developer client's administrator.</summary>
+        Client=AppClient,
+        Administrator=DevClient
     }
 }

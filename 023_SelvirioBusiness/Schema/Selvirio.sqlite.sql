@@ -9,7 +9,7 @@ Create View V_Erp As
     Union All
     Select Null, FRowID, FErpID, FName, FAdapterID From T_ErpInstance;
 
-Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FUserName nvarchar(100));
+Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FName nvarchar(100));
 Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 

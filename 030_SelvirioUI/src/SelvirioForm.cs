@@ -239,6 +239,17 @@ namespace Selvirio.UI
             {
                 this.Icon = (System.Drawing.Icon)Global.Instance["Icon"];
             }
+            if (!this.IsDesignMode)
+            {
+                this.OnInitLocalLangStrings();
+            }
+        }
+
+        /// <summary>
+        /// The newer forms set their texts in the client's language here (as SelvirioControl's), after Load.
+        /// </summary>
+        protected virtual void OnInitLocalLangStrings()
+        {
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Selvirio.AppServer
                 var authInfo = (SelvirioAuthInfo)authenticationInfo;
                 user = this.DbSelvirio.ExecuteDbRecord(@"Select t1.FRowID From T_User t1
      Inner Join T_ErpInstance t2 On t2.FRowID = t1.FInstanceID
-Where t1.FUserName = @UserName And t2.FNumber = @AcctNumber",
+Where t1.FName = @UserName And t2.FNumber = @AcctNumber",
                     new IgnoreCaseHashtable { { "@UserName", authInfo.UserId }, { "@AcctNumber", authInfo.ErpAccountNumber } });
                 if (user == null || user.Count <= 0)
                 {
@@ -50,7 +50,7 @@ Where t1.FUserName = @UserName And t2.FNumber = @AcctNumber",
             else if (authenticationInfo is DevAuthInfo)
             {
                 var devAuthInfo = (DevAuthInfo)authenticationInfo;
-                user = this.DbSelvirio.ExecuteDbRecord(@"Select FRowID From T_User Where FUserName = @UserName",
+                user = this.DbSelvirio.ExecuteDbRecord(@"Select FRowID From T_User Where FName = @UserName",
                     new IgnoreCaseHashtable { { "@UserName", devAuthInfo.UserName } });
                 if (user == null || user.Count <= 0)
                 {

@@ -56,7 +56,7 @@ namespace Selvirio.AppServer.Tests
             db.ExecuteNonQuery(File.ReadAllText(Path.Combine(Global.CurrentDirectory, "Schema", "Selvirio.sqlite.sql")));
             Guid instance = Guid.NewGuid();
             db.ExecuteNonQuery("Insert Into T_ErpInstance (FRowID, FNumber) Values (@id, 'A01')", new IgnoreCaseHashtable { { "@id", instance.ToString() } });
-            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FUserName) Values (@id, @instance, 'admin')",
+            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FName) Values (@id, @instance, 'admin')",
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() }, { "@instance", instance.ToString() } });
 
             int port = FreePort();

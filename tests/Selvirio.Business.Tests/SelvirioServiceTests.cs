@@ -28,7 +28,7 @@ namespace Selvirio.Business.Tests
             Guid erp = Guid.NewGuid(), instance = Guid.NewGuid(), user = Guid.NewGuid(), role = Guid.NewGuid(), adapter = Guid.NewGuid();
             ConfigDb.Insert(db, "T_Erp", new IgnoreCaseHashtable { { "FRowID", erp }, { "FName", "K3" } });
             ConfigDb.Insert(db, "T_ErpInstance", new IgnoreCaseHashtable { { "FRowID", instance }, { "FErpID", erp }, { "FNumber", "A01" } });
-            ConfigDb.Insert(db, "T_User", new IgnoreCaseHashtable { { "FRowID", user }, { "FInstanceID", instance }, { "FUserName", "admin" } });
+            ConfigDb.Insert(db, "T_User", new IgnoreCaseHashtable { { "FRowID", user }, { "FInstanceID", instance }, { "FName", "admin" } });
             ConfigDb.Insert(db, "T_Role", new IgnoreCaseHashtable { { "FRowID", role }, { "FChsName", "仓管" } });
             ConfigDb.Insert(db, "T_RoleMapping", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FRoleID", role }, { "FUserID", user } });
             ConfigDb.Insert(db, "T_LoadAdapter", new IgnoreCaseHashtable { { "FRowID", adapter }, { "FFullTypeName", typeof(PlainLoadAdapter).AssemblyQualifiedName } });

@@ -27,6 +27,11 @@ namespace Selvirio.UI.Tests
         /// <summary>The text of every modal window (message boxes, dialogs) shown meanwhile; each is answered "Yes/OK".</summary>
         public readonly System.Collections.Generic.List<string> Dialogs = new System.Collections.Generic.List<string>();
         private readonly Timer dialogWatch = new Timer { Interval = 200 };
+        private readonly System.Collections.Generic.HashSet<Form> handled = new System.Collections.Generic.HashSet<Form>();
+        /// <summary>What the user does in a dialog the screen opens (by its type); the dialog then closes with OK.</summary>
+        public readonly System.Collections.Generic.Dictionary<Type, Action<Form>> DialogSteps = new System.Collections.Generic.Dictionary<Type, Action<Form>>();
+        /// <summary>The client's language service ("LocalObj"): it answers the key and keeps what is written.</summary>
+        public static readonly LangDouble Lang = new LangDouble();
 
         /// <summary>The LabelCloud server's domain service, as the newer screens resolve it ("ServerObj"): it keeps what it is given.</summary>
         public static readonly DomainDouble Domain = new DomainDouble();
@@ -37,6 +42,7 @@ namespace Selvirio.UI.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "ui-admin-home-" + Guid.NewGuid().ToString("N")));
             typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, Container);
             Container.RegisterInstance<IDomainService>("ServerObj", Domain);
+            Container.RegisterInstance<Selvirio.Common.ILangService>("LocalObj", Lang);
             Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
             Global.Instance.UnityContainer = Container;
             Container.RegisterInstance<IHelper>(new Helper());
@@ -58,7 +64,19 @@ namespace Selvirio.UI.Tests
         {
             foreach (Form form in System.Windows.Forms.Application.OpenForms)
             {
-                if (!form.Modal || !form.Visible) continue;
+                if (!form.Modal || !form.Visible || handled.Contains(form)) continue;
+                Action<Form> step;
+                if (DialogSteps.TryGetValue(form.GetType(), out step))
+                {
+                    handled.Add(form);
+                    // Run from the dialog's own message loop, so the watch can answer what the step opens.
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        step(form);
+                        if (form.Visible) form.DialogResult = DialogResult.OK;
+                    }));
+                    return;
+                }
                 var text = new System.Text.StringBuilder(form.Text);
                 var message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (message != null) text.Append(' ').Append(message.GetValue(form));
@@ -157,6 +175,19 @@ namespace Selvirio.UI.Tests
             public void ConfirmInvitation(string invitationCode, string domainNumber) { throw new NotSupportedException(); }
             public string CreateDomain(Selvirio.Common.IgnoreCaseHashtable domainProperty) { throw new NotSupportedException(); }
             public byte[] GetRsaPrivateKey(string loginMail) { throw new NotSupportedException(); }
+        }
+
+        internal sealed class LangDouble : Selvirio.Common.ILangService
+        {
+            public readonly Selvirio.Common.IgnoreCaseHashtable Written = new Selvirio.Common.IgnoreCaseHashtable();
+            public string GetStringByLang(string key) { return GetStringByLang(null, key, false); }
+            public string GetStringByLang(string langCode, string key, bool throwError)
+            {
+                return Written.ContainsKey(langCode + "/" + key) ? (string)Written[langCode + "/" + key] : key;
+            }
+            public string GetStringByLang(string domainNumber, string langCode, string key, bool throwError) { return GetStringByLang(langCode, key, throwError); }
+            public void WriteStringByLang(string langCode, string key, string langString) { Written[langCode + "/" + key] = langString; }
+            public Selvirio.Common.IgnoreCaseHashtable GetSuportLanguages() { return new Selvirio.Common.IgnoreCaseHashtable { { "zh-CN", "简体中文" }, { "en-US", "English" } }; }
         }
 
         /// <summary>The client's proxy factory, with the configuration database in process instead of behind 033.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -120,6 +121,61 @@ namespace Selvirio.UI.Tests
                 Assert.AreEqual(80m, Convert.ToDecimal(AdminScreensHost.Field<DevExpress.XtraEditors.SpinEdit>(form, "spPaperWidth").EditValue));
             }
             CollectionAssert.IsEmpty(host.Dialogs);
+        }
+    
+        [Test]
+        public void UserManagerAddsAUserOfAnAccountAndRefusesAnEmptyName()
+        {
+            Guid account = Guid.NewGuid();
+            host.Insert("T_ErpInstance", new IgnoreCaseHashtable { { "FRowID", account }, { "FNumber", "A01" }, { "FName", "总账套" } });
+            Global.Instance["Passport"] = new Furious.Authentication.Passport(null, new Selvirio.Business.DevAuthInfo());
+            host.DialogSteps[typeof(UserSelectForm)] = dialog =>
+            {
+                var select = (UserSelectForm)dialog;
+                select.AddUser();
+                Assert.IsEmpty(select.Results);
+                AdminScreensHost.Field<TextBox>(select, "txtName").Text = "zhang";
+                select.AddUser();
+            };
+
+            var form = host.Open(new UserManagerForm());
+            AdminScreensHost.Run(form, "Append");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count, "the empty name's message");
+
+            DataTable users = host.Rows("Select FName, FInstanceID From T_User");
+            Assert.AreEqual(1, users.Rows.Count);
+            Assert.AreEqual("zhang", users.Rows[0]["FName"]);
+            Assert.AreEqual(account.ToString(), users.Rows[0]["FInstanceID"].ToString());
+
+            form = host.Open(new UserManagerForm());
+            Assert.AreEqual(1, AdminScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").Count);
+            form.Close();
+        }
+
+        [Test]
+        public void FeedbackIsPostedAndALanguageTextKept()
+        {
+            host.DialogSteps[typeof(FreebackForm)] = dialog =>
+            {
+                var confirm = AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(dialog, "btnConfirm");
+                confirm.PerformClick();
+                Assert.IsEmpty(AdminScreensHost.Domain.Freebacks, "an empty feedback is refused");
+                AdminScreensHost.Field<DevExpress.XtraEditors.MemoEdit>(dialog, "txtFreeback").EditValue = "打印太慢";
+                confirm.PerformClick();
+            };
+            new FreebackCommand().Execute(new Selvirio.Common.IgnoreCaseHashtable());
+            CollectionAssert.AreEqual(new[] { "打印太慢" }, AdminScreensHost.Domain.Freebacks);
+
+            host.DialogSteps[typeof(LanguageEditorForm)] = dialog =>
+            {
+                AdminScreensHost.Field<ComboBox>(dialog, "cbbLanguage").SelectedValue = "en-US";
+                AdminScreensHost.Field<TextBox>(dialog, "txtKey").Text = "Freeback_Title";
+                AdminScreensHost.Field<TextBox>(dialog, "txtText").Text = "Feedback";
+                dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "保存").PerformClick();
+            };
+            new LanguageEditorCommand().Execute(new Selvirio.Common.IgnoreCaseHashtable());
+            Assert.AreEqual("Feedback", AdminScreensHost.Lang.GetStringByLang("en-US", "Freeback_Title", false));
         }
     }
 }

@@ -23,7 +23,7 @@ From T_Functional t1
      Inner Join T_User t6 On t6.FRowID = t5.FUserID
      Inner Join T_ErpInstance t7 On t7.FRowID = t6.FInstanceID
      Left Join T_FunctionalNode t8 On t8.FRowID = t1.FNodeID And t3.FPermissionKey = 'CanOpen'
-Where t6.FUserName = @UserName And t7.FNumber = @AcctNumber
+Where t6.FName = @UserName And t7.FNumber = @AcctNumber
 Group By t1.FRowID, t3.FPermissionKey
 Order By t1.FOrder";
             }
