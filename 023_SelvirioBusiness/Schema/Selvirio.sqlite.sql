@@ -34,7 +34,8 @@ Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1
 Update T_MELNOMEX_Sequence Set FSequence = FSequence + 1 Where FRuleID = @RuleId And FUniqueField = @UniqueField And FUniqueValue = @UniqueValue And FExtendType = @ExtendType And FExtendValue = @ExtendValue;
 Select FSequence From T_MELNOMEX_Sequence Where FRuleID = @RuleId And FUniqueField = @UniqueField And FUniqueValue = @UniqueValue And FExtendType = @ExtendType And FExtendValue = @ExtendValue;');
 
-Create Table T_Code_Rule (FRowID GUID Not Null Primary Key, FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_Code_Rule (FRowID GUID Not Null Primary Key, FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500));
 Create Table T_Code_RuleEntry (FRowID GUID Not Null Primary Key, FRuleID GUID, FItemType INT, FExtendedType INT, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
     FAlginType INT, FFormatString nvarchar(100), FLength INT, FConstValue nvarchar(100), FFillChar nvarchar(1), FOrder INT);
 Create Table T_Code_Rule_Mapping (FRowID GUID Not Null Primary Key, FRuleID GUID, FCodeInstanceID GUID, FFuncationalID GUID, FOrder INT, FStoreColumn nvarchar(100),

@@ -177,5 +177,63 @@ namespace Selvirio.UI.Tests
             new LanguageEditorCommand().Execute(new Selvirio.Common.IgnoreCaseHashtable());
             Assert.AreEqual("Feedback", AdminScreensHost.Lang.GetStringByLang("en-US", "Freeback_Title", false));
         }
+    
+        private static void Edit(FrameBase frame, string field, object value)
+        {
+            ((DevExpress.XtraEditors.BaseEdit)frame.Controls.Find("txt" + field, true)[0]).EditValue = value;
+        }
+
+        [Test]
+        public void CodeRuleKeepsAConstantAndASequenceItemAndRefusesAnEmptyName()
+        {
+            var form = host.Open(new CodeRuleForm());
+            AdminScreensHost.Run(form, "AppendRule");
+            var rule = AdminScreensHost.Field<CodeRuleFrame>(form, "currentFrame");
+            Edit(rule, "FNumber", "R01");
+            AdminScreensHost.Run(form, "Save");
+            Assert.AreEqual(1, host.Dialogs.Count, "the empty names are refused");
+            Assert.AreEqual(0, host.Rows("Select * From T_Code_Rule").Rows.Count);
+            Edit(rule, "FChsName", "物料条码");
+            Edit(rule, "FChtName", "物料條碼");
+            Edit(rule, "FEnName", "Item code");
+            AdminScreensHost.Run(form, "Save");
+
+            AppendItem(form, Selvirio.Business.CodeRule.RuleType.Constant, "前缀", item =>
+            {
+                Edit(item, "FExtendedType", (int)Selvirio.Business.CodeRule.ConstantExtend.ConstantPrefix);
+                Edit(item, "FConstValue", "SN");
+            });
+            AppendItem(form, Selvirio.Business.CodeRule.RuleType.Sequence, "流水号", item =>
+            {
+                Edit(item, "FExtendedType", (int)Selvirio.Business.CodeRule.SequenceExtend.SequenceYear);
+                Edit(item, "FLength", 4m);
+                Edit(item, "FFillChar", "0");
+            });
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable entries = host.Rows("Select e.* From T_Code_RuleEntry e Inner Join T_Code_Rule r On r.FRowID = e.FRuleID Where r.FNumber = 'R01' Order By e.FOrder");
+            Assert.AreEqual(2, entries.Rows.Count);
+            Assert.AreEqual("SN", entries.Rows[0]["FConstValue"]);
+            Assert.AreEqual((int)Selvirio.Business.CodeRule.RuleType.Sequence, Convert.ToInt32(entries.Rows[1]["FItemType"]));
+            Assert.AreEqual(4, Convert.ToInt32(entries.Rows[1]["FLength"]));
+
+            form = host.Open(new CodeRuleForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual(2, tree.Nodes[0].Nodes.Count);
+            form.Close();
+        }
+
+        private void AppendItem(MdiChildForm form, Selvirio.Business.CodeRule.RuleType type, string name, Action<FrameBase> edit)
+        {
+            host.DialogSteps[typeof(SelectItemTypeForm)] = dialog => ((SelectItemTypeForm)dialog).CurrentRuleType = type;
+            AdminScreensHost.Run(form, "AppendRuleItem");
+            var item = AdminScreensHost.Field<FrameBase>(form, "currentFrame");
+            Edit(item, "FChsName", name);
+            Edit(item, "FChtName", name);
+            Edit(item, "FEnName", name);
+            edit(item);
+            AdminScreensHost.Run(form, "Save");
+        }
     }
 }
