@@ -43,6 +43,14 @@ Create Table T_Code_Rule_Mapping (FRowID GUID Not Null Primary Key, FRuleID GUID
 Create Table T_Code_Rule_MappingEntry (FRowID GUID Not Null Primary Key, FMappingID GUID, FRuleEntryID GUID, FSequenceBinaryType INT, FUniqueColumns nvarchar(500), FMappingColumn nvarchar(100));
 
 -- Metadata: source tables and columns of the ERP database, logical tables built on them.
+-- The metadata version new rows are stamped with (FVersionID): V_CurrentVersion gives the current one.
+Create Table T_Version (FRowID GUID Not Null Primary Key, FName nvarchar(100));
+Insert Into T_Version (FRowID, FName) Values ('10000000-0000-0000-0000-000000000001', '1.0');
+Create View V_CurrentVersion As Select FRowID From T_Version;
+-- Catalogs group the metadata tables; the default catalog always exists (030 SourceTableForm.DefaultCatalogId).
+Create Table T_Metadata_Catalog (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID);
+Insert Into T_Metadata_Catalog (FRowID, FChsName, FChtName, FEnName, FOrder, FVersionID)
+    Values ('70000000-0000-0000-0000-000000000001', '默认分类', '默認分類', 'Default', 0, '10000000-0000-0000-0000-000000000001');
 Create Table T_Metadata_SourceTable (FRowID GUID Not Null Primary Key, FTableType INT Not Null Default 1, FOwnerID GUID, FCatalogID GUID, FTableName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT);
 Create Table T_Metadata_SourceColumn (FRowID GUID Not Null Primary Key, FOwnerID GUID, FTableID GUID, FColumnName nvarchar(100),

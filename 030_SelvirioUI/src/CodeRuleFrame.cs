@@ -2,7 +2,7 @@
 namespace Selvirio.UI
 {
     /// <summary>A code rule: its number, names and descriptions (T_Code_Rule).</summary>
-    public class CodeRuleFrame : CodeRuleFrameBase
+    public class CodeRuleFrame : EditorsFrameBase
     {
         public override void RegisterEditors()
         {

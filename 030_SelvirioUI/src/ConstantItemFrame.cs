@@ -5,7 +5,7 @@ using Selvirio.Business.CodeRule;
 
 namespace Selvirio.UI
 {
-    public class ConstantItemFrame : CodeRuleFrameBase
+    public class ConstantItemFrame : EditorsFrameBase
     {
         public override void RegisterEditors()
         {

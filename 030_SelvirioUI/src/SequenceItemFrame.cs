@@ -5,7 +5,7 @@ using Selvirio.Business.CodeRule;
 
 namespace Selvirio.UI
 {
-    public class SequenceItemFrame : CodeRuleFrameBase
+    public class SequenceItemFrame : EditorsFrameBase
     {
         public override void RegisterEditors()
         {

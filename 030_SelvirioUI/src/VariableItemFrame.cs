@@ -2,7 +2,7 @@
 // (T_Code_RuleEntry), the columns 023's Calculator reads for it: the format of the value and the layout.
 namespace Selvirio.UI
 {
-    public class VariableItemFrame : CodeRuleFrameBase
+    public class VariableItemFrame : EditorsFrameBase
     {
         public override void RegisterEditors()
         {

@@ -235,5 +235,49 @@ namespace Selvirio.UI.Tests
             edit(item);
             AdminScreensHost.Run(form, "Save");
         }
+    
+        private static void Click(Form dialog, string text)
+        {
+            dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        [Test]
+        public void SourceTableKeepsATableWithTwoColumnsAndRefusesAnEmptyName()
+        {
+            host.DialogSteps[typeof(AddSourceTableForm)] = dialog =>
+            {
+                Click(dialog, "确定");
+                AdminScreensHost.Field<TextBox>(dialog, "txtTableName").Text = "t_ICItem";
+                AdminScreensHost.Field<TextBox>(dialog, "txtChsName").Text = "物料";
+                Click(dialog, "确定");
+            };
+            host.DialogSteps[typeof(AddSourceColumnForm)] = dialog =>
+            {
+                var fields = AdminScreensHost.Field<DataTable>(dialog, "fields");
+                fields.Rows.Add("FNumber", "代码");
+                fields.Rows.Add("FName", "名称");
+                Click(dialog, "确定");
+            };
+            var form = host.Open(new SourceTableForm());
+            AdminScreensHost.Run(form, "AppendSourceTable");
+            Assert.AreEqual(1, host.Dialogs.Count, "the empty table name is refused");
+            AdminScreensHost.Run(form, "AppendSourceColumn");
+            var table = AdminScreensHost.Field<SourceTableFrame>(form, "currentFrame");
+            Edit(table, "FChsName", "物料表");
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable tables = host.Rows("Select * From T_Metadata_SourceTable");
+            Assert.AreEqual(1, tables.Rows.Count);
+            Assert.AreEqual("物料表", tables.Rows[0]["FChsName"]);
+            Assert.AreEqual(SourceTableForm.DefaultCatalogId.ToString(), tables.Rows[0]["FCatalogID"].ToString());
+            Assert.AreEqual(2, host.Rows("Select * From V_MetadataColumn Where FTableID = '" + tables.Rows[0]["FRowID"] + "'").Rows.Count);
+
+            form = host.Open(new SourceTableForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual(2, tree.Nodes[0].Nodes[0].Nodes.Count);
+            form.Close();
+        }
     }
 }

@@ -1,18 +1,17 @@
-// Written for the build: what the code rule frames (written from CodeRuleForm and CodeRuleControl, which
-// register them for a rule and its constant, variable and sequence items) share — a column of captioned
-// editors, each bound to a column of the T_Code_Rule / T_Code_RuleEntry row the focused node carries.
-// The container saves the row.
+// Written for the build: what the frames written from their callers share (the code rule frames, registered by
+// CodeRuleForm/CodeRuleControl for a rule and its items; SourceTableForm's table and column frames) — a column of
+// captioned editors, each bound to a column of the row the focused node carries. The container saves the row.
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 namespace Selvirio.UI
 {
-    public abstract class CodeRuleFrameBase : FrameBase
+    public abstract class EditorsFrameBase : FrameBase
     {
         private readonly TableLayoutPanel layout = new TableLayoutPanel();
 
-        protected CodeRuleFrameBase()
+        protected EditorsFrameBase()
         {
             layout.Dock = DockStyle.Fill;
             layout.ColumnCount = 2;
@@ -45,12 +44,13 @@ namespace Selvirio.UI
         /// <summary>A choice among enum values, stored as their number.</summary>
         protected ImageComboBoxEdit AddChoice(string field, string caption, params object[] captionsAndValues)
         {
-            var combo = new ImageComboBoxEdit();
+            var combo = AddEditor(field, caption, new ImageComboBoxEdit());
             for (int i = 0; i < captionsAndValues.Length; i += 2)
             {
-                combo.Properties.Items.Add(new ImageComboBoxItem(captionsAndValues[i].ToString(), (int)captionsAndValues[i + 1], -1));
+                object value = captionsAndValues[i + 1] is System.Enum ? (int)captionsAndValues[i + 1] : captionsAndValues[i + 1];
+                combo.Properties.Items.Add(new ImageComboBoxItem(captionsAndValues[i].ToString(), value, -1));
             }
-            return AddEditor(field, caption, combo);
+            return combo;
         }
 
         /// <summary>The item's names in the three languages.</summary>
