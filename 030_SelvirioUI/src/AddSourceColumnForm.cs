@@ -31,8 +31,7 @@ namespace Selvirio.UI
             var btnOk = new Button { Text = "确定" };
             btnOk.Click += (sender, e) => Confirm();
             var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.AddRange(new Control[] { btnCancel, btnOk });
+            var buttons = DialogButtons.Create(btnCancel, btnOk);
             Controls.Add(gridFields);
             Controls.Add(buttons);
             CancelButton = btnCancel;

@@ -32,8 +32,7 @@ namespace Selvirio.UI
             var btnSave = new Button { Text = "保存" };
             btnSave.Click += (sender, e) => SaveText();
             var btnClose = new Button { Text = "关闭", DialogResult = DialogResult.Cancel };
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.AddRange(new Control[] { btnClose, btnSave });
+            var buttons = DialogButtons.Create(btnClose, btnSave);
             Controls.Add(txtText);
             Controls.Add(btnRead);
             Controls.Add(txtKey);

@@ -24,8 +24,7 @@ namespace Selvirio.UI
             lstTypes.DoubleClick += (sender, e) => DialogResult = DialogResult.OK;
             var btnOk = new Button { Text = "确定", DialogResult = DialogResult.OK };
             var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.AddRange(new Control[] { btnCancel, btnOk });
+            var buttons = DialogButtons.Create(btnCancel, btnOk);
             Controls.Add(lstTypes);
             Controls.Add(buttons);
             AcceptButton = btnOk;

@@ -32,8 +32,7 @@ namespace Selvirio.UI
             var btnOk = new Button { Text = "确定", DialogResult = DialogResult.OK };
             var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
             btnCancel.Click += (sender, e) => results.Clear();
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.AddRange(new Control[] { btnCancel, btnOk });
+            var buttons = DialogButtons.Create(btnCancel, btnOk);
             Controls.Add(lstUsers);
             Controls.Add(btnAdd);
             Controls.Add(txtName);

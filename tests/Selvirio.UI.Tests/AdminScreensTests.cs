@@ -172,7 +172,7 @@ namespace Selvirio.UI.Tests
                 AdminScreensHost.Field<ComboBox>(dialog, "cbbLanguage").SelectedValue = "en-US";
                 AdminScreensHost.Field<TextBox>(dialog, "txtKey").Text = "Freeback_Title";
                 AdminScreensHost.Field<TextBox>(dialog, "txtText").Text = "Feedback";
-                dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "保存").PerformClick();
+                Click(dialog, "保存");
             };
             new LanguageEditorCommand().Execute(new Selvirio.Common.IgnoreCaseHashtable());
             Assert.AreEqual("Feedback", AdminScreensHost.Lang.GetStringByLang("en-US", "Freeback_Title", false));
