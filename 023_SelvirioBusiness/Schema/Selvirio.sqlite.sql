@@ -13,14 +13,19 @@ Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FName n
 Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
-Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB);
-Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500));
+Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB, FHashcode INT, FWidth INT, FHeight INT, FVersionID GUID);
+-- FAdapterType: 1 desktop, 2 compact (handheld).
+Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500), FAdapterType INT, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FFullTypeName nvarchar(500), FPythonScript TEXT, FVersionID GUID);
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
-    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500), FVersionID GUID);
+-- Permission templates: sets of permissions a function can take at once (030 FunctionalFrame).
+Create Table T_Permission_SchemaTemplate (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_Permission_SchemaTemplateEntry (FRowID GUID Not Null Primary Key, FTemplateId GUID, FPermissionKey nvarchar(100), FDefaultAccess BIT, FOrder INT,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
 
 Create Table T_Report (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));

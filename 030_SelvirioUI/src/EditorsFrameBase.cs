@@ -36,6 +36,11 @@ namespace Selvirio.UI
             return AddEditor(field, caption, new TextEdit());
         }
 
+        protected CheckEdit AddCheck(string field, string caption)
+        {
+            return AddEditor(field, caption, new CheckEdit { Text = caption });
+        }
+
         protected SpinEdit AddNumber(string field, string caption)
         {
             return AddEditor(field, caption, new SpinEdit());

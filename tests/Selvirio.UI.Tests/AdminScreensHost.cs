@@ -107,6 +107,11 @@ namespace Selvirio.UI.Tests
             return screen;
         }
 
+        public static void Register<TFrom, TTo>(string name) where TTo : TFrom
+        {
+            Container.RegisterType<TFrom, TTo>(name);
+        }
+
         /// <summary>Runs an action as the shell's bar button does.</summary>
         public static void Run(MdiChildForm screen, string key)
         {

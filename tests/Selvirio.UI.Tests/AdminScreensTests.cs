@@ -279,5 +279,69 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(2, tree.Nodes[0].Nodes[0].Nodes.Count);
             form.Close();
         }
+    
+        private static void Set(object frame, string editor, object value)
+        {
+            AdminScreensHost.Field<DevExpress.XtraEditors.BaseEdit>(frame, editor).EditValue = value;
+        }
+
+        [Test]
+        public void FunctionalTreeKeepsAFunctionWithAPermissionAndRefusesOneWithoutKey()
+        {
+            Guid image = Guid.NewGuid(), adapter = Guid.NewGuid(), group = Guid.NewGuid();
+            using (var bitmap = new System.Drawing.Bitmap(16, 16))
+            using (var png = new System.IO.MemoryStream())
+            {
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                host.Insert("T_ImageResource", new IgnoreCaseHashtable { { "FRowID", image }, { "FImageKey", "Item" }, { "FImage", png.ToArray() } });
+            }
+            host.Insert("T_LoadAdapter", new IgnoreCaseHashtable { { "FRowID", adapter }, { "FFullTypeName", typeof(LoadAdapter).AssemblyQualifiedName },
+                { "FAdapterType", 1 }, { "FChsName", "通用" }, { "FChtName", "通用" }, { "FEnName", "General" } });
+            // The installed menu: the desktop root (FunctionalTreeForm's DesktopRootId, owner 0) and a group under it.
+            Guid root = new Guid("30000000-0000-0000-0000-000000000001");
+            host.Insert("T_FunctionalNode", new IgnoreCaseHashtable { { "FRowID", root }, { "FOwnerID", Guid.Empty }, { "FType", 1 }, { "FImageID", image },
+                { "FOrder", 1 }, { "FChsName", "桌面客户端" }, { "FChtName", "桌面客戶端" }, { "FEnName", "Desktop" } });
+            host.Insert("T_FunctionalNode", new IgnoreCaseHashtable { { "FRowID", group }, { "FOwnerID", Guid.Empty }, { "FParentID", root }, { "FType", 1 },
+                { "FImageID", image }, { "FOrder", 1 }, { "FChsName", "基础资料" }, { "FChtName", "基礎資料" }, { "FEnName", "Basic data" } });
+            // The shell registers every T_LoadAdapter type under its row id.
+            AdminScreensHost.Register<Selvirio.Business.ILoadAdapter, LoadAdapter>(adapter.ToString());
+
+            var form = host.Open(new FunctionalTreeForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.Nodes[0].Nodes[0];
+            AdminScreensHost.Run(form, "AppendFunc");
+            var functional = AdminScreensHost.Field<FunctionalFrame>(form, "currentFrame");
+            Set(functional, "txtChsName", "物料");
+            Set(functional, "txtChtName", "物料");
+            Set(functional, "txtEnName", "Items");
+            Set(functional, "cbbImages", image);
+            AdminScreensHost.Run(form, "Save");
+            Assert.AreEqual(1, host.Dialogs.Count, "a function without key and type is refused");
+            Set(functional, "txtFuncKey", "Func_Items");
+            Set(functional, "cbbFuncType", adapter);
+            AdminScreensHost.Run(form, "Save");
+
+            AdminScreensHost.Run(form, "AppendFuncAction");
+            var permission = AdminScreensHost.Field<PermissionSchemaFrame>(form, "currentFrame");
+            Edit(permission, "FPermissionKey", "CanOpen");
+            Edit(permission, "FChsName", "打开");
+            Edit(permission, "FChtName", "打開");
+            Edit(permission, "FEnName", "Open");
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable saved = host.Rows("Select f.FKey, n.FChsName, p.FPermissionKey From T_Functional f Inner Join T_FunctionalNode n On n.FRowID = f.FNodeID"
+                + " Inner Join T_Permission_Schema p On p.FFunctionalID = f.FRowID");
+            Assert.AreEqual(1, saved.Rows.Count);
+            Assert.AreEqual("Func_Items", saved.Rows[0]["FKey"]);
+            Assert.AreEqual("基础资料", saved.Rows[0]["FChsName"]);
+            Assert.AreEqual("CanOpen", saved.Rows[0]["FPermissionKey"]);
+
+            form = host.Open(new FunctionalTreeForm());
+            tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual("物料", tree.Nodes[0].Nodes[0].Nodes[0]["FCaption"]);
+            form.Close();
+        }
     }
 }
