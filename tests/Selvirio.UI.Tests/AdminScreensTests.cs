@@ -286,7 +286,7 @@ namespace Selvirio.UI.Tests
         }
 
         [Test]
-        public void FunctionalTreeKeepsAFunctionWithAPermissionAndRefusesOneWithoutKey()
+        public void FunctionalTreeKeepsAFunctionWithAPermissionAndANewGroupAndRefusesAFunctionWithoutKey()
         {
             Guid image = Guid.NewGuid(), adapter = Guid.NewGuid(), group = Guid.NewGuid();
             using (var bitmap = new System.Drawing.Bitmap(16, 16))
@@ -328,8 +328,19 @@ namespace Selvirio.UI.Tests
             Edit(permission, "FChtName", "打開");
             Edit(permission, "FEnName", "Open");
             AdminScreensHost.Run(form, "Save");
+
+            // A new group beside the installed one.
+            tree.FocusedNode = tree.Nodes[0];
+            AdminScreensHost.Run(form, "AppendGroup");
+            var group2 = AdminScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
+            Set(group2, "txtChsName", "条码");
+            Set(group2, "txtChtName", "條碼");
+            Set(group2, "txtName", "Barcodes");
+            Set(group2, "cbbImages", image);
+            AdminScreensHost.Run(form, "Save");
             form.Close();
             Assert.AreEqual(1, host.Dialogs.Count);
+            Assert.AreEqual(1, host.Rows("Select * From T_FunctionalNode Where FChsName = '条码' And FParentID = '" + root + "'").Rows.Count);
 
             DataTable saved = host.Rows("Select f.FKey, n.FChsName, p.FPermissionKey From T_Functional f Inner Join T_FunctionalNode n On n.FRowID = f.FNodeID"
                 + " Inner Join T_Permission_Schema p On p.FFunctionalID = f.FRowID");

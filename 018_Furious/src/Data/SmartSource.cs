@@ -1599,9 +1599,27 @@ namespace Furious.Data
             return string.Format("{0}[{1}]", TableName, TableCaption);
         }
 
+        /// <summary>
+        /// The new row becomes the current one, as the framework's binding source makes it (Mono's leaves the
+        /// position on the row that was current, and the callers write and end the edit of CurrentRowView).
+        /// </summary>
         public DataRowView AddNew()
         {
-            return (DataRowView)base.AddNew();
+            DataRowView view = (DataRowView)base.AddNew();
+            int index = IndexOf(view);
+            if (index >= 0 && Position != index)
+            {
+                try
+                {
+                    Position = index;
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    // Mono's DataGridView bound to this source follows the move before it holds the new row;
+                    // the position is already set.
+                }
+            }
+            return view;
         }
 
         /// <summary>
