@@ -14,15 +14,19 @@ Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), F
     FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500), FIsSystem BIT, FIsDisabled BIT, FVersionID GUID);
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
-Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB);
+Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB, FHashcode INT, FWidth INT, FHeight INT, FVersionID GUID);
 -- FAdapterType: 1 desktop (030 AppClient MainForm), 2 compact (the handheld client).
-Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500), FAdapterType INT);
+Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500), FAdapterType INT, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FShowInNavBar BIT, FVersionID GUID);
 Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNodeID GUID, FKey nvarchar(100), FFuncType GUID, FImageID GUID, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FFullTypeName nvarchar(500), FPythonScript TEXT, FVersionID GUID);
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
-    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500), FVersionID GUID);
+-- Permission templates: sets of permissions a function can take at once (030 FunctionalFrame).
+Create Table T_Permission_SchemaTemplate (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_Permission_SchemaTemplateEntry (FRowID GUID Not Null Primary Key, FTemplateId GUID, FPermissionKey nvarchar(100), FDefaultAccess BIT, FOrder INT,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
 
 -- A function's report (FScript: its query), its columns and parameters, as the report builder edits them.
@@ -40,7 +44,8 @@ Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1
 Update T_MELNOMEX_Sequence Set FSequence = FSequence + 1 Where FRuleID = @RuleId And FUniqueField = @UniqueField And FUniqueValue = @UniqueValue And FExtendType = @ExtendType And FExtendValue = @ExtendValue;
 Select FSequence From T_MELNOMEX_Sequence Where FRuleID = @RuleId And FUniqueField = @UniqueField And FUniqueValue = @UniqueValue And FExtendType = @ExtendType And FExtendValue = @ExtendValue;');
 
-Create Table T_Code_Rule (FRowID GUID Not Null Primary Key, FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_Code_Rule (FRowID GUID Not Null Primary Key, FNumber nvarchar(100), FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500));
 Create Table T_Code_RuleEntry (FRowID GUID Not Null Primary Key, FRuleID GUID, FItemType INT, FExtendedType INT, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
     FAlginType INT, FFormatString nvarchar(100), FLength INT, FConstValue nvarchar(100), FFillChar nvarchar(1), FOrder INT);
 Create Table T_Code_Rule_Mapping (FRowID GUID Not Null Primary Key, FRuleID GUID, FCodeInstanceID GUID, FFuncationalID GUID, FOrder INT, FStoreColumn nvarchar(100),
@@ -48,6 +53,10 @@ Create Table T_Code_Rule_Mapping (FRowID GUID Not Null Primary Key, FRuleID GUID
 Create Table T_Code_Rule_MappingEntry (FRowID GUID Not Null Primary Key, FMappingID GUID, FRuleEntryID GUID, FSequenceBinaryType INT, FUniqueColumns nvarchar(500), FMappingColumn nvarchar(100));
 
 -- Metadata: source tables and columns of the ERP database, logical tables built on them.
+-- Catalogs group the metadata tables; the default catalog always exists (030 SourceTableForm.DefaultCatalogId).
+Create Table T_Metadata_Catalog (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID);
+Insert Into T_Metadata_Catalog (FRowID, FChsName, FChtName, FEnName, FOrder, FVersionID)
+    Values ('70000000-0000-0000-0000-000000000001', '默认分类', '默認分類', 'Default', 0, '10000000-0000-0000-0000-000000000001');
 Create Table T_Metadata_SourceTable (FRowID GUID Not Null Primary Key, FTableType INT Not Null Default 1, FOwnerID GUID, FCatalogID GUID, FTableName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT);
 Create Table T_Metadata_SourceColumn (FRowID GUID Not Null Primary Key, FOwnerID GUID, FTableID GUID, FColumnName nvarchar(100),

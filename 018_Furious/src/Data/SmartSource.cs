@@ -1613,7 +1613,15 @@ namespace Furious.Data
             int index = List.IndexOf(rowView);
             if (index >= 0 && Position != index)
             {
-                Position = index;
+                try
+                {
+                    Position = index;
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    // Mono's DataGridView bound to this source follows the move before it holds the new row;
+                    // the position is already set.
+                }
             }
             if (raised == currentChangedCount)
             {

@@ -1,0 +1,276 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Furious.Common;
+using NUnit.Framework;
+using Selvirio.UI;
+
+namespace Selvirio.UI.Tests
+{
+    /// <summary>
+    /// The 030 admin screens (part A) as a user runs them from the desktop shell: each opens in the MDI host,
+    /// edits through its frames, saves with its own Save action, and shows the saved item when opened again.
+    /// </summary>
+    [TestFixture, NonParallelizable, Apartment(System.Threading.ApartmentState.STA)]
+    public class AdminScreensTests
+    {
+        private static readonly Guid CommonOwner = new Guid("00000000-0000-0000-0000-000000000001");
+        private AdminScreensHost host;
+
+        [SetUp]
+        public void Start()
+        {
+            host = new AdminScreensHost();
+            host.Insert("T_Erp", new IgnoreCaseHashtable { { "FRowID", CommonOwner }, { "FName", "通用" } });
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            host.Dispose();
+        }
+
+        private static TreeListNode Node(TreeListNodes nodes, string type)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                if (object.Equals(node["FType"].ToString(), type)) return node;
+                TreeListNode found = Node(node.Nodes, type);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static T Focus<T>(MdiChildForm form, string type) where T : FrameBase
+        {
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = Node(tree.Nodes, type);
+            return AdminScreensHost.Field<T>(form, "currentFrame");
+        }
+
+        private Guid SeedMetadataTable(params string[] columns)
+        {
+            Guid table = Guid.NewGuid();
+            host.Insert("T_Metadata_SourceTable", new IgnoreCaseHashtable { { "FRowID", table }, { "FOwnerID", CommonOwner },
+                { "FTableName", "t_Item" }, { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 1 } });
+            for (int i = 0; i < columns.Length; i++)
+            {
+                host.Insert("T_Metadata_SourceColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FOwnerID", CommonOwner },
+                    { "FTableID", table }, { "FColumnName", columns[i] }, { "FChsName", columns[i] }, { "FChtName", columns[i] },
+                    { "FEnName", columns[i] }, { "FOrder", i } });
+            }
+            return table;
+        }
+
+        [Test]
+        public void SmartSourceKeepsTwoColumnsAndItsPrimaryKey()
+        {
+            Guid table = SeedMetadataTable("FNumber", "FName");
+            Guid source = Guid.NewGuid();
+            host.Insert("T_SmartSource", new IgnoreCaseHashtable { { "FRowID", source }, { "FOwnerID", CommonOwner }, { "FLinkSourceID", table },
+                { "FChsName", "物料" }, { "FChtName", "物料" }, { "FEnName", "Item" }, { "FOrder", 1 } });
+
+            var form = host.Open(new SmartSourceForm());
+            var columnsFrame = Focus<SourceColumnsFrame>(form, "Columns");
+            AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnAddAll").PerformClick();
+            // Unsaved edits keep the tree on their node: save before tagging the key.
+            AdminScreensHost.Run(form, "Save");
+            var tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            Assert.AreEqual(2, tags.Items.Count);
+            tags.SetItemChecked(0, true);
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            CollectionAssert.IsEmpty(host.Dialogs);
+
+            DataTable saved = host.Rows("Select * From T_SmartSource_Column Order By FDisplayOrder");
+            Assert.AreEqual(2, saved.Rows.Count);
+            Assert.AreEqual(source.ToString(), saved.Rows[0]["FSourceID"].ToString());
+            Assert.AreEqual(1, saved.Select("FIsPrimary = 1").Length);
+
+            form = host.Open(new SmartSourceForm());
+            tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            Assert.AreEqual(1, tags.CheckedItems.Count);
+            form.Close();
+        }
+    
+        private static void Edit(FrameBase frame, string field, object value)
+        {
+            ((DevExpress.XtraEditors.BaseEdit)frame.Controls.Find("txt" + field, true)[0]).EditValue = value;
+        }
+
+        [Test]
+        public void CodeRuleKeepsAConstantAndASequenceItemAndRefusesAnEmptyName()
+        {
+            var form = host.Open(new CodeRuleForm());
+            AdminScreensHost.Run(form, "AppendRule");
+            var rule = AdminScreensHost.Field<CodeRuleFrame>(form, "currentFrame");
+            Edit(rule, "FNumber", "R01");
+            AdminScreensHost.Run(form, "Save");
+            Assert.AreEqual(1, host.Dialogs.Count, "the empty names are refused");
+            Assert.AreEqual(0, host.Rows("Select * From T_Code_Rule").Rows.Count);
+            Edit(rule, "FChsName", "物料条码");
+            Edit(rule, "FChtName", "物料條碼");
+            Edit(rule, "FEnName", "Item code");
+            AdminScreensHost.Run(form, "Save");
+
+            AppendItem(form, Selvirio.Business.CodeRule.RuleType.Constant, "前缀", item =>
+            {
+                Edit(item, "FExtendedType", (int)Selvirio.Business.CodeRule.ConstantExtend.ConstantPrefix);
+                Edit(item, "FConstValue", "SN");
+            });
+            AppendItem(form, Selvirio.Business.CodeRule.RuleType.Sequence, "流水号", item =>
+            {
+                Edit(item, "FExtendedType", (int)Selvirio.Business.CodeRule.SequenceExtend.SequenceYear);
+                Edit(item, "FLength", 4m);
+                Edit(item, "FFillChar", "0");
+            });
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable entries = host.Rows("Select e.* From T_Code_RuleEntry e Inner Join T_Code_Rule r On r.FRowID = e.FRuleID Where r.FNumber = 'R01' Order By e.FOrder");
+            Assert.AreEqual(2, entries.Rows.Count);
+            Assert.AreEqual("SN", entries.Rows[0]["FConstValue"]);
+            Assert.AreEqual((int)Selvirio.Business.CodeRule.RuleType.Sequence, Convert.ToInt32(entries.Rows[1]["FItemType"]));
+            Assert.AreEqual(4, Convert.ToInt32(entries.Rows[1]["FLength"]));
+
+            form = host.Open(new CodeRuleForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual(2, tree.Nodes[0].Nodes.Count);
+            form.Close();
+        }
+
+        private void AppendItem(MdiChildForm form, Selvirio.Business.CodeRule.RuleType type, string name, Action<FrameBase> edit)
+        {
+            host.DialogSteps[typeof(SelectItemTypeForm)] = dialog => ((SelectItemTypeForm)dialog).CurrentRuleType = type;
+            AdminScreensHost.Run(form, "AppendRuleItem");
+            var item = AdminScreensHost.Field<FrameBase>(form, "currentFrame");
+            Edit(item, "FChsName", name);
+            Edit(item, "FChtName", name);
+            Edit(item, "FEnName", name);
+            edit(item);
+            AdminScreensHost.Run(form, "Save");
+        }
+    
+        private static void Click(Form dialog, string text)
+        {
+            dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        [Test]
+        public void SourceTableKeepsATableWithTwoColumnsAndRefusesAnEmptyName()
+        {
+            host.DialogSteps[typeof(AddSourceTableForm)] = dialog =>
+            {
+                Click(dialog, "确定");
+                AdminScreensHost.Field<TextBox>(dialog, "txtTableName").Text = "t_ICItem";
+                AdminScreensHost.Field<TextBox>(dialog, "txtChsName").Text = "物料";
+                Click(dialog, "确定");
+            };
+            host.DialogSteps[typeof(AddSourceColumnForm)] = dialog =>
+            {
+                var fields = AdminScreensHost.Field<DataTable>(dialog, "fields");
+                fields.Rows.Add("FNumber", "代码");
+                fields.Rows.Add("FName", "名称");
+                Click(dialog, "确定");
+            };
+            var form = host.Open(new SourceTableForm());
+            AdminScreensHost.Run(form, "AppendSourceTable");
+            Assert.AreEqual(1, host.Dialogs.Count, "the empty table name is refused");
+            AdminScreensHost.Run(form, "AppendSourceColumn");
+            var table = AdminScreensHost.Field<SourceTableFrame>(form, "currentFrame");
+            Edit(table, "FChsName", "物料表");
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable tables = host.Rows("Select * From T_Metadata_SourceTable");
+            Assert.AreEqual(1, tables.Rows.Count);
+            Assert.AreEqual("物料表", tables.Rows[0]["FChsName"]);
+            Assert.AreEqual(SourceTableForm.DefaultCatalogId.ToString(), tables.Rows[0]["FCatalogID"].ToString());
+            Assert.AreEqual(2, host.Rows("Select * From V_MetadataColumn Where FTableID = '" + tables.Rows[0]["FRowID"] + "'").Rows.Count);
+
+            form = host.Open(new SourceTableForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual(2, tree.Nodes[0].Nodes[0].Nodes.Count);
+            form.Close();
+        }
+    
+        private static void Set(object frame, string editor, object value)
+        {
+            AdminScreensHost.Field<DevExpress.XtraEditors.BaseEdit>(frame, editor).EditValue = value;
+        }
+
+        [Test]
+        public void FunctionalTreeKeepsAFunctionWithAPermissionAndANewGroupAndRefusesAFunctionWithoutKey()
+        {
+            Guid image = Guid.NewGuid(), adapter = Guid.NewGuid(), group = Guid.NewGuid();
+            using (var bitmap = new System.Drawing.Bitmap(16, 16))
+            using (var png = new System.IO.MemoryStream())
+            {
+                bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                host.Insert("T_ImageResource", new IgnoreCaseHashtable { { "FRowID", image }, { "FImageKey", "Item" }, { "FImage", png.ToArray() } });
+            }
+            host.Insert("T_LoadAdapter", new IgnoreCaseHashtable { { "FRowID", adapter }, { "FFullTypeName", typeof(LoadAdapter).AssemblyQualifiedName },
+                { "FAdapterType", 1 }, { "FChsName", "通用" }, { "FChtName", "通用" }, { "FEnName", "General" } });
+            // The installed menu: the desktop root (FunctionalTreeForm's DesktopRootId, owner 0) and a group under it.
+            Guid root = new Guid("30000000-0000-0000-0000-000000000001");
+            host.Insert("T_FunctionalNode", new IgnoreCaseHashtable { { "FRowID", root }, { "FOwnerID", Guid.Empty }, { "FType", 1 }, { "FImageID", image },
+                { "FOrder", 1 }, { "FChsName", "桌面客户端" }, { "FChtName", "桌面客戶端" }, { "FEnName", "Desktop" } });
+            host.Insert("T_FunctionalNode", new IgnoreCaseHashtable { { "FRowID", group }, { "FOwnerID", Guid.Empty }, { "FParentID", root }, { "FType", 1 },
+                { "FImageID", image }, { "FOrder", 1 }, { "FChsName", "基础资料" }, { "FChtName", "基礎資料" }, { "FEnName", "Basic data" } });
+            // The shell registers every T_LoadAdapter type under its row id.
+            AdminScreensHost.Register<Selvirio.Business.ILoadAdapter, LoadAdapter>(adapter.ToString());
+
+            var form = host.Open(new FunctionalTreeForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            tree.FocusedNode = tree.Nodes[0].Nodes[0];
+            AdminScreensHost.Run(form, "AppendFunc");
+            var functional = AdminScreensHost.Field<FunctionalFrame>(form, "currentFrame");
+            Set(functional, "txtChsName", "物料");
+            Set(functional, "txtChtName", "物料");
+            Set(functional, "txtEnName", "Items");
+            Set(functional, "cbbImages", image);
+            AdminScreensHost.Run(form, "Save");
+            Assert.AreEqual(1, host.Dialogs.Count, "a function without key and type is refused");
+            Set(functional, "txtFuncKey", "Func_Items");
+            Set(functional, "cbbFuncType", adapter);
+            AdminScreensHost.Run(form, "Save");
+
+            AdminScreensHost.Run(form, "AppendFuncAction");
+            var permission = AdminScreensHost.Field<PermissionSchemaFrame>(form, "currentFrame");
+            Edit(permission, "FPermissionKey", "CanOpen");
+            Edit(permission, "FChsName", "打开");
+            Edit(permission, "FChtName", "打開");
+            Edit(permission, "FEnName", "Open");
+            AdminScreensHost.Run(form, "Save");
+
+            // A new group beside the installed one.
+            tree.FocusedNode = tree.Nodes[0];
+            AdminScreensHost.Run(form, "AppendGroup");
+            var group2 = AdminScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
+            Set(group2, "txtChsName", "条码");
+            Set(group2, "txtChtName", "條碼");
+            Set(group2, "txtName", "Barcodes");
+            Set(group2, "cbbImages", image);
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+            Assert.AreEqual(1, host.Rows("Select * From T_FunctionalNode Where FChsName = '条码' And FParentID = '" + root + "'").Rows.Count);
+
+            DataTable saved = host.Rows("Select f.FKey, n.FChsName, p.FPermissionKey From T_Functional f Inner Join T_FunctionalNode n On n.FRowID = f.FNodeID"
+                + " Inner Join T_Permission_Schema p On p.FFunctionalID = f.FRowID");
+            Assert.AreEqual(1, saved.Rows.Count);
+            Assert.AreEqual("Func_Items", saved.Rows[0]["FKey"]);
+            Assert.AreEqual("基础资料", saved.Rows[0]["FChsName"]);
+            Assert.AreEqual("CanOpen", saved.Rows[0]["FPermissionKey"]);
+
+            form = host.Open(new FunctionalTreeForm());
+            tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual("物料", tree.Nodes[0].Nodes[0].Nodes[0]["FCaption"]);
+            form.Close();
+        }
+    }
+}
