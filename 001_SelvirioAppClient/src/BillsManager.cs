@@ -7,6 +7,9 @@ using Selvirio.UI;
 
 namespace Selvirio.AppClient
 {
+    // Func and Action are 030's (ScmBillForm.8.cs), as on the Windows CE framework, which had no System.Func.
+    using Selvirio.UI;
+
     /// <summary>
     /// 业务处理范畴类，辅助业务员生成数据，单据列表，提交数据
     /// </summary>

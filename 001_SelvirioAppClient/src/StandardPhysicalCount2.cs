@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Selvirio.Business.Terminals;
 using Selvirio.UI;
-using Selvirio.UI.Devices;
-using Selvirio.UI.Devices.Barcode;
 using Selvirio.Device;
 using Furious.Common;
 using Selvirio.UI.UtilsForm;
 using Selvirio.Business;
 using Selvirio.K3ErpBusiness;
-using Selvirio.UI.Common;
 using System.Collections;
-using Selvirio.Business.Common;
+
+using ColumnInfo = Selvirio.Business.Terminals.ColumnInfo;
 
 namespace Selvirio.AppClient
 {

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Furious.Common.ZPLibrary;
 using Selvirio.Business.Terminals;
-using Selvirio.Common.Reporting;
 using Selvirio.Device;
-using Selvirio.Control.Triggers;
 using Selvirio.K3ErpBusiness;
 using Selvirio.Business;
-using Selvirio.Control.LtEdit;
 using Selvirio.UI;
 
 namespace Selvirio.AppClient

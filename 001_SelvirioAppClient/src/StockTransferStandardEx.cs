@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Selvirio.Business.Terminals;
 using Selvirio.Device;
-using Selvirio.Control.Triggers;
 using Selvirio.K3ErpBusiness;
 using Selvirio.Business;
 using Selvirio.UI;

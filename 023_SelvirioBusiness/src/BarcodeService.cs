@@ -334,5 +334,11 @@ namespace Selvirio.Business {
         public const int Barcode = 0;
         public const int StockPlace = 1;
         public const int User = 2;
+
+        // FBarcodeType of a barcode row (T_MELNOMEX_BARCODE) as the handheld screens read it:
+        // 0 an ordinary barcode, 1 a container barcode, 2 a deducted one (see 030
+        // BarcodeViewController.IsBarcodeContainer).
+        public const int Container = 1;
+        public const int Deducted = 2;
     }
 }

@@ -12,6 +12,12 @@ namespace Selvirio.Business
         Float = 1,
         Int = 2,
         Lookup = 3,
-        DateTime = 4
+        DateTime = 4,
+
+        // The handheld screens' names for the same inputs.
+        TextBox = String,
+        Number = Float,
+        FindText = Lookup,
+        Date = DateTime
     }
 }

@@ -11,6 +11,15 @@ namespace Selvirio.Business
     public class OperationResponse
     {
         /// <summary>
+        /// Categories beside BarcodeCategory's: a plain data lookup (001's stock-transfer screen
+        /// asks for one with its stock and place query).
+        /// </summary>
+        public static class ResponseCategory
+        {
+            public const int DataQuery = 0x20;
+        }
+
+        /// <summary>
         /// A new response starts with Category 1.
         /// </summary>
         public OperationResponse()

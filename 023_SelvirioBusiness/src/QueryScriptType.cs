@@ -8,4 +8,12 @@ namespace Selvirio.Business
     {
         SQLText = 2
     }
+
+    /// <summary>
+    /// The name 001's stock-transfer screen gives the same argument value ("QueryScriptType").
+    /// </summary>
+    public static class BarcodeQueryType
+    {
+        public const int Sql = (int)QueryScriptType.SQLText;
+    }
 }

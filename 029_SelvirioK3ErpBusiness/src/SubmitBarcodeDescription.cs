@@ -1,5 +1,6 @@
 using System;
 using Furious.Common;
+using Selvirio.Business;
 
 namespace Selvirio.K3ErpBusiness
 {
@@ -48,6 +49,28 @@ namespace Selvirio.K3ErpBusiness
         /// 其他数据信息
         /// </summary>
         public IgnoreCaseHashtable Preserve { get; set; }
+
+        /// <summary>
+        /// The description of a scanned barcode as 001's BillsManager submits it (written from that
+        /// caller): its row (a package's head, else its first record) gives the quantities, FQty and
+        /// FAuxQty, and is kept in Preserve.
+        /// </summary>
+        public static SubmitBarcodeDescription CreateBarcodeDescription(OperationResponse response)
+        {
+            bool isPackage = (response.Category & BarcodeCategory.Package) == BarcodeCategory.Package;
+            IgnoreCaseHashtable row = isPackage ? response.HelperRecord : response.PrimaryRecords[0];
+            double quantity = row["FQty"] == null || row["FQty"] == DBNull.Value ? 0 : Convert.ToDouble(row["FQty"]);
+            return new SubmitBarcodeDescription()
+            {
+                Barcode = response.Barcode,
+                Category = response.Category,
+                IsPackage = isPackage,
+                Quantity = quantity,
+                SubmitQuantity = quantity,
+                SubmitAuxQuantity = row["FAuxQty"] == null || row["FAuxQty"] == DBNull.Value ? 0 : Convert.ToDouble(row["FAuxQty"]),
+                Preserve = new IgnoreCaseHashtable(row)
+            };
+        }
 
         /// <summary>
         /// Preserve is copied into a new table, so changes to the copy's table do not touch the

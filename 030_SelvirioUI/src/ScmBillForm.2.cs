@@ -20,6 +20,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using IgnoreCaseHashtable = Furious.Common.IgnoreCaseHashtable;
 
+using SqlParser = Selvirio.Data.SqlParser;
+
 namespace Selvirio.UI
 {
     /// <summary>

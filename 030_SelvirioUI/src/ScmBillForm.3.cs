@@ -98,7 +98,7 @@ namespace Selvirio.UI
                     summaryItem.SummaryRecord["_Virtual_"] = true;
                 }
                 int index = 0;
-                foreach (ColumnInfo column in CurrentSetting.SourceBillDetailViewColumns)
+                foreach (Business.Terminals.ColumnInfo column in CurrentSetting.SourceBillDetailViewColumns)
                 {
                     // Columns that are not source-bill detail columns always show the summary
                     // record's own value.
@@ -166,13 +166,13 @@ namespace Selvirio.UI
                 if (column.SummaryType == SummaryType.Maximize)
                 {
                     //查找主要表是否设置详细显示
-                    ColumnInfo masterColumn = this.CurrentSetting.SourceBillDetailColumns.Find(
+                    Business.Terminals.ColumnInfo masterColumn = this.CurrentSetting.SourceBillDetailColumns.Find(
                         col => string.Equals(column.SummaryColumnName, col.ColumnName, StringComparison.CurrentCultureIgnoreCase));
                     // A "_Name_" view column is added only when the summary's source column is
                     // also shown in the detail view.
                     if (this.CurrentSetting.SourceBillDetailViewColumns.Contains(masterColumn) && masterColumn != null)
                     {
-                        ColumnInfo newMasterColumn = new ColumnInfo();
+                        Business.Terminals.ColumnInfo newMasterColumn = new Business.Terminals.ColumnInfo();
                         // The "_Name_" form matches the key AppendSourceBillDetails writes into
                         // each detail record, e.g. buffer column Qty gives "_Qty_".
                         newMasterColumn.ColumnName = string.Format("_{0}_", column.BufferColumnName);
@@ -186,7 +186,7 @@ namespace Selvirio.UI
             if(!finded)
             {
                 List<BufferColumn> mappingColumns = this.CurrentSetting.BufferColumns.FindAll(x => x.Summary == SummaryType.Maximize && x.MasterColumn != null);
-                ColumnInfo newMasterColumn = null;
+                Business.Terminals.ColumnInfo newMasterColumn = null;
                 foreach (var detailViewColumn in this.CurrentSetting.SourceBillDetailViewColumns)
                 {
                     var mappingColumn = mappingColumns.Find(x => x.ColumnName.Equals(detailViewColumn.ColumnName, StringComparison.CurrentCultureIgnoreCase));
@@ -208,7 +208,7 @@ namespace Selvirio.UI
                                 sourceSummaryColumn.SummaryColumnName = mappingColumn.MappingDetailColumn.ColumnName;
                                 this.PrimarySourceBillSummaryColumn = sourceSummaryColumn;
 
-                                newMasterColumn = new ColumnInfo();
+                                newMasterColumn = new Business.Terminals.ColumnInfo();
                                 newMasterColumn.ColumnName = string.Format("_{0}_", masterColumn.ColumnName);
                                 newMasterColumn.ColumnTitle = string.Format("→{0}", detailViewColumn.ColumnTitle);
                                 // Only the first qualifying detail view column is used.
@@ -353,7 +353,7 @@ namespace Selvirio.UI
                 }
                 return this.erpAdapter.GetScmSourceBillHeaderList(this.AuthInfo, this.BillLink, keyCriteria);
             };
-            foreach (ColumnInfo column in this.CurrentSetting.SourceBillListViewColumns)
+            foreach (Business.Terminals.ColumnInfo column in this.CurrentSetting.SourceBillListViewColumns)
             {
                 info.ListViewColumns.Add(column);
             }
@@ -514,7 +514,7 @@ namespace Selvirio.UI
                 // fields. Later batches keep them as they are.
                 if (this.sourceBillRecords.Count <= 0)
                 {
-                    foreach (ColumnInfo column in this.CurrentSetting.SourceBillSelectColumns)
+                    foreach (Business.Terminals.ColumnInfo column in this.CurrentSetting.SourceBillSelectColumns)
                     {
                         // The first detail record stands for the whole batch here.
                         this.SelectBillValues[column.ColumnName] = details[0][column.ColumnName];
@@ -562,7 +562,7 @@ namespace Selvirio.UI
                     SummaryItem summaryItem = new SummaryItem(item);
                     string[] items = new string[this.summaryListViewHeaders.Count];
                     int index = 0;
-                    foreach (KeyValuePair<ColumnInfo, ColumnHeader> pair in this.summaryListViewHeaders)
+                    foreach (KeyValuePair<Business.Terminals.ColumnInfo, ColumnHeader> pair in this.summaryListViewHeaders)
                     {
                         // A null cell means the detail lacks a column that the summary list shows,
                         // so the batch stops with a message naming that column.

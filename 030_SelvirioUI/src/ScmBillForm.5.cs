@@ -16,6 +16,8 @@ using Selvirio.UI.UtilsForm;
 using System.Xml;
 using Column=Selvirio.Business.Metadata.Column;
 
+using SqlParser = Selvirio.Data.SqlParser;
+
 namespace Selvirio.UI
 {
     public partial class ScmBillForm : ChildForm
@@ -93,7 +95,7 @@ namespace Selvirio.UI
                 foreach (BufferRelationColumn bufferRelationColumn in bufferTable.Columns)
                 {
                     if (!bufferRelationColumn.IsSearchColumn) continue;
-                    ColumnInfo colInfo = new ColumnInfo();
+                    Business.Terminals.ColumnInfo colInfo = new Business.Terminals.ColumnInfo();
                     colInfo.ColumnName = bufferRelationColumn.LinkColumn.Alias;
                     colInfo.ColumnTitle = bufferRelationColumn.ColumnTitle;
                     // Each search column adds a "like @_Value_" clause, and new clauses are put in
@@ -272,7 +274,7 @@ namespace Selvirio.UI
             {
                 if (selectBillValues.Count <= 0)
                 {
-                    foreach (ColumnInfo columnInfo in CurrentSetting.SourceBillSelectColumns)
+                    foreach (Business.Terminals.ColumnInfo columnInfo in CurrentSetting.SourceBillSelectColumns)
                     {
                         selectBillValues[columnInfo.ColumnName] = null;
                     }
@@ -451,7 +453,7 @@ namespace Selvirio.UI
             {
                 if (column.SummaryType != SummaryType.Equal) 
                     continue;
-                ColumnInfo colInfo = CurrentSetting.SourceBillDetailColumns.Find(col => string.Equals(column.SummaryColumnName, col.ColumnName, StringComparison.CurrentCultureIgnoreCase));
+                Business.Terminals.ColumnInfo colInfo = CurrentSetting.SourceBillDetailColumns.Find(col => string.Equals(column.SummaryColumnName, col.ColumnName, StringComparison.CurrentCultureIgnoreCase));
                 if (CurrentSetting.SourceBillDetailViewColumns.Contains(colInfo)
                     && summaryListViewHeaders.ContainsKey(colInfo))
                 {
@@ -508,7 +510,7 @@ namespace Selvirio.UI
 
             XmlElement summaryListViewElement =
                 (XmlElement)BillConfigElement.SelectSingleNode("SummaryListView");
-            foreach (ColumnInfo column in CurrentSetting.SourceBillDetailViewColumns)
+            foreach (Business.Terminals.ColumnInfo column in CurrentSetting.SourceBillDetailViewColumns)
             {
                 XmlElement element = BuildChildNode(summaryListViewElement, column.ColumnName);
                 int viewWidth = 60;

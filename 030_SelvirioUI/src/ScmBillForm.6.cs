@@ -10,6 +10,8 @@ using Selvirio.Business;
 using Selvirio.Business.Terminals;
 using Selvirio.Device;
 
+using SqlParser = Selvirio.Data.SqlParser;
+
 namespace Selvirio.UI
 {
     public partial class ScmBillForm : ChildForm
@@ -77,7 +79,7 @@ namespace Selvirio.UI
                             object stock = record["FBarcodeStockId"];
                             if (!this.IsEmptyStock(stock))
                             {
-                                ColumnInfo column = this.GetFirstTriggerNewColumn();
+                                Business.Terminals.ColumnInfo column = this.GetFirstTriggerNewColumn();
                                 throw new FuriousException(string.Format(Selvirio.UI.Properties.Resources.ScmBillForm_OnBarcodeResponseValid_RepeatErr, column.ColumnTitle, record[column.ColumnName]));
                             }
                         }
@@ -93,7 +95,7 @@ namespace Selvirio.UI
                         object stock = record["FBarcodeStockId"];
                         if (this.IsEmptyStock(stock))
                         {
-                            ColumnInfo column = this.GetFirstTriggerNewColumn();
+                            Business.Terminals.ColumnInfo column = this.GetFirstTriggerNewColumn();
                             throw new FuriousException(string.Format(Selvirio.UI.Properties.Resources.ScmBillForm_OnBarcodeResponseValid_Err1, column.ColumnTitle, record[column.ColumnName], barcodeTypeName));
                         }
                     });
@@ -107,7 +109,7 @@ namespace Selvirio.UI
                         object stock = record["FBarcodeStockId"];
                         if (this.IsEmptyStock(stock))
                         {
-                            ColumnInfo column = this.GetFirstTriggerNewColumn();
+                            Business.Terminals.ColumnInfo column = this.GetFirstTriggerNewColumn();
                             throw new FuriousException(string.Format(Selvirio.UI.Properties.Resources.ScmBillForm_OnBarcodeResponseValid_Err2, column.ColumnTitle, record[column.ColumnName], barcodeTypeName));
                         }
                     });
@@ -159,7 +161,7 @@ namespace Selvirio.UI
             {
                 this.AppendSourceBillDetails(sourceBillDetails);
                 IgnoreCaseHashtable selectedSourceBillListViewColumn = new IgnoreCaseHashtable();
-                foreach (ColumnInfo column in this.CurrentSetting.SourceBillListViewColumns)
+                foreach (Business.Terminals.ColumnInfo column in this.CurrentSetting.SourceBillListViewColumns)
                 {
                     selectedSourceBillListViewColumn[column.ColumnName] = sourceBillDetails[0][column.ColumnName];
                 }

@@ -30,8 +30,8 @@ namespace Selvirio.UI
         private readonly IgnoreCaseRecords sourceBillRecords = new IgnoreCaseRecords();
         private readonly IgnoreCaseHashtable headerRecord = new IgnoreCaseHashtable();
 
-        private readonly Dictionary<ColumnInfo, ColumnHeader> scanedListViewHeaders = new Dictionary<ColumnInfo, ColumnHeader>();
-        private readonly Dictionary<ColumnInfo, ColumnHeader> summaryListViewHeaders = new Dictionary<ColumnInfo, ColumnHeader>();
+        private readonly Dictionary<Business.Terminals.ColumnInfo, ColumnHeader> scanedListViewHeaders = new Dictionary<Business.Terminals.ColumnInfo, ColumnHeader>();
+        private readonly Dictionary<Business.Terminals.ColumnInfo, ColumnHeader> summaryListViewHeaders = new Dictionary<Business.Terminals.ColumnInfo, ColumnHeader>();
         private readonly Dictionary<Column, ColumnHeader> storeListViewHeaders = new Dictionary<Column, ColumnHeader>();
 
         private readonly Dictionary<EditorInfo, Control> editors = new Dictionary<EditorInfo, Control>();
@@ -115,7 +115,7 @@ namespace Selvirio.UI
             }
         }
 
-        public Dictionary<ColumnInfo, ColumnHeader> ScanedListViewHeaders
+        public Dictionary<Business.Terminals.ColumnInfo, ColumnHeader> ScanedListViewHeaders
         {
             get
             {
@@ -123,7 +123,7 @@ namespace Selvirio.UI
             }
         }
 
-        public Dictionary<ColumnInfo, ColumnHeader> SummaryListViewHeaders
+        public Dictionary<Business.Terminals.ColumnInfo, ColumnHeader> SummaryListViewHeaders
         {
             get
             {
@@ -328,7 +328,7 @@ namespace Selvirio.UI
                       CurrentSetting.SummaryColumns.Find(y => y.BufferColumnName.Equals(x.ColumnName, StringComparison.CurrentCultureIgnoreCase)) == null);
 
             // 读取配置信息， 决定 单据明细表都都哪些listView列可以用来过滤summaryListView的
-            Dictionary<ColumnInfo, Control> grouprColumns = new Dictionary<ColumnInfo, Control>();
+            Dictionary<Business.Terminals.ColumnInfo, Control> grouprColumns = new Dictionary<Business.Terminals.ColumnInfo, Control>();
             #region 统计，分组隔离时候的，过滤列集
 
             // First pass: this maps each non-header editor to the column it groups by. A
@@ -370,7 +370,7 @@ namespace Selvirio.UI
             }
 
             // 第二轮处理不包含单据架构的配置(注意： 前后处理的先后顺序颠倒可能会导致行为变化！
-            foreach (KeyValuePair<ColumnInfo, Control> pair in grouprColumns)
+            foreach (KeyValuePair<Business.Terminals.ColumnInfo, Control> pair in grouprColumns)
             {
                 foreach (BufferColumn column in hasReleatedColumns)
                 {

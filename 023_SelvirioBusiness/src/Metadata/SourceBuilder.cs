@@ -284,9 +284,10 @@ namespace Selvirio.Business.Metadata
         /// Follows LinkColumn to the end of the chain, so the SQL names the real table column under
         /// its real table alias. Example: alias "Cust" linked to t1.FCustomerID gives
         /// "t1.FCustomerID As Cust" when useAlias is true, or "t1.FCustomerID" when it is false.
-        /// When the alias equals the name, ignoring case, no As is added.
+        /// When the alias equals the name, ignoring case, no As is added. The handheld bill screen
+        /// calls it without useAlias for a where condition.
         /// </summary>
-        public static string GetColumnSelectScript(IColumn column, bool useAlias)
+        public static string GetColumnSelectScript(IColumn column, bool useAlias = false)
         {
             IColumn srcColumn = column.LinkColumn;
             while (srcColumn != null && srcColumn.LinkColumn != null)

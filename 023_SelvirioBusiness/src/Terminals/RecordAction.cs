@@ -10,6 +10,11 @@ namespace Selvirio.Business.Terminals
         /// <summary>
         /// None is 5, not zero, so an unset RecordAction is AddNew.
         /// </summary>
-        None=5
+        None=5,
+        // The handheld screens' names: a record that enters the buffer (TerminalRecords raises
+        // Append for it) and one that leaves it.
+        Add=Append,
+        Insert=Append,
+        Remove=Delete
     }
 }

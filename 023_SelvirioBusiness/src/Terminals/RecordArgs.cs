@@ -28,5 +28,14 @@ namespace Selvirio.Business.Terminals
         ///     记录。
         /// </summary>
         public IgnoreCaseHashtable Record { get; internal set; }
+
+        /// <summary>
+        ///     The summary item the record is matched to; TerminalRecords holds it in the record
+        ///     under "__NewSummaryItem__" while it raises OnValidation.
+        /// </summary>
+        public ISummaryItem NewSummaryItem
+        {
+            get { return Record == null ? null : Record["__NewSummaryItem__"] as ISummaryItem; }
+        }
     }
 }

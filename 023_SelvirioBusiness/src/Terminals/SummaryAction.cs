@@ -7,6 +7,8 @@ namespace Selvirio.Business.Terminals
     {
         Append,
         Modify,
-        Delete
+        Delete,
+        // The handheld screens' name for Delete.
+        Remove = Delete
     }
 }
