@@ -1,8 +1,9 @@
 // Written for the build from the Windows CE forms that override these members (LoginForm, SearchForm,
 // ScmBillForm): a form that answers UseRaiseBarcodeTrigger gets the scanner's reads from the registered
-// IBarcodePortal through OnBarcodeTigger while it is the active form.
+// IBarcodePortal through OnBarcodeTigger while it is the active form (the portal's GetActiveForm).
 // SearchForm keeps its column widths under its own config node (UpdateCurrentConfigElement, BuildChildNode).
 using System;
+using System.Windows.Forms;
 using System.Xml;
 using Selvirio.Device;
 
@@ -49,20 +50,44 @@ namespace Selvirio.UI
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
-            if (this.IsDesignMode || !this.UseRaiseBarcodeTrigger || this.barcodeTriggerPortal != null)
+            this.SubscribeBarcodeTrigger();
+        }
+
+        /// <summary>
+        /// Where no window manager reports activation (X without one), the form listens from the time it
+        /// shows; OnPortalBarcode then passes on only the reads made while it is the portal's active form.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            this.SubscribeBarcodeTrigger();
+        }
+
+        private void SubscribeBarcodeTrigger()
+        {
+            // A form shown with no client container (by itself) has no portal to listen to.
+            if (this.IsDesignMode || !this.UseRaiseBarcodeTrigger || this.barcodeTriggerPortal != null || this.ContainerAdapter == null)
             {
                 return;
             }
             this.barcodeTriggerPortal = this.ContainerAdapter.Resolve<IBarcodePortal>();
-            this.barcodeTriggerPortal.OnBarcode += this.OnBarcodeTigger;
+            this.barcodeTriggerPortal.OnBarcode += this.OnPortalBarcode;
         }
 
-        protected override void OnDeactivate(EventArgs e)
+        private void OnPortalBarcode(IBarcodeDevice device, string barcode)
         {
-            base.OnDeactivate(e);
+            if (this.barcodeTriggerPortal != null && this.barcodeTriggerPortal.GetActiveForm() == this)
+            {
+                this.OnBarcodeTigger(device, barcode);
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
             if (this.barcodeTriggerPortal != null)
             {
-                this.barcodeTriggerPortal.OnBarcode -= this.OnBarcodeTigger;
+                this.barcodeTriggerPortal.OnBarcode -= this.OnPortalBarcode;
                 this.barcodeTriggerPortal = null;
             }
         }

@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Xml;
+using Furious;
+using Furious.Authentication;
+using Furious.Common;
+using Furious.Communication;
+using Furious.Data;
+using Furious.Proxys;
+using SingleDbAccess = Furious.Data.SingleDbAccess;
+using NUnit.Framework;
+using Selvirio.Business;
+using Selvirio.Business.Terminals;
+using Selvirio.Device;
+using Selvirio.UI;
+using ApplicationRun = Selvirio.AppServer.ApplicationRun;
+using SqlParser = Selvirio.Data.SqlParser;
+
+namespace Selvirio.AppClient.Tests
+{
+    /// <summary>
+    /// The handheld screens as the client opens them (the function's type created and initialised, then shown
+    /// with Active), scanned through the client's BarcodePortal from its registered ManualBarcodeDevice, against
+    /// the application server (033) running in this process on SQLite, as tests/Selvirio.AppServer.Tests runs it.
+    /// The ERP side is a SQLite database the fixture creates; its ERP adapter plug-in (the class 032 loads as
+    /// AdapterInfo "ErpAdapter", of which the repository has only the account lists) is the double below.
+    /// </summary>
+    [TestFixture, NonParallelizable]
+    public class HandheldScreensTests
+    {
+        private const string Account = "A01";
+        private static readonly Guid ItemBarcodeId = Guid.NewGuid();
+        private static readonly Guid PackageId = Guid.NewGuid();
+
+        private string folder;
+        private ApplicationRun run;
+        private SocketProxy proxy;
+        private ISingleDbAccess erpDb;
+        private ManualBarcodeDevice device;
+        private readonly List<string> messages = new List<string>();
+
+        /// <summary>The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull.</summary>
+        private class ErpSqliteDbFactory : SqliteDbFactory
+        {
+            public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
+            {
+                return base.CreateDbCommand(connection, Regex.Replace(commandText, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase));
+            }
+        }
+
+        /// <summary>
+        /// The ERP plug-in: one account, and barcode queries that run the request's script ("sql__##__column")
+        /// for the scanned barcode; a box (Package_QueryScriptValue) is answered as a package, with its entries
+        /// when Package_ExpandDeep asks for them.
+        /// </summary>
+        private class ErpAdapterDouble : IErpAdapter
+        {
+            private readonly ErpAccountInfo account;
+            private readonly ISingleDbAccess db;
+            public ErpAdapterDouble(ErpAccountInfo account, ISingleDbAccess db) { this.account = account; this.db = db; }
+            public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { account }; }
+            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
+
+            private IList<IgnoreCaseHashtable> Run(object script, string barcode)
+            {
+                string[] parts = Regex.Split((string)script, "__##__");
+                var parser = new SqlParser(parts[0]);
+                parser.AddWhere(parts[1] + " = @Barcode");
+                return db.ExecuteDbRecords(parser.CurrentSql, new IgnoreCaseHashtable { { "@Barcode", barcode } });
+            }
+
+            public OperationResponse Query(SelvirioAuthInfo authInfo, BarcodeRequest request)
+            {
+                var response = new OperationResponse { Barcode = request.Barcode };
+                bool isPackage = request.Arguments.ContainsKey("Package_QueryScriptValue");
+                IList<IgnoreCaseHashtable> rows = Run(request.Arguments[isPackage ? "Package_QueryScriptValue" : "QueryScriptValue"], request.Barcode);
+                if (rows.Count == 0)
+                {
+                    response.Category = 0;
+                    response.ErrorCode = -1;
+                    response.ErrorMessage = "not found: " + request.Barcode;
+                    return response;
+                }
+                if (!isPackage)
+                {
+                    response.Category = Convert.ToInt32(request.Arguments["QueryScriptCategory"]);
+                    response.PrimaryRecords.AddRange(rows);
+                    return response;
+                }
+                response.Category = BarcodeCategory.Package;
+                response.HelperRecord.CopyFrom(rows[0]);
+                if (request.Arguments.ContainsKey("Package_ExpandDeep"))
+                {
+                    foreach (var entry in db.ExecuteDbRecords("select b.*, 0 as FIsPackage from T_MELNOMEX_PACKAGEENTRY e inner join T_MELNOMEX_BARCODE b on b.FRowId = e.FBarcodeId where e.FParentId = @Id",
+                        new IgnoreCaseHashtable { { "@Id", rows[0]["FRowId"] } }))
+                    {
+                        entry["FIsPackage"] = false;
+                        response.PrimaryRecords.Add(entry);
+                    }
+                }
+                return response;
+            }
+
+            public object LoginSystem(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public IList<string> GetAccountUsers(string accountNumber) { throw new NotSupportedException(); }
+            public List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public List<BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink) { throw new NotSupportedException(); }
+            public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, BillLink billLink, string filter) { throw new NotSupportedException(); }
+            public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, BillLink billLink, object primaryValue, IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
+            public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest) { throw new NotSupportedException(); }
+            public void CleanServiceSettingBuffer() { }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static void SetPort(string file, string xpath, string attribute, int port)
+        {
+            string path = Path.Combine(Global.CurrentDirectory, file);
+            var document = new XmlDocument();
+            document.Load(path);
+            ((XmlElement)document.SelectSingleNode(xpath)).SetAttribute(attribute, port.ToString());
+            document.Save(path);
+        }
+
+        private void CreateErpDatabase(string connectionString)
+        {
+            erpDb = new SingleDbAccess(connectionString, new DbAccess(new ErpSqliteDbFactory()));
+            erpDb.ExecuteNonQuery("create table t_ICItem (FItemID int primary key, FNumber varchar(80), FName varchar(80), FUnitGroupID int)");
+            erpDb.ExecuteNonQuery("create table t_MeasureUnit (FMeasureUnitID int primary key, FUnitGroupID int, FCoefficient float)");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FItemID int, FUnitID int, FBatchNo varchar(80), FQty float, FAuxQty float, FStatus int, FBarcodeType int)");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGE (FRowId GUID primary key, FBarcode varchar(80), FStatus int, FBarcodeType int, FConditionQty float, FConditionBatchNo varchar(80), FConditionItemID int, FDescription varchar(200), FCreateDate datetime, FCreateUserName varchar(80))");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGEENTRY (FRowId GUID primary key, FParentId GUID, FBarcodeId GUID, FQty float, FAuxQty float)");
+            erpDb.ExecuteNonQuery("insert into t_ICItem values (1, '01.001', 'Bolt M8', 1)");
+            erpDb.ExecuteNonQuery("insert into t_MeasureUnit values (10, 1, 1)");
+            erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE values (@Id, 'B0001', 1, 10, 'L01', 12, 12, 0, 0)", new IgnoreCaseHashtable { { "@Id", ItemBarcodeId } });
+            erpDb.ExecuteNonQuery("insert into T_MELNOMEX_PACKAGE (FRowId, FBarcode, FStatus, FBarcodeType) values (@Id, 'BZ0001', 0, 0)", new IgnoreCaseHashtable { { "@Id", PackageId } });
+        }
+
+        [SetUp]
+        public void Start()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "handheld-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", folder);
+            var db = new SingleDbAccess("Data Source=" + Path.Combine(folder, "Selvirio.db3") + ";BinaryGUID=False;", new DbAccess(new SqliteDbFactory()));
+            db.ExecuteNonQuery(File.ReadAllText(Path.Combine(Global.CurrentDirectory, "Schema", "Selvirio.sqlite.sql")));
+            Guid instance = Guid.NewGuid();
+            db.ExecuteNonQuery("Insert Into T_ErpInstance (FRowID, FNumber) Values (@id, @number)", new IgnoreCaseHashtable { { "@id", instance.ToString() }, { "@number", Account } });
+            db.ExecuteNonQuery("Insert Into T_User (FRowID, FInstanceID, FUserName) Values (@id, @instance, 'admin')",
+                new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() }, { "@instance", instance.ToString() } });
+            string erpConnection = "Data Source=" + Path.Combine(folder, "Account001.db3") + ";BinaryGUID=False;";
+            CreateErpDatabase(erpConnection);
+
+            int port = FreePort();
+            SetPort("Communication.config", "//param[@name='port']", "value", port);
+            SetPort("AutoUpdate.xml", "/AutoUpdate/ServerSetting", "port", FreePort());
+            run = new ApplicationRun();
+            run.Start();
+
+            // The client's services, as 001's ApplicationRun registers them: remote proxies through its
+            // SocketProxy, the barcode portal and its manual device; the ERP plug-in stands behind the server.
+            IContainerAdapter adapter = Global.Instance.ContainerAdapter;
+            var container = Global.Instance.UnityContainer;
+            proxy = new SocketProxy(adapter.Resolve<IStreamUtility>(), "127.0.0.1", port);
+            RemoteInvoke.Initialize(proxy, adapter);
+            container.RegisterInstance<IErpAdapter>(new ErpAdapterDouble(new ErpAccountInfo { AccountId = Account, ConnectionString = erpConnection }, erpDb));
+            container.RegisterInstance<IProxyFactory>(new ProxyFactory(null, adapter));
+            // The server reaches the ERP database through its "MsSql" access, SQLite here.
+            container.RegisterInstance<IDbAccess>("MsSql", new DbAccess(new ErpSqliteDbFactory()));
+            var portal = new BarcodePortal();
+            device = new ManualBarcodeDevice();
+            device.Initialize(portal);
+            portal.RegisterDevice(device);
+            container.RegisterInstance<IBarcodePortal>(portal);
+            container.RegisterInstance<IBarcodeDevice>("ManualBarcodeDevice", device);
+
+            var authInfo = new SelvirioAuthInfo { UserId = "admin", UserName = "admin", ErpAccountNumber = Account, LoginType = (int)LoginType.Normal };
+            var login = Task.Run(() => RemoteInvoke.Current.Invoke(null, typeof(ISessionManager).GetMethod("Login"), new object[] { authInfo }));
+            Assert.That(login.Wait(TimeSpan.FromSeconds(30)), Is.True, "no sign-in within 30 s");
+            Global.Instance["Passport"] = login.Result;
+            Global.Instance["Session"] = ((Passport)login.Result).Session;
+            messages.Clear();
+        }
+
+        [TearDown]
+        public void Stop()
+        {
+            proxy.Stop();
+            run.Dispose();
+            Global.Instance.ContainerAdapter.CleanAll();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Opens the function's screen as the client's menu does and runs the steps while it is shown; every
+        /// message box the screen raises is closed and its text kept in messages.
+        /// </summary>
+        private void Open(string typeName, string key, params System.Action<Form>[] steps)
+        {
+            var info = new FunctionalInfo { Id = Guid.NewGuid(), Key = key, Caption = key };
+            info.Properties["FFullTypeName"] = typeName;
+            var functional = (IFunctional)Activator.CreateInstance(Type.GetType(info.Properties["FFullTypeName"].ToString(), true));
+            var form = (Form)functional;
+            Exception failure = null;
+            int step = 0;
+            // Message boxes are modal inside a step, so a second timer closes them.
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(x => x != form).ToList())
+                {
+                    var text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                    box.Close();
+                }
+            };
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                if (step == steps.Length || failure != null)
+                {
+                    closer.Stop();
+                    form.Close();
+                    return;
+                }
+                try
+                {
+                    steps[step++](form);
+                    // The user taps the screen again after a message (no window manager gives focus back).
+                    if (!form.ContainsFocus)
+                    {
+                        FocusFirst(form);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                timer.Start();
+            };
+            functional.Initialization(info, null);
+            timer.Start();
+            closer.Start();
+            functional.Active();
+            timer.Dispose();
+            closer.Dispose();
+            if (failure != null)
+            {
+                throw failure;
+            }
+        }
+
+        private static bool FocusFirst(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if ((child.CanSelect && child.Focus()) || FocusFirst(child))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private const string PackageForm = "Selvirio.AppClient.StandardPackageForm, Selvirio.AppClient";
+
+        [Test, Timeout(60000)]
+        public void ScannedItemIsPackedIntoTheScannedBox()
+        {
+            Open(PackageForm, "Func_Handheld_Package",
+                form => device.SendBarcode("BZ0001"),
+                form =>
+                {
+                    Assert.That(Find<TextBox>(form, "txtBarcode").Text, Is.EqualTo("BZ0001"), "the box is open");
+                    device.SendBarcode("B0001");
+                },
+                form =>
+                {
+                    var list = Find<ListView>(form, "lstBarcodes");
+                    Assert.That(list.Items.Count, Is.EqualTo(1));
+                    Assert.That(list.Items[0].Text, Is.EqualTo("Bolt M8"));
+                    Find<Button>(form, "btnSubmit").PerformClick();
+                },
+                form => Assert.That(Find<TextBox>(form, "txtBarcode").ReadOnly, Is.False, "the screen is reset for the next box: " + string.Join(" | ", messages)));
+
+            Assert.That(messages, Is.EqualTo(new[] { "包装成功!" }));
+            var entries = erpDb.ExecuteDbRecords("select * from T_MELNOMEX_PACKAGEENTRY");
+            Assert.That(entries.Count, Is.EqualTo(1));
+            Assert.That(entries[0]["FParentId"], Is.EqualTo(PackageId));
+            Assert.That(entries[0]["FBarcodeId"], Is.EqualTo(ItemBarcodeId));
+        }
+
+        [Test, Timeout(60000)]
+        public void UnknownOrRepeatedBarcodeIsRefused()
+        {
+            Open(PackageForm, "Func_Handheld_Package",
+                form => device.SendBarcode("B0001"),
+                form => device.SendBarcode("BZ0001"),
+                form => device.SendBarcode("B9999"),
+                form => device.SendBarcode("B0001"),
+                form => device.SendBarcode("B0001"),
+                form => Assert.That(Find<ListView>(form, "lstBarcodes").Items.Count, Is.EqualTo(1), string.Join(" | ", messages)));
+
+            Assert.That(messages.Count, Is.EqualTo(3), string.Join(" | ", messages));
+            Assert.That(messages[0], Does.Contain("请先输入包装条码"), "an item before any box");
+            Assert.That(messages[1], Does.Contain("not found: B9999"));
+            Assert.That(messages[2], Does.Contain("条形码:B0001 已被扫描"), "scanned twice");
+        }
+    }
+}
