@@ -1,7 +1,9 @@
 // Written for the build from its caller (StandardPackageForm): the packing limits of a box. The setting
-// "ConditionContent" of the package print function holds one entry per compared field of the labels:
-//   CompareKey -> { Caption, ValidType (1 equal to, 2 at most, 3 at most and exactly on submit), ValueKey }
-// where ValueKey names the field of the box row that holds the limit (FConditionItemID, FConditionQty...).
+// "ConditionContent" of the package print function (written by 031's AdvancePackageConditionForm) holds one entry
+// per compared field of the labels:
+//   CompareKey -> "ValidType|ValueKey|Caption" (ValidType 1 equal to, 2 at most, 3 at most and exactly on submit)
+// where ValueKey names the field of the box row that holds the limit (FConditionItemID, FConditionQty...). The
+// system settings keep a hashtable's values as plain text, so each entry is one string.
 using System.Collections.Generic;
 using Furious.Common;
 
@@ -39,15 +41,23 @@ namespace Selvirio.AppClient
             conditions.Clear();
             foreach (string key in conditionSetting.Keys)
             {
-                IgnoreCaseHashtable item = (IgnoreCaseHashtable)conditionSetting[key];
+                string[] item = conditionSetting.GetString(key).Split(new[] { '|' }, 3);
                 conditions.Add(new ConditionDescription
                 {
                     CompareKey = key,
-                    Caption = item.GetString("Caption"),
-                    ValidType = item.GetValue<int>("ValidType"),
-                    ValueKey = item.GetString("ValueKey")
+                    Caption = item[2],
+                    ValidType = int.Parse(item[0]),
+                    ValueKey = item[1]
                 });
             }
+        }
+
+        /// <summary>
+        /// The "ConditionContent" entry of one compared field, as CreateCondition reads it.
+        /// </summary>
+        public static string Describe(string caption, int validType, string valueKey)
+        {
+            return string.Format("{0}|{1}|{2}", validType, valueKey, caption);
         }
 
         /// <summary>

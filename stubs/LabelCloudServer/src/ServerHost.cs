@@ -57,6 +57,7 @@ namespace LabelCloud.Server
             container.RegisterInstance<IDomainService>("ServerObj", new DomainService(Data, store));
             container.RegisterInstance<IQuerySourceEditService>("ServerObj", new QuerySourceEditService(store));
             container.RegisterInstance<ICooperationService>("ServerObj", new CooperationService(store));
+            container.RegisterInstance<IAntiFakePortal>("ServerObj", new AntiFakePortal(store));
 
             container.RegisterType<IGlobalEnvironment, GlobalEnvironment>("ServerObj");
             container.RegisterType<IAutoUpdate, AutoUpdate>("ServerObj");
