@@ -135,7 +135,9 @@ namespace Selvirio.AppClient.Tests
             string path = Path.Combine(Global.CurrentDirectory, file);
             var document = new XmlDocument();
             document.Load(path);
-            ((XmlElement)document.SelectSingleNode(xpath)).SetAttribute(attribute, port.ToString());
+            var element = (XmlElement)document.SelectSingleNode(xpath);
+            // A Unity 1.x param holds its value in a child element.
+            ((element.SelectSingleNode("value") as XmlElement) ?? element).SetAttribute(attribute, port.ToString());
             document.Save(path);
         }
 
