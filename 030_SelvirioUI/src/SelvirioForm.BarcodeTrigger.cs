@@ -70,7 +70,21 @@ namespace Selvirio.UI
             {
                 return;
             }
-            this.barcodeTriggerPortal = this.ContainerAdapter.Resolve<IBarcodePortal>();
+            IBarcodePortal portal;
+            try
+            {
+                portal = this.ContainerAdapter.Resolve<IBarcodePortal>();
+            }
+            catch (Furious.FuriousException)
+            {
+                portal = null;
+            }
+            // A client that registers no portal (the desktop client) has no scanner to listen to.
+            if (portal == null)
+            {
+                return;
+            }
+            this.barcodeTriggerPortal = portal;
             this.barcodeTriggerPortal.OnBarcode += this.OnPortalBarcode;
         }
 

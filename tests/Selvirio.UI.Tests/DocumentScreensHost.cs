@@ -32,17 +32,19 @@ namespace Selvirio.UI.Tests
         public readonly Guid Erp = Guid.NewGuid();
         public readonly List<string> Messages = new List<string>();
         public readonly ErpDouble ErpAdapter = new ErpDouble();
+        public readonly Selvirio.Business.SystemParameter.ISystemParameterManager Settings;
         private readonly Timer messageCloser = new Timer { Interval = 50 };
 
         static DocumentScreensHost()
         {
-            Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
-            Global.Instance.UnityContainer = Container;
             Container.RegisterInstance<IHelper>(new Helper());
         }
 
         public DocumentScreensHost()
         {
+            // Each host takes the client's container again: other fixtures' clients set their own.
+            Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
+            Global.Instance.UnityContainer = Container;
             Directory.CreateDirectory(folder);
             Db = new Furious.Data.SingleDbAccess(string.Format("Data Source={0};BinaryGUID=False;", Path.Combine(folder, "Selvirio.db3")),
                 new DbAccess(new SqliteDbFactory()));
@@ -53,6 +55,9 @@ namespace Selvirio.UI.Tests
             Container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(new Selvirio.Business.PrintService.RemotePrintService(Db));
             Container.RegisterInstance<IErpAdapter>(ErpAdapter);
             Container.RegisterInstance<IProxyFactory>(new LocalServices());
+            // The functions' settings, as 033 offers them (SystemParameters.config beside the server).
+            Settings = new Selvirio.Business.SystemParameter.SystemParameterManager(Path.Combine(folder, "SystemParameters.config"));
+            Container.RegisterInstance<Selvirio.Business.SystemParameter.ISystemParameterManager>(Settings);
             Global.Instance["Passport"] = new Passport(new Session(), new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = Account });
 
             Insert("T_Erp", new IgnoreCaseHashtable { { "FRowID", Erp }, { "FName", "ERP" } });
@@ -92,6 +97,42 @@ namespace Selvirio.UI.Tests
         }
 
         /// <summary>A metadata source table of the ERP with the given columns; returns (table id, column ids).</summary>
+        /// <summary>A package view function (form: the view's type) over one box holding two barcodes.</summary>
+        public FunctionalInfo PackageView(Type form)
+        {
+            Db.ExecuteNonQuery(@"Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100));
+                Create Table T_MELNOMEX_PACKAGE (FRowID GUID Not Null Primary Key, FBarcode nvarchar(80));
+                Create Table T_MELNOMEX_PACKAGEENTRY (FRowID GUID Not Null Primary Key, FParentID GUID, FIsPackage BIT, FBarcodeID GUID);
+                Create Table T_MELNOMEX_BARCODE (FRowID GUID Not Null Primary Key, FBarcode nvarchar(80), FItemID INT, FBatchNo nvarchar(50), FUnitID INT, FAuxQty FLOAT);
+                Create Table t_ICItem (FItemID INT, FName nvarchar(100), FNumber nvarchar(50), FModel nvarchar(100));
+                Create Table t_MeasureUnit (FMeasureUnitID INT, FName nvarchar(50), FNumber nvarchar(50));
+                Insert Into t_ICItem Values (1, 'Bolt', '1.01', 'M6'); Insert Into t_MeasureUnit Values (1, 'pcs', 'PCS');");
+            Guid package = Guid.NewGuid();
+            Insert("T_MELNOMEX_PACKAGE", new IgnoreCaseHashtable { { "FRowID", package }, { "FBarcode", "BOX-1" } });
+            foreach (string barcode in new[] { "B-1", "B-2" })
+            {
+                Guid id = Guid.NewGuid();
+                Insert("T_MELNOMEX_BARCODE", new IgnoreCaseHashtable { { "FRowID", id }, { "FBarcode", barcode }, { "FItemID", 1 }, { "FUnitID", 1 }, { "FAuxQty", 1 } });
+                Insert("T_MELNOMEX_PACKAGEENTRY", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FParentID", package }, { "FIsPackage", false }, { "FBarcodeID", id } });
+            }
+            FunctionalInfo functional = Functional("Func_Package", form.AssemblyQualifiedName);
+            KeyValuePair<Guid, Guid[]> items = MetadataTable("t_Item", "FNumber", "FName");
+            KeyValuePair<Guid, Guid[]> packages = MetadataTable("T_MELNOMEX_PACKAGE", "FRowID", "FBarcode");
+            Guid source = Guid.NewGuid();
+            Insert("T_BarcodeSource", new IgnoreCaseHashtable { { "FRowID", source }, { "FFunctionalID", functional.Id },
+                { "FQuerySourceID", items.Key }, { "FStoreSourceID", packages.Key }, { "FReportType", 0 }, { "FCanAppendBarcodes", false } });
+            Insert("T_BarcodeSource_QueryColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
+                { "FLinkColumnID", items.Value[0] }, { "FChsName", "FNumber" }, { "FAlias", "FNumber" }, { "FIsQueryColumn", true },
+                { "FQueryOrder", 0 }, { "FIsDisplayColumn", true }, { "FDisplayOrder", 0 } });
+            for (int i = 0; i < 2; i++)
+                Insert("T_BarcodeSource_StoreColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
+                    { "FPropertyGroupID", Guid.Empty }, { "FLinkColumnID", packages.Value[i] }, { "FChsName", i == 0 ? "FRowID" : "FBarcode" },
+                    { "FAlias", i == 0 ? "FRowID" : "FBarcode" }, { "FIsReadonly", true }, { "FIsQueryColumn", i == 1 }, { "FQueryOrder", i },
+                    { "FIsDisplayColumn", i == 1 }, { "FDisplayOrder", i }, { "FIsReportColumn", false }, { "FReportOrder", i },
+                    { "FIsPropertyColumn", false }, { "FPropertyOrder", i }, { "FIsStoreColumn", false }, { "FStoreOrder", i } });
+            return functional;
+        }
+
         public KeyValuePair<Guid, Guid[]> MetadataTable(string tableName, params string[] columns)
         {
             Guid table = Guid.NewGuid();
@@ -147,6 +188,16 @@ namespace Selvirio.UI.Tests
         }
 
         /// <summary>Runs an action of the screen as the shell's bar button does.</summary>
+        /// <summary>Opens a function's screen as the shell's menu does: its load adapter makes it, the shell shows it.</summary>
+        public IFunctional OpenThroughAdapter(ILoadAdapter adapter, FunctionalInfo functional)
+        {
+            IFunctional screen = adapter.LoadFunctional(functional);
+            Host.Register(screen);
+            Host.Active(functional.Id);
+            System.Windows.Forms.Application.DoEvents();
+            return screen;
+        }
+
         public static void Run(IFunctional screen, string key)
         {
             ActionInfo action = new ActionInfo { Key = key };

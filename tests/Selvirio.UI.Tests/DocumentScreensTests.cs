@@ -145,11 +145,7 @@ namespace Selvirio.UI.Tests
         /// <summary>Opens a function as the desktop shell's menu does: its load adapter builds the screen, the shell registers it.</summary>
         private IFunctional OpenThroughAdapter(ILoadAdapter adapter, FunctionalInfo functional)
         {
-            IFunctional screen = adapter.LoadFunctional(functional);
-            host.Host.Register(screen);
-            host.Host.Active(functional.Id);
-            System.Windows.Forms.Application.DoEvents();
-            return screen;
+            return host.OpenThroughAdapter(adapter, functional);
         }
 
         [Test]
@@ -479,36 +475,7 @@ namespace Selvirio.UI.Tests
         [Test]
         public void PackageViewShowsThePackedBarcodesOfTheSelectedPackage()
         {
-            host.Db.ExecuteNonQuery(@"Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100));
-                Create Table T_MELNOMEX_PACKAGE (FRowID GUID Not Null Primary Key, FBarcode nvarchar(80));
-                Create Table T_MELNOMEX_PACKAGEENTRY (FRowID GUID Not Null Primary Key, FParentID GUID, FIsPackage BIT, FBarcodeID GUID);
-                Create Table T_MELNOMEX_BARCODE (FRowID GUID Not Null Primary Key, FBarcode nvarchar(80), FItemID INT, FBatchNo nvarchar(50), FUnitID INT, FAuxQty FLOAT);
-                Create Table t_ICItem (FItemID INT, FName nvarchar(100), FNumber nvarchar(50), FModel nvarchar(100));
-                Create Table t_MeasureUnit (FMeasureUnitID INT, FName nvarchar(50), FNumber nvarchar(50));
-                Insert Into t_ICItem Values (1, 'Bolt', '1.01', 'M6'); Insert Into t_MeasureUnit Values (1, 'pcs', 'PCS');");
-            Guid package = Guid.NewGuid();
-            host.Insert("T_MELNOMEX_PACKAGE", new IgnoreCaseHashtable { { "FRowID", package }, { "FBarcode", "BOX-1" } });
-            foreach (string barcode in new[] { "B-1", "B-2" })
-            {
-                Guid id = Guid.NewGuid();
-                host.Insert("T_MELNOMEX_BARCODE", new IgnoreCaseHashtable { { "FRowID", id }, { "FBarcode", barcode }, { "FItemID", 1 }, { "FUnitID", 1 }, { "FAuxQty", 1 } });
-                host.Insert("T_MELNOMEX_PACKAGEENTRY", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FParentID", package }, { "FIsPackage", false }, { "FBarcodeID", id } });
-            }
-            FunctionalInfo functional = host.Functional("Func_Package", typeof(Selvirio.UI.Functionals.StandardPackageViewForm).AssemblyQualifiedName);
-            KeyValuePair<Guid, Guid[]> items = host.MetadataTable("t_Item", "FNumber", "FName");
-            KeyValuePair<Guid, Guid[]> packages = host.MetadataTable("T_MELNOMEX_PACKAGE", "FRowID", "FBarcode");
-            Guid source = Guid.NewGuid();
-            host.Insert("T_BarcodeSource", new IgnoreCaseHashtable { { "FRowID", source }, { "FFunctionalID", functional.Id },
-                { "FQuerySourceID", items.Key }, { "FStoreSourceID", packages.Key }, { "FReportType", 0 }, { "FCanAppendBarcodes", false } });
-            host.Insert("T_BarcodeSource_QueryColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
-                { "FLinkColumnID", items.Value[0] }, { "FChsName", "FNumber" }, { "FAlias", "FNumber" }, { "FIsQueryColumn", true },
-                { "FQueryOrder", 0 }, { "FIsDisplayColumn", true }, { "FDisplayOrder", 0 } });
-            for (int i = 0; i < 2; i++)
-                host.Insert("T_BarcodeSource_StoreColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FBarcodeSourceID", source },
-                    { "FPropertyGroupID", Guid.Empty }, { "FLinkColumnID", packages.Value[i] }, { "FChsName", i == 0 ? "FRowID" : "FBarcode" },
-                    { "FAlias", i == 0 ? "FRowID" : "FBarcode" }, { "FIsReadonly", true }, { "FIsQueryColumn", i == 1 }, { "FQueryOrder", i },
-                    { "FIsDisplayColumn", i == 1 }, { "FDisplayOrder", i }, { "FIsReportColumn", false }, { "FReportOrder", i },
-                    { "FIsPropertyColumn", false }, { "FPropertyOrder", i }, { "FIsStoreColumn", false }, { "FStoreOrder", i } });
+            FunctionalInfo functional = host.PackageView(typeof(Selvirio.UI.Functionals.StandardPackageViewForm));
 
             var form = (Selvirio.UI.Functionals.StandardPackageViewForm)OpenThroughAdapter(new BarcodeBuilderLoadAdapter(), functional);
             DocumentScreensHost.Call(form.searchPanel, "SearchNow");
