@@ -101,7 +101,7 @@ namespace Selvirio.UI
             var funcInfo = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFullTypeName", expend.GetAntiFakeFunctionRunType(funcNum) }, { "FIsGroupExt", false }, { "FOpenMode", 3 } };
             var modules = new List<IgnoreCaseHashtable> { new IgnoreCaseHashtable { { "key", expend.GetAntiFakeModuleKey() }, { "isMaster", true } } };
             Global.Instance.Container.Resolve<IChannelManager>("ServerObj").AppendFunctional(((Selvirio.Authentication.Passport)Global.Instance["Passport"]).Properties.GetString("DomainNumber"),
-                FunctionalInfo.GetString("FInstanceKey"), Constants.Key_AntiFakeLabelGroup, funcNum + "_AntiFake",
+                AppInstanceInfo.GetString("FInstanceKey"), Constants.Key_AntiFakeLabelGroup, funcNum + "_AntiFake",
                 new IgnoreCaseHashtable { { Global.CurrentLangCode, caption } }, funcInfo, permissions, null, modules);
         }
     }
