@@ -40,16 +40,17 @@ namespace Selvirio.UI.Tests
         {
             // Local user settings (ConstantsClient) go to a temp folder, not the user's.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "ui-admin-home-" + Guid.NewGuid().ToString("N")));
-            typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, Container);
             Container.RegisterInstance<IDomainService>("ServerObj", Domain);
             Container.RegisterInstance<Selvirio.Common.ILangService>("LocalObj", Lang);
-            Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
-            Global.Instance.UnityContainer = Container;
             Container.RegisterInstance<IHelper>(new Helper());
         }
 
         public AdminScreensHost()
         {
+            // Other fixtures of this process set Global's containers too: each host takes them again.
+            typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, Container);
+            Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
+            Global.Instance.UnityContainer = Container;
             Directory.CreateDirectory(folder);
             Db = new Furious.Data.SingleDbAccess(string.Format("Data Source={0};BinaryGUID=False;", Path.Combine(folder, "Selvirio.db3")),
                 new DbAccess(new SqliteDbFactory()));
