@@ -84,6 +84,14 @@ namespace Selvirio.Business
         /// <summary>
         /// readSplitSheet is not consulted; a "name#n" sheet always pulls in all its sibling parts.
         /// </summary>
+        /// <summary>
+        /// The first sheet from its first row, at most maxRows rows.
+        /// </summary>
+        public static DataTable GetSheetData(string filePath, bool includeFieldNameRow, int maxRows)
+        {
+            return GetSheetData(filePath, 0, 0, includeFieldNameRow, false, maxRows);
+        }
+
         public static DataTable GetSheetData(string filePath, int sheetIndex, int startRowIndex, bool hasFieldName, bool readSplitSheet)
         {
             if (!File.Exists(filePath))

@@ -43,6 +43,12 @@ namespace Selvirio.Business
                     return Global.GetLangAtServer("Global_BaseData_FieldType_Guid");
                 case LabelFieldType.Lookup:
                     return Global.GetLangAtServer("Global_BaseData_FieldType_Lookup");
+                case LabelFieldType.Float:
+                case LabelFieldType.Image:
+                case LabelFieldType.ImageLink:
+                case LabelFieldType.VectorDiagram:
+                case LabelFieldType.Bignumber:
+                    return Global.GetLangAtServer("Global_BaseData_FieldType_" + fieldType);
                 default:
                     throw new ArgumentOutOfRangeException("fieldType");
             }
@@ -126,6 +132,14 @@ namespace Selvirio.Business
                     return typeof(String);
                 case LabelFieldType.Guid:
                     return typeof(Guid);
+                case LabelFieldType.Float:
+                    return typeof(Double);
+                case LabelFieldType.Bignumber:
+                    return typeof(Decimal);
+                case LabelFieldType.Image:
+                case LabelFieldType.ImageLink:
+                case LabelFieldType.VectorDiagram:
+                    return typeof(String);
                 default:
                     throw new ArgumentOutOfRangeException("fieldType");
             }

@@ -33,6 +33,14 @@ namespace Selvirio.Business
         }
 
         /// <summary>
+        /// The row's values by column name (Global.ConvertRecord).
+        /// </summary>
+        public static Selvirio.Common.IgnoreCaseHashtable ConvertRecord(this DataRow row, params string[] ignoreField)
+        {
+            return Selvirio.Common.Global.ConvertRecord(row, ignoreField);
+        }
+
+        /// <summary>
         /// A missing column or DBNull gives default(T) instead of throwing.
         /// </summary>
         public static T GetValue<T>(this DataRowView target, string fieldName)

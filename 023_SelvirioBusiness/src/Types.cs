@@ -30,7 +30,11 @@ namespace Selvirio.Business
        /// Values are numbered by position from Boolean = 0; inserting or reordering members changes
        /// the number of every later member.
        /// </summary>
-       Boolean,Text,Int,Double,Date,Time,DateTime,Memo,Attachment,Lookup,Guid
+       Boolean,Text,Int,Double,Date,Time,DateTime,Memo,Attachment,Lookup,Guid,
+       // The types the LabelCloud label screens add, then the names they give the values above.
+       Float,Image,ImageLink,VectorDiagram,Bignumber,
+       Bool = Boolean,String = Text,MemoString = Memo,Integer = Int,Int32 = Int,Numeric = Double,Decimal = Double,Money = Double,
+       SimpleDate = Date,SimpleTime = Time,SimpleDateTime = DateTime,File = Attachment,SubQuery = Lookup
     }
 
     /// <summary>

@@ -118,9 +118,16 @@ namespace Selvirio.UI
         /// 初始化附件控件
         /// </summary>
         /// <param name="attachment"></param>
+        /// <remarks>
+        /// Its caller's form: the buttons show in display mode; download always, upload and delete
+        /// in edit mode when the attachment is not read-only.
+        /// </remarks>
         public static void InitAttachmentControl(
-            ButtonEdit attachment, bool canDownload, bool canUpload, bool canDelete)
+            ButtonEdit attachment, bool readOnly, bool editMode, bool displayMode)
         {
+            bool canDownload = displayMode;
+            bool canUpload = displayMode && editMode && !readOnly;
+            bool canDelete = canUpload;
             attachment.Properties.ReadOnly = true;
 
             attachment.Properties.Buttons.Clear();

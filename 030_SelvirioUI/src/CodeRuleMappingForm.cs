@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -93,6 +94,15 @@ namespace Selvirio.UI
             buttons.Controls.AddRange(new Control[] { btnClose, btnSave, btnDelete, btnAppend });
             Controls.Add(grid);
             Controls.Add(buttons);
+        }
+
+        /// <summary>
+        /// The label documents' form: their setting key is the code instance, the store table gives
+        /// the columns. T_Code_Rule holds no app key, so every rule is offered.
+        /// </summary>
+        public CodeRuleMappingForm(Guid settingKey, DataTable storeTable, string appKey)
+            : this(settingKey, new List<DataColumn>(storeTable.Columns.Cast<DataColumn>()))
+        {
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace Selvirio.UI
                 ((DataRow)Current).EndEdit();
             }
 
-            hasChanged = false;
+            hasChanged = hasUnDefaultAction = false;
             ModifiedValues.Clear();
         }
 
@@ -139,7 +139,7 @@ namespace Selvirio.UI
                 ((DataRow)Current).CancelEdit();
             }
 
-            hasChanged = false;
+            hasChanged = hasUnDefaultAction = false;
             ModifiedValues.Clear();
         }
 
@@ -149,9 +149,13 @@ namespace Selvirio.UI
         public virtual object Current { protected set; get; }
 
         bool hasChanged;
+        /// <summary>
+        /// Set by a frame whose change no registered editor sees (the LabelCloud generation's name).
+        /// </summary>
+        protected bool hasUnDefaultAction;
         public virtual bool HasChanged
         {
-            get { return hasChanged; }
+            get { return hasChanged || hasUnDefaultAction; }
         }
 
         /// <summary>
@@ -159,9 +163,9 @@ namespace Selvirio.UI
         /// </summary>
         IFrameContainer frameContainer;
 
-        protected Furious.Common.Global GlobalObject
+        protected Selvirio.Common.Global GlobalObject
         {
-            get { return Furious.Common.Global.Instance; }
+            get { return Selvirio.Common.Global.Instance; }
         }
 
         /// <summary>
@@ -171,7 +175,7 @@ namespace Selvirio.UI
 
         protected Furious.IContainerAdapter ContainerAdapter
         {
-            get { return GlobalObject.ContainerAdapter; }
+            get { return Furious.Common.Global.Instance.ContainerAdapter; }
         }
 
         protected Furious.Proxys.IProxyFactory ProxyFactory
@@ -488,7 +492,7 @@ namespace Selvirio.UI
             {
                 IsUpdating = true;
                 Current = currentObject;
-                hasChanged = false;
+                hasChanged = hasUnDefaultAction = false;
                 ModifiedValues.Clear();
 
                 var oldRaiseEditorValueChangedEvent = CanRaiseEditorValueChangedEvent;

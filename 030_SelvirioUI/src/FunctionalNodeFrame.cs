@@ -31,7 +31,7 @@ namespace Selvirio.UI
                     {
                         if (dbAccess == null)
                         {
-                            dbAccess = GlobalObject.ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy<ISingleDbAccess>();
+                            dbAccess = ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy<ISingleDbAccess>();
                         }
                     }
                 }

@@ -66,40 +66,6 @@ namespace Selvirio.UI
             }
         }
 
-        public Passport CurrPassport
-        {
-            get { return GlobalObject.GetPassport(); }
-        }
-
-        /// <summary>
-        /// The targetDomain argument, else the user's own domain.
-        /// </summary>
-        public string TargetDomainNum
-        {
-            get
-            {
-                var targetDomainNumber = FunctionalArgs.GetString("targetDomain");
-                if (!string.IsNullOrEmpty(targetDomainNumber))
-                {
-                    return targetDomainNumber;
-                }
-                return CurrPassport.Properties.GetString("DomainNumber");
-            }
-        }
-
-        /// <summary>
-        /// The funcNum argument, else the function's key.
-        /// </summary>
-        public virtual string FuncNum
-        {
-            get
-            {
-                var funcnum = this.FunctionalArgs.GetString("funcNum");
-                if (!string.IsNullOrEmpty(funcnum)) return funcnum;
-                return this.CurrentFunctionalInfo.Key;
-            }
-        }
-
         /// <summary>
         /// The function's settings from the controller, extended by the serial-label helpers; read once.
         /// </summary>
@@ -122,34 +88,6 @@ namespace Selvirio.UI
                     functionConfig = config;
                 }
                 return functionConfig;
-            }
-        }
-
-        /// <summary>
-        /// The settingKey argument, else the function's id.
-        /// </summary>
-        public virtual Guid SettingKey
-        {
-            get
-            {
-                var settingKey = FunctionalArgs.GetString("settingKey");
-                if (string.IsNullOrEmpty(settingKey))
-                    return this.CurrentFunctionalInfo.Id;
-                return new Guid(settingKey);
-            }
-        }
-
-        /// <summary>
-        /// The printTemplateKey argument, else SettingKey.
-        /// </summary>
-        public virtual Guid PrintTemplateKey
-        {
-            get
-            {
-                var printKey = FunctionalArgs.GetString("printTemplateKey");
-                if (string.IsNullOrEmpty(printKey))
-                    return SettingKey;
-                return new Guid(printKey);
             }
         }
 
@@ -219,14 +157,6 @@ namespace Selvirio.UI
         protected DataTable QueryTable { get; private set; }
 
         public BindingSource QueryBinding { get; private set; }
-
-        /// <summary>
-        /// The row cap of a query, from the local user setting.
-        /// </summary>
-        protected int MaxRecordCount
-        {
-            get { return ConstantsClient.GetLocalUserSetting().GetValue<int>("DefaultRecourdCount"); }
-        }
 
         protected override void OnInitialization()
         {

@@ -61,7 +61,7 @@ namespace Selvirio.UI
 
         private readonly System.ComponentModel.IContainer components = null;
         private readonly string _funcKey;
-        private readonly IMakingLabelController _printLabelController;
+        private readonly Func<string, string, string, string, Selvirio.Common.IgnoreCaseHashtable, int, DataTable> _queryLookup;
         private readonly Selvirio.Common.IgnoreCaseHashtable funcSetting;
         private readonly Selvirio.Common.IgnoreCaseHashtable _editorItem;
         private readonly DataRowView _currRecords;
@@ -79,10 +79,20 @@ namespace Selvirio.UI
 
         public MakingLabelLookupForm( string opDomain, string funcKey, IMakingLabelController printLabelController, Selvirio.Common.IgnoreCaseHashtable funcSetting,
                                     Selvirio.Common.IgnoreCaseHashtable editorItem, DataRowView currRecords )
+            : this( opDomain, funcKey, printLabelController.GetQueryLookup, funcSetting, editorItem, currRecords )
+        {
+        }
+
+        /// <summary>
+        /// Takes the controller's GetQueryLookup alone, so the older IPrintLabelController's screens
+        /// (LabelDocumentLookupForm) share this form.
+        /// </summary>
+        protected MakingLabelLookupForm( string opDomain, string funcKey, Func<string, string, string, string, Selvirio.Common.IgnoreCaseHashtable, int, DataTable> queryLookup,
+                                    Selvirio.Common.IgnoreCaseHashtable funcSetting, Selvirio.Common.IgnoreCaseHashtable editorItem, DataRowView currRecords )
         {
             this.OpDomainNum = opDomain;
             this._funcKey = funcKey;
-            this._printLabelController = printLabelController;
+            this._queryLookup = queryLookup;
             this.funcSetting = funcSetting;
             this._editorItem = editorItem;
             this._currRecords = currRecords;
@@ -172,7 +182,7 @@ namespace Selvirio.UI
             {
                 // Any failure in the query, including a missing lookup name or keyword, is shown
                 // as an error message and the grid keeps the rows it already had.
-                DataTable sourceTable = _printLabelController.GetQueryLookup( this.OpDomainNum, _funcKey, _editorItem.GetValue<Selvirio.Common.IgnoreCaseHashtable>( "lookup" ).GetString( "name" ), txtKeyword.EditValue.ToString(), Selvirio.Common.Global.ConvertRecord( this._currRecords.Row ), this.MaxRecordCount);
+                DataTable sourceTable = _queryLookup( this.OpDomainNum, _funcKey, _editorItem.GetValue<Selvirio.Common.IgnoreCaseHashtable>( "lookup" ).GetString( "name" ), txtKeyword.EditValue.ToString(), Selvirio.Common.Global.ConvertRecord( this._currRecords.Row ), this.MaxRecordCount);
 
                 // The first search binds the grid once and attaches the position handler. Later
                 // searches refill the same table in place, so the BindingSource, its handler and

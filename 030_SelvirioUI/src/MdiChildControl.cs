@@ -231,6 +231,77 @@ namespace Selvirio.UI
             this.Dispose();
             return true;
         }
+        #region The function's arguments (LabelDocumentBase and MakingLabelControlBase read them)
+        /// <summary>
+        /// This is read from the local user setting on every access and used as the row cap for
+        /// both searches.
+        /// </summary>
+        protected int MaxRecordCount
+        {
+            get
+            {
+                var localUserSetting = ConstantsClient.GetLocalUserSetting();
+                return localUserSetting.GetValue<int>("DefaultRecourdCount");
+            }
+        }
+        /// <summary>
+        /// The targetDomain argument lets a document work on another domain's data. Without it, the
+        /// user's own domain is used.
+        /// </summary>
+        public string TargetDomainNum
+        {
+            get
+            {
+                var targetDomainNumber = FunctionalArgs.GetString("targetDomain");
+                if (!string.IsNullOrEmpty(targetDomainNumber))
+                {
+                    return targetDomainNumber;
+                }
+                return CurrPassport.Properties.GetString("DomainNumber");
+            }
+        }
+        public virtual Guid SettingKey
+        {
+            get
+            {
+                var settingKey = FunctionalArgs.GetString("settingKey");
+                if (string.IsNullOrEmpty(settingKey))
+                    return this.CurrentFunctionalInfo.Id;
+                return new Guid(settingKey);
+            }
+        }
+        /// <summary>
+        /// Fallback order: printTemplateKey argument, then settingKey argument, then the current
+        /// functional id. A non-GUID argument throws FormatException.
+        /// </summary>
+        public virtual Guid PrintTemplateKey
+        {
+            get
+            {
+                var printKey = FunctionalArgs.GetString("printTemplateKey");
+                if (string.IsNullOrEmpty(printKey))
+                    return SettingKey;
+                return new Guid(printKey);
+            }
+        }
+        public virtual string FuncNum
+        {
+            get
+            {
+                var funcnum = this.FunctionalArgs.GetString("funcNum");
+                if (!string.IsNullOrEmpty(funcnum)) return funcnum;
+                return this.CurrentFunctionalInfo.Key;
+            }
+        }
+        public Selvirio.Authentication.Passport CurrPassport
+        {
+            get
+            {
+                return GlobalObject.GetPassport();
+            }
+        }
+        #endregion
+
 
         public IgnoreCaseHashtable AppInstanceInfo
         {            

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Selvirio.Core;
+
 using Selvirio.Data;
 
 namespace Selvirio.UI {

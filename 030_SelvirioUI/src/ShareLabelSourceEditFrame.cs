@@ -54,6 +54,14 @@ namespace Selvirio.UI
             get { return base.HasChanged || this.expendSource.GetChanges() != null; }
         }
 
+        /// <summary>
+        /// The frame's T_Functional row, which the container hands in as its current object.
+        /// </summary>
+        public new DataRow Current
+        {
+            get { return (DataRow)base.Current; }
+        }
+
         protected IQuerySourceEditService QueryEditSvr
         {
             get { return this.GlobalObject.Container.Resolve<IQuerySourceEditService>("ServerObj"); }

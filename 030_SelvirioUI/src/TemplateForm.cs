@@ -28,5 +28,15 @@ namespace Selvirio.UI
             }
             Controls.Add(grid);
         }
+
+        /// <summary>
+        /// The label screens' form: the template owner is their print setting key; the flag and the
+        /// function record go with the template choice, which is not written.
+        /// </summary>
+        public TemplateForm(Guid templateOwnerId, string caption, DataSet dataSource, bool isLabelDocument,
+            Selvirio.Common.IgnoreCaseHashtable functionalInfo)
+            : this(templateOwnerId, caption, dataSource)
+        {
+        }
     }
 }

@@ -16,6 +16,12 @@ namespace Selvirio.Common
         {
         }
 
+        public IgnoreCaseHashtable(string key, object value)
+            : this()
+        {
+            Add(key, value);
+        }
+
         public IgnoreCaseHashtable(int capacity)
             : base(capacity)
         {

@@ -24,6 +24,11 @@ namespace Selvirio.Data
         {
         }
 
+        public SqlScript(String script)
+            : this(script, null, null)
+        {
+        }
+
         public SqlScript(String script, String whereBase, String orderBase)
         {
             Script = script;

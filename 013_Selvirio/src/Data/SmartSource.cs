@@ -1293,6 +1293,11 @@ namespace Selvirio.Data
             }
         }
 
+        public void ValidationNow()
+        {
+            ValidationNow(true);
+        }
+
         public void ValidationNow(bool throwDetailError)
         {
             if (IsBindingSuspended)

@@ -314,7 +314,7 @@ namespace DevExpress.XtraNavBar
     {
         internal Action Changed;
         public NavBarGroup Add() { var g = new NavBarGroup(); Add(g); return g; }
-        public new void Add(NavBarGroup group) { group.ItemLinks.Changed = Changed; if (!Contains(group)) base.Add(group); Changed?.Invoke(); }
+        public new NavBarGroup Add(NavBarGroup group) { group.ItemLinks.Changed = Changed; if (!Contains(group)) base.Add(group); Changed?.Invoke(); return group; }
         public new void AddRange(IEnumerable<NavBarGroup> groups) { foreach (var g in groups.ToList()) Add(g); }
         public new void Clear() { base.Clear(); Changed?.Invoke(); }
     }
