@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Furious.Common;
-using Furious.Web;
 using Furious.Authentication;
 
 namespace Selvirio.Business

@@ -58,6 +58,11 @@ namespace Selvirio.UI
         protected Passport CurrPassport { get { return (Passport)Global.Instance["Passport"]; } }
 
         /// <summary>
+        /// The LabelCloud server's database, where the schema tables are (SelvirioForm's is the older server's).
+        /// </summary>
+        protected new ISingleDbAccess DbSelvirio { get { return Global.Instance.Container.Resolve<ISingleDbAccess>("ServerObj"); } }
+
+        /// <summary>
         /// Takes the schema head and field rows as given. The design button is shown only when the
         /// current passport's "IsAdmin" property is true.
         /// </summary>

@@ -279,7 +279,7 @@ namespace Selvirio.UI {
         /// returns "SL" plus startIndex, so the first call gives "SL0001".
         /// </summary>
         string GetFreeFuncNumber(int startIndex = 1) {
-            var ret = this.DbSelvirio.ExecuteScalar("SELECT MAX(FNumber) FROM T_SerialNumberLabelSchema WHERE FNumber LIKE 'SL%'");
+            var ret = this.DbInstance.ExecuteScalar("SELECT MAX(FNumber) FROM T_SerialNumberLabelSchema WHERE FNumber LIKE 'SL%'");
             if (string.IsNullOrEmpty(ret != null ? ret.ToString() : null)) {
                 return "SL" + startIndex.ToString().PadLeft(4, '0');
             }
@@ -292,7 +292,7 @@ namespace Selvirio.UI {
                 ivalue = startIndex;
             }
             var num = "SL" + (ivalue + 1).ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
-            if ((long)this.DbSelvirio.ExecuteScalar("SELECT COUNT(FRowID) FROM t_functional WHERE FNumber LIKE @num", new IgnoreCaseHashtable { { "@num", num } }) != 0) {
+            if ((long)this.DbInstance.ExecuteScalar("SELECT COUNT(FRowID) FROM t_functional WHERE FNumber LIKE @num", new IgnoreCaseHashtable { { "@num", num } }) != 0) {
                 return this.GetFreeFuncNumber(ivalue + 1);
             }
             return num;
