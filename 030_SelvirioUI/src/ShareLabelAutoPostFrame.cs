@@ -58,6 +58,14 @@ namespace Selvirio.UI
             get { return Global.Instance.Container.Resolve<IPartnerShip>("ServerObj"); }
         }
 
+        /// <summary>
+        /// The LabelCloud server's database (FrameBase's is the older server's).
+        /// </summary>
+        protected new Selvirio.Data.ISingleDbAccess DbSelvirio
+        {
+            get { return Global.Instance.Container.Resolve<Selvirio.Data.ISingleDbAccess>("ServerObj"); }
+        }
+
         protected IAppServicePortal AppServicePortal
         {
             get { return GlobalObject.Container.Resolve<IAppServicePortal>("ServerObj"); }

@@ -62,6 +62,14 @@ namespace Selvirio.UI
             get { return (DataRow)base.Current; }
         }
 
+        /// <summary>
+        /// The LabelCloud server's database (FrameBase's is the older server's).
+        /// </summary>
+        protected new Selvirio.Data.ISingleDbAccess DbSelvirio
+        {
+            get { return Global.Instance.Container.Resolve<Selvirio.Data.ISingleDbAccess>("ServerObj"); }
+        }
+
         protected IQuerySourceEditService QueryEditSvr
         {
             get { return this.GlobalObject.Container.Resolve<IQuerySourceEditService>("ServerObj"); }
