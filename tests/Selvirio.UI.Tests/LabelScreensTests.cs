@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Castle.DynamicProxy;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraTreeList;
+using LabelCloud.Business.AppPlugs;
+using LabelCloud.Server;
+using NUnit.Framework;
+using Selvirio.Authentication;
+using Selvirio.Business;
+using ActionEventArgs = Selvirio.Common.ActionEventArgs;
+using ActionHandler = Selvirio.Common.ActionHandler;
+using ActionInfo = Selvirio.Common.ActionInfo;
+using FunctionalInfo = Selvirio.Common.FunctionalInfo;
+using IFormHelper = Selvirio.Common.IFormHelper;
+using IFunctional = Selvirio.Common.IFunctional;
+using IFunctionalContainer = Selvirio.Common.IFunctionalContainer;
+using Constants = Selvirio.Business.Constants;
+using Selvirio.Common;
+using Selvirio.Data;
+using Unity;
+
+namespace Selvirio.UI.Tests
+{
+    /// <summary>
+    /// The LabelCloud label screens opened as the LabelCloud client opens a function (its type string
+    /// "Ns.Type, Asm|key=val…" resolved to a MdiChildControl and hosted by a page), with the LabelCloud
+    /// server stand-in's services in this process.
+    /// </summary>
+    [TestFixture, NonParallelizable]
+    public class LabelScreensTests
+    {
+        private const string Domain = "90000002";
+        private string folder;
+        private ServerHost server;
+        private ISingleDbAccess ServerDb { get { return server.Data.Db; } }
+        private MongoAccessBase Store { get { return Global.Instance.Container.Resolve<MongoAccessBase>(); } }
+
+        [SetUp]
+        public void StartServer()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "labels-" + Guid.NewGuid().ToString("N"));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = new ServerHost("ServiceCenter", "127.0.0.1", port, Path.Combine(folder, "data"));
+            server.Start();
+            // The server's label tables, and the row id its function rows point at.
+            ServerDb.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "LabelCloud.sqlite.sql")));
+            ServerDb.ExecuteNonQuery("alter table t_appinstances add column FRowId GUID");
+
+            // The client's part: the server database and function list the screens read, its language, the signed-in passport.
+            var container = Global.Instance.Container;
+            container.RegisterInstance<ISingleDbAccess>("ServerObj", ServerDb);
+            container.RegisterInstance<IChannelManager>("ServerObj", new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IChannelManager>(
+                new NoHelpers()));
+            container.RegisterType<ILangService, LocalLangService>("LocalObj");
+            var passport = new Passport();
+            passport.Properties["DomainNumber"] = Domain;
+            passport.Properties["UserName"] = "Admin";
+            passport.Properties["IsMasterAdmin"] = true;
+            passport.Properties["Language"] = "zh-CN";
+            Global.Instance["Passport"] = passport;
+        }
+
+        [TearDown]
+        public void StopServer()
+        {
+            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            server.Dispose();
+            Global.Instance.Properties.Remove("Passport");
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>The only server call the page's opening makes beyond the screen's own (no helper scripts).</summary>
+        private class NoHelpers : IInterceptor
+        {
+            public void Intercept(IInvocation invocation)
+            {
+                if (invocation.Method.Name != "GetFunctionalHelpers") throw new NotSupportedException(invocation.Method.Name);
+                invocation.ReturnValue = new List<string>();
+            }
+        }
+
+        /// <summary>
+        /// The client's WinForms page (FOpenMode 3): resolves the type string, creates the control, hands it
+        /// the function's record and arguments and initializes it, then shows it.
+        /// </summary>
+        private class FunctionPage : Form, IFunctionalContainer
+        {
+            private readonly Timer watcher = new Timer { Interval = 200 };
+
+            /// <summary>What each dialog the screen opened showed (it is closed or cancelled at once, as a user would).</summary>
+            public readonly List<string> Shown = new List<string>();
+
+            public FunctionPage(IgnoreCaseHashtable function)
+            {
+                watcher.Tick += (sender, e) =>
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f != this).ToList())
+                    {
+                        Shown.Add(LabelScreensTests.Shown(form));
+                        // A message box is closed, any other dialog cancelled.
+                        if (form.GetType().Name == "MessageBoxForm") form.Close(); else form.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                watcher.Start();
+                var runArgs = Global.ConvertClassType(function.GetString("FFullTypeName"));
+                var control = (MdiChildControl)Activator.CreateInstance(Global.GetAssemblyType(runArgs.GetString("__typeName__")));
+                var info = new FunctionalInfo { Id = function.GetValue<Guid>("FRowID"), Key = function.GetString("FNumber"), Caption = function.GetString("FNumber") };
+                foreach (var key in function.GetValue<IgnoreCaseHashtable>("Permiss"))
+                    info.Permissions.Add(key.Key, (bool)key.Value);
+                function["FunctionRunArgs"] = runArgs;
+                CurrentFunctional = control;
+                control.FunctionalInfo = function;
+                control.FunctionalArgs.CopyFrom(runArgs);
+                control.Initialization(info, this);
+                Controls.Add(control);
+                Width = 1000;
+                Height = 700;
+                Show();
+                System.Windows.Forms.Application.DoEvents();
+            }
+
+            public MdiChildControl Control { get { return (MdiChildControl)CurrentFunctional; } }
+
+            /// <summary>Runs an action as the page's toolbar does.</summary>
+            public void Run(string key)
+            {
+                var action = CurrentFunctional.CurrentFunctionalInfo.ActionGroups.SelectMany(g => g.Values).First(a => a.Key == key);
+                Assert.That(CurrentFunctional.OnCanUseAction(action), Is.True, key);
+                CurrentFunctional.ActionHandlers[key](CurrentFunctional, new ActionEventArgs(action));
+                System.Windows.Forms.Application.DoEvents();
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing) watcher.Dispose();
+                base.Dispose(disposing);
+            }
+
+            public IFunctional CurrentFunctional { get; private set; }
+            public void BuildCurrentUI() { }
+            public bool IsReleased { get { return CurrentFunctional.IsReleased; } }
+            public FunctionalInfo CurrentFunctionalInfo { get { return CurrentFunctional.CurrentFunctionalInfo; } }
+            public IgnoreCaseHashtable FunctionalArgs { get { return CurrentFunctional.FunctionalArgs; } }
+            public IFunctionalContainer FunctionalContainer { get { return this; } }
+            public IgnoreCaseDictionary<ActionHandler> ActionHandlers { get { return CurrentFunctional.ActionHandlers; } }
+            public IList<IFormHelper> CurrentHelpers { get { return CurrentFunctional.CurrentHelpers; } }
+            public bool OnCanUseAction(ActionInfo actionInfo) { return CurrentFunctional.OnCanUseAction(actionInfo); }
+            public void Initialization(FunctionalInfo functionalInfo, IFunctionalContainer container) { }
+            public void Active() { }
+            public bool Release() { return CurrentFunctional.Release(); }
+        }
+
+        private IgnoreCaseHashtable AddFunction(string number, string typeString, Guid instanceId)
+        {
+            var row = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FNumber", number }, { "FFullTypeName", typeString }, { "FInstanceId", instanceId }, { "FOrder", 1 } };
+            ServerDb.ExecuteNonQuery("insert into t_functional (FRowID, FNumber, FFullTypeName, FInstanceId, FOrder) values (@FRowID, @FNumber, @FFullTypeName, @FInstanceId, @FOrder)",
+                new IgnoreCaseHashtable(row.ToDictionary(p => "@" + p.Key, p => p.Value)));
+            var function = ServerDb.ExecuteDbRecord("select * from t_functional where FNumber = @n", new IgnoreCaseHashtable("@n", number));
+            // The user's permissions on it, as the server's function list hands them on.
+            function["Permiss"] = new IgnoreCaseHashtable { { "CanAdd", true }, { "CanModify", true }, { "CanDelete", true }, { "CanPrint", true } };
+            return function;
+        }
+
+        private static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T) yield return (T)child;
+                foreach (var inner in All<T>(child)) yield return inner;
+            }
+        }
+
+        /// <summary>A base-label schema (T_BaseDataSchema) with a key text field and a number field.</summary>
+        private Guid AddBaseSchema(string number)
+        {
+            var schemaId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into T_BaseDataSchema (FRowID, FNumber, FIsEnabled, FIsPublished, FStartup) values (@id, @n, 1, 1, 'BaseLabel');" +
+                "insert into T_BaseDataSchemaEntity (FRowID, FSchemaID, FNumber, FFieldType, FOrder, FIsNotNull, FIsLogicKey) values (@e1, @id, 'FCode', @text, 1, 1, 1), (@e2, @id, 'FWeight', @money, 2, 0, 0)",
+                new IgnoreCaseHashtable { { "@id", schemaId }, { "@n", number }, { "@e1", Guid.NewGuid() }, { "@e2", Guid.NewGuid() },
+                    { "@text", (int)LabelFieldType.String }, { "@money", (int)LabelFieldType.Money } });
+            return schemaId;
+        }
+
+        private void PushRecords(string funcKey, int count)
+        {
+            var table = new DataTable(funcKey);
+            table.Columns.Add("__ROWID__", typeof(Guid));
+            table.Columns.Add("FCode", typeof(string));
+            table.Columns.Add("FWeight", typeof(double));
+            for (int i = 0; i < count; i++) table.Rows.Add(Guid.NewGuid(), "C" + i.ToString("0000"), i * 0.5);
+            Global.Instance.Container.Resolve<LabelCloud.Business.DataServices.IQuerySourceStoreCenter>("ServerObj").PushQuerySource(Domain, funcKey, table);
+        }
+
+        private void SetPrintLabelModule(DateTime expires)
+        {
+            Store.SaveDocument(Domain, "Modules", new IgnoreCaseHashtable { { "_id", "printLabelModule" }, { "FModuleKey", "printLabelModule" }, { "FExpDate", expires } });
+        }
+
+        [Test, Timeout(120000)]
+        public void BaseLabelScreenListsTheFunctionsStoredRecords()
+        {
+            var schemaId = AddBaseSchema("BD0001");
+            PushRecords("BD0001", 3);
+            var function = AddFunction("BD0001", Constants.Key_BaseLabelFunctionClass + "|settingKey=" + schemaId, Guid.Empty);
+
+            using (var page = new FunctionPage(function))
+            {
+                Assert.That(page.Control, Is.InstanceOf<BaseLabelDocumentControl>());
+                var grid = All<GridControl>(page.Control).Single(g => ((DevExpress.XtraGrid.Views.Grid.GridView)g.MainView).Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Any(c => c.FieldName == "FCode"));
+                var rows = ((DataTable)((BindingSource)grid.DataSource).DataSource).Rows.Cast<DataRow>().Select(r => r["FCode"]).OrderBy(c => c);
+                Assert.That(rows, Is.EqualTo(new[] { "C0000", "C0001", "C0002" }));
+            }
+        }
+
+        /// <summary>The text of a message box (Mono's MessageBoxForm keeps it in msgbox_text), else the form's type.</summary>
+        private static string Shown(Form form)
+        {
+            var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return text != null ? (string)text.GetValue(form) : form.GetType().Name;
+        }
+
+        [TestCase(999, "BaseLabelDetailForm"), TestCase(1000, "超出试用限制")]
+        [Timeout(120000)]
+        public void AfterTheLicenceExpiresAppendingIsRefusedFromTheThousandthRecord(int stored, string opens)
+        {
+            var schemaId = AddBaseSchema("BD0002");
+            PushRecords("BD0002", stored);
+            SetPrintLabelModule(DateTime.Now.AddDays(-1));
+            var function = AddFunction("BD0002", Constants.Key_BaseLabelFunctionClass + "|settingKey=" + schemaId, Guid.Empty);
+
+            using (var page = new FunctionPage(function))
+            {
+                page.Run("Append");
+                var shown = page.Shown;
+
+                // Below 1000 records the detail form opens; from 1000 only the refusal shows and nothing is added.
+                Assert.That(shown, Has.Some.Contains(opens));
+                Assert.That(shown, Has.None.Contains(opens == "BaseLabelDetailForm" ? "超出试用限制" : "BaseLabelDetailForm"));
+                Assert.That(Global.Instance.Container.Resolve<LabelCloud.Business.DataServices.IQuerySourceStoreCenter>("ServerObj")
+                    .GetQuerySourceRecordCount(Domain, "BD0002", new IgnoreCaseHashtable()), Is.EqualTo(stored));
+            }
+        }
+
+        [Test, Timeout(120000)]
+        public void SerialLabelSchemeBaseInfoIsSavedToTheServerWithItsModifier()
+        {
+            var schemeId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into T_SerialNumberLabelSchema (FRowID, FNumber, FIsEnabled, FIsPublished, FCreateTime, FLastModifyTime, FPublishTime) values (@id, 'SL0001', 1, 1, @t, @t, @t);" +
+                "insert into T_SerialNumberLabelColumn (FRowID, FSchemaID, FNumber, FDataType, FOrder, FIsSystemColumn, FIsAttchColumn) values (@c, @id, 'FQty', @num, 1, 1, 0)",
+                new IgnoreCaseHashtable { { "@id", schemeId }, { "@c", Guid.NewGuid() }, { "@t", DateTime.Now.AddDays(-1) }, { "@num", (int)LabelFieldType.Numeric } });
+            var function = AddFunction("SerialLabelSetting", "Selvirio.UI.SerialLabelSettingControl, Selvirio.UI", Guid.Empty);
+
+            using (var page = new FunctionPage(function))
+            {
+                var tree = All<TreeList>(page.Control).Single();
+                Assert.That(tree.Nodes.Count, Is.EqualTo(1));
+                tree.FocusedNode = tree.Nodes[0];
+                System.Windows.Forms.Application.DoEvents();
+                var frame = All<SerialLabelBaseInfoFrame>(page.Control).Single();
+                All<MemoEdit>(frame).Single().EditValue = "Outer cartons";
+                page.Run("Save");
+                Assert.That(page.Shown, Is.Empty);
+            }
+
+            var saved = ServerDb.ExecuteDbRecord("select FMemo, FLastModifier, FLastModifyTime, FPublishTime from T_SerialNumberLabelSchema where FRowID = @id", new IgnoreCaseHashtable("@id", schemeId));
+            Assert.That(saved.GetString("FMemo"), Is.EqualTo("Outer cartons"));
+            Assert.That(saved.GetString("FLastModifier"), Is.EqualTo("Admin"));
+            // A change after the last publishing offers publishing again.
+            Assert.That(saved.GetValue<DateTime>("FLastModifyTime"), Is.GreaterThan(saved.GetValue<DateTime>("FPublishTime")));
+        }
+
+        [Test, Timeout(120000)]
+        public void ShareLabelSourceEditSettingsAreSavedToTheServerAndReadBack()
+        {
+            // The Kingdee K3 KIS Plus app (its cooperation expend offers source editing) and one share function of it.
+            var instanceId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion, FRowId) values ('kisp-1', @d, 'K3KisPApp', '1.0', @id)",
+                new IgnoreCaseHashtable { { "@d", Domain }, { "@id", instanceId } });
+            var appInfo = server.Data.InstanceFile(Domain, "kisp-1", "appInfo.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(appInfo));
+            File.WriteAllText(appInfo, "<appInfo><extends><addExtend key='cooperationApp' " +
+                "typeFullname='Selvirio.LabelCloudApp.K3KisPApp.CooperationAppExpend, Selvirio.LabelCloudApp.K3KisPApp' /></extends></appInfo>");
+            AddFunction("KISP0001_Share", "Selvirio.UI.ShareLabelDocumentControl, Selvirio.UI|controller=SerialLabelController|funcNum=KISP0001", instanceId);
+            var settings = AddFunction("ShareSetting", "Selvirio.UI.ShareLabelSettingControl, Selvirio.UI|app=K3KisPApp", instanceId);
+
+            using (var page = new FunctionPage(settings))
+            {
+                var tree = All<TreeList>(page.Control).Single();
+                tree.FocusedNode = tree.Nodes[0].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => "数据源编辑".Equals(n["FCaption"]));
+                System.Windows.Forms.Application.DoEvents();
+                var frame = All<ShareLabelSourceEditFrame>(page.Control).Single();
+                All<CheckEdit>(frame).Single().Checked = true;
+                All<SimpleButton>(frame).First(b => b.Name == "btnAddColumn").PerformClick();
+                page.Run("Save");
+            }
+
+            // The server holds the switch and the field; the function's row its extended config.
+            Assert.That(ServerDb.ExecuteScalar("select FExtConfig from t_functional where FNumber = 'KISP0001_Share'"), Does.Contain("enableSourceEdit=\"True\""));
+            var fields = Global.Instance.Container.Resolve<LabelCloud.Business.LabelServices.IQuerySourceEditService>("ServerObj").GetExpendFields(Domain, "KISP0001_Share");
+            Assert.That(fields.Select(f => f.GetString("FieldName")), Is.EqualTo(new[] { "备注1" }));
+
+            using (var page = new FunctionPage(settings))
+            {
+                var tree = All<TreeList>(page.Control).Single();
+                tree.FocusedNode = tree.Nodes[0].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => "数据源编辑".Equals(n["FCaption"]));
+                System.Windows.Forms.Application.DoEvents();
+                var frame = All<ShareLabelSourceEditFrame>(page.Control).Single();
+                Assert.That(All<CheckEdit>(frame).Single().Checked, Is.True);
+                Assert.That(frame.HasChanged, Is.False);
+            }
+        }
+    }
+}
