@@ -108,22 +108,8 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
             {
                 { "FRowID", Guid.NewGuid() }, { "FFullTypeName", Global.ConvertClassType(entryInfo) }, { "FIsGroupExt", false }, { "FOpenMode", 3 }
             };
-            var permissions = new List<IgnoreCaseHashtable>();
-            var permissionCaptions = new IgnoreCaseHashtable();
-            foreach (var item in Selvirio.Business.Constants.SerialLabel_Permiession)
-            {
-                var permissionCaption = Global.GetLangAtClient(item.Value.ToString());
-                permissions.Add(new IgnoreCaseHashtable
-                {
-                    { "FPermissionKey", item.Key }, { "FCaptions", new IgnoreCaseHashtable { { Global.CurrentLangCode, permissionCaption } } }
-                });
-                permissionCaptions.Add(item.Key, permissionCaption);
-            }
-            DataTable roleSetting;
-            using (var roles = new FunctionRoleSettingControl(permissionCaptions))
-            {
-                roleSetting = roles.GetRoleSettingTable();
-            }
+            var permissions = FunctionRoleSettingControl.PermissionSchema(Selvirio.Business.Constants.SerialLabel_Permiession);
+            var roleSetting = FunctionRoleSettingControl.DefaultRoleSetting(permissions);
             var modules = new List<IgnoreCaseHashtable> { new IgnoreCaseHashtable { { "key", "printLabelModule" }, { "isMaster", true } } };
             var channelManager = Global.Instance.Container.Resolve<IChannelManager>("ServerObj");
             channelManager.AppendFunctional(GlobalObject.GetDomainNumber(), AppInstanceInfo.GetString("FInstanceKey"), SerialLabelNodeId, number,

@@ -300,6 +300,21 @@ namespace Selvirio.UI
 
         protected bool IsUpdating { get; private set; }
 
+        /// <summary>
+        /// Lays editors out one a row beside their captions (language keys) at the top of the frame.
+        /// </summary>
+        protected void AddEditorRows(string[] captionKeys, params Control[] editors)
+        {
+            var layout = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 35 * editors.Length };
+            for (int i = 0; i < editors.Length; i++)
+            {
+                layout.Controls.Add(new DevExpress.XtraEditors.LabelControl { Text = Selvirio.Common.Global.GetLangAtClient(captionKeys[i]) }, 0, i);
+                editors[i].Width = 300;
+                layout.Controls.Add(editors[i], 1, i);
+            }
+            Controls.Add(layout);
+        }
+
         protected void RegisterEditor(string key, string memberName, string editorProperty, DevExpress.XtraEditors.BaseEdit editor)
         {
             var info = new EditorInfo { Key = key, MemberName = memberName, Editor = editor, EditorProperty = editorProperty };

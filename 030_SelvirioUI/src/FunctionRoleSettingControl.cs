@@ -38,5 +38,35 @@ namespace Selvirio.UI
         {
             return roleSetting.Copy();
         }
+
+        /// <summary>
+        /// A function's permissions (key → caption key) as IChannelManager and ICooperationService take them,
+        /// captioned in the user's language.
+        /// </summary>
+        public static IList<IgnoreCaseHashtable> PermissionSchema(IgnoreCaseHashtable permissions)
+        {
+            var schema = new List<IgnoreCaseHashtable>();
+            foreach (var item in permissions)
+            {
+                schema.Add(new IgnoreCaseHashtable
+                {
+                    { "FPermissionKey", item.Key },
+                    { "FCaptions", new IgnoreCaseHashtable { { Global.CurrentLangCode, Global.GetLangAtClient(item.Value.ToString()) } } }
+                });
+            }
+            return schema;
+        }
+
+        /// <summary>The default role table of those permissions when no page is shown: every one allowed.</summary>
+        public static DataTable DefaultRoleSetting(IList<IgnoreCaseHashtable> permissionSchema)
+        {
+            var captions = new IgnoreCaseHashtable();
+            foreach (var p in permissionSchema)
+                captions[p.GetString("FPermissionKey")] = p.GetValue<IgnoreCaseHashtable>("FCaptions")[Global.CurrentLangCode];
+            using (var control = new FunctionRoleSettingControl(captions))
+            {
+                return control.GetRoleSettingTable();
+            }
+        }
     }
 }

@@ -1,6 +1,4 @@
-using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Selvirio.Common;
 
 namespace Selvirio.UI
 {
@@ -18,15 +16,7 @@ namespace Selvirio.UI
         public SerialLabelBaseInfoFrame()
         {
             txtNumber.Properties.ReadOnly = true;
-            var layout = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 140 };
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Number") }, 0, 0);
-            layout.Controls.Add(txtNumber, 1, 0);
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Name") }, 0, 1);
-            layout.Controls.Add(txtName, 1, 1);
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Memo") }, 0, 2);
-            layout.Controls.Add(txtMemo, 1, 2);
-            txtNumber.Width = txtName.Width = txtMemo.Width = 300;
-            Controls.Add(layout);
+            AddEditorRows(new[] { "Global_Common_Number", "Global_Common_Name", "Global_Common_Memo" }, txtNumber, txtName, txtMemo);
         }
 
         public override void RegisterEditors()

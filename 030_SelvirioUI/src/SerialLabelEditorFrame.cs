@@ -8,23 +8,13 @@ namespace Selvirio.UI
     /// grid and the editor page show, in which order (SerialLabelEditorPageEdit over the container's
     /// dsSerialLabelSchema). Written from its caller.
     /// </summary>
-    public class SerialLabelEditorFrame : FrameBase
+    public class SerialLabelEditorFrame : SerialLabelSchemaPage
     {
         private readonly SerialLabelEditorPageEdit pageEdit = new SerialLabelEditorPageEdit { Dock = DockStyle.Fill };
 
         public SerialLabelEditorFrame()
         {
             Controls.Add(pageEdit);
-        }
-
-        protected SmartSource dsSerialLabelSchema
-        {
-            get { return Properties.GetValue<SmartSource>("dsSerialLabelSchema"); }
-        }
-
-        public override bool HasChanged
-        {
-            get { return dsSerialLabelSchema.HasChanged; }
         }
 
         public override void RegisterEditors()

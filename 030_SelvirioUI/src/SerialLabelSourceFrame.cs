@@ -15,7 +15,7 @@ namespace Selvirio.UI
     /// from its source (FIsAttchColumn; the container marks the rows added here so), added and removed
     /// on the container's dsSerialLabelSchema. Written from its caller.
     /// </summary>
-    public class SerialLabelSourceFrame : FrameBase
+    public class SerialLabelSourceFrame : SerialLabelSchemaPage
     {
         private readonly GridControl gridControl1 = new GridControl { Dock = DockStyle.Fill };
         private readonly GridView gridView1 = new GridView();
@@ -36,16 +36,6 @@ namespace Selvirio.UI
             bar.Controls.AddRange(new Control[] { btnRemove, btnAdd });
             Controls.Add(gridControl1);
             Controls.Add(bar);
-        }
-
-        protected SmartSource dsSerialLabelSchema
-        {
-            get { return Properties.GetValue<SmartSource>("dsSerialLabelSchema"); }
-        }
-
-        public override bool HasChanged
-        {
-            get { return dsSerialLabelSchema.HasChanged; }
         }
 
         public override void RegisterEditors()

@@ -94,35 +94,14 @@ namespace Selvirio.UI
         {
             var expend = CooperationExpend;
             var captions = new IgnoreCaseHashtable { { Global.CurrentLangCode, caption } };
-            var permissions = PermissionSchema(expend.GetMyLabelFunctionalPermiession(funcNum));
-            var permissionCaptions = new IgnoreCaseHashtable();
-            foreach (var p in permissions) permissionCaptions[p.GetString("FPermissionKey")] = p.GetValue<IgnoreCaseHashtable>("FCaptions")[Global.CurrentLangCode];
-            DataTable roleSetting;
-            using (var roles = new FunctionRoleSettingControl(permissionCaptions))
-            {
-                roleSetting = roles.GetRoleSettingTable();
-            }
+            var permissions = FunctionRoleSettingControl.PermissionSchema(expend.GetMyLabelFunctionalPermiession(funcNum));
+            var roleSetting = FunctionRoleSettingControl.DefaultRoleSetting(permissions);
             var funcInfo = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFullTypeName", expend.GetMyLabelFunctionalRunType(funcNum) }, { "FIsGroupExt", false }, { "FOpenMode", 3 } };
             var supplierFuncInfo = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFullTypeName", expend.GetSupplierFunctionalRunType(funcNum) }, { "FIsGroupExt", false }, { "FOpenMode", 3 } };
             var modules = new List<IgnoreCaseHashtable> { new IgnoreCaseHashtable { { "key", "printLabelModule" }, { "isMaster", true } } };
             GlobalObject.Container.Resolve<ICooperationService>("ServerObj").PublishSerialFunctional(GlobalObject.GetDomainNumber(),
                 AppInstanceInfo.GetString("FInstanceKey"), FunctionalInfo.GetValue<Guid>("FNodeID"), funcNum + "_Share", captions,
-                funcInfo, permissions, roleSetting, modules, supplierFuncInfo, PermissionSchema(expend.GetSupplierFunctionalPermiession(funcNum)));
-        }
-
-        /// <summary>A permission list (key → caption key) as the function contracts take it.</summary>
-        private static IList<IgnoreCaseHashtable> PermissionSchema(IgnoreCaseHashtable permissions)
-        {
-            var schema = new List<IgnoreCaseHashtable>();
-            foreach (var item in permissions)
-            {
-                schema.Add(new IgnoreCaseHashtable
-                {
-                    { "FPermissionKey", item.Key },
-                    { "FCaptions", new IgnoreCaseHashtable { { Global.CurrentLangCode, Global.GetLangAtClient(item.Value.ToString()) } } }
-                });
-            }
-            return schema;
+                funcInfo, permissions, roleSetting, modules, supplierFuncInfo, FunctionRoleSettingControl.PermissionSchema(expend.GetSupplierFunctionalPermiession(funcNum)));
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Selvirio.Common;
 
 namespace Selvirio.UI
 {
@@ -18,15 +16,7 @@ namespace Selvirio.UI
         public ShareLabelInfoFrame()
         {
             txtNumber.Properties.ReadOnly = txtRawNumber.Properties.ReadOnly = true;
-            var layout = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 100 };
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Number") }, 0, 0);
-            layout.Controls.Add(txtNumber, 1, 0);
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Source") }, 0, 1);
-            layout.Controls.Add(txtRawNumber, 1, 1);
-            layout.Controls.Add(new LabelControl { Text = Global.GetLangAtClient("Global_Common_Name") }, 0, 2);
-            layout.Controls.Add(txtCaption, 1, 2);
-            txtNumber.Width = txtRawNumber.Width = txtCaption.Width = 300;
-            Controls.Add(layout);
+            AddEditorRows(new[] { "Global_Common_Number", "Global_Common_Source", "Global_Common_Name" }, txtNumber, txtRawNumber, txtCaption);
         }
 
         public override void RegisterEditors()
