@@ -1761,19 +1761,6 @@ namespace Selvirio.UI
                 SearchNow();
             }
         }
-        protected void RegisterActionHandler(string actionKey, ActionHandler handler)
-        {
-            // A later registration for the same key replaces the earlier handler, which lets
-            // subclasses override the defaults.
-            if (ActionHandlers.ContainsKey(actionKey))
-            {
-                ActionHandlers[actionKey] = handler;
-            }
-            else
-            {
-                ActionHandlers.Add(actionKey, handler);
-            }
-        }
 
         void OnDeleteSource(object sender, ActionEventArgs e)
         {

@@ -134,21 +134,6 @@ namespace Selvirio.UI
         {
         }
 
-        /// <summary>
-        /// A later registration for the same key replaces the earlier handler.
-        /// </summary>
-        protected void RegisterActionHandler(string actionKey, ActionHandler handler)
-        {
-            if (ActionHandlers.ContainsKey(actionKey))
-            {
-                ActionHandlers[actionKey] = handler;
-            }
-            else
-            {
-                ActionHandlers.Add(actionKey, handler);
-            }
-        }
-
         public ActionInfo AppendActionInfo(ActionGroupType group, string key, string caption, Image image)
         {
             return AppendActionInfo((int)group, key, caption, image);

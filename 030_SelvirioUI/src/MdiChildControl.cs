@@ -231,6 +231,20 @@ namespace Selvirio.UI
             this.Dispose();
             return true;
         }
+        protected void RegisterActionHandler(string actionKey, ActionHandler handler)
+        {
+            // A later registration for the same key replaces the earlier handler, which lets
+            // subclasses override the defaults.
+            if (ActionHandlers.ContainsKey(actionKey))
+            {
+                ActionHandlers[actionKey] = handler;
+            }
+            else
+            {
+                ActionHandlers.Add(actionKey, handler);
+            }
+        }
+
         #region The function's arguments (LabelDocumentBase and MakingLabelControlBase read them)
         /// <summary>
         /// This is read from the local user setting on every access and used as the row cap for

@@ -69,19 +69,6 @@ namespace Selvirio.UI
         #endregion
 
 
-        protected void RegisterActionHandler(string actionKey, ActionHandler handler)
-        {
-            // Registering a key again replaces the earlier handler instead of throwing.
-            if (this.ActionHandlers.ContainsKey(actionKey))
-            {
-                this.ActionHandlers[actionKey] = handler;
-            }
-            else
-            {
-                this.ActionHandlers.Add(actionKey, handler);
-            }
-        }
-
         protected TreeList CurrentTreeList
         {
             get
