@@ -33,6 +33,14 @@ namespace Selvirio.Business
         }
 
         /// <summary>
+        /// string.Format with the string as the format.
+        /// </summary>
+        public static string FormatWith(this string format, params object[] arguments)
+        {
+            return string.Format(format, arguments);
+        }
+
+        /// <summary>
         /// The row's values by column name (Global.ConvertRecord).
         /// </summary>
         public static Selvirio.Common.IgnoreCaseHashtable ConvertRecord(this DataRow row, params string[] ignoreField)

@@ -25,7 +25,7 @@ using ActionEventArgs = Selvirio.Common.ActionEventArgs;
 
 namespace Selvirio.UI
 {
-    public partial class BaseDataSchemaControl : DocumentBase
+    public partial class BaseDataSchemaControl : DocumentControlBase
     {
         protected IQuerySourceStoreCenter StoreCenter { get { return SelvirioControl.GlobalObject.Container.Resolve<IQuerySourceStoreCenter>("ServerObj"); } }
 

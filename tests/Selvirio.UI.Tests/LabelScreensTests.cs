@@ -281,6 +281,20 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(120000)]
+        public void BaseDataSchemaScreenListsTheSchemasOfItsStartup()
+        {
+            AddBaseSchema("BD0001");
+            ServerDb.ExecuteNonQuery("insert into T_BaseDataSchema (FRowID, FNumber, FStartup) values (@id, 'SL0001_Source', 'SerialLabel')", new IgnoreCaseHashtable("@id", Guid.NewGuid()));
+            var function = AddFunction("SerialLabelSource", "Selvirio.UI.BaseDataSchemaControl, Selvirio.UI|Startup=SerialLabel", Guid.Empty);
+
+            using (var page = new FunctionPage(function))
+            {
+                var control = (DocumentControlBase)page.Control;
+                Assert.That(control.MasterSource.List.Cast<DataRowView>().Select(r => r["FNumber"]), Is.EqualTo(new[] { "SL0001_Source" }));
+            }
+        }
+
+        [Test, Timeout(120000)]
         public void ShareLabelSourceEditSettingsAreSavedToTheServerAndReadBack()
         {
             // The Kingdee K3 KIS Plus app (its cooperation expend offers source editing) and one share function of it.
