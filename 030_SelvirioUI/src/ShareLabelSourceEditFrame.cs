@@ -54,6 +54,22 @@ namespace Selvirio.UI
             get { return base.HasChanged || this.expendSource.GetChanges() != null; }
         }
 
+        /// <summary>
+        /// The frame's T_Functional row, which the container hands in as its current object.
+        /// </summary>
+        public new DataRow Current
+        {
+            get { return (DataRow)base.Current; }
+        }
+
+        /// <summary>
+        /// The LabelCloud server's database (FrameBase's is the older server's).
+        /// </summary>
+        protected new Selvirio.Data.ISingleDbAccess DbSelvirio
+        {
+            get { return Global.Instance.Container.Resolve<Selvirio.Data.ISingleDbAccess>("ServerObj"); }
+        }
+
         protected IQuerySourceEditService QueryEditSvr
         {
             get { return this.GlobalObject.Container.Resolve<IQuerySourceEditService>("ServerObj"); }
