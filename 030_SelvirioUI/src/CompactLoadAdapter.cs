@@ -12,15 +12,16 @@ namespace Selvirio.UI
     public class CompactLoadAdapter : ILoadAdapter
     {
         /// <summary>
-        /// Creates the class an entry names by FFullTypeName (as the main window's exit entry does), else
+        /// Creates the class a non-empty FFullTypeName names (as the main window's exit entry does), else
         /// the IFunctional the client registers under the function's key; it joins the main window.
         /// </summary>
         public IFunctional LoadFunctional(FunctionalInfo functionalInfo)
         {
             var container = (IFunctionalContainer)Global.Instance["MainForm"];
-            if (!functionalInfo.Properties.ContainsKey("FFullTypeName"))
+            var typeName = functionalInfo.Properties.ContainsKey("FFullTypeName") ? Convert.ToString(functionalInfo.Properties["FFullTypeName"]) : null;
+            if (string.IsNullOrEmpty(typeName))
                 return container.CreateFunctional(functionalInfo);
-            var functional = (IFunctional)Activator.CreateInstance(Type.GetType(functionalInfo.Properties["FFullTypeName"].ToString(), true));
+            var functional = (IFunctional)Activator.CreateInstance(Type.GetType(typeName, true));
             functional.Initialization(functionalInfo, container);
             return functional;
         }

@@ -53,7 +53,7 @@ namespace Selvirio.UI.Tests
                 rows.Add(Row("Insert Into T_Permission_Setting (FRowID, FSchemaID, FRoleID, FCanUse) Values ('{0}', '{1}', '{2}', 1)", Guid.NewGuid(), schema, role));
             }
             data = ServerHost.CreateDatabase(rows.ToArray());
-            erpService = ServerHost.ErpService(data, "001|Head office|Data Source=head.db3;");
+            erpService = ServerHost.ErpService(data, new[] { "001|Head office|Data Source=head.db3;" }, "001|admin|secret");
             appServer = ServerHost.AppServer("AppClient.config", data);
         }
 
@@ -111,6 +111,7 @@ namespace Selvirio.UI.Tests
                 {
                     signedIn = true;
                     Find<TextBox>(login, "txtUserName").Text = userName;
+                    Find<TextBox>(login, "txtPassword").Text = "secret";
                     Find<Button>(login, "btnOK").PerformClick();
                 }
             };

@@ -67,9 +67,9 @@ namespace Selvirio.Tests
 
         /// <summary>
         /// 032 from a copy of its build output (its configs bear the names of 033's beside the test) on a free port, which
-        /// is written into 033's ErpLink.config; the ERP stand-in lists the given accounts ("number|name|connection").
+        /// is written into 033's ErpLink.config; the ERP stand-in lists the given accounts ("number|name|connection") and their users ("number|user|password").
         /// </summary>
-        public static ServerHost ErpService(string dataDirectory, params string[] accounts)
+        public static ServerHost ErpService(string dataDirectory, string[] accounts, params string[] users)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string source = Path.GetFullPath(Path.Combine(bin, "..", "..", "..", "..", "032_SelvirioErpService", "bin", "Debug"));
@@ -87,11 +87,11 @@ namespace Selvirio.Tests
             string config = Path.Combine(copy, "Selvirio.ErpService.exe.config");
             var document = new XmlDocument();
             document.Load(config);
-            for (int i = 0; i < accounts.Length; i++)
+            for (int i = 0; i < accounts.Length + users.Length; i++)
             {
                 var add = document.CreateElement("add");
-                add.SetAttribute("key", "KDLogin.Account." + (i + 1));
-                add.SetAttribute("value", accounts[i]);
+                add.SetAttribute("key", i < accounts.Length ? "KDLogin.Account." + (i + 1) : "KDLogin.User." + (i - accounts.Length + 1));
+                add.SetAttribute("value", i < accounts.Length ? accounts[i] : users[i - accounts.Length]);
                 document.SelectSingleNode("/configuration/appSettings").AppendChild(add);
             }
             document.Save(config);
