@@ -89,15 +89,7 @@ namespace Selvirio.UI
 
         protected void Publish(IAntifakeAppExpend expend, string funcNum, string caption)
         {
-            var permissions = new List<IgnoreCaseHashtable>();
-            foreach (var item in expend.GetAntiFakePermission(funcNum))
-            {
-                permissions.Add(new IgnoreCaseHashtable
-                {
-                    { "FPermissionKey", item.Key },
-                    { "FCaptions", new IgnoreCaseHashtable { { Global.CurrentLangCode, Global.GetLangAtClient(item.Value.ToString()) } } }
-                });
-            }
+            var permissions = FunctionRoleSettingControl.PermissionSchema(expend.GetAntiFakePermission(funcNum));
             var funcInfo = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFullTypeName", expend.GetAntiFakeFunctionRunType(funcNum) }, { "FIsGroupExt", false }, { "FOpenMode", 3 } };
             var modules = new List<IgnoreCaseHashtable> { new IgnoreCaseHashtable { { "key", expend.GetAntiFakeModuleKey() }, { "isMaster", true } } };
             Global.Instance.Container.Resolve<IChannelManager>("ServerObj").AppendFunctional(((Selvirio.Authentication.Passport)Global.Instance["Passport"]).Properties.GetString("DomainNumber"),
