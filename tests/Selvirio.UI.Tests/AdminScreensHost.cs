@@ -17,10 +17,13 @@ namespace Selvirio.UI.Tests
     /// What the admin screens need around them, as the desktop shell gives it: Furious' Global with a container
     /// whose IProxyFactory hands out the configuration database (the SQLite SingleDbAccess the app server uses,
     /// over 023's Schema/Selvirio.sqlite.sql in a temp folder), and an MDI container the screen registers into.
+    /// Global's UnityContainer is the desktop client's own Furious.Unity container (DesktopApplicationRun's), which
+    /// controls such as MetadataTablePopupEdit resolve the proxy factory from.
     /// </summary>
     internal sealed class AdminScreensHost : IDisposable
     {
         private static readonly IUnityContainer Container = new UnityContainer();
+        private readonly Furious.Unity.IUnityContainer clientContainer = new Furious.Unity.UnityContainer();
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ui-admin-" + Guid.NewGuid().ToString("N"));
         public readonly ISingleDbAccess Db;
         public readonly Shell Host = new Shell();
@@ -47,15 +50,19 @@ namespace Selvirio.UI.Tests
 
         public AdminScreensHost()
         {
-            // Other fixtures of this process set Global's containers too: each host takes them again.
+            // Other fixtures of this process set Global's containers too: each host takes them again. The adapters
+            // share one list, searched in the order added: it is emptied first, so this host's container is the only one.
             typeof(Selvirio.Common.Global).GetProperty("Container").SetValue(Selvirio.Common.Global.Instance, Container);
+            new UnityContainerAdapter(Container).CleanAll();
             Global.Instance.ContainerAdapter = new UnityContainerAdapter(Container);
-            Global.Instance.UnityContainer = Container;
+            Global.Instance.UnityContainer = clientContainer;
             Directory.CreateDirectory(folder);
             Db = new Furious.Data.SingleDbAccess(string.Format("Data Source={0};BinaryGUID=False;", Path.Combine(folder, "Selvirio.db3")),
                 new DbAccess(new SqliteDbFactory()));
             Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "Selvirio.sqlite.sql")));
-            Container.RegisterInstance<IProxyFactory>(new LocalDb(Db));
+            var proxyFactory = new LocalDb(Db);
+            Container.RegisterInstance<IProxyFactory>(proxyFactory);
+            clientContainer.RegisterInstance<IProxyFactory>(proxyFactory);
             Host.Show();
             dialogWatch.Tick += (sender, e) => AnswerDialogs();
             dialogWatch.Start();
@@ -150,6 +157,8 @@ namespace Selvirio.UI.Tests
             dialogWatch.Dispose();
             Host.Close();
             Host.Dispose();
+            // The fixtures after this one start with no containers of this host.
+            Global.Instance.ContainerAdapter.CleanAll();
             GC.Collect();
             GC.WaitForPendingFinalizers();
             try { Directory.Delete(folder, true); } catch (IOException) { }
