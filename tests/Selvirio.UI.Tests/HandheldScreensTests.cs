@@ -22,10 +22,11 @@ using Selvirio.Business;
 using Selvirio.Business.Terminals;
 using Selvirio.Device;
 using Selvirio.UI;
+using Unity;
 using ApplicationRun = Selvirio.AppServer.ApplicationRun;
 using SqlParser = Selvirio.Data.SqlParser;
 
-namespace Selvirio.AppClient.Tests
+namespace Selvirio.UI.Tests
 {
     /// <summary>
     /// The handheld screens as the client opens them (the function's type created and initialised, then shown
@@ -110,7 +111,7 @@ namespace Selvirio.AppClient.Tests
                 return response;
             }
 
-            public object LoginSystem(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
+            public object LoginSystem(SelvirioAuthInfo authInfo) { return true; }
             public IList<string> GetAccountUsers(string accountNumber) { throw new NotSupportedException(); }
             public List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
             public List<BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
@@ -179,7 +180,7 @@ namespace Selvirio.AppClient.Tests
             // The client's services, as 001's ApplicationRun registers them: remote proxies through its
             // SocketProxy, the barcode portal and its manual device; the ERP plug-in stands behind the server.
             IContainerAdapter adapter = Global.Instance.ContainerAdapter;
-            var container = Global.Instance.UnityContainer;
+            IUnityContainer container = Global.Instance.UnityContainer;
             proxy = new SocketProxy(adapter.Resolve<IStreamUtility>(), "127.0.0.1", port);
             RemoteInvoke.Initialize(proxy, adapter);
             container.RegisterInstance<IErpAdapter>(new ErpAdapterDouble(new ErpAccountInfo { AccountId = Account, ConnectionString = erpConnection }, erpDb));
