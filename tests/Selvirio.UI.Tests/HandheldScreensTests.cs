@@ -46,15 +46,16 @@ namespace Selvirio.UI.Tests
         private ApplicationRun run;
         private SocketProxy proxy;
         private ISingleDbAccess erpDb;
+        private ErpAdapterDouble erpAdapter;
         private ManualBarcodeDevice device;
         private readonly List<string> messages = new List<string>();
 
-        /// <summary>The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull.</summary>
+        /// <summary>The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull, its dbo schema SQLite's main.</summary>
         private class ErpSqliteDbFactory : SqliteDbFactory
         {
             public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
             {
-                return base.CreateDbCommand(connection, Regex.Replace(commandText, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase));
+                return base.CreateDbCommand(connection, Regex.Replace(Regex.Replace(commandText, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase), @"\bdbo\.", ""));
             }
         }
 
@@ -67,6 +68,7 @@ namespace Selvirio.UI.Tests
         {
             private readonly ErpAccountInfo account;
             private readonly ISingleDbAccess db;
+            public readonly List<CommitRequest> Commits = new List<CommitRequest>();
             public ErpAdapterDouble(ErpAccountInfo account, ISingleDbAccess db) { this.account = account; this.db = db; }
             public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { account }; }
             public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
@@ -82,6 +84,14 @@ namespace Selvirio.UI.Tests
             public OperationResponse Query(SelvirioAuthInfo authInfo, BarcodeRequest request)
             {
                 var response = new OperationResponse { Barcode = request.Barcode };
+                // A stock's label (CK and its number, |CW and a place) is that stock, which keeps no places.
+                Match stock = Regex.Match(request.Barcode, @"^CK(.+)\|CW");
+                if (stock.Success)
+                {
+                    response.Category = BarcodeCategory.StockFromStockManager;
+                    response.PrimaryRecords.AddRange(Run("select FItemID as FStockID, FNumber as FStockNumber, FName as FStockName from t_Stock__##__FNumber", stock.Groups[1].Value));
+                    return response;
+                }
                 bool isPackage = request.Arguments.ContainsKey("Package_QueryScriptValue");
                 IList<IgnoreCaseHashtable> rows = Run(request.Arguments[isPackage ? "Package_QueryScriptValue" : "QueryScriptValue"], request.Barcode);
                 if (rows.Count == 0)
@@ -118,7 +128,11 @@ namespace Selvirio.UI.Tests
             public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink) { throw new NotSupportedException(); }
             public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, BillLink billLink, string filter) { throw new NotSupportedException(); }
             public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, BillLink billLink, object primaryValue, IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
-            public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest) { throw new NotSupportedException(); }
+            public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest)
+            {
+                Commits.Add(commitRequest);
+                return new OperationResponse();
+            }
             public void CleanServiceSettingBuffer() { }
         }
 
@@ -145,14 +159,23 @@ namespace Selvirio.UI.Tests
         private void CreateErpDatabase(string connectionString)
         {
             erpDb = new SingleDbAccess(connectionString, new DbAccess(new ErpSqliteDbFactory()));
-            erpDb.ExecuteNonQuery("create table t_ICItem (FItemID int primary key, FNumber varchar(80), FName varchar(80), FUnitGroupID int)");
-            erpDb.ExecuteNonQuery("create table t_MeasureUnit (FMeasureUnitID int primary key, FUnitGroupID int, FCoefficient float)");
-            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FItemID int, FUnitID int, FBatchNo varchar(80), FQty float, FAuxQty float, FStatus int, FBarcodeType int)");
+            erpDb.ExecuteNonQuery("create table t_ICItem (FItemID int primary key, FNumber varchar(80), FName varchar(80), FUnitGroupID int, FUnitID int, FSecUnitID int, FDeleted int)");
+            erpDb.ExecuteNonQuery("create table t_MeasureUnit (FMeasureUnitID int primary key, FItemID int, FUnitGroupID int, FCoefficient float, FName varchar(80), FNumber varchar(80))");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FItemID int, FUnitID int, FBatchNo varchar(80), FQty float, FAuxQty float, FStatus int, FBarcodeType int, FKFDate datetime, FKFPeriod int, FAuxClassID int, FAuxPropID int, FStockID int, FSPID int)");
+            erpDb.ExecuteNonQuery("create table t_Stock (FItemID int primary key, FNumber varchar(80), FName varchar(80), FSPGroupID int)");
+            erpDb.ExecuteNonQuery("create table t_StockPlace (FSPID int primary key, FSPGroupID int, FNumber varchar(80), FName varchar(80))");
+            erpDb.ExecuteNonQuery("create table t_AuxItem (FItemID int primary key, FItemClassID int, FNumber varchar(80), FName varchar(80))");
+            // A count sheet and the stock it counts (SQL Server's "FOverQty=Case …" reads in SQLite as a test of the column).
+            erpDb.ExecuteNonQuery("create table ICStockCheckProcess (FID int primary key, FProcessID varchar(80))");
+            erpDb.ExecuteNonQuery("create table ICInvBackup (FInterID int, FItemID int, FStockID int, FStockPlaceID int, FBatchNo varchar(80), FMtoNo varchar(80), FKFDate datetime, FKFPeriod int, FAuxPropID int, FUnitID int, FAuxQty float, FAdjQty float, FMinus float, FOverQty float, FDownQty float, FCUUnitQty float)");
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGE (FRowId GUID primary key, FBarcode varchar(80), FStatus int, FBarcodeType int, FConditionQty float, FConditionBatchNo varchar(80), FConditionItemID int, FDescription varchar(200), FCreateDate datetime, FCreateUserName varchar(80))");
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGEENTRY (FRowId GUID primary key, FParentId GUID, FBarcodeId GUID, FQty float, FAuxQty float)");
-            erpDb.ExecuteNonQuery("insert into t_ICItem values (1, '01.001', 'Bolt M8', 1)");
-            erpDb.ExecuteNonQuery("insert into t_MeasureUnit values (10, 1, 1)");
-            erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE values (@Id, 'B0001', 1, 10, 'L01', 12, 12, 0, 0)", new IgnoreCaseHashtable { { "@Id", ItemBarcodeId } });
+            erpDb.ExecuteNonQuery("insert into t_ICItem (FItemID, FNumber, FName, FUnitGroupID, FDeleted) values (1, '01.001', 'Bolt M8', 1, 0)");
+            erpDb.ExecuteNonQuery("insert into t_MeasureUnit (FMeasureUnitID, FItemID, FUnitGroupID, FCoefficient) values (10, 10, 1, 1)");
+            erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE (FRowId, FBarcode, FItemID, FUnitID, FBatchNo, FQty, FAuxQty, FStatus, FBarcodeType) values (@Id, 'B0001', 1, 10, 'L01', 12, 12, 0, 0)", new IgnoreCaseHashtable { { "@Id", ItemBarcodeId } });
+            erpDb.ExecuteNonQuery("insert into t_Stock values (1, '01', 'Main store', 0)");
+            erpDb.ExecuteNonQuery("insert into ICStockCheckProcess values (7, 'PD0007')");
+            erpDb.ExecuteNonQuery("insert into ICInvBackup (FInterID, FItemID, FStockID, FStockPlaceID, FBatchNo, FUnitID, FAuxQty, FAdjQty) values (7, 1, 1, 0, 'L01', 10, 20, 0)");
             erpDb.ExecuteNonQuery("insert into T_MELNOMEX_PACKAGE (FRowId, FBarcode, FStatus, FBarcodeType) values (@Id, 'BZ0001', 0, 0)", new IgnoreCaseHashtable { { "@Id", PackageId } });
         }
 
@@ -183,7 +206,8 @@ namespace Selvirio.UI.Tests
             IUnityContainer container = Global.Instance.UnityContainer;
             proxy = new SocketProxy(adapter.Resolve<IStreamUtility>(), "127.0.0.1", port);
             RemoteInvoke.Initialize(proxy, adapter);
-            container.RegisterInstance<IErpAdapter>(new ErpAdapterDouble(new ErpAccountInfo { AccountId = Account, ConnectionString = erpConnection }, erpDb));
+            erpAdapter = new ErpAdapterDouble(new ErpAccountInfo { AccountId = Account, ConnectionString = erpConnection }, erpDb);
+            container.RegisterInstance<IErpAdapter>(erpAdapter);
             container.RegisterInstance<IProxyFactory>(new ProxyFactory(null, adapter));
             // The server reaches the ERP database through its "MsSql" access, SQLite here.
             container.RegisterInstance<IDbAccess>("MsSql", new DbAccess(new ErpSqliteDbFactory()));
@@ -199,6 +223,8 @@ namespace Selvirio.UI.Tests
             Assert.That(login.Wait(TimeSpan.FromSeconds(30)), Is.True, "no sign-in within 30 s");
             Global.Instance["Passport"] = login.Result;
             Global.Instance["Session"] = ((Passport)login.Result).Session;
+            // The account's database under its number, as the screens reach it (through 033, which registers it).
+            adapter.Resolve<IMiddleAdapter>().InitializeAccountDbAccess(Account);
             messages.Clear();
         }
 
@@ -233,7 +259,12 @@ namespace Selvirio.UI.Tests
                 {
                     var text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     messages.Add(text != null ? (string)text.GetValue(box) : box.Text);
-                    box.Close();
+                    // A list to pick from (the count sheets) is answered with its first entry.
+                    foreach (ListBox list in box.Controls.OfType<ListBox>())
+                    {
+                        list.SelectedIndex = 0;
+                    }
+                    box.DialogResult = DialogResult.OK;
                 }
             };
             var timer = new Timer { Interval = 300 };
@@ -333,6 +364,29 @@ namespace Selvirio.UI.Tests
             Assert.That(messages[0], Does.Contain("请先输入包装条码"), "an item before any box");
             Assert.That(messages[1], Does.Contain("not found: B9999"));
             Assert.That(messages[2], Does.Contain("条形码:B0001 已被扫描"), "scanned twice");
+        }
+
+        [Test, Timeout(60000)]
+        public void ScannedItemIsCountedOnTheCountSheetAndSubmitted()
+        {
+            Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
+                form => Find<Button>(form, "btnFind").PerformClick(),
+                form => device.SendBarcode("CK01|CW*"),
+                form => device.SendBarcode("B0001"),
+                form =>
+                {
+                    ListViewItem sheetRow = Find<ListView>(form, "lstPyhDetail").Items[0];
+                    Assert.That(sheetRow.SubItems[8].Text + "/" + sheetRow.SubItems[9].Text, Is.EqualTo("20/12"), string.Join(" | ", messages));
+                    Find<Button>(form, "btnSubmit").PerformClick();
+                });
+
+            Assert.That(messages, Is.EqualTo(new[] { "盘点方案", "盘点单:PD0007提交成功!" }));
+            CommitRequest commit = erpAdapter.Commits.Single();
+            Assert.That(commit.HelperRecords[0]["FProcess"], Is.EqualTo(7));
+            var place = commit.PrimaryRecords.Single();
+            Assert.That(place["FStock"] + "/" + place["FSP"], Is.EqualTo("1/0"), "the stock's id, no place");
+            var counted = ((List<IgnoreCaseHashtable>)place["FBarcode"]).Single();
+            Assert.That(counted["FBarcode"] + " " + counted["FQty"], Is.EqualTo("B0001 12"));
         }
     }
 }
