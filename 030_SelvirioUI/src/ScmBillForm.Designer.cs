@@ -102,7 +102,7 @@ namespace Selvirio.UI
             this.btnCommit.TabIndex = 9;
             this.btnCommit.Text = "下推";
             this.btnCommit.UseVisualStyleBackColor = true;
-            this.btnCommit.Visible = false;
+            // Shown: the screen commits only through this button (hidden here, no bill could be committed).
             // 
             // plCard
             // 

@@ -29,11 +29,12 @@ using SqlParser = Selvirio.Data.SqlParser;
 namespace Selvirio.UI.Tests
 {
     /// <summary>
-    /// The handheld screens as the client opens them (the function's type created and initialised, then shown
-    /// with Active), scanned through the client's BarcodePortal from its registered ManualBarcodeDevice, against
-    /// the application server (033) running in this process on SQLite, as tests/Selvirio.AppServer.Tests runs it.
-    /// The ERP side is a SQLite database the fixture creates; its ERP adapter plug-in (the class 032 loads as
-    /// AdapterInfo "ErpAdapter", of which the repository has only the account lists) is the double below.
+    /// The handheld screens (packing, stock transfer, physical count) as the client opens them (the function's type
+    /// created and initialised, then shown with Active), scanned through the client's BarcodePortal from its registered
+    /// ManualBarcodeDevice, against the application server (033) running in this process on SQLite, as
+    /// tests/Selvirio.AppServer.Tests runs it. The ERP side is a SQLite database the fixture creates; its ERP adapter
+    /// plug-in (the class 032 loads as AdapterInfo "ErpAdapter", of which the repository has only the account lists) is
+    /// the double below, which stands in 033's container: so 033 shares this domain (not ServerHost's one of its own).
     /// </summary>
     [TestFixture, NonParallelizable]
     public class HandheldScreensTests
@@ -73,27 +74,38 @@ namespace Selvirio.UI.Tests
             public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { account }; }
             public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
 
-            private IList<IgnoreCaseHashtable> Run(object script, string barcode)
+            /// <summary>The script's rows whose columns (after the query, each behind "__##__") hold the values.</summary>
+            private IList<IgnoreCaseHashtable> Run(object script, params string[] values)
             {
                 string[] parts = Regex.Split((string)script, "__##__");
                 var parser = new SqlParser(parts[0]);
-                parser.AddWhere(parts[1] + " = @Barcode");
-                return db.ExecuteDbRecords(parser.CurrentSql, new IgnoreCaseHashtable { { "@Barcode", barcode } });
+                var arguments = new IgnoreCaseHashtable();
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    parser.AddWhere(parts[i] + " = @Value" + i);
+                    arguments["@Value" + i] = values[i - 1];
+                }
+                return db.ExecuteDbRecords(parser.CurrentSql, arguments);
             }
 
             public OperationResponse Query(SelvirioAuthInfo authInfo, BarcodeRequest request)
             {
                 var response = new OperationResponse { Barcode = request.Barcode };
-                // A stock's label (CK and its number, |CW and a place) is that stock, which keeps no places.
-                Match stock = Regex.Match(request.Barcode, @"^CK(.+)\|CW");
-                if (stock.Success)
-                {
-                    response.Category = BarcodeCategory.StockFromStockManager;
-                    response.PrimaryRecords.AddRange(Run("select FItemID as FStockID, FNumber as FStockNumber, FName as FStockName from t_Stock__##__FNumber", stock.Groups[1].Value));
-                    return response;
-                }
                 bool isPackage = request.Arguments.ContainsKey("Package_QueryScriptValue");
-                IList<IgnoreCaseHashtable> rows = Run(request.Arguments[isPackage ? "Package_QueryScriptValue" : "QueryScriptValue"], request.Barcode);
+                // A bill screen asks by its bill link, with no script: the barcode's item and quantity.
+                object script = request.Arguments.ContainsKey("BillLink")
+                    ? "select b.FBarcode, b.FItemID, i.FName as FItemName, b.FQty from T_MELNOMEX_BARCODE b inner join t_ICItem i on i.FItemID = b.FItemID__##__b.FBarcode"
+                    : request.Arguments[isPackage ? "Package_QueryScriptValue" : "QueryScriptValue"];
+                response.Category = request.Arguments.ContainsKey("QueryScriptCategory") ? Convert.ToInt32(request.Arguments["QueryScriptCategory"]) : BarcodeCategory.StandardBarcode;
+                // A stock place's label (CK and the stock's number, |CW and the place's) is looked up by both numbers
+                // where the screen's script asks for both, else it is the stock, which keeps no places.
+                Match place = Regex.Match(request.Barcode, @"^CK(.+)\|CW(.+)$");
+                if (place.Success && Regex.Split((string)script, "__##__").Length < 3)
+                {
+                    script = "select FItemID as FStockID, FNumber as FStockNumber, FName as FStockName from t_Stock__##__FNumber";
+                    response.Category = BarcodeCategory.StockFromStockManager;
+                }
+                IList<IgnoreCaseHashtable> rows = place.Success ? Run(script, place.Groups[1].Value, place.Groups[2].Value) : Run(script, request.Barcode);
                 if (rows.Count == 0)
                 {
                     response.Category = 0;
@@ -103,7 +115,6 @@ namespace Selvirio.UI.Tests
                 }
                 if (!isPackage)
                 {
-                    response.Category = Convert.ToInt32(request.Arguments["QueryScriptCategory"]);
                     response.PrimaryRecords.AddRange(rows);
                     return response;
                 }
@@ -125,13 +136,39 @@ namespace Selvirio.UI.Tests
             public IList<string> GetAccountUsers(string accountNumber) { throw new NotSupportedException(); }
             public List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
             public List<BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
-            public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink) { throw new NotSupportedException(); }
+            /// <summary>
+            /// A stock transfer's setting: a record per scanned barcode, summed by item, with the four stock editors
+            /// of the transfer (StockTransferStandard names them).
+            /// </summary>
+            public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink)
+            {
+                var setting = new ScmBillSetting { CurrentLink = billLink, CanAppendNotInSourceBillRecord = true };
+                foreach (string name in new[] { "FBarcode", "FItemID", "FItemName", "FQty", "FSCStockNumber", "FSCSPNumber", "FDCStockNumber", "FDCSPNumber" })
+                {
+                    var column = new BufferColumn { ColumnName = name, IsCommit = true, IsTriggerNew = name == "FBarcode",
+                        Summary = name == "FQty" ? SummaryType.Sum : SummaryType.Grouping };
+                    setting.BufferColumns.Add(column);
+                    setting.BufferListViewColumns.Add(column);
+                    if (name.StartsWith("FSC") || name.StartsWith("FDC"))
+                    {
+                        var editor = new EditorInfo { EditorKey = "txt" + name, ValueColumn = column, DisplayColumn = column };
+                        editor.Properties["FIsReadOnly"] = false;
+                        setting.RecordEditorInfos.Add(editor);
+                    }
+                }
+                setting.SummaryColumns.Add(new SummaryColumn { BufferColumnName = "FItemID", SummaryColumnName = "FItemID", SummaryType = SummaryType.Grouping });
+                setting.SummaryColumns.Add(new SummaryColumn { BufferColumnName = "FQty", SummaryColumnName = "FQty", SummaryType = SummaryType.Sum });
+                return setting;
+            }
             public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, BillLink billLink, string filter) { throw new NotSupportedException(); }
             public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, BillLink billLink, object primaryValue, IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
             public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest)
             {
                 Commits.Add(commitRequest);
-                return new OperationResponse();
+                // The bill made, which a bill screen prints from.
+                var response = new OperationResponse();
+                response.PrimaryRecords.Add(new IgnoreCaseHashtable { { "FBillNo", "BILL" + Commits.Count } });
+                return response;
             }
             public void CleanServiceSettingBuffer() { }
         }
@@ -173,7 +210,10 @@ namespace Selvirio.UI.Tests
             erpDb.ExecuteNonQuery("insert into t_ICItem (FItemID, FNumber, FName, FUnitGroupID, FDeleted) values (1, '01.001', 'Bolt M8', 1, 0)");
             erpDb.ExecuteNonQuery("insert into t_MeasureUnit (FMeasureUnitID, FItemID, FUnitGroupID, FCoefficient) values (10, 10, 1, 1)");
             erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE (FRowId, FBarcode, FItemID, FUnitID, FBatchNo, FQty, FAuxQty, FStatus, FBarcodeType) values (@Id, 'B0001', 1, 10, 'L01', 12, 12, 0, 0)", new IgnoreCaseHashtable { { "@Id", ItemBarcodeId } });
-            erpDb.ExecuteNonQuery("insert into t_Stock values (1, '01', 'Main store', 0)");
+            erpDb.ExecuteNonQuery("insert into t_Stock values (1, '01', 'Main store', 1)");
+            erpDb.ExecuteNonQuery("insert into t_Stock values (2, '02', 'Shop', 2)");
+            erpDb.ExecuteNonQuery("insert into t_StockPlace values (11, 1, 'A1', 'Shelf A1')");
+            erpDb.ExecuteNonQuery("insert into t_StockPlace values (21, 2, 'S1', 'Shop floor')");
             erpDb.ExecuteNonQuery("insert into ICStockCheckProcess values (7, 'PD0007')");
             erpDb.ExecuteNonQuery("insert into ICInvBackup (FInterID, FItemID, FStockID, FStockPlaceID, FBatchNo, FUnitID, FAuxQty, FAdjQty) values (7, 1, 1, 0, 'L01', 10, 20, 0)");
             erpDb.ExecuteNonQuery("insert into T_MELNOMEX_PACKAGE (FRowId, FBarcode, FStatus, FBarcodeType) values (@Id, 'BZ0001', 0, 0)", new IgnoreCaseHashtable { { "@Id", PackageId } });
@@ -246,7 +286,10 @@ namespace Selvirio.UI.Tests
         private void Open(string typeName, string key, params System.Action<Form>[] steps)
         {
             var info = new FunctionalInfo { Id = Guid.NewGuid(), Key = key, Caption = key };
+            info.Properties["FRowID"] = info.Id; // the T_Functional row, as the server gives it
             info.Properties["FFullTypeName"] = typeName;
+            // A bill screen's link: the stock transfer (ERP bill type 41), entered without a source bill.
+            info.Properties["CurrentBillLink"] = new BillLink { DestBillKey = "41", SourceBillKey = "", DestBillTitle = "Stock transfer" };
             var functional = (IFunctional)Activator.CreateInstance(Type.GetType(info.Properties["FFullTypeName"].ToString(), true));
             var form = (Form)functional;
             Exception failure = null;
@@ -387,6 +430,22 @@ namespace Selvirio.UI.Tests
             Assert.That(place["FStock"] + "/" + place["FSP"], Is.EqualTo("1/0"), "the stock's id, no place");
             var counted = ((List<IgnoreCaseHashtable>)place["FBarcode"]).Single();
             Assert.That(counted["FBarcode"] + " " + counted["FQty"], Is.EqualTo("B0001 12"));
+        }
+
+        [Test, Timeout(60000)]
+        public void ScannedItemIsTransferredBetweenTheScannedStocksAndSubmitted()
+        {
+            Open("Selvirio.AppClient.StockTransferStandard, Selvirio.AppClient", "Func_Handheld_StockTransfer",
+                form => device.SendBarcode("B0001"),
+                form => device.SendBarcode("CK01|CWA1"),
+                form => device.SendBarcode("CK02|CWS1"),
+                form => Find<Button>(form, "btnCommit").PerformClick());
+
+            Assert.That(messages, Is.EqualTo(new[] { "Is submit" }), "asked before the commit");
+            // The bill's record: the scanned barcode, taken out of the first scanned stock place into the second.
+            var record = erpAdapter.Commits.Single().PrimaryRecords.Single();
+            Assert.That(record["FBarcode__1"] + " " + record["FQty__1"], Is.EqualTo("B0001 12"));
+            Assert.That(record["FSCStockNumber__1"] + "/" + record["FSCSPNumber__1"] + " > " + record["FDCStockNumber__1"] + "/" + record["FDCSPNumber__1"], Is.EqualTo("01/A1 > 02/S1"));
         }
     }
 }
