@@ -50,6 +50,11 @@ namespace Selvirio.UI.Tests
         private ErpAdapterDouble erpAdapter;
         private ManualBarcodeDevice device;
         private readonly List<string> messages = new List<string>();
+        private readonly List<object> otherContainers = new List<object>();
+        private IContainerAdapter otherAdapter;
+        private object otherUnityContainer;
+        private static readonly System.Collections.IList AdapterContainers =
+            (System.Collections.IList)typeof(UnityContainerAdapter).GetField("Containers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
         /// <summary>The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull, its dbo schema SQLite's main.</summary>
         private class ErpSqliteDbFactory : SqliteDbFactory
@@ -237,6 +242,12 @@ namespace Selvirio.UI.Tests
             int port = FreePort();
             SetPort("Communication.config", "//param[@name='port']", "value", port);
             SetPort("AutoUpdate.xml", "/AutoUpdate/ServerSetting", "port", FreePort());
+            // The adapter keeps every container it was made over in one list, the first to resolve a type answering:
+            // 033's is the only one while a test runs; the other fixtures' containers and Global's are given back after it.
+            otherContainers.AddRange(AdapterContainers.Cast<object>());
+            AdapterContainers.Clear();
+            otherAdapter = Global.Instance.ContainerAdapter;
+            otherUnityContainer = Global.Instance.UnityContainer;
             run = new ApplicationRun();
             run.Start();
 
@@ -273,7 +284,11 @@ namespace Selvirio.UI.Tests
         {
             proxy.Stop();
             run.Dispose();
-            Global.Instance.ContainerAdapter.CleanAll();
+            AdapterContainers.Clear();
+            otherContainers.ForEach(container => AdapterContainers.Add(container));
+            otherContainers.Clear();
+            Global.Instance.ContainerAdapter = otherAdapter;
+            Global.Instance.UnityContainer = otherUnityContainer;
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Directory.Delete(folder, true);
