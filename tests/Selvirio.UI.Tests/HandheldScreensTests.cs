@@ -309,7 +309,7 @@ namespace Selvirio.UI.Tests
             var form = (Form)functional;
             Exception failure = null;
             int step = 0;
-            // Message boxes are modal inside a step, so a second timer closes them.
+            // Message boxes and dialogs are modal inside a step, so a second timer answers them OK (a question: yes).
             var closer = new Timer { Interval = 200 };
             closer.Tick += (sender, e) =>
             {
