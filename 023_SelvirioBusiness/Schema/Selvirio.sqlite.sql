@@ -61,12 +61,17 @@ Create Table T_Metadata_SourceTable (FRowID GUID Not Null Primary Key, FTableTyp
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT);
 Create Table T_Metadata_SourceColumn (FRowID GUID Not Null Primary Key, FOwnerID GUID, FTableID GUID, FColumnName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT, FFilter nvarchar(500), FJoinFilter nvarchar(500));
-Create Table T_Metadata_LogicalTable (FRowID GUID Not Null Primary Key, FTableType INT Not Null Default 2, FOwnerID GUID, FCatalogID GUID, FPrimaryTableID GUID, FAlias nvarchar(100),
+Create Table T_Metadata_LogicalTable (FRowID GUID Not Null Primary Key, FTableType INT Default 2, FOwnerID GUID, FCatalogID GUID, FPrimaryTableID GUID, FAlias nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID);
+-- 030 LogicalTableForm saves its rows without FTableType (its source selects no such column): a logical table is type 2.
+Create Trigger TR_Metadata_LogicalTable_Type After Insert On T_Metadata_LogicalTable When New.FTableType Is Null
+Begin Update T_Metadata_LogicalTable Set FTableType = 2 Where FRowID = New.FRowID; End;
 Create Table T_Metadata_LogicalColumn (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLogicalTableID GUID, FLinkColumnID GUID, FRelationTableID GUID, FAlias nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FFilter nvarchar(500), FJoinFilter nvarchar(500),
-    FCanDisplayOnLookup BIT, FCanSearchOnLookup BIT);
-Create Table T_Metadata_LogicalTableRelation (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLogicalTableID GUID, FForeignTableID GUID, FParentID GUID, FJoinKey nvarchar(50), FOrder INT);
+    FCanDisplayOnLookup BIT, FCanSearchOnLookup BIT, FVersionID GUID);
+-- A relation joins FForeignTableID to the logical table or, nested, to the relation FPrimaryTableID names (030 LogicalTableForm).
+Create Table T_Metadata_LogicalTableRelation (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLogicalTableID GUID, FPrimaryTableID GUID, FForeignTableID GUID, FParentID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FJoinKey nvarchar(50), FOrder INT);
 Create Table T_Metadata_LogicalColumnRelation (FRowID GUID Not Null Primary Key, FTableRelationID GUID, FPrimaryColumnID GUID, FForeignColumnID GUID);
 Create View V_MetadataTable As
     Select FRowID, FTableType, FOwnerID, FTableName, Null As FPrimaryTableID, FChsName, FChtName, FEnName, FOrder From T_Metadata_SourceTable

@@ -272,5 +272,56 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual("物料", tree.Nodes[0].Nodes[0].Nodes[0]["FCaption"]);
             form.Close();
         }
+
+        [Test]
+        public void LogicalTableKeepsItsColumnsAndARelationAndHoldsTheNodeWhileEdited()
+        {
+            Guid item = SeedMetadataTable("FNumber", "FName", "FUnitID");
+            Guid unit = SeedMetadataTable("FUnitID", "FUnitName");
+            host.DialogSteps[typeof(SelectPrimaryTableForm)] = dialog =>
+            {
+                AdminScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = item;
+                var columns = AdminScreensHost.Field<CheckedListBox>(dialog, "lstColumns");
+                for (int i = 0; i < columns.Items.Count; i++) columns.SetItemChecked(i, true);
+                Click(dialog, "确定");
+            };
+            host.DialogSteps[typeof(CreateRelationTableForm)] = dialog =>
+            {
+                AdminScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = unit;
+                AdminScreensHost.Field<CheckedListBox>(dialog, "lstColumns").SetItemChecked(1, true);
+                AdminScreensHost.Field<ComboBox>(dialog, "cbbPrimaryColumn").SelectedIndex = 2;
+                AdminScreensHost.Field<ComboBox>(dialog, "cbbForeignColumn").SelectedIndex = 0;
+                Click(dialog, "确定");
+            };
+            var form = host.Open(new LogicalTableForm());
+            Focus<FrameBase>(form, "Catalog");
+            AdminScreensHost.Run(form, "AppendPTable");
+            Focus<FrameBase>(form, "LogicalRelationTables");
+            AdminScreensHost.Run(form, "AppendLinkTable");
+            Assert.IsInstanceOf<RelationColumnsFrame>(AdminScreensHost.Field<FrameBase>(form, "currentFrame"));
+
+            var columnsFrame = Focus<LogicalColumnsFrame>(form, "LogicalColumns");
+            AdminScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(columnsFrame, "ilbcSelectColumns").SelectedIndex = 1;
+            AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnRemove").PerformClick();
+            Assert.AreSame(columnsFrame, Focus<FrameBase>(form, "Catalog"), "unsaved edits hold the node");
+            Assert.AreEqual(1, host.Dialogs.Count);
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+
+            DataTable columnsSaved = host.Rows("Select * From T_Metadata_LogicalColumn Order By FOrder");
+            Assert.AreEqual(new[] { "FNumber", "FUnitID", "FUnitName" }, columnsSaved.Rows.Cast<DataRow>().Select(r => r["FAlias"]).ToArray());
+            DataTable relation = host.Rows("Select * From T_Metadata_LogicalTableRelation");
+            Assert.AreEqual(unit.ToString(), relation.Rows[0]["FForeignTableID"].ToString());
+            Assert.AreEqual(1, host.Rows("Select * From T_Metadata_LogicalColumnRelation Where FPrimaryColumnID = '" + columnsSaved.Rows[1]["FRowID"]
+                + "' And FTableRelationID = '" + relation.Rows[0]["FRowID"] + "'").Rows.Count);
+
+            form = host.Open(new LogicalTableForm());
+            Assert.AreEqual("物料", AdminScreensHost.Field<TreeList>(form, "treeList").Nodes[0].Nodes[0]["FCaption"]);
+            Focus<FrameBase>(form, "LogicalRelationTables");
+            var relationFrame = Focus<RelationColumnsFrame>(form, "LogicalRelationTable");
+            Assert.AreEqual(1, AdminScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(relationFrame, "ilbcRelation").Items.Count);
+            form.Close();
+        }
     }
 }

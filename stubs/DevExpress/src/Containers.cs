@@ -134,6 +134,17 @@ namespace DevExpress.XtraEditors
             ApplySplitterPosition();
         }
 
+        /// <summary>
+        /// The panels fill the control once it shows: Mono leaves a control sized in the designer's suspended layout
+        /// (ResumeLayout(false)) unlaid out until its size changes again.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+            ApplySplitterPosition();
+        }
+
         private void ApplySplitterPosition()
         {
             if (splitterPosition < 0) return;
