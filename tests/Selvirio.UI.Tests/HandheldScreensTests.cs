@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Xml;
 using Furious;
 using Furious.Authentication;
 using Furious.Common;
@@ -21,6 +18,7 @@ using NUnit.Framework;
 using Selvirio.Business;
 using Selvirio.Business.Terminals;
 using Selvirio.Device;
+using Selvirio.Tests;
 using Selvirio.UI;
 using Unity;
 using ApplicationRun = Selvirio.AppServer.ApplicationRun;
@@ -178,26 +176,6 @@ namespace Selvirio.UI.Tests
             public void CleanServiceSettingBuffer() { }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        private static void SetPort(string file, string xpath, string attribute, int port)
-        {
-            string path = Path.Combine(Global.CurrentDirectory, file);
-            var document = new XmlDocument();
-            document.Load(path);
-            var element = (XmlElement)document.SelectSingleNode(xpath);
-            // A Unity 1.x param holds its value in a child element.
-            ((element.SelectSingleNode("value") as XmlElement) ?? element).SetAttribute(attribute, port.ToString());
-            document.Save(path);
-        }
-
         private void CreateErpDatabase(string connectionString)
         {
             erpDb = new SingleDbAccess(connectionString, new DbAccess(new ErpSqliteDbFactory()));
@@ -239,9 +217,9 @@ namespace Selvirio.UI.Tests
             string erpConnection = "Data Source=" + Path.Combine(folder, "Account001.db3") + ";BinaryGUID=False;";
             CreateErpDatabase(erpConnection);
 
-            int port = FreePort();
-            SetPort("Communication.config", "//param[@name='port']", "value", port);
-            SetPort("AutoUpdate.xml", "/AutoUpdate/ServerSetting", "port", FreePort());
+            int port = ServerHost.FreePort();
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "Communication.config"), "//param[@name='port']", "value", port);
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "AutoUpdate.xml"), "/AutoUpdate/ServerSetting", "port", ServerHost.FreePort());
             // The adapter keeps every container it was made over in one list, the first to resolve a type answering:
             // 033's is the only one while a test runs; the other fixtures' containers and Global's are given back after it.
             otherContainers.AddRange(AdapterContainers.Cast<object>());
