@@ -6,6 +6,7 @@ using Furious;
 using Furious.Communication;
 using Microsoft.Practices.Unity;
 using NUnit.Framework;
+using Selvirio.Tests;
 
 namespace Furious.Core.Tests
 {
@@ -36,15 +37,6 @@ namespace Furious.Core.Tests
         private SocketService service;
         private SocketProxy proxy;
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [SetUp]
         public void Start()
         {
@@ -57,7 +49,7 @@ namespace Furious.Core.Tests
             container.RegisterType<ICalculator, Calculator>(new ContainerControlledLifetimeManager());
             var adapter = container.Resolve<IContainerAdapter>();
 
-            int port = FreePort();
+            int port = ServerHost.FreePort();
             service = new SocketService(adapter, port);
             service.Start();
 

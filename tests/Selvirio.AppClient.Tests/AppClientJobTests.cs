@@ -8,6 +8,7 @@ using Furious.Authentication;
 using Furious.Common;
 using Furious.Data;
 using NUnit.Framework;
+using Selvirio.Tests;
 using Selvirio.Business;
 using Selvirio.UI;
 
@@ -28,7 +29,7 @@ namespace Selvirio.AppClient.Tests
         [OneTimeSetUp]
         public void StartServers()
         {
-            int erpPort = ServerProcess.FreePort(), appPort = ServerProcess.FreePort();
+            int erpPort = ServerHost.FreePort(), appPort = ServerHost.FreePort();
             erpService = new ServerProcess("032_SelvirioErpService", "Selvirio.ErpService.exe");
             appServer = new ServerProcess("033_SelvirioAppServer", "Selvirio.AppServer.exe");
             string db3 = Path.Combine(appServer.Folder, "Selvirio.db3");
@@ -49,16 +50,16 @@ namespace Selvirio.AppClient.Tests
 
             erpService.AddSetting("KDLogin.Account.1", "001|Account 001|Data Source=|DataDirectory|Account001.db3;BinaryGUID=False;");
             erpService.AddSetting("KDLogin.User.1", "001|admin|secret");
-            ServerProcess.Set(Path.Combine(erpService.Folder, "Communication.config"), "//param[@name='port']", "value", erpPort);
-            ServerProcess.Set(Path.Combine(appServer.Folder, "Communication.config"), "//param[@name='port']", "value", appPort);
-            ServerProcess.Set(Path.Combine(appServer.Folder, "ErpLink.config"), "//param[@name='serverPort']", "value", erpPort);
-            ServerProcess.Set(Path.Combine(appServer.Folder, "AutoUpdate.xml"), "/AutoUpdate/ServerSetting", "port", ServerProcess.FreePort());
+            ServerHost.SetValue(Path.Combine(erpService.Folder, "Communication.config"), "//param[@name='port']", "value", erpPort);
+            ServerHost.SetValue(Path.Combine(appServer.Folder, "Communication.config"), "//param[@name='port']", "value", appPort);
+            ServerHost.SetValue(Path.Combine(appServer.Folder, "ErpLink.config"), "//param[@name='serverPort']", "value", erpPort);
+            ServerHost.SetValue(Path.Combine(appServer.Folder, "AutoUpdate.xml"), "/AutoUpdate/ServerSetting", "port", ServerHost.FreePort());
             erpService.Start(erpPort);
             appServer.Start(appPort);
 
             // The client's configs beside it: the link to this 033, and the function's class under its key.
             Environment.CurrentDirectory = Global.CurrentDirectory;
-            ServerProcess.Set(Path.Combine(Global.CurrentDirectory, "Communication.config"), "//param[@name='serverPort']/value", "value", appPort);
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "Communication.config"), "//param[@name='serverPort']/value", "value", appPort);
             File.WriteAllText(Path.Combine(Global.CurrentDirectory, "ErpInstance.config"), @"<configuration><unity><containers><container name=""ErpInstance""><types>
   <type type=""Selvirio.Business.IFunctional, Selvirio.Business"" mapTo=""Selvirio.UI.ChildForm, Selvirio.UI"" name=""StockQuery"" />
 </types></container></containers></unity></configuration>");

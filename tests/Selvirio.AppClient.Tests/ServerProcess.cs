@@ -28,15 +28,6 @@ namespace Selvirio.AppClient.Tests
 
         public string Folder { get; private set; }
 
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
@@ -47,16 +38,6 @@ namespace Selvirio.AppClient.Tests
             }
             foreach (string directory in Directory.GetDirectories(from))
                 Copy(directory, Path.Combine(to, Path.GetFileName(directory)));
-        }
-
-        /// <summary>Sets an attribute of the element the XPath finds in a settings file (of its <value> child where it has one).</summary>
-        public static void Set(string file, string xpath, string attribute, object value)
-        {
-            var document = new XmlDocument();
-            document.Load(file);
-            var element = (XmlElement)document.SelectSingleNode(xpath);
-            ((element.SelectSingleNode("value") as XmlElement) ?? element).SetAttribute(attribute, value.ToString());
-            document.Save(file);
         }
 
         /// <summary>Adds an appSettings entry to the exe's config.</summary>

@@ -10,6 +10,7 @@ using Furious.Common;
 using Furious.Communication;
 using Furious.Data;
 using NUnit.Framework;
+using Selvirio.Tests;
 using Selvirio.AppClient.Tests;
 using Selvirio.Business;
 
@@ -30,21 +31,6 @@ namespace Selvirio.AppServer.Tests
         private SocketProxy proxy;
         private ServerProcess erpService;
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        /// <summary>Sets a port of a shipped file beside the server to one this test may use.</summary>
-        private static void SetPort(string file, string xpath, string attribute, int port)
-        {
-            ServerProcess.Set(Path.Combine(Global.CurrentDirectory, file), xpath, attribute, port);
-        }
-
         [SetUp]
         public void Start()
         {
@@ -64,14 +50,14 @@ namespace Selvirio.AppServer.Tests
             File.Copy(Path.Combine(folder, "Selvirio.db3"), Path.Combine(erpService.Folder, "Selvirio.db3"));
             erpService.AddSetting("KDLogin.Account.1", "A01|Account A01|Data Source=|DataDirectory|A01.db3;BinaryGUID=False;");
             erpService.AddSetting("KDLogin.User.1", "A01|admin|secret");
-            int erpPort = FreePort();
-            ServerProcess.Set(Path.Combine(erpService.Folder, "Communication.config"), "//param[@name='port']", "value", erpPort);
-            SetPort("ErpLink.config", "//param[@name='serverPort']", "value", erpPort);
+            int erpPort = ServerHost.FreePort();
+            ServerHost.SetValue(Path.Combine(erpService.Folder, "Communication.config"), "//param[@name='port']", "value", erpPort);
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "ErpLink.config"), "//param[@name='serverPort']", "value", erpPort);
             erpService.Start(erpPort);
 
-            int port = FreePort();
-            SetPort("Communication.config", "//param[@name='port']/value", "value", port);
-            SetPort("AutoUpdate.xml", "/AutoUpdate/ServerSetting", "port", FreePort());
+            int port = ServerHost.FreePort();
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "Communication.config"), "//param[@name='port']/value", "value", port);
+            ServerHost.SetValue(Path.Combine(Global.CurrentDirectory, "AutoUpdate.xml"), "/AutoUpdate/ServerSetting", "port", ServerHost.FreePort());
 
             run = new ApplicationRun();
             run.Start();

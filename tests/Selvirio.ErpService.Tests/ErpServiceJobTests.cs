@@ -11,6 +11,7 @@ using Furious.Common;
 using Furious.Communication;
 using Furious.Data;
 using NUnit.Framework;
+using Selvirio.Tests;
 using Selvirio.Business;
 
 namespace Selvirio.ErpService.Tests
@@ -28,15 +29,6 @@ namespace Selvirio.ErpService.Tests
         private ApplicationRun run;
         private SocketProxy proxy;
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [SetUp]
         public void Start()
         {
@@ -47,12 +39,8 @@ namespace Selvirio.ErpService.Tests
             db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "Selvirio.sqlite.sql")));
             db.ExecuteNonQuery("Insert Into T_ErpInstance (FRowID, FNumber) Values (@id, '001')", new IgnoreCaseHashtable { { "@id", Guid.NewGuid().ToString() } });
 
-            int port = FreePort();
-            string communication = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Communication.config");
-            var document = new XmlDocument();
-            document.Load(communication);
-            ((XmlElement)document.SelectSingleNode("//param[@name='port']/value")).SetAttribute("value", port.ToString());
-            document.Save(communication);
+            int port = ServerHost.FreePort();
+            ServerHost.SetValue(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Communication.config"), "//param[@name='port']", "value", port);
 
             run = new ApplicationRun();
             run.Start();
