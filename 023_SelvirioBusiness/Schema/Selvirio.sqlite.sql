@@ -70,7 +70,7 @@ Create Table T_Metadata_LogicalColumn (FRowID GUID Not Null Primary Key, FOwnerI
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FFilter nvarchar(500), FJoinFilter nvarchar(500),
     FCanDisplayOnLookup BIT, FCanSearchOnLookup BIT, FVersionID GUID);
 -- A relation joins FForeignTableID to the logical table or, nested, to the relation FPrimaryTableID names (030 LogicalTableForm).
-Create Table T_Metadata_LogicalTableRelation (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLogicalTableID GUID, FPrimaryTableID GUID, FForeignTableID GUID, FParentID GUID,
+Create Table T_Metadata_LogicalTableRelation (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLogicalTableID GUID, FPrimaryTableID GUID, FForeignTableID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FJoinKey nvarchar(50), FOrder INT);
 Create Table T_Metadata_LogicalColumnRelation (FRowID GUID Not Null Primary Key, FTableRelationID GUID, FPrimaryColumnID GUID, FForeignColumnID GUID);
 Create View V_MetadataTable As

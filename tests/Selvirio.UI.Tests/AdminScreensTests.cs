@@ -315,6 +315,9 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(unit.ToString(), relation.Rows[0]["FForeignTableID"].ToString());
             Assert.AreEqual(1, host.Rows("Select * From T_Metadata_LogicalColumnRelation Where FPrimaryColumnID = '" + columnsSaved.Rows[1]["FRowID"]
                 + "' And FTableRelationID = '" + relation.Rows[0]["FRowID"] + "'").Rows.Count);
+            // The server builds the logical table's query with its relation joined.
+            var builder = new Selvirio.Business.Metadata.SourceBuilder { DbAccess = host.Db };
+            StringAssert.Contains("JOIN", builder.CreateScript(builder.CreateSource((Guid)host.Rows("Select FRowID From T_Metadata_LogicalTable").Rows[0][0], Guid.Empty)).ToUpper());
 
             form = host.Open(new LogicalTableForm());
             Assert.AreEqual("物料", AdminScreensHost.Field<TreeList>(form, "treeList").Nodes[0].Nodes[0]["FCaption"]);

@@ -24,13 +24,13 @@ namespace Selvirio.Business.Properties
         internal static string SourceBuilder_QueryColumn3 { get { return "Select FLinkColumnID From T_Metadata_LogicalColumn Where FRowID = '{0}'"; } }
 
         /// <summary>{0}: 逻辑表ID, {1}: 账套筛选; 顶层关联</summary>
-        internal static string SourceBuilder_QueryRelation1 { get { return "Select * From T_Metadata_LogicalTableRelation Where FLogicalTableID = '{0}' And FParentID Is Null And ({1}) Order By FOrder"; } }
+        internal static string SourceBuilder_QueryRelation1 { get { return "Select * From T_Metadata_LogicalTableRelation Where FLogicalTableID = '{0}' And FPrimaryTableID = '{0}' And ({1}) Order By FOrder"; } }
 
         /// <summary>{0}: 表关联ID; 关联列对</summary>
         internal static string SourceBuilder_QueryRelation2 { get { return "Select * From T_Metadata_LogicalColumnRelation Where FTableRelationID = '{0}'"; } }
 
         /// <summary>{0}: 逻辑表ID, {1}: 上级关联ID, {2}: 账套筛选</summary>
-        internal static string SourceBuilder_QueryRelation3 { get { return "Select * From T_Metadata_LogicalTableRelation Where FLogicalTableID = '{0}' And FParentID = '{1}' And ({2}) Order By FOrder"; } }
+        internal static string SourceBuilder_QueryRelation3 { get { return "Select * From T_Metadata_LogicalTableRelation Where FLogicalTableID = '{0}' And FPrimaryTableID = '{1}' And ({2}) Order By FOrder"; } }
 
         /// <summary>{0}: 逻辑表ID</summary>
         internal static string dsLogicalColumn_T_Metadata_LogicalColumn { get { return "Select * From T_Metadata_LogicalColumn Where FLogicalTableID = '{0}' Order By FOrder"; } }
