@@ -49,7 +49,8 @@ namespace LabelCloud.Server
                 Func<IgnoreCaseHashtable, object> key = document => document.TryGetValue(sort.Key, out var value) ? value : null;
                 documents = Convert.ToInt32(sort.Value) < 0 ? documents.OrderByDescending(key, Comparer<object>.Default) : documents.OrderBy(key, Comparer<object>.Default);
             }
-            return documents.Skip(skip).Take(take).ToList();
+            // A limit of 0 is none, as the document database takes it (the screens pass the user's row limit, 0 when unset).
+            return documents.Skip(skip).Take(take > 0 ? take : int.MaxValue).ToList();
         }
 
         private static object ValueAs(object value, Type type)

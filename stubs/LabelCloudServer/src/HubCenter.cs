@@ -22,10 +22,13 @@ namespace LabelCloud.Server
         /// <summary>
         /// The client registered over the connection of the current request. A client registers right after it
         /// connects, on its own thread, so a first call may come before it: that waits a few seconds.
+        /// A call made in this process (not over the hub) has none.
         /// </summary>
         public string CurrentClientId()
         {
             var address = ServicePortal.GetCurrentThreadRequest()?.ContextInfo.GetString("ClientIP");
+            if (address == null)
+                return null;
             for (var wait = 0; wait < 50; wait++)
             {
                 var client = Clients.Values.ToList().FirstOrDefault(c => RemoteAddress(c["ConnObj"]) == address);

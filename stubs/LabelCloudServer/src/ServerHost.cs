@@ -71,6 +71,9 @@ namespace LabelCloud.Server
             container.RegisterType<IShortCode, ShortCode>("ServerObj");
             container.RegisterType<IPrintLabelController, SerialLabelController>("SerialLabelController");
             container.RegisterType<IPrintLabelController, AntiFakeLabelController>("AntiFakeLabelController");
+            // The serial-label functions' providers (their type string names them; 023 LabelControllerBase's defaults).
+            container.RegisterType<QueryDataProvider, LocalQueryDataProvider>("localReader");
+            container.RegisterType<StoreDataProvider, LocalStoreDataProvider>("localWriter");
             container.RegisterType<IStoreDataProvider, StandardStoreDataProvider>("StandardStoreDataProvider");
             container.RegisterType<IStoreDataProvider, AntiFakeStoreDataProvider>("AntiFakeStoreDataProvider");
             // The domain log (DomainLogService writes it) is handled by 023's handlers; AppHostBase starts the add-ins.
