@@ -50,7 +50,9 @@ namespace DevExpress.Utils
     /// <summary>Look settings of a painted element; kept as values, read back where a control applies them.</summary>
     public class AppearanceObject
     {
-        public Font Font { get; set; }
+        private Font font;
+        /// <summary>The font set, else the default one (callers derive bold or italic fonts from it).</summary>
+        public Font Font { get { return font ?? Control.DefaultFont; } set { font = value; } }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
