@@ -27,7 +27,8 @@ namespace Selvirio.UI
 
         public IProxyFactory ProxyFactory
         {
-            get { return GlobalObject.ContainerAdapter.Resolve<IProxyFactory>(); }
+            // None where the host keeps no container of the older generation (the LabelCloud client of the label screens).
+            get { return GlobalObject.ContainerAdapter?.Resolve<IProxyFactory>(); }
         }
 
         private readonly ILog logger = LogManager.GetLogger(typeof (PreviewFrame));
@@ -36,7 +37,7 @@ namespace Selvirio.UI
             InitializeComponent();
             // 初始化报表环境
             ReportService.Instance.InitReportService();
-            templateSource = new TemplateSourceBuilder(ProxyFactory.ResolveProxy<Selvirio.Business.ISmartDbAccess>());
+            templateSource = new TemplateSourceBuilder(ProxyFactory?.ResolveProxy<Selvirio.Business.ISmartDbAccess>());
         }
 
         protected bool IsCommonReport { get; private set; }

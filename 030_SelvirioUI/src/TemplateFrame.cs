@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Furious.Common;
 using Furious.Data;
 using Furious.Proxys;
+using Microsoft.Practices.Unity;
 
 namespace Selvirio.UI
 {
@@ -34,9 +35,14 @@ namespace Selvirio.UI
             {
                 return;
             }
-            ISingleDbAccess db = Global.Instance.ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy<ISingleDbAccess>();
-            DataTable templates = db.ExecuteTable("SELECT * FROM T_ReportTemplate WHERE FOwnerID=@FOwnerID ORDER BY FName",
-                new IgnoreCaseHashtable { { "@FOwnerID", templateOwnerId } });
+            // The templates are where the host keeps its database: the older server's (its Furious container) or, in the
+            // LabelCloud client, which has none, its server's ("ServerObj").
+            const string sql = "SELECT * FROM T_ReportTemplate WHERE FOwnerID=@FOwnerID ORDER BY FName";
+            DataTable templates = Global.Instance.ContainerAdapter != null
+                ? Global.Instance.ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy<ISingleDbAccess>()
+                    .ExecuteTable(sql, new IgnoreCaseHashtable { { "@FOwnerID", templateOwnerId } })
+                : Selvirio.Common.Global.Instance.Container.Resolve<Selvirio.Data.ISingleDbAccess>("ServerObj")
+                    .ExecuteTable(sql, new Selvirio.Common.IgnoreCaseHashtable { { "@FOwnerID", templateOwnerId } });
             foreach (DataRow row in templates.Rows)
             {
                 root.Nodes.Add(new TreeNode(Convert.ToString(row["FName"])) { Tag = row });

@@ -29,6 +29,9 @@ namespace Selvirio.Business.PrintService
         public void RefrushMappingSchemas()
         {
             mappingSchemas.Clear();
+            // A host without the older server (the LabelCloud client's label screens) has no common template mappings.
+            if (SmartDbAccess == null)
+                return;
             foreach (var record in SmartDbAccess.ExecuteDbRecords("TemplateSourceBuilder_MappingSchemas", IsolationLevel.ReadUncommitted))
             {
                 var mappingId = (Guid)record["FMappingID"];
