@@ -24,6 +24,7 @@ using IFunctional = Selvirio.Common.IFunctional;
 using IFunctionalContainer = Selvirio.Common.IFunctionalContainer;
 using Constants = Selvirio.Business.Constants;
 using Selvirio.Common;
+using Selvirio.Communication;
 using Selvirio.Data;
 using Unity;
 
@@ -38,7 +39,9 @@ namespace Selvirio.UI.Tests
     public class LabelScreensTests
     {
         private const string Domain = "90000002";
-        private string folder;
+        // One folder for the fixture's servers: the server's settings file names its database there, and 023 reads that
+        // file once per process.
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "labels-" + Guid.NewGuid().ToString("N"));
         private ServerHost server;
         private ISingleDbAccess ServerDb { get { return server.Data.Db; } }
         private MongoAccessBase Store { get { return Global.Instance.Container.Resolve<MongoAccessBase>(); } }
@@ -46,7 +49,6 @@ namespace Selvirio.UI.Tests
         [SetUp]
         public void StartServer()
         {
-            folder = Path.Combine(Path.GetTempPath(), "labels-" + Guid.NewGuid().ToString("N"));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -57,7 +59,9 @@ namespace Selvirio.UI.Tests
             ServerDb.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "LabelCloud.sqlite.sql")));
             ServerDb.ExecuteNonQuery("alter table t_appinstances add column FRowId GUID");
 
-            // The client's part: the server database and function list the screens read, its language, the signed-in passport.
+            // The client's part: the server database and function list the screens read, its language, the signed-in passport;
+            // it keeps no container of the older (Furious) generation, which other fixtures' hosts set.
+            Furious.Common.Global.Instance.ContainerAdapter = null;
             var container = Global.Instance.Container;
             container.RegisterInstance<ISingleDbAccess>("ServerObj", ServerDb);
             container.RegisterInstance<IChannelManager>("ServerObj", new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IChannelManager>(
@@ -75,9 +79,37 @@ namespace Selvirio.UI.Tests
         public void StopServer()
         {
             foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            new ServicePortal(Global.Instance.Container).RemoveCurrentThreadRequest();
+            Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(new ConnectionStatusNotify());
             server.Dispose();
             Global.Instance.Properties.Remove("Passport");
             Directory.Delete(folder, true);
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs", "GlobalSettings.properties"));
+            if (Directory.Exists(Path.Combine(Global.CurrentDirectory, "Domains", Domain)))
+                Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
+        }
+
+        /// <summary>
+        /// The server's settings file naming its databases (a template with a database key keeps its Data Source: every
+        /// domain's and the account list are the server's one database); the user signs in at the server as the client
+        /// does, and what follows runs as the server runs the client's calls (the client's request context on this thread).
+        /// </summary>
+        private void SignIn()
+        {
+            var db = string.Format("Data Source={0};", Path.Combine(folder, "data", "LabelCloud.db3"));
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs"));
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs", "GlobalSettings.properties"),
+                "DomainConnstrTemplate=" + db + "database=LabelCloud;\nAccountListConnstr=" + db + "\n");
+            ServerDb.ExecuteNonQuery("insert into t_domains (FNumber, FName) values (@d, 'Demo'); insert into t_users (FUserId, FDomainNumber, FUserName, FPassword, FIsAdmin) values ('admin@demo', @d, 'Admin', 'secret', 1)",
+                new IgnoreCaseHashtable("@d", Domain));
+            var link = new ConnectionStatusNotify();
+            link.Connected();
+            Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(link);
+            Global.Instance["Passport"] = Global.Instance.Container.Resolve<ISessionManager>("ServerObj").Login("Client", "admin@demo", "secret", "zh-CN");
+            var request = new Request();
+            typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(request, new ContextFactory().CreateContextRecord(null));
+            new ServicePortal(Global.Instance.Container).AppendCurrentThreadRequest(request);
         }
 
         /// <summary>The only server call the page's opening makes beyond the screen's own (no helper scripts).</summary>
@@ -101,12 +133,16 @@ namespace Selvirio.UI.Tests
             /// <summary>What each dialog the screen opened showed (it is closed or cancelled at once, as a user would).</summary>
             public readonly List<string> Shown = new List<string>();
 
+            /// <summary>A dialog the test works in itself (true when it takes it); the others are closed or cancelled.</summary>
+            public Func<Form, bool> Answer = form => false;
+
             public FunctionPage(IgnoreCaseHashtable function)
             {
                 watcher.Tick += (sender, e) =>
                 {
                     foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f != this).ToList())
                     {
+                        if (Answer(form)) continue;
                         Shown.Add(LabelScreensTests.Shown(form));
                         // A message box is closed, any other dialog cancelled.
                         if (form.GetType().Name == "MessageBoxForm") form.Close(); else form.DialogResult = DialogResult.Cancel;
@@ -278,6 +314,108 @@ namespace Selvirio.UI.Tests
             Assert.That(saved.GetString("FLastModifier"), Is.EqualTo("Admin"));
             // A change after the last publishing offers publishing again.
             Assert.That(saved.GetValue<DateTime>("FLastModifyTime"), Is.GreaterThan(saved.GetValue<DateTime>("FPublishTime")));
+        }
+
+        /// <summary>A serial-label function as CreateSerialLabelWizardForm registers it, its published config and a print template.</summary>
+        private IgnoreCaseHashtable AddSerialLabelFunction(string number)
+        {
+            var instanceId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion, FRowId) values ('print-1', @d, 'PrintLabelApp', '1.0', @id)",
+                new IgnoreCaseHashtable { { "@d", Domain }, { "@id", instanceId } });
+            var function = AddFunction(number, Constants.Key_SerialLabelFunctionClass + "|controller=SerialLabelController|queryProvider=localReader" +
+                "|storeProvider=localWriter|configFile=" + number + ".xml|cacheName=" + number + "_Source", instanceId);
+            function.GetValue<IgnoreCaseHashtable>("Permiss")["Append"] = true;
+            // Where the server's file service keeps the app instance's files.
+            var config = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "print-1", "1.0", number + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.WriteAllText(config,
+                "<serialNumberLabel><dataSource><querySource interfaceTag='" + number + "_Source'>" +
+                "<column name='FCode' zh-CN='编码' dataType='System.String' isPrimaryKey='True' /><column name='FWeight' zh-CN='重量' dataType='System.Double' /></querySource>" +
+                "<storeSource><column name='FBarcode' zh-CN='条码' dataType='System.String' /><column name='FQty' zh-CN='数量' dataType='System.Decimal' />" +
+                "<column name='FCode' zh-CN='编码' dataType='System.String' refColumn='FCode' /></storeSource></dataSource>" +
+                "<uiLayout><queryGrid><column refColumn='FCode' isQueryFilter='True' /><column refColumn='FWeight' /></queryGrid>" +
+                "<storeGrid><column refColumn='FBarcode' isQueryFilter='True' /><column refColumn='FQty' /><column refColumn='FCode' /></storeGrid>" +
+                "<editorPage><editor refColumn='FBarcode' isNotNull='True' editor='DevExpress.XtraEditors.TextEdit, DevExpress.XtraEditors' />" +
+                "<editor refColumn='FQty' isNotNull='True' editor='DevExpress.XtraEditors.SpinEdit, DevExpress.XtraEditors' defaultValue='1' /></editorPage></uiLayout></serialNumberLabel>");
+            ServerDb.ExecuteNonQuery("insert into T_ReportTemplate (FRowID, FOwnerID, FNumber, FName, FBytes) values (@id, @owner, 'T1', 'Carton', @bytes)",
+                new IgnoreCaseHashtable { { "@id", Guid.NewGuid() }, { "@owner", function["FRowID"] }, { "@bytes", new byte[] { 1 } } });
+            return function;
+        }
+
+        /// <summary>
+        /// The serial-label screen of SL0001 opened by the signed-in user (a valid licence), its query source (three rows)
+        /// searched and two rows picked; the create window it then opens is answered by <paramref name="user"/>.
+        /// </summary>
+        private FunctionPage OpenSerialLabels(Func<Form, bool> user)
+        {
+            SignIn();
+            var function = AddSerialLabelFunction("SL0001");
+            PushRecords("SL0001", 3);
+            SetPrintLabelModule(DateTime.Now.AddDays(30));
+            var page = new FunctionPage(function);
+            var control = (LabelDocumentBase)page.Control;
+            All<SimpleButton>(control).Single(b => b.Name == "btnQuerySearch").PerformClick();
+            control.gvSource.SelectRow(0);
+            control.gvSource.SelectRow(1);
+            // The user works in the create window once; it stays open only if the user said so (else it is cancelled).
+            bool? taken = null;
+            page.Answer = form => form is CreateSerialLabelForm && (taken ?? (taken = user(form))).Value;
+            return page;
+        }
+
+        /// <summary>Clicks Save once the dialog watcher has returned (a message Save shows is then closed by it).</summary>
+        private static void Save(Form createWindow)
+        {
+            createWindow.BeginInvoke((Action)(() => DocumentScreensHost.Field<DevExpress.XtraBars.BarButtonItem>(createWindow, "btnSave").PerformClick()));
+        }
+
+        [Test, Timeout(120000)]
+        public void SerialLabelsCreatedFromQuerySourceRowsAreWhatThePreviewPrints()
+        {
+            // In the create window the user gives each new label its barcode and saves.
+            using (var page = OpenSerialLabels(form =>
+            {
+                foreach (DataRowView label in (BindingSource)All<GridControl>(form).Single().DataSource)
+                {
+                    label["FBarcode"] = "SN-" + label["FCode"];
+                    label.EndEdit();
+                }
+                Save(form);
+                return true;
+            }))
+            {
+                var control = (LabelDocumentBase)page.Control;
+                var codes = control.gvSource.GetSelectedRows().Select(h => ((DataRowView)control.gvSource.GetRow(h))["FCode"].ToString()).ToList();
+                // The preview comes up a moment after the screen; the user picks the function's template in it.
+                for (var until = DateTime.Now.AddSeconds(10); !DocumentScreensHost.Field<bool>(control, "previewFrameIsLoaded") && DateTime.Now < until; )
+                    System.Windows.Forms.Application.DoEvents();
+                var preview = DocumentScreensHost.Field<PreviewFrame>(control, "previewFrame");
+                var templates = DocumentScreensHost.Field<TreeView>(preview.TemplateFrame, "tvTemplates");
+                templates.SelectedNode = templates.Nodes[0].Nodes[0];
+                DocumentScreensHost.Call(preview, "OnSelectTemplate", null, EventArgs.Empty);
+
+                page.Run("Append");
+
+                Assert.That(page.Shown, Is.Empty);
+                var printed = preview.Report.DataSources[0].Rows.Cast<DataRow>();
+                Assert.That(printed.Select(r => r["FCode"]), Is.EquivalentTo(codes));
+                Assert.That(printed.Select(r => r["FBarcode"]), Is.EquivalentTo(codes.Select(c => "SN-" + c)));
+                Assert.That(printed.Select(r => r["FQty"]), Is.All.EqualTo(1m));
+                Assert.That(printed.Select(r => r["__CreateDomainNumber__"]), Is.All.EqualTo(Domain), "stamped by the server as it saved them");
+            }
+        }
+
+        [Test, Timeout(120000)]
+        public void LabelsLeftWithoutTheirBarcodeAreNotSaved()
+        {
+            // The user saves at once; the create window refuses, and is then cancelled.
+            using (var page = OpenSerialLabels(form => { Save(form); return false; }))
+            {
+                page.Run("Append");
+
+                Assert.That(page.Shown, Has.Some.EqualTo("Global_BarcodePrintControlBase_PlsHandleError"));
+                Assert.That(((LabelDocumentBase)page.Control).gvStore.DataRowCount, Is.EqualTo(0));
+            }
         }
 
         [Test, Timeout(120000)]
