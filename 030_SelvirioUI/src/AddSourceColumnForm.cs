@@ -28,13 +28,8 @@ namespace Selvirio.UI
             fields.Columns.Add("FChtName", typeof(string)).Caption = "标题(繁体)";
             fields.Columns.Add("FEnName", typeof(string)).Caption = "标题(英文)";
             gridFields.DataSource = fields;
-            var btnOk = new Button { Text = "确定" };
-            btnOk.Click += (sender, e) => Confirm();
-            var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
-            var buttons = DialogButtons.Create(btnCancel, btnOk);
             Controls.Add(gridFields);
-            Controls.Add(buttons);
-            CancelButton = btnCancel;
+            DialogButtons.AddOkCancel(this, Confirm);
         }
 
         public IgnoreCaseHashtable Properties

@@ -30,20 +30,13 @@ namespace Selvirio.UI
             AddRow("标题(简体)", txtChsName);
             AddRow("标题(繁体)", txtChtName);
             AddRow("标题(英文)", txtEnName);
-            var btnOk = new Button { Text = "确定" };
-            btnOk.Click += (sender, e) => Confirm();
-            var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
-            var buttons = DialogButtons.Create(btnCancel, btnOk);
             Controls.Add(layout);
-            Controls.Add(buttons);
-            CancelButton = btnCancel;
+            DialogButtons.AddOkCancel(this, Confirm);
         }
 
         private void AddRow(string caption, Control editor)
         {
-            editor.Dock = DockStyle.Top;
-            layout.Controls.Add(new Label { Text = caption, AutoSize = true });
-            layout.Controls.Add(editor);
+            DialogButtons.AddRow(layout, caption, editor);
         }
 
         public IgnoreCaseHashtable Properties

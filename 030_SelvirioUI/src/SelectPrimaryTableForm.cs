@@ -28,19 +28,13 @@ namespace Selvirio.UI
             AddRow("数据表", cbbTable);
             AddRow("所属级别", cbbOwner);
             AddRow("数据列", lstColumns);
-            var btnOk = new Button { Text = "确定" };
-            btnOk.Click += (sender, e) => Confirm();
-            var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
             Controls.Add(layout);
-            Controls.Add(DialogButtons.Create(btnCancel, btnOk));
-            CancelButton = btnCancel;
+            DialogButtons.AddOkCancel(this, Confirm);
         }
 
         protected void AddRow(string caption, Control editor)
         {
-            editor.Dock = DockStyle.Top;
-            layout.Controls.Add(new Label { Text = caption, AutoSize = true });
-            layout.Controls.Add(editor);
+            DialogButtons.AddRow(layout, caption, editor);
         }
 
         public IgnoreCaseHashtable Properties
