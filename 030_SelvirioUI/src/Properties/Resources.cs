@@ -1141,37 +1141,37 @@ namespace Selvirio.UI.Properties
 
         public static string LogicalTableForm_String1
         {
-            get { return "String1"; }
+            get { return "Logical columns"; }
         }
 
         public static string LogicalTableForm_String2
         {
-            get { return "String2"; }
+            get { return "Relation tables"; }
         }
 
         public static string LogicalTableForm_String3
         {
-            get { return "String3"; }
+            get { return "Add relation table"; }
         }
 
         public static string LogicalTableForm_String4
         {
-            get { return "String4"; }
+            get { return "Delete relation table"; }
         }
 
         public static string LogicalTableForm_String5
         {
-            get { return "String5"; }
+            get { return "Delete table"; }
         }
 
         public static string LogicalTableForm_String6
         {
-            get { return "String6"; }
+            get { return "Delete this logical table?"; }
         }
 
         public static string LogicalTableForm_String7
         {
-            get { return "String7"; }
+            get { return "Delete this relation table?"; }
         }
 
         public static string LoginForm_AccountIsEmpty
