@@ -24,7 +24,8 @@ Create Table T_Functional (FRowID GUID Not Null Primary Key, FOwnerID GUID, FNod
 Create Table T_Permission_Schema (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FPermissionKey nvarchar(100), FType INT, FDefaultAccess BIT, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500), FVersionID GUID);
 -- Permission templates: sets of permissions a function can take at once (030 FunctionalFrame).
-Create Table T_Permission_SchemaTemplate (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
+Create Table T_Permission_SchemaTemplate (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT,
+    FDescription nvarchar(500));
 Create Table T_Permission_SchemaTemplateEntry (FRowID GUID Not Null Primary Key, FTemplateId GUID, FPermissionKey nvarchar(100), FDefaultAccess BIT, FOrder INT,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDescription nvarchar(500));
 Create Table T_Permission_Setting (FRowID GUID Not Null Primary Key, FSchemaID GUID, FRoleID GUID, FCanUse BIT Not Null Default 1);
@@ -82,6 +83,12 @@ Create View V_MetadataColumn As
     Union All
     Select FRowID, FOwnerID, FLogicalTableID, FAlias, FChsName, FChtName, FEnName, FOrder From T_Metadata_LogicalColumn;
 
+-- Physical tables and fields as the dev client designs them (030 DbInfoForm; 023 SmartDbAccess builds them from these).
+-- FFieldType: a Furious.Data.FieldType (new fields start at 6, String); each table and field has its T_Metadata_Source* row of the same FRowID.
+Create Table T_TableInfo (FRowID GUID Not Null Primary Key, FTableName nvarchar(100), FOwnerID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
+Create Table T_FieldInfo (FRowID GUID Not Null Primary Key, FFieldName nvarchar(100), FTableID GUID, FOwnerID GUID, FChsName nvarchar(255), FChtName nvarchar(255),
+    FEnName nvarchar(255), FFieldType INT, FIsPrimary BIT, FIsIdentity BIT, FIsUnique BIT, FIsNotNull BIT, FMaxLength INT, FPrecisionLength INT, FScaleLength INT, FOrder INT);
+
 -- Smart sources: a tree of sources over metadata tables, their columns and the child-to-parent joins.
 Create Table T_SmartSource (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLinkSourceID GUID, FParentSourceID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
@@ -98,6 +105,19 @@ Create Table T_CustomQueryColumns (FRowID GUID Not Null Primary Key, FSettingID 
 Create Table T_Version (FRowID GUID Not Null Primary Key, FCreateTime DATETIME);
 Create View V_CurrentVersion As Select FRowID From T_Version Order By FCreateTime Desc Limit 1;
 Insert Into T_Version (FRowID, FCreateTime) Values ('5d1a4c3e-0b7f-4a52-9c1e-2f6b8d3a0001', '2014-08-08 00:00:00');
+
+-- System parameters as the dev client defines them (030 SystemParameterForm, SystemParamTypeForm): a tree of modules, the
+-- value types (built-in ones FIsSystemType 1, which SystemParamTypeForm keeps from edits) and each module's parameters.
+-- The server's ISystemParameterManager (023) keeps function settings in SystemParameters.config instead, not here.
+Create Table T_SystemParameters_Model (FRowID GUID Not Null Primary Key, FParentID GUID, FModelKey nvarchar(100),
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FVersionID GUID);
+Create Table T_SystemParameters_ParaType (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
+    FIsSystemType BIT, FValueTypeFullName nvarchar(500), FEditorTypeFullName nvarchar(500), FVersionID GUID);
+Insert Into T_SystemParameters_ParaType (FRowID, FChsName, FChtName, FEnName, FIsSystemType, FValueTypeFullName, FEditorTypeFullName, FVersionID)
+    Values ('80000000-0000-0000-0000-000000000001', '文本', '文本', 'Text', 1, 'System.String', 'DevExpress.XtraEditors.TextEdit', '5d1a4c3e-0b7f-4a52-9c1e-2f6b8d3a0001');
+Create Table T_SystemParameters_ParaValue (FRowID GUID Not Null Primary Key, FModelID GUID, FParameterKey nvarchar(100), FOwnerID GUID,
+    FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FChsDescription nvarchar(500), FChtDescription nvarchar(500),
+    FEnDescription nvarchar(500), FParaTypeID GUID, FVersionID GUID, FParaValue nvarchar(2000), FParaValueTips nvarchar(500));
 -- Barcode sources of a function: the query source (ERP data) and the store source (its barcodes) over metadata tables,
 -- their columns (flags and orders say where each shows), the store's property groups and the query-to-store copy mappings.
 Create Table T_BarcodeSource (FRowID GUID Not Null Primary Key, FFunctionalID GUID, FQuerySourceID GUID, FStoreSourceID GUID,
