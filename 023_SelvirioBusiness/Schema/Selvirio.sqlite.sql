@@ -14,7 +14,7 @@ Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), F
     FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500), FIsSystem BIT, FIsDisabled BIT, FVersionID GUID);
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
-Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB, FHashcode INT, FWidth INT, FHeight INT, FVersionID GUID);
+Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB, FHashcode BLOB, FWidth INT, FHeight INT, FVersionID GUID);
 -- FAdapterType: 1 desktop (030 AppClient MainForm), 2 compact (the handheld client).
 Create Table T_LoadAdapter (FRowID GUID Not Null Primary Key, FFullTypeName nvarchar(500), FAdapterType INT, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_FunctionalNode (FRowID GUID Not Null Primary Key, FOwnerID GUID, FParentID GUID, FType INT, FImageID GUID, FOrder INT,
@@ -58,8 +58,11 @@ Create Table T_Code_Rule_MappingEntry (FRowID GUID Not Null Primary Key, FMappin
 Create Table T_Metadata_Catalog (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID);
 Insert Into T_Metadata_Catalog (FRowID, FChsName, FChtName, FEnName, FOrder, FVersionID)
     Values ('70000000-0000-0000-0000-000000000001', '默认分类', '默認分類', 'Default', 0, '10000000-0000-0000-0000-000000000001');
-Create Table T_Metadata_SourceTable (FRowID GUID Not Null Primary Key, FTableType INT Not Null Default 1, FOwnerID GUID, FCatalogID GUID, FTableName nvarchar(100),
+Create Table T_Metadata_SourceTable (FRowID GUID Not Null Primary Key, FTableType INT Default 1, FOwnerID GUID, FCatalogID GUID, FTableName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT);
+-- 030 DbInfoForm saves its physical tables without FTableType (its source selects no such column): a source table is type 1.
+Create Trigger TR_Metadata_SourceTable_Type After Insert On T_Metadata_SourceTable When New.FTableType Is Null
+Begin Update T_Metadata_SourceTable Set FTableType = 1 Where FRowID = New.FRowID; End;
 Create Table T_Metadata_SourceColumn (FRowID GUID Not Null Primary Key, FOwnerID GUID, FTableID GUID, FColumnName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT, FVersionID GUID, FIsDesigner BIT, FFilter nvarchar(500), FJoinFilter nvarchar(500));
 Create Table T_Metadata_LogicalTable (FRowID GUID Not Null Primary Key, FTableType INT Default 2, FOwnerID GUID, FCatalogID GUID, FPrimaryTableID GUID, FAlias nvarchar(100),
