@@ -326,5 +326,97 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(1, AdminScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(relationFrame, "ilbcRelation").Items.Count);
             form.Close();
         }
+
+        [Test]
+        public void DbInfoKeepsATableWithAFieldAndTheirPhysicalMetadata()
+        {
+            var form = host.Open(new DbInfoForm());
+            AdminScreensHost.Run(form, "AppendTableInfo");
+            AdminScreensHost.Field<TableInfoPropertyFrame>(form, "currentFrame").UpdateValue("t_Box", "箱", "箱", "Box");
+            AdminScreensHost.Run(form, "Save");
+            AdminScreensHost.Run(form, "AppendFieldInfo");
+            AdminScreensHost.Field<FieldInfoPropertyFrame>(form, "currentFrame").UpdateValue("FNumber", "编号", "編號", "Number");
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            CollectionAssert.IsEmpty(host.Dialogs);
+
+            DataTable field = host.Rows("Select f.FOrder, t.FTableName From T_FieldInfo f Inner Join T_TableInfo t On t.FRowID = f.FTableID Where f.FFieldName = 'FNumber'");
+            Assert.AreEqual("t_Box", field.Rows[0]["FTableName"]);
+            Assert.AreEqual(1, Convert.ToInt32(field.Rows[0]["FOrder"]));
+            // Each saved table and field gets its physical metadata row of the same id, under the default catalog.
+            Assert.AreEqual(1, host.Rows("Select * From T_Metadata_SourceTable s Inner Join T_TableInfo t On t.FRowID = s.FRowID Where s.FTableType = 1 And s.FCatalogID = '"
+                + SourceTableForm.DefaultCatalogId + "'").Rows.Count);
+            Assert.AreEqual(1, host.Rows("Select * From V_MetadataColumn c Inner Join T_FieldInfo f On f.FRowID = c.FRowID Where c.FColumnName = 'FNumber'").Rows.Count);
+
+            form = host.Open(new DbInfoForm());
+            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual("箱[t_Box]", tree.Nodes[0]["FCaption"]);
+            Assert.AreEqual(1, tree.Nodes[0].Nodes[0].Nodes.Count);
+            form.Close();
+        }
+
+        [Test]
+        public void SystemParameterKeepsAModelWithAParameterOfTheBuiltInType()
+        {
+            host.DialogSteps[typeof(SystemParameterValueForm)] = dialog =>
+            {
+                var boxes = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().ToArray();
+                boxes[0].Text = "PrintCopies";
+                boxes[1].Text = "打印份数";
+                boxes[2].Text = "2";
+            };
+            var form = host.Open(new SystemParameterForm());
+            AdminScreensHost.Run(form, "CanAddModel");
+            var frame = AdminScreensHost.Field<ModelInfoFrame>(form, "modelInfoFrame");
+            Set(frame, "t1_txtModelKey", "Print");
+            Set(frame, "t1_txtChsName", "打印");
+            Set(frame, "t1_txtChtName", "打印");
+            Set(frame, "t1_txtEnName", "Print");
+            AdminScreensHost.Run(form, "Save");
+            AdminScreensHost.Field<DevExpress.XtraTab.XtraTabControl>(frame, "xtraTabControl1").SelectedTabPageIndex = 1;
+            AdminScreensHost.Run(form, "CanAddPara");
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            CollectionAssert.IsEmpty(host.Dialogs);
+
+            DataTable saved = host.Rows("Select v.FParaValue, t.FIsSystemType From T_SystemParameters_ParaValue v Inner Join T_SystemParameters_Model m On m.FRowID = v.FModelID"
+                + " Inner Join T_SystemParameters_ParaType t On t.FRowID = v.FParaTypeID Where m.FModelKey = 'Print' And v.FParameterKey = 'PrintCopies'");
+            Assert.AreEqual("2", saved.Rows[0]["FParaValue"]);
+            Assert.AreEqual(true, saved.Rows[0]["FIsSystemType"]);
+
+            form = host.Open(new SystemParameterForm());
+            Assert.AreEqual("打印", AdminScreensHost.Field<TreeList>(form, "treeList1").Nodes[0]["FCaption"]);
+            form.Close();
+        }
+
+        [Test]
+        public void PermissionTemplateAndImageResourceAreKeptAndATemplateWithoutAllNamesIsRefused()
+        {
+            var form = host.Open(new SchemaTemplateForm());
+            AdminScreensHost.Run(form, "Append");
+            var template = AdminScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView;
+            template["FChsName"] = "基础";
+            template["FDescription"] = "打开与保存";
+            AdminScreensHost.Run(form, "Save");
+            Assert.AreEqual(1, host.Dialogs.Count, "the missing names are refused");
+            template["FChtName"] = "基礎";
+            template["FEnName"] = "Basic";
+            AdminScreensHost.Run(form, "Save");
+            form.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+            form = host.Open(new SchemaTemplateForm());
+            Assert.AreEqual("打开与保存", AdminScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView["FDescription"]);
+            form.Close();
+
+            var images = host.Open(new ImageSourceForm());
+            AdminScreensHost.Run(images, "Append");
+            var image = AdminScreensHost.Field<Furious.Data.SmartSource>(images, "dsMaster").CurrentRowView;
+            image["FImageKey"] = "Box";
+            using (var bitmap = new System.Drawing.Bitmap(16, 16)) image["FHashcode"] = images.CalcHashcode(bitmap);
+            AdminScreensHost.Run(images, "Save");
+            images.Close();
+            Assert.AreEqual(1, host.Dialogs.Count);
+            Assert.AreEqual(20, ((byte[])host.Rows("Select FHashcode From T_ImageResource Where FImageKey = 'Box'").Rows[0][0]).Length);
+        }
     }
 }
