@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using Castle.DynamicProxy;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
@@ -39,8 +38,7 @@ namespace Selvirio.UI.Tests
     public class LabelScreensTests
     {
         private const string Domain = "90000002";
-        // One folder for the fixture's servers: the server's settings file names its database there, and 023 reads that
-        // file once per process.
+        // One folder for the fixture's servers (each test's server starts afresh in it).
         private readonly string folder = Path.Combine(Path.GetTempPath(), "labels-" + Guid.NewGuid().ToString("N"));
         private ServerHost server;
         private ISingleDbAccess ServerDb { get { return server.Data.Db; } }
@@ -55,17 +53,11 @@ namespace Selvirio.UI.Tests
             listener.Stop();
             server = new ServerHost("ServiceCenter", "127.0.0.1", port, Path.Combine(folder, "data"));
             server.Start();
-            // The server's label tables, and the row id its function rows point at.
-            ServerDb.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "LabelCloud.sqlite.sql")));
-            ServerDb.ExecuteNonQuery("alter table t_appinstances add column FRowId GUID");
 
-            // The client's part: the server database and function list the screens read, its language, the signed-in passport;
-            // it keeps no container of the older (Furious) generation, which other fixtures' hosts set.
+            // The client's part: its language, the signed-in passport; it keeps no container of the older (Furious)
+            // generation, which other fixtures' hosts set.
             Furious.Common.Global.Instance.ContainerAdapter = null;
             var container = Global.Instance.Container;
-            container.RegisterInstance<ISingleDbAccess>("ServerObj", ServerDb);
-            container.RegisterInstance<IChannelManager>("ServerObj", new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IChannelManager>(
-                new NoHelpers()));
             container.RegisterType<ILangService, LocalLangService>("LocalObj");
             var passport = new Passport();
             passport.Properties["DomainNumber"] = Domain;
@@ -73,6 +65,16 @@ namespace Selvirio.UI.Tests
             passport.Properties["IsMasterAdmin"] = true;
             passport.Properties["Language"] = "zh-CN";
             Global.Instance["Passport"] = passport;
+            ServeThisThread();
+        }
+
+        /// <summary>What follows runs as the server runs the client's calls (the client's request context on this thread).</summary>
+        private static void ServeThisThread()
+        {
+            var request = new Request();
+            typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(request, new ContextFactory().CreateContextRecord(null));
+            new ServicePortal(Global.Instance.Container).AppendCurrentThreadRequest(request);
         }
 
         [TearDown]
@@ -84,42 +86,20 @@ namespace Selvirio.UI.Tests
             server.Dispose();
             Global.Instance.Properties.Remove("Passport");
             Directory.Delete(folder, true);
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs", "GlobalSettings.properties"));
             if (Directory.Exists(Path.Combine(Global.CurrentDirectory, "Domains", Domain)))
                 Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
         }
 
-        /// <summary>
-        /// The server's settings file naming its databases (a template with a database key keeps its Data Source: every
-        /// domain's and the account list are the server's one database); the user signs in at the server as the client
-        /// does, and what follows runs as the server runs the client's calls (the client's request context on this thread).
-        /// </summary>
+        /// <summary>The user signs in at the server as the client does, and the server then runs the client's calls in its session.</summary>
         private void SignIn()
         {
-            var db = string.Format("Data Source={0};", Path.Combine(folder, "data", "LabelCloud.db3"));
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs"));
-            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configs", "GlobalSettings.properties"),
-                "DomainConnstrTemplate=" + db + "database=LabelCloud;\nAccountListConnstr=" + db + "\n");
             ServerDb.ExecuteNonQuery("insert into t_domains (FNumber, FName) values (@d, 'Demo'); insert into t_users (FUserId, FDomainNumber, FUserName, FPassword, FIsAdmin) values ('admin@demo', @d, 'Admin', 'secret', 1)",
                 new IgnoreCaseHashtable("@d", Domain));
             var link = new ConnectionStatusNotify();
             link.Connected();
             Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(link);
             Global.Instance["Passport"] = Global.Instance.Container.Resolve<ISessionManager>("ServerObj").Login("Client", "admin@demo", "secret", "zh-CN");
-            var request = new Request();
-            typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(request, new ContextFactory().CreateContextRecord(null));
-            new ServicePortal(Global.Instance.Container).AppendCurrentThreadRequest(request);
-        }
-
-        /// <summary>The only server call the page's opening makes beyond the screen's own (no helper scripts).</summary>
-        private class NoHelpers : IInterceptor
-        {
-            public void Intercept(IInvocation invocation)
-            {
-                if (invocation.Method.Name != "GetFunctionalHelpers") throw new NotSupportedException(invocation.Method.Name);
-                invocation.ReturnValue = new List<string>();
-            }
+            ServeThisThread();
         }
 
         /// <summary>
@@ -470,6 +450,57 @@ namespace Selvirio.UI.Tests
                 var frame = All<ShareLabelSourceEditFrame>(page.Control).Single();
                 Assert.That(All<CheckEdit>(frame).Single().Checked, Is.True);
                 Assert.That(frame.HasChanged, Is.False);
+            }
+        }
+
+        [Test, Timeout(120000)]
+        public void AnAntiFakeFunctionAppendedThroughTheWizardIsListedThenRemoved()
+        {
+            // The K3 KIS Plus app (its anti-fake expend) with one making-label function in its serial-label group.
+            var instanceId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion, FRowId) values ('kisp-1', @d, 'K3KisPApp', '1.0', @id);" +
+                "insert into t_functionalnode (FRowID, FNumber, FInstanceId) values (@node, 'k3pSerialLabelGroup', @id)",
+                new IgnoreCaseHashtable { { "@d", Domain }, { "@id", instanceId }, { "@node", Guid.NewGuid() } });
+            var appInfo = server.Data.InstanceFile(Domain, "kisp-1", "appInfo.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(appInfo));
+            File.WriteAllText(appInfo, "<appInfo><extends><addExtend key='antifakeApp' " +
+                "typeFullname='Selvirio.LabelCloudApp.K3KisPApp.AntifakeAppExpend, Selvirio.LabelCloudApp.K3KisPApp' /></extends></appInfo>");
+            AddFunction("KISP0001", "Selvirio.LabelCloudApp.K3KisPApp.K3pMakingLabelControl, Selvirio.LabelCloudApp.K3KisPApp|configFile=KISP0001.xml", instanceId);
+            ServerDb.ExecuteNonQuery("update t_functional set FNodeID = (select FRowID from t_functionalnode) where FNumber = 'KISP0001'");
+            var manager = AddFunction("AntiFakeLabelManager", "Selvirio.UI.AntiFakeLabelManagerControl, Selvirio.UI", instanceId);
+            AppExpendLoader.Instance.Reload();
+
+            using (var page = new FunctionPage(manager))
+            {
+                // The user picks the source function in the wizard and confirms; the removal's question is answered Yes.
+                var picked = false;
+                page.Answer = form =>
+                {
+                    if (form is AntiFakeLabelCreateWizardForm)
+                    {
+                        if (!picked) form.BeginInvoke((Action)(() =>
+                        {
+                            DocumentScreensHost.Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvSources").FocusedRowHandle = 0;
+                            All<SimpleButton>(form).First(b => b.Text == "确定").PerformClick();
+                        }));
+                        return picked = true;
+                    }
+                    if (!Shown(form).StartsWith("是否删除")) return false;
+                    form.DialogResult = DialogResult.Yes;
+                    return true;
+                };
+                var list = DocumentScreensHost.Field<DevExpress.XtraGrid.Views.Grid.GridView>(page.Control, "gridView1");
+                Func<IEnumerable<object>> listed = () => ((DataTable)list.GridControl.DataSource).Rows.Cast<DataRow>().Select(r => r["FNumber"]);
+
+                page.Run("Append");
+                Assert.That(listed(), Is.EqualTo(new[] { "KISP0001_AntiFake" }));
+                Assert.That(ServerDb.ExecuteScalar("select FFullTypeName from t_functional where FNumber = 'KISP0001_AntiFake'"),
+                    Does.StartWith("Selvirio.LabelCloudApp.K3KisPApp.K3pAntifakeLabelControl, Selvirio.LabelCloudApp.K3KisPApp|"));
+
+                list.FocusedRowHandle = 0;
+                page.Run("Remove");
+                Assert.That(listed(), Is.Empty);
+                Assert.That(page.Shown, Is.EqualTo(new[] { "删除成功" }));
             }
         }
     }

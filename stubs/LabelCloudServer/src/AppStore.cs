@@ -1,5 +1,6 @@
 // Stand-in for the LabelCloud server's app store (IAppStore): the domain's app instances are rows of
-// t_appinstances (FInstanceKey, FAppKey, FVersion, FIsActive, FIsEnable, FOrderIndex).
+// t_appinstances (FInstanceKey, FAppKey, FVersion, FIsActive, FIsEnable, FOrderIndex); a function names its
+// instance by the instance's FRowId (t_functional.FInstanceId).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -36,6 +37,14 @@ namespace LabelCloud.Server
             return table;
         }
 
+        /// <summary>The instance a function of the domain belongs to (its FInstanceId), null when none.</summary>
+        public IgnoreCaseHashtable GetAppDetailByFunctional(string domainNumber, string functionalKey)
+        {
+            return data.Db.ExecuteDbRecord("select " + string.Join(", ", Columns) + " from t_appinstances where FDomainNumber = @domain" +
+                " and FRowId = (select FInstanceId from t_functional where FNumber = @number)",
+                new IgnoreCaseHashtable { { "@domain", domainNumber }, { "@number", functionalKey } });
+        }
+
         public void ReleaseAppPackage(string appKey, string version) { throw new NotSupportedException(); }
         public string InstallApp(string domainNumber, string appKey, string version) { throw new NotSupportedException(); }
         public void UninstallApp(string domainNumber, string appKey, string version) { throw new NotSupportedException(); }
@@ -44,7 +53,6 @@ namespace LabelCloud.Server
         public void DisableApp(string domainNumber, string instanceKey) { throw new NotSupportedException(); }
         public void UpdateAppOrderIndex(string domainNumber, IList<string> sortAppKeys) { throw new NotSupportedException(); }
         public IgnoreCaseHashtable GetAppDetail(string domainNumber, string appKey, string version) { throw new NotSupportedException(); }
-        public IgnoreCaseHashtable GetAppDetailByFunctional(string domainNumber, string functionalKey) { throw new NotSupportedException(); }
         public IList<IgnoreCaseHashtable> GetPrintTemplateList(int limitCount) { throw new NotSupportedException(); }
         public IgnoreCaseHashtable GetPrintTemplateDetail(string templateKey) { throw new NotSupportedException(); }
         public byte[] DownloadPrintTemplate(string templateKey) { throw new NotSupportedException(); }

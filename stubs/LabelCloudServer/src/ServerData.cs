@@ -1,7 +1,7 @@
 // Stand-in for the LabelCloud server's storage: one data folder holding the SQLite database LabelCloud.db3
-// (domains, users, app instances, domain tokens, registered containers and the documents of the document store,
-// through 013's DbAccess over the System.Data.SQLite stand-in) and the app instances' files under
-// Domains/<domain number>/<instance key>/.
+// (domains, users, app instances, domain tokens, registered containers, the documents of the document store and
+// the domain's function and label tables, through 013's DbAccess over the System.Data.SQLite stand-in) and the app
+// instances' files under Domains/<domain number>/<instance key>/.
 using System;
 using System.IO;
 using Newtonsoft.Json;
@@ -19,6 +19,10 @@ namespace LabelCloud.Server
             Db = new SingleDbAccess("Data Source=" + Path.Combine(Folder, "LabelCloud.db3") + ";BinaryGUID=False;",
                 new DbAccess(new SqliteDbFactory()));
             Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(Global.CurrentDirectory, "Schema", "LabelCloudServer.sqlite.sql")));
+            // The domain's function and label tables (023's schema) live in the same database, which the settings
+            // (configs/GlobalSettings.properties) name as |DataDirectory|/LabelCloud.db3.
+            Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(Global.CurrentDirectory, "Schema", "LabelCloud.sqlite.sql")));
+            AppDomain.CurrentDomain.SetData("DataDirectory", Folder);
         }
 
         public string Folder { get; }

@@ -58,7 +58,10 @@ namespace LabelCloud.Server
             container.RegisterInstance<IQuerySourceEditService>("ServerObj", new QuerySourceEditService(store));
             container.RegisterInstance<ICooperationService>("ServerObj", new CooperationService(store));
             container.RegisterInstance<IAntiFakePortal>("ServerObj", new AntiFakePortal(store));
+            container.RegisterInstance<IChannelManager>("ServerObj", new ChannelManager(Data));
 
+            // The domain's database of the request's DomainNumber, by the settings' template (ServerData's database).
+            container.RegisterType<ISingleDbAccess, DomainDbAccess>("ServerObj");
             container.RegisterType<IGlobalEnvironment, GlobalEnvironment>("ServerObj");
             container.RegisterType<IAutoUpdate, AutoUpdate>("ServerObj");
             container.RegisterType<ILangService, RemoteLangService>("ServerObj");
