@@ -79,8 +79,9 @@ namespace Selvirio.Inventory
 
             //创建container适配器
             var adapter = container.Resolve<IContainerAdapter>();
-            // DownLoadForm resolves the ERP adapter, which has no client class: a remote proxy of it.
-            container.RegisterInstance(adapter.Resolve<Furious.Proxys.IProxyFactory>().ResolveProxy<Selvirio.Business.IErpAdapter>());
+            // DownLoadForm resolves the ERP adapter, which has no client class: a remote proxy of it (sent, as the
+            // 029 client proxies send theirs, through the container's IServicePortal).
+            container.RegisterInstance(new Furious.Proxys.ProxyFactory(null, adapter).ResolveProxy<Selvirio.Business.IErpAdapter>());
 
             //为Global容器赋值
             Global.Instance.UnityContainer = container;
