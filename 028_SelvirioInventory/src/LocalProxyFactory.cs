@@ -8,33 +8,18 @@ using Furious.Proxys;
 
 namespace Selvirio.Inventory
 {
-	public class LocalProxyFactory : IProxyFactory
+	public class LocalProxyFactory : ProxyFactory
 	{
 		private readonly IContainerAdapter containerAdapter;
 
-		public LocalProxyFactory(IContainerAdapter containerAdapter)
+		public LocalProxyFactory(IContainerAdapter containerAdapter) : base(null, containerAdapter)
 		{
 			this.containerAdapter = containerAdapter;
 		}
 
-		public object ResolveProxy(Type t, string serviceKey)
+		public override object ResolveProxy(Type t, string serviceKey)
 		{
 			return string.IsNullOrEmpty(serviceKey) ? containerAdapter.Resolve(t) : containerAdapter.Resolve(t, serviceKey);
-		}
-
-		public object ResolveProxy(Type t)
-		{
-			return ResolveProxy(t, null);
-		}
-
-		public T ResolveProxy<T>(string serviceKey)
-		{
-			return (T)ResolveProxy(typeof(T), serviceKey);
-		}
-
-		public T ResolveProxy<T>()
-		{
-			return (T)ResolveProxy(typeof(T), null);
 		}
 	}
 }

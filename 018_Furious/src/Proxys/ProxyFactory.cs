@@ -21,7 +21,7 @@ namespace Furious.Proxys
             this.containerAdapter = containerAdapter;
         }
 
-        public object ResolveProxy(Type t, string serviceKey)
+        public virtual object ResolveProxy(Type t, string serviceKey)
         {
             var proxy = new InterfaceInterceptor().CreateProxy(t, null);
             var handler = servicePortal == null
