@@ -16,6 +16,8 @@ CREATE TABLE IF NOT EXISTS T_SerialNumberLabelColumn (FRowID GUID NOT NULL PRIMA
     FIsRaiseRectify BIT);
 CREATE TABLE IF NOT EXISTS T_PartnerMapping (FRowID GUID NOT NULL PRIMARY KEY, FFunctionalId GUID, FDomainNumber nvarchar(100), FMappingValue nvarchar(500), FIsAutoShare BIT);
 CREATE TABLE IF NOT EXISTS T_SerialLabelQuerySource (FRowID GUID NOT NULL PRIMARY KEY, FSchemaId GUID, FNumber nvarchar(100), FOrder INT, FIsQueryFilter BIT, FDisplayFormat nvarchar(100));
+-- A serial-label scheme's lookup sources (030 SerialLabelConfigBuilder copies each FConfig, an XML fragment, into the published config).
+CREATE TABLE IF NOT EXISTS T_SerialLabelLookupSources (FRowID GUID NOT NULL PRIMARY KEY, FSchemaID GUID, FConfig ntext);
 -- The label generation's code-rule mappings of a function's store columns (023 StoreDataProvider reads them by its setting key).
 CREATE TABLE IF NOT EXISTS T_Code_Rule_Mapping (FRowID GUID NOT NULL PRIMARY KEY, FFuncationalID GUID, FStoreColumn nvarchar(100), FCodeRuleID GUID, FIsDefaultUse BIT, FOrder INT);
 CREATE TABLE IF NOT EXISTS T_Code_Rule (FRowID GUID NOT NULL PRIMARY KEY, FNumber nvarchar(100), FName nvarchar(255));

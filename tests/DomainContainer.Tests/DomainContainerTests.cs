@@ -52,6 +52,8 @@ namespace DomainContainer.Tests
         {
             server.Dispose();
             Directory.Delete(folder, true);
+            // The instance's files, which the server keeps beside the program.
+            Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
         }
 
         private Process StartContainer(string arguments, List<string> output)

@@ -296,7 +296,10 @@ namespace Selvirio.UI.Tests
             Assert.That(saved.GetValue<DateTime>("FLastModifyTime"), Is.GreaterThan(saved.GetValue<DateTime>("FPublishTime")));
         }
 
-        /// <summary>A serial-label function as CreateSerialLabelWizardForm registers it, its published config and a print template.</summary>
+        /// <summary>
+        /// A serial-label function as CreateSerialLabelWizardForm registers it, its scheme (query source FCode, FWeight; stored
+        /// FBarcode, FQty, FCode) published from the settings screen (UpdateSchema) and a print template.
+        /// </summary>
         private IgnoreCaseHashtable AddSerialLabelFunction(string number)
         {
             var instanceId = Guid.NewGuid();
@@ -305,18 +308,22 @@ namespace Selvirio.UI.Tests
             var function = AddFunction(number, Constants.Key_SerialLabelFunctionClass + "|controller=SerialLabelController|queryProvider=localReader" +
                 "|storeProvider=localWriter|configFile=" + number + ".xml|cacheName=" + number + "_Source", instanceId);
             function.GetValue<IgnoreCaseHashtable>("Permiss")["Append"] = true;
-            // Where the server's file service keeps the app instance's files.
-            var config = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "print-1", "1.0", number + ".xml");
-            Directory.CreateDirectory(Path.GetDirectoryName(config));
-            File.WriteAllText(config,
-                "<serialNumberLabel><dataSource><querySource interfaceTag='" + number + "_Source'>" +
-                "<column name='FCode' zh-CN='编码' dataType='System.String' isPrimaryKey='True' /><column name='FWeight' zh-CN='重量' dataType='System.Double' /></querySource>" +
-                "<storeSource><column name='FBarcode' zh-CN='条码' dataType='System.String' /><column name='FQty' zh-CN='数量' dataType='System.Decimal' />" +
-                "<column name='FCode' zh-CN='编码' dataType='System.String' refColumn='FCode' /></storeSource></dataSource>" +
-                "<uiLayout><queryGrid><column refColumn='FCode' isQueryFilter='True' /><column refColumn='FWeight' /></queryGrid>" +
-                "<storeGrid><column refColumn='FBarcode' isQueryFilter='True' /><column refColumn='FQty' /><column refColumn='FCode' /></storeGrid>" +
-                "<editorPage><editor refColumn='FBarcode' isNotNull='True' editor='DevExpress.XtraEditors.TextEdit, DevExpress.XtraEditors' />" +
-                "<editor refColumn='FQty' isNotNull='True' editor='DevExpress.XtraEditors.SpinEdit, DevExpress.XtraEditors' defaultValue='1' /></editorPage></uiLayout></serialNumberLabel>");
+            var schemeId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into T_SerialNumberLabelSchema (FRowID, FNumber, FBasicDataSchemaID, FIsEnabled, FIsPublished, FLastModifyTime, FPublishTime) values (@id, @n, @source, 1, 1, @now, @before);" +
+                "insert into T_SerialLabelQuerySource (FRowID, FSchemaId, FNumber, FOrder, FIsQueryFilter) values (@q1, @id, 'FCode', 1, 1), (@q2, @id, 'FWeight', 2, 0);" +
+                "insert into T_SerialNumberLabelColumn (FRowID, FSchemaID, FNumber, FDataType, FOrder, FIsSystemColumn, FIsAttchColumn, FRefColumnNumber, FMustInput, FDefaultValue, " +
+                "FIsStoreGrid, FStoreGridOrder, FCanSearch, FIsEditorPage, FEditorOrder) values (@c1, @id, 'FBarcode', @text, 1, 1, 0, null, 1, null, 1, 1, 1, 1, 1), " +
+                "(@c2, @id, 'FQty', @num, 2, 1, 0, null, 1, '1', 1, 2, 0, 1, 2), (@c3, @id, 'FCode', @text, 3, 0, 0, 'FCode', 0, null, 1, 3, 0, 0, 0)",
+                new IgnoreCaseHashtable { { "@id", schemeId }, { "@n", number }, { "@source", AddBaseSchema(number + "_Source") }, { "@now", DateTime.Now }, { "@before", DateTime.Now.AddDays(-1) },
+                    { "@q1", Guid.NewGuid() }, { "@q2", Guid.NewGuid() }, { "@c1", Guid.NewGuid() }, { "@c2", Guid.NewGuid() }, { "@c3", Guid.NewGuid() },
+                    { "@text", (int)LabelFieldType.String }, { "@num", (int)LabelFieldType.Numeric } });
+            using (var settings = new FunctionPage(AddFunction("SerialLabelSetting", "Selvirio.UI.SerialLabelSettingControl, Selvirio.UI", instanceId)))
+            {
+                var tree = All<TreeList>(settings.Control).Single();
+                tree.FocusedNode = tree.Nodes[0];
+                settings.Run("UpdateSchema");
+                Assert.That(settings.Shown, Is.EqualTo(new[] { "Global_SerialLabelSetting_PublishOk" }));
+            }
             ServerDb.ExecuteNonQuery("insert into T_ReportTemplate (FRowID, FOwnerID, FNumber, FName, FBytes) values (@id, @owner, 'T1', 'Carton', @bytes)",
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid() }, { "@owner", function["FRowID"] }, { "@bytes", new byte[] { 1 } } });
             return function;

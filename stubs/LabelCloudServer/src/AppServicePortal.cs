@@ -1,5 +1,6 @@
-// Stand-in for the LabelCloud server's app-instance portal (IAppServicePortal): the instance's files under the
-// data folder (Domains/<domain>/<instance key>/), its settings as JSON files there (configs/<store key>.json),
+// Stand-in for the LabelCloud server's app-instance portal (IAppServicePortal): the instance's files where the
+// file service keeps them (ServerData.InstanceFile: Domains/<domain>/Plugins/<instance key>/<version>/ under the
+// program folder), its settings as JSON files there (configs/<store key>.json),
 // the domain containers (t_containers: which hub client runs the container of a server mark) and the services
 // placed on them (documents {ServerId, AppInstanceKey, ServiceKey} of the domain's ContainerServicesCache,
 // which 003's ContainerControl reads). A registering container gets every appService of the domain's active app

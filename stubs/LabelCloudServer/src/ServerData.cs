@@ -1,7 +1,8 @@
 // Stand-in for the LabelCloud server's storage: one data folder holding the SQLite database LabelCloud.db3
 // (domains, users, app instances, domain tokens, registered containers, the documents of the document store and
-// the domain's function and label tables, through 013's DbAccess over the System.Data.SQLite stand-in) and the app
-// instances' files under Domains/<domain number>/<instance key>/.
+// the domain's function and label tables, through 013's DbAccess over the System.Data.SQLite stand-in). The app
+// instances' files are kept where 023's label controllers read them through the registered IFileServices (023
+// WinFileServices, rooted at the program folder): Domains/<domain number>/Plugins/<instance key>/<version>/.
 using System;
 using System.IO;
 using Newtonsoft.Json;
@@ -29,10 +30,14 @@ namespace LabelCloud.Server
 
         public ISingleDbAccess Db { get; }
 
-        /// <summary>A file of one app instance (paths as the callers write them, relative to the instance).</summary>
+        /// <summary>A file of one app instance (paths as the callers write them, relative to the instance), in the
+        /// folder of the instance's version (t_appinstances.FVersion) under the file service's root.</summary>
         public string InstanceFile(string domainNumber, string instanceKey, string path)
         {
-            return Path.Combine(Folder, "Domains", domainNumber, instanceKey, (path ?? string.Empty).TrimStart('/', '\\'));
+            var version = Db.ExecuteScalar("select FVersion from t_appinstances where FDomainNumber = @domain and FInstanceKey = @instance",
+                new IgnoreCaseHashtable { { "@domain", domainNumber }, { "@instance", instanceKey } }) as string;
+            return Path.Combine(Global.CurrentDirectory, "Domains", domainNumber, "Plugins", instanceKey, version ?? string.Empty,
+                (path ?? string.Empty).TrimStart('/', '\\'));
         }
 
         /// <summary>Settings kept as a JSON file (empty when the file is missing).</summary>
