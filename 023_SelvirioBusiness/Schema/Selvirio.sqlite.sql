@@ -222,3 +222,16 @@ Create Table T_ReportSystem_Param_MetaColumn (FRowID GUID Not Null Primary Key, 
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);
 Create Table T_ReportSystem_Column (FRowID GUID Not Null Primary Key, FConfigID GUID, FColumnName nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FDisplayFormat nvarchar(100), FOrder INT);
+-- DbInfoForm's delete checks: how many logical tables, relations and smart sources use a physical table (@FTableID); a
+-- physical column (@FColumnID) taken by a logical column (1) or joined in a relation (2), with that logical table's names.
+Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1e-7a4d2b8c0003', 'DevClient_Metadata_PhysicalSourceCanDelete',
+'Select (Select Count(*) From T_Metadata_LogicalTable Where FPrimaryTableID = @FTableID)
+     + (Select Count(*) From T_Metadata_LogicalTableRelation Where FForeignTableID = @FTableID)
+     + (Select Count(*) From T_SmartSource Where FLinkSourceID = @FTableID) As UseCount');
+Insert Into T_Sql_Script (FRowID, FKey, FScript) Values ('0b6b6f7e-3c55-4f0e-9a1e-7a4d2b8c0004', 'DevClient_Metadata_ColumnCanDelete',
+'Select 1 As ErrorCode, t.FChsName, t.FChtName, t.FEnName From T_Metadata_LogicalColumn c
+     Inner Join T_Metadata_LogicalTable t On t.FRowID = c.FLogicalTableID Where c.FLinkColumnID = @FColumnID
+Union All
+Select 2, t.FChsName, t.FChtName, t.FEnName From T_Metadata_LogicalColumnRelation r
+     Inner Join T_Metadata_LogicalTableRelation tr On tr.FRowID = r.FTableRelationID
+     Inner Join T_Metadata_LogicalTable t On t.FRowID = tr.FLogicalTableID Where r.FForeignColumnID = @FColumnID');

@@ -62,6 +62,8 @@ namespace Selvirio.UI.Tests
             Db.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "Selvirio.sqlite.sql")));
             var proxyFactory = new LocalDb(Db);
             Container.RegisterInstance<IProxyFactory>(proxyFactory);
+            // The server's script access reads its scripts from the configuration database it is given.
+            Container.RegisterInstance<ISingleDbAccess>(Db);
             clientContainer.RegisterInstance<IProxyFactory>(proxyFactory);
             Host.Show();
             dialogWatch.Tick += (sender, e) => AnswerDialogs();
@@ -205,12 +207,12 @@ namespace Selvirio.UI.Tests
             public Selvirio.Common.IgnoreCaseHashtable GetSuportLanguages() { return new Selvirio.Common.IgnoreCaseHashtable { { "zh-CN", "简体中文" }, { "en-US", "English" } }; }
         }
 
-        /// <summary>The client's proxy factory, with the configuration database in process instead of behind 033.</summary>
+        /// <summary>The client's proxy factory, with the configuration database (and the server's script access over it) in process instead of behind 033.</summary>
         private sealed class LocalDb : IProxyFactory
         {
             private readonly ISingleDbAccess db;
             public LocalDb(ISingleDbAccess db) { this.db = db; }
-            public object ResolveProxy(Type t, string serviceKey) { return t == typeof(ISingleDbAccess) ? db : null; }
+            public object ResolveProxy(Type t, string serviceKey) { return t == typeof(ISingleDbAccess) ? db : t == typeof(Selvirio.Business.ISmartDbAccess) ? new Selvirio.Business.SmartDbAccess(db) : null; }
             public object ResolveProxy(Type t) { return ResolveProxy(t, null); }
             public T ResolveProxy<T>(string serviceKey) { return (T)ResolveProxy(typeof(T), serviceKey); }
             public T ResolveProxy<T>() { return (T)ResolveProxy(typeof(T), null); }

@@ -352,6 +352,15 @@ namespace Selvirio.UI.Tests
             var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
             Assert.AreEqual("箱[t_Box]", tree.Nodes[0]["FCaption"]);
             Assert.AreEqual(1, tree.Nodes[0].Nodes[0].Nodes.Count);
+            // A field a logical column takes is not deleted.
+            Guid logical = Guid.NewGuid();
+            host.Insert("T_Metadata_LogicalTable", new IgnoreCaseHashtable { { "FRowID", logical }, { "FChsName", "箱" } });
+            host.Insert("T_Metadata_LogicalColumn", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FLogicalTableID", logical },
+                { "FLinkColumnID", host.Rows("Select FRowID From T_FieldInfo").Rows[0][0] } });
+            tree.FocusedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            AdminScreensHost.Run(form, "DeleteFieldInfo");
+            Assert.AreEqual(2, host.Dialogs.Count, "asked, then refused");
+            Assert.AreEqual(1, tree.Nodes[0].Nodes[0].Nodes.Count);
             form.Close();
         }
 
