@@ -226,7 +226,15 @@ namespace Selvirio.UI.Tests
 
             var form = host.Open(new FunctionalTreeForm());
             var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
-            tree.FocusedNode = tree.Nodes[0].Nodes[0];
+            // A new group beside the installed one; the function goes under it once it is saved.
+            tree.FocusedNode = tree.Nodes[0];
+            AdminScreensHost.Run(form, "AppendGroup");
+            var group2 = AdminScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
+            Set(group2, "txtChsName", "条码");
+            Set(group2, "txtChtName", "條碼");
+            Set(group2, "txtName", "Barcodes");
+            Set(group2, "cbbImages", image);
+            AdminScreensHost.Run(form, "Save");
             AdminScreensHost.Run(form, "AppendFunc");
             var functional = AdminScreensHost.Field<FunctionalFrame>(form, "currentFrame");
             Set(functional, "txtChsName", "物料");
@@ -246,16 +254,6 @@ namespace Selvirio.UI.Tests
             Edit(permission, "FChtName", "打開");
             Edit(permission, "FEnName", "Open");
             AdminScreensHost.Run(form, "Save");
-
-            // A new group beside the installed one.
-            tree.FocusedNode = tree.Nodes[0];
-            AdminScreensHost.Run(form, "AppendGroup");
-            var group2 = AdminScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
-            Set(group2, "txtChsName", "条码");
-            Set(group2, "txtChtName", "條碼");
-            Set(group2, "txtName", "Barcodes");
-            Set(group2, "cbbImages", image);
-            AdminScreensHost.Run(form, "Save");
             form.Close();
             Assert.AreEqual(1, host.Dialogs.Count);
             Assert.AreEqual(1, host.Rows("Select * From T_FunctionalNode Where FChsName = '条码' And FParentID = '" + root + "'").Rows.Count);
@@ -264,12 +262,12 @@ namespace Selvirio.UI.Tests
                 + " Inner Join T_Permission_Schema p On p.FFunctionalID = f.FRowID");
             Assert.AreEqual(1, saved.Rows.Count);
             Assert.AreEqual("Func_Items", saved.Rows[0]["FKey"]);
-            Assert.AreEqual("基础资料", saved.Rows[0]["FChsName"]);
+            Assert.AreEqual("条码", saved.Rows[0]["FChsName"]);
             Assert.AreEqual("CanOpen", saved.Rows[0]["FPermissionKey"]);
 
             form = host.Open(new FunctionalTreeForm());
             tree = AdminScreensHost.Field<TreeList>(form, "treeList");
-            Assert.AreEqual("物料", tree.Nodes[0].Nodes[0].Nodes[0]["FCaption"]);
+            Assert.AreEqual("物料", tree.Nodes[0].Nodes[1].Nodes[0]["FCaption"]);
             form.Close();
         }
 

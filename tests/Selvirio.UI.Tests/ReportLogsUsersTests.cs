@@ -98,11 +98,8 @@ namespace Selvirio.UI.Tests
             Type(config, "txtChsName", "物料报表");
             Type(config, "txtScript", "Select FNumber, FName From t_Item Where FNumber = @Number");
             DocumentScreensHost.Run(design, "Save");
-            design.Close();
 
-            // Reopened, the report's parameters are added under it.
-            design = OpenDesign();
-            Focus(design, DocumentScreensHost.Field<TreeList>(design, "treeList").Nodes[0].Nodes[0]);
+            // The report just saved, still focused, takes its parameter at once.
             Answer<SelectParamTypeForm>(form => { form.SelectValue = 0; DocumentScreensHost.Field<SimpleButton>(form, "btnOK").PerformClick(); });
             DocumentScreensHost.Run(design, "AppendParam");
             var param = Frame<ReportParamContainerFrame>(design);
@@ -120,6 +117,7 @@ namespace Selvirio.UI.Tests
             account.ExecuteNonQuery("Create Table t_Item (FNumber nvarchar(50), FName nvarchar(100))");
             account.ExecuteNonQuery("Insert Into t_Item Values ('1.01', 'Bolt'); Insert Into t_Item Values ('1.02', 'Nut')");
             ReportDesignForm design = DesignReport("@Number");
+            Assert.IsEmpty(host.Messages, "the first report's parameter is saved");
 
             // The report's columns come from its script, run with its parameters empty.
             TreeListNode configNode = DocumentScreensHost.Field<TreeList>(design, "treeList").Nodes[0].Nodes[0];

@@ -1248,6 +1248,8 @@ namespace Furious.Data
             ValidationNow(throwDetailError);
             bool oldColChanged = canRaiseColumnChangeEvent;
             bool oldRowChanged = canRaiseRowChangeEvent;
+            bool newRow = CurrentRowView != null && CurrentRowView.IsNew;
+            int raised = currentChangedCount;
             try
             {
                 canRaiseColumnChangeEvent = false;
@@ -1275,6 +1277,15 @@ namespace Furious.Data
             {
                 canRaiseColumnChangeEvent = oldColChanged;
                 canRaiseRowChangeEvent = oldRowChanged;
+            }
+            // Mono's BindingSource reports a new row as current again only at its EndEdit, which ran above with row
+            // events off: the children, filtered while the row was new, follow the saved row now.
+            if (newRow && raised != currentChangedCount && CanRaiseRowChangeEvent)
+            {
+                foreach (SmartSource childSource in Childs)
+                {
+                    UpdateChildSourceList(childSource);
+                }
             }
         }
         public void ValidationNow(bool throwDetailError)
