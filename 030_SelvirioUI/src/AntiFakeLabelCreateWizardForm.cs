@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Grid;
 using LabelCloud.Business.AppPlugs;
 using Selvirio.Business;
 using Selvirio.Common;
@@ -19,57 +16,30 @@ namespace Selvirio.UI
     /// IChannelManager as "&lt;source&gt;_AntiFake" in the anti-fake group, run as the expend's anti-fake run type
     /// with its permissions and module. Written from its caller and the IAntifakeAppExpend/IChannelManager contracts.
     /// </summary>
-    public class AntiFakeLabelCreateWizardForm : SelvirioForm
+    public class AntiFakeLabelCreateWizardForm : SourceFunctionWizardForm
     {
-        private readonly GridControl gcSources = new GridControl { Dock = DockStyle.Fill };
-        private readonly GridView gvSources = new GridView();
-        private readonly TextEdit txtCaption = new TextEdit { Dock = DockStyle.Fill };
-        private readonly DataTable sources = new DataTable("Sources");
         private readonly List<IAntifakeAppExpend> expends = new List<IAntifakeAppExpend>();
 
-        public AntiFakeLabelCreateWizardForm()
+        public AntiFakeLabelCreateWizardForm() : base("创建防伪标签")
         {
-            Text = "创建防伪标签";
-            Width = 520;
-            Height = 420;
-            StartPosition = FormStartPosition.CenterParent;
-            sources.Columns.Add("funcNum", typeof(string));
-            sources.Columns.Add("caption", typeof(string));
             sources.Columns.Add("expend", typeof(int));
-            gcSources.MainView = gvSources;
-            gcSources.DataSource = sources;
-            gvSources.OptionsBehavior.Editable = false;
-            var btnOk = new SimpleButton { Dock = DockStyle.Right, Text = "确定" };
-            var btnCancel = new SimpleButton { Dock = DockStyle.Right, Text = "取消", DialogResult = DialogResult.Cancel };
-            var bar = new PanelControl { Dock = DockStyle.Bottom, Height = 30 };
-            bar.Controls.AddRange(new Control[] { txtCaption, btnOk, btnCancel });
-            Controls.Add(gcSources);
-            Controls.Add(bar);
-            CancelButton = btnCancel;
-            gvSources.FocusedRowChanged += (sender, e) =>
+        }
+
+        protected override void OnConfirm(DataRow source, string caption)
+        {
+            try
             {
-                var row = gvSources.GetFocusedDataRow();
-                if (row != null) txtCaption.Text = row.GetValue<string>("caption");
-            };
-            btnOk.Click += (sender, e) =>
+                Publish(expends[source.GetValue<int>("expend")], source.GetValue<string>("funcNum"), caption);
+                DialogResult = DialogResult.OK;
+            }
+            catch (Exception ex)
             {
-                var row = gvSources.GetFocusedDataRow();
-                if (row == null || string.IsNullOrEmpty(txtCaption.Text)) return;
-                try
-                {
-                    Publish(expends[row.GetValue<int>("expend")], row.GetValue<string>("funcNum"), txtCaption.Text);
-                    DialogResult = DialogResult.OK;
-                }
-                catch (Exception ex)
-                {
-                    LtMessageBox.MessageError(ex.Message);
-                }
-            };
-            Load += (sender, e) => { if (!IsDesignMode) LoadSources(); };
+                LtMessageBox.MessageError(ex.Message);
+            }
         }
 
         /// <summary>The source functions of every group each anti-fake expend lists.</summary>
-        protected void LoadSources()
+        protected override void LoadSources()
         {
             sources.Clear();
             expends.Clear();

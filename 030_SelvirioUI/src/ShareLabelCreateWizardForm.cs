@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Grid;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.LabelServices;
 using Selvirio.Business;
@@ -21,44 +19,17 @@ namespace Selvirio.UI
     /// "&lt;source&gt;_Share" with the expend's run types and permissions for the owner and the
     /// suppliers. Written from its caller and the ICooperationAppExpend/ICooperationService contracts.
     /// </summary>
-    public class ShareLabelCreateWizardForm : SelvirioForm
+    public class ShareLabelCreateWizardForm : SourceFunctionWizardForm
     {
-        private readonly GridControl gcSources = new GridControl { Dock = DockStyle.Fill };
-        private readonly GridView gvSources = new GridView();
-        private readonly TextEdit txtCaption = new TextEdit { Dock = DockStyle.Fill };
-        private readonly DataTable sources = new DataTable("Sources");
-        private readonly SimpleButton btnNewSource = new SimpleButton { Dock = DockStyle.Left, Text = "新建源" };
+        private readonly SimpleButton btnNewSource;
 
-        public ShareLabelCreateWizardForm()
+        public ShareLabelCreateWizardForm() : this(new SimpleButton { Dock = DockStyle.Left, Text = "新建源" })
         {
-            Text = "创建协作标签";
-            Width = 520;
-            Height = 420;
-            StartPosition = FormStartPosition.CenterParent;
-            sources.Columns.Add("funcNum", typeof(string));
-            sources.Columns.Add("caption", typeof(string));
-            gcSources.MainView = gvSources;
-            gcSources.DataSource = sources;
-            gvSources.OptionsBehavior.Editable = false;
-            var btnOk = new SimpleButton { Dock = DockStyle.Right, Text = "确定" };
-            var btnCancel = new SimpleButton { Dock = DockStyle.Right, Text = "取消", DialogResult = DialogResult.Cancel };
-            var bar = new PanelControl { Dock = DockStyle.Bottom, Height = 30 };
-            bar.Controls.AddRange(new Control[] { txtCaption, btnNewSource, btnOk, btnCancel });
-            Controls.Add(gcSources);
-            Controls.Add(bar);
-            CancelButton = btnCancel;
-            gvSources.FocusedRowChanged += (sender, e) =>
-            {
-                var row = gvSources.GetFocusedDataRow();
-                if (row != null) txtCaption.Text = row.GetValue<string>("caption");
-            };
-            btnOk.Click += (sender, e) => Execute(() =>
-            {
-                var row = gvSources.GetFocusedDataRow();
-                if (row == null || string.IsNullOrEmpty(txtCaption.Text)) return;
-                Publish(row.GetValue<string>("funcNum"), txtCaption.Text);
-                DialogResult = DialogResult.OK;
-            });
+        }
+
+        private ShareLabelCreateWizardForm(SimpleButton btnNewSource) : base("创建协作标签", btnNewSource)
+        {
+            this.btnNewSource = btnNewSource;
             btnNewSource.Click += (sender, e) =>
             {
                 using (var wizard = CooperationExpend.CreateSourceWizardForm())
@@ -66,7 +37,15 @@ namespace Selvirio.UI
                     if (wizard.ShowDialog(this) == DialogResult.OK) LoadSources();
                 }
             };
-            Load += (sender, e) => { if (!IsDesignMode) LoadSources(); };
+        }
+
+        protected override void OnConfirm(DataRow source, string caption)
+        {
+            Execute(() =>
+            {
+                Publish(source.GetValue<string>("funcNum"), caption);
+                DialogResult = DialogResult.OK;
+            });
         }
 
         /// <summary>The cooperation expend of the app the setting screen was opened for (its "app" argument).</summary>
@@ -76,7 +55,7 @@ namespace Selvirio.UI
         }
 
         /// <summary>The source functions of every group the expend lists.</summary>
-        protected void LoadSources()
+        protected override void LoadSources()
         {
             sources.Clear();
             btnNewSource.Enabled = CooperationExpend.GetIsSuportNewSource();
