@@ -128,25 +128,9 @@ namespace Selvirio.UI.Tests
             screen.ActionHandlers[key](screen, new ActionEventArgs(null));
         }
 
-        public static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                System.Reflection.FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null) return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         public void Insert(string table, IgnoreCaseHashtable row)
         {
-            var args = new IgnoreCaseHashtable();
-            foreach (var pair in row)
-            {
-                args["@" + pair.Key] = pair.Value is Guid ? pair.Value.ToString() : pair.Value ?? DBNull.Value;
-            }
-            Db.ExecuteNonQuery(string.Format("Insert Into {0} ({1}) Values (@{2})", table, string.Join(",", row.Keys),
-                string.Join(",@", row.Keys)), args);
+            DocumentScreensHost.Insert(Db, table, row);
         }
 
         public DataTable Rows(string sql)

@@ -46,9 +46,9 @@ namespace Selvirio.UI.Tests
 
         private static T Focus<T>(MdiChildForm form, string type) where T : FrameBase
         {
-            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             tree.FocusedNode = Node(tree.Nodes, type);
-            return AdminScreensHost.Field<T>(form, "currentFrame");
+            return DocumentScreensHost.Field<T>(form, "currentFrame");
         }
 
         private Guid SeedMetadataTable(params string[] columns)
@@ -75,10 +75,10 @@ namespace Selvirio.UI.Tests
 
             var form = host.Open(new SmartSourceForm());
             var columnsFrame = Focus<SourceColumnsFrame>(form, "Columns");
-            AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnAddAll").PerformClick();
+            DocumentScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnAddAll").PerformClick();
             // Unsaved edits keep the tree on their node: save before tagging the key.
             AdminScreensHost.Run(form, "Save");
-            var tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            var tags = DocumentScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
             Assert.AreEqual(2, tags.Items.Count);
             tags.SetItemChecked(0, true);
             AdminScreensHost.Run(form, "Save");
@@ -91,7 +91,7 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(1, saved.Select("FIsPrimary = 1").Length);
 
             form = host.Open(new SmartSourceForm());
-            tags = AdminScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
+            tags = DocumentScreensHost.Field<CheckedListBox>(Focus<TagColumnsFrame>(form, "Primarys"), "lstColumns");
             Assert.AreEqual(1, tags.CheckedItems.Count);
             form.Close();
         }
@@ -106,7 +106,7 @@ namespace Selvirio.UI.Tests
         {
             var form = host.Open(new CodeRuleForm());
             AdminScreensHost.Run(form, "AppendRule");
-            var rule = AdminScreensHost.Field<CodeRuleFrame>(form, "currentFrame");
+            var rule = DocumentScreensHost.Field<CodeRuleFrame>(form, "currentFrame");
             Edit(rule, "FNumber", "R01");
             AdminScreensHost.Run(form, "Save");
             Assert.AreEqual(1, host.Dialogs.Count, "the empty names are refused");
@@ -137,7 +137,7 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(4, Convert.ToInt32(entries.Rows[1]["FLength"]));
 
             form = host.Open(new CodeRuleForm());
-            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             Assert.AreEqual(2, tree.Nodes[0].Nodes.Count);
             form.Close();
         }
@@ -146,7 +146,7 @@ namespace Selvirio.UI.Tests
         {
             host.DialogSteps[typeof(SelectItemTypeForm)] = dialog => ((SelectItemTypeForm)dialog).CurrentRuleType = type;
             AdminScreensHost.Run(form, "AppendRuleItem");
-            var item = AdminScreensHost.Field<FrameBase>(form, "currentFrame");
+            var item = DocumentScreensHost.Field<FrameBase>(form, "currentFrame");
             Edit(item, "FChsName", name);
             Edit(item, "FChtName", name);
             Edit(item, "FEnName", name);
@@ -165,13 +165,13 @@ namespace Selvirio.UI.Tests
             host.DialogSteps[typeof(AddSourceTableForm)] = dialog =>
             {
                 Click(dialog, "确定");
-                AdminScreensHost.Field<TextBox>(dialog, "txtTableName").Text = "t_ICItem";
-                AdminScreensHost.Field<TextBox>(dialog, "txtChsName").Text = "物料";
+                DocumentScreensHost.Field<TextBox>(dialog, "txtTableName").Text = "t_ICItem";
+                DocumentScreensHost.Field<TextBox>(dialog, "txtChsName").Text = "物料";
                 Click(dialog, "确定");
             };
             host.DialogSteps[typeof(AddSourceColumnForm)] = dialog =>
             {
-                var fields = AdminScreensHost.Field<DataTable>(dialog, "fields");
+                var fields = DocumentScreensHost.Field<DataTable>(dialog, "fields");
                 fields.Rows.Add("FNumber", "代码");
                 fields.Rows.Add("FName", "名称");
                 Click(dialog, "确定");
@@ -180,7 +180,7 @@ namespace Selvirio.UI.Tests
             AdminScreensHost.Run(form, "AppendSourceTable");
             Assert.AreEqual(1, host.Dialogs.Count, "the empty table name is refused");
             AdminScreensHost.Run(form, "AppendSourceColumn");
-            var table = AdminScreensHost.Field<SourceTableFrame>(form, "currentFrame");
+            var table = DocumentScreensHost.Field<SourceTableFrame>(form, "currentFrame");
             Edit(table, "FChsName", "物料表");
             AdminScreensHost.Run(form, "Save");
             form.Close();
@@ -193,14 +193,14 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(2, host.Rows("Select * From V_MetadataColumn Where FTableID = '" + tables.Rows[0]["FRowID"] + "'").Rows.Count);
 
             form = host.Open(new SourceTableForm());
-            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             Assert.AreEqual(2, tree.Nodes[0].Nodes[0].Nodes.Count);
             form.Close();
         }
     
         private static void Set(object frame, string editor, object value)
         {
-            AdminScreensHost.Field<DevExpress.XtraEditors.BaseEdit>(frame, editor).EditValue = value;
+            DocumentScreensHost.Field<DevExpress.XtraEditors.BaseEdit>(frame, editor).EditValue = value;
         }
 
         [Test]
@@ -225,18 +225,18 @@ namespace Selvirio.UI.Tests
             AdminScreensHost.Register<Selvirio.Business.ILoadAdapter, LoadAdapter>(adapter.ToString());
 
             var form = host.Open(new FunctionalTreeForm());
-            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             // A new group beside the installed one; the function goes under it once it is saved.
             tree.FocusedNode = tree.Nodes[0];
             AdminScreensHost.Run(form, "AppendGroup");
-            var group2 = AdminScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
+            var group2 = DocumentScreensHost.Field<FunctionalNodeFrame>(form, "currentFrame");
             Set(group2, "txtChsName", "条码");
             Set(group2, "txtChtName", "條碼");
             Set(group2, "txtName", "Barcodes");
             Set(group2, "cbbImages", image);
             AdminScreensHost.Run(form, "Save");
             AdminScreensHost.Run(form, "AppendFunc");
-            var functional = AdminScreensHost.Field<FunctionalFrame>(form, "currentFrame");
+            var functional = DocumentScreensHost.Field<FunctionalFrame>(form, "currentFrame");
             Set(functional, "txtChsName", "物料");
             Set(functional, "txtChtName", "物料");
             Set(functional, "txtEnName", "Items");
@@ -248,7 +248,7 @@ namespace Selvirio.UI.Tests
             AdminScreensHost.Run(form, "Save");
 
             AdminScreensHost.Run(form, "AppendFuncAction");
-            var permission = AdminScreensHost.Field<PermissionSchemaFrame>(form, "currentFrame");
+            var permission = DocumentScreensHost.Field<PermissionSchemaFrame>(form, "currentFrame");
             Edit(permission, "FPermissionKey", "CanOpen");
             Edit(permission, "FChsName", "打开");
             Edit(permission, "FChtName", "打開");
@@ -266,7 +266,7 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual("CanOpen", saved.Rows[0]["FPermissionKey"]);
 
             form = host.Open(new FunctionalTreeForm());
-            tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             Assert.AreEqual("物料", tree.Nodes[0].Nodes[1].Nodes[0]["FCaption"]);
             form.Close();
         }
@@ -278,17 +278,17 @@ namespace Selvirio.UI.Tests
             Guid unit = SeedMetadataTable("FUnitID", "FUnitName");
             host.DialogSteps[typeof(SelectPrimaryTableForm)] = dialog =>
             {
-                AdminScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = item;
-                var columns = AdminScreensHost.Field<CheckedListBox>(dialog, "lstColumns");
+                DocumentScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = item;
+                var columns = DocumentScreensHost.Field<CheckedListBox>(dialog, "lstColumns");
                 for (int i = 0; i < columns.Items.Count; i++) columns.SetItemChecked(i, true);
                 Click(dialog, "确定");
             };
             host.DialogSteps[typeof(CreateRelationTableForm)] = dialog =>
             {
-                AdminScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = unit;
-                AdminScreensHost.Field<CheckedListBox>(dialog, "lstColumns").SetItemChecked(1, true);
-                AdminScreensHost.Field<ComboBox>(dialog, "cbbPrimaryColumn").SelectedIndex = 2;
-                AdminScreensHost.Field<ComboBox>(dialog, "cbbForeignColumn").SelectedIndex = 0;
+                DocumentScreensHost.Field<ComboBox>(dialog, "cbbTable").SelectedValue = unit;
+                DocumentScreensHost.Field<CheckedListBox>(dialog, "lstColumns").SetItemChecked(1, true);
+                DocumentScreensHost.Field<ComboBox>(dialog, "cbbPrimaryColumn").SelectedIndex = 2;
+                DocumentScreensHost.Field<ComboBox>(dialog, "cbbForeignColumn").SelectedIndex = 0;
                 Click(dialog, "确定");
             };
             var form = host.Open(new LogicalTableForm());
@@ -296,11 +296,11 @@ namespace Selvirio.UI.Tests
             AdminScreensHost.Run(form, "AppendPTable");
             Focus<FrameBase>(form, "LogicalRelationTables");
             AdminScreensHost.Run(form, "AppendLinkTable");
-            Assert.IsInstanceOf<RelationColumnsFrame>(AdminScreensHost.Field<FrameBase>(form, "currentFrame"));
+            Assert.IsInstanceOf<RelationColumnsFrame>(DocumentScreensHost.Field<FrameBase>(form, "currentFrame"));
 
             var columnsFrame = Focus<LogicalColumnsFrame>(form, "LogicalColumns");
-            AdminScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(columnsFrame, "ilbcSelectColumns").SelectedIndex = 1;
-            AdminScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnRemove").PerformClick();
+            DocumentScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(columnsFrame, "ilbcSelectColumns").SelectedIndex = 1;
+            DocumentScreensHost.Field<DevExpress.XtraEditors.SimpleButton>(columnsFrame, "btnRemove").PerformClick();
             Assert.AreSame(columnsFrame, Focus<FrameBase>(form, "Catalog"), "unsaved edits hold the node");
             Assert.AreEqual(1, host.Dialogs.Count);
             AdminScreensHost.Run(form, "Save");
@@ -318,10 +318,10 @@ namespace Selvirio.UI.Tests
             StringAssert.Contains("JOIN", builder.CreateScript(builder.CreateSource((Guid)host.Rows("Select FRowID From T_Metadata_LogicalTable").Rows[0][0], Guid.Empty)).ToUpper());
 
             form = host.Open(new LogicalTableForm());
-            Assert.AreEqual("物料", AdminScreensHost.Field<TreeList>(form, "treeList").Nodes[0].Nodes[0]["FCaption"]);
+            Assert.AreEqual("物料", DocumentScreensHost.Field<TreeList>(form, "treeList").Nodes[0].Nodes[0]["FCaption"]);
             Focus<FrameBase>(form, "LogicalRelationTables");
             var relationFrame = Focus<RelationColumnsFrame>(form, "LogicalRelationTable");
-            Assert.AreEqual(1, AdminScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(relationFrame, "ilbcRelation").Items.Count);
+            Assert.AreEqual(1, DocumentScreensHost.Field<DevExpress.XtraEditors.ImageListBoxControl>(relationFrame, "ilbcRelation").Items.Count);
             form.Close();
         }
 
@@ -330,10 +330,10 @@ namespace Selvirio.UI.Tests
         {
             var form = host.Open(new DbInfoForm());
             AdminScreensHost.Run(form, "AppendTableInfo");
-            AdminScreensHost.Field<TableInfoPropertyFrame>(form, "currentFrame").UpdateValue("t_Box", "箱", "箱", "Box");
+            DocumentScreensHost.Field<TableInfoPropertyFrame>(form, "currentFrame").UpdateValue("t_Box", "箱", "箱", "Box");
             AdminScreensHost.Run(form, "Save");
             AdminScreensHost.Run(form, "AppendFieldInfo");
-            AdminScreensHost.Field<FieldInfoPropertyFrame>(form, "currentFrame").UpdateValue("FNumber", "编号", "編號", "Number");
+            DocumentScreensHost.Field<FieldInfoPropertyFrame>(form, "currentFrame").UpdateValue("FNumber", "编号", "編號", "Number");
             AdminScreensHost.Run(form, "Save");
             form.Close();
             CollectionAssert.IsEmpty(host.Dialogs);
@@ -347,7 +347,7 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(1, host.Rows("Select * From V_MetadataColumn c Inner Join T_FieldInfo f On f.FRowID = c.FRowID Where c.FColumnName = 'FNumber'").Rows.Count);
 
             form = host.Open(new DbInfoForm());
-            var tree = AdminScreensHost.Field<TreeList>(form, "treeList");
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
             Assert.AreEqual("箱[t_Box]", tree.Nodes[0]["FCaption"]);
             Assert.AreEqual(1, tree.Nodes[0].Nodes[0].Nodes.Count);
             // A field a logical column takes is not deleted.
@@ -374,13 +374,13 @@ namespace Selvirio.UI.Tests
             };
             var form = host.Open(new SystemParameterForm());
             AdminScreensHost.Run(form, "CanAddModel");
-            var frame = AdminScreensHost.Field<ModelInfoFrame>(form, "modelInfoFrame");
+            var frame = DocumentScreensHost.Field<ModelInfoFrame>(form, "modelInfoFrame");
             Set(frame, "t1_txtModelKey", "Print");
             Set(frame, "t1_txtChsName", "打印");
             Set(frame, "t1_txtChtName", "打印");
             Set(frame, "t1_txtEnName", "Print");
             AdminScreensHost.Run(form, "Save");
-            AdminScreensHost.Field<DevExpress.XtraTab.XtraTabControl>(frame, "xtraTabControl1").SelectedTabPageIndex = 1;
+            DocumentScreensHost.Field<DevExpress.XtraTab.XtraTabControl>(frame, "xtraTabControl1").SelectedTabPageIndex = 1;
             AdminScreensHost.Run(form, "CanAddPara");
             AdminScreensHost.Run(form, "Save");
             form.Close();
@@ -392,7 +392,7 @@ namespace Selvirio.UI.Tests
             Assert.AreEqual(true, saved.Rows[0]["FIsSystemType"]);
 
             form = host.Open(new SystemParameterForm());
-            Assert.AreEqual("打印", AdminScreensHost.Field<TreeList>(form, "treeList1").Nodes[0]["FCaption"]);
+            Assert.AreEqual("打印", DocumentScreensHost.Field<TreeList>(form, "treeList1").Nodes[0]["FCaption"]);
             form.Close();
         }
 
@@ -401,7 +401,7 @@ namespace Selvirio.UI.Tests
         {
             var form = host.Open(new SchemaTemplateForm());
             AdminScreensHost.Run(form, "Append");
-            var template = AdminScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView;
+            var template = DocumentScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView;
             template["FChsName"] = "基础";
             template["FDescription"] = "打开与保存";
             AdminScreensHost.Run(form, "Save");
@@ -412,12 +412,12 @@ namespace Selvirio.UI.Tests
             form.Close();
             Assert.AreEqual(1, host.Dialogs.Count);
             form = host.Open(new SchemaTemplateForm());
-            Assert.AreEqual("打开与保存", AdminScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView["FDescription"]);
+            Assert.AreEqual("打开与保存", DocumentScreensHost.Field<Furious.Data.SmartSource>(form, "dsMaster").CurrentRowView["FDescription"]);
             form.Close();
 
             var images = host.Open(new ImageSourceForm());
             AdminScreensHost.Run(images, "Append");
-            var image = AdminScreensHost.Field<Furious.Data.SmartSource>(images, "dsMaster").CurrentRowView;
+            var image = DocumentScreensHost.Field<Furious.Data.SmartSource>(images, "dsMaster").CurrentRowView;
             image["FImageKey"] = "Box";
             using (var bitmap = new System.Drawing.Bitmap(16, 16)) image["FHashcode"] = images.CalcHashcode(bitmap);
             AdminScreensHost.Run(images, "Save");

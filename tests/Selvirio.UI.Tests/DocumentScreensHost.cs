@@ -150,10 +150,16 @@ namespace Selvirio.UI.Tests
 
         public void Insert(string table, IgnoreCaseHashtable row)
         {
+            Insert(Db, table, row);
+        }
+
+        /// <summary>A row into a table of db, its values as parameters (Guids as text, as the schema keeps them).</summary>
+        public static void Insert(ISingleDbAccess db, string table, IgnoreCaseHashtable row)
+        {
             var args = new IgnoreCaseHashtable();
             foreach (var pair in row)
                 args["@" + pair.Key] = pair.Value is Guid ? pair.Value.ToString() : pair.Value ?? DBNull.Value;
-            Db.ExecuteNonQuery(string.Format("Insert Into {0} ({1}) Values (@{2})", table, string.Join(",", row.Keys),
+            db.ExecuteNonQuery(string.Format("Insert Into {0} ({1}) Values (@{2})", table, string.Join(",", row.Keys),
                 string.Join(",@", row.Keys)), args);
         }
 
