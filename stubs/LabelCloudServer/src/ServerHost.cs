@@ -58,7 +58,10 @@ namespace LabelCloud.Server
             container.RegisterInstance<IQuerySourceEditService>("ServerObj", new QuerySourceEditService(store));
             container.RegisterInstance<ICooperationService>("ServerObj", new CooperationService(store));
             container.RegisterInstance<IAntiFakePortal>("ServerObj", new AntiFakePortal(store));
-            container.RegisterInstance<IChannelManager>("ServerObj", new ChannelManager(Data));
+            var channels = new ChannelManager(Data);
+            container.RegisterInstance<IChannelManager>("ServerObj", channels);
+            container.RegisterInstance<IMemberShip>("ServerObj", new MemberShip(Data, channels));
+            container.RegisterInstance<IOrderModeService>("ServerObj", new OrderModeService(channels, store));
 
             // The domain's database of the request's DomainNumber, by the settings' template (ServerData's database).
             container.RegisterType<ISingleDbAccess, DomainDbAccess>("ServerObj");
