@@ -234,19 +234,36 @@ namespace Selvirio.UI
             SetFilecodeCache(Global.CurrentPlugsDir, filecodeCache);
 
             //皮肤插件应用到程序
+            AppendPrivateBinPath(executePath);
+        }
+
+        /// <summary>
+        /// 把插件目录加入 PRIVATE_BINPATH（Global.GetAssemblyType 在其中查找程序集）
+        /// </summary>
+        private static void AppendPrivateBinPath(string executePath)
+        {
             object privateBinPath = AppDomain.CurrentDomain.GetData("PRIVATE_BINPATH");
             if (privateBinPath == null)
             {
-                AppDomain.CurrentDomain.SetData("PRIVATE_BINPATH", executePath);
+                SetPrivateBinPath(executePath);
             }
             else
             {
                 List<string> spliteBinpath = new List<string>(privateBinPath.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
                 if (!spliteBinpath.Contains(executePath))
                 {
-                    AppDomain.CurrentDomain.SetData("PRIVATE_BINPATH", string.Format("{0};{1}", privateBinPath, executePath));
+                    SetPrivateBinPath(string.Format("{0};{1}", privateBinPath, executePath));
                 }
             }
+        }
+
+        // Mono ignores SetData("PRIVATE_BINPATH") (GetData reads the domain setup's PrivateBinPath): these set it on both runtimes.
+        private static void SetPrivateBinPath(string privateBinPath)
+        {
+#pragma warning disable 618
+            AppDomain.CurrentDomain.ClearPrivatePath();
+            AppDomain.CurrentDomain.AppendPrivatePath(privateBinPath);
+#pragma warning restore 618
         }
 
         /// <summary>
@@ -313,7 +330,8 @@ namespace Selvirio.UI
                     WriteFileData(localfile, data);
                 }
             }
-
+            //应用的程序集在其插件目录中查找
+            AppendPrivateBinPath(Path.Combine(Global.CurrentPlugsDir, appInstanceKey));
         }
 
         private static bool IsInsideDirectory(string baseDir, string path)
