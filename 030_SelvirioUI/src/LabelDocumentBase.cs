@@ -133,7 +133,7 @@ namespace Selvirio.UI
         /// allowed only while fewer than 1000 label rows exist. Example: 999 rows passes, 1000 rows
         /// is refused.
         /// </summary>
-        internal virtual bool CheckLicenses(DataTable moduleInfos)
+        protected internal virtual bool CheckLicenses(DataTable moduleInfos)
         {
             DataRow[] drModules = moduleInfos.Select(string.Format("FModuleKey='{0}'", "printLabelModule"));
             if (drModules.Length == 0)
@@ -204,23 +204,28 @@ namespace Selvirio.UI
 
         protected Selvirio.Business.IPrintLabelController PrintLabelController
         {
-            get
+            get { return GetPrintLabelController(); }
+        }
+
+        /// <summary>
+        /// The label controller the document works over; the making-label screens hand in their plug-in's own.
+        /// </summary>
+        protected virtual IPrintLabelController GetPrintLabelController()
+        {
+            // The controller is resolved again on every access by the "controller" start
+            // argument. Without that argument every label operation throws.
+            string controllerKey = this.FunctionalArgs.GetString("controller");
+            if (string.IsNullOrEmpty(controllerKey))
             {
-                // The controller is resolved again on every access by the "controller" start
-                // argument. Without that argument every label operation throws.
-                string controllerKey = this.FunctionalArgs.GetString("controller");
-                if (string.IsNullOrEmpty(controllerKey))
-                {
-                    throw new SelvirioException("功能启动参数丢失-controller");
-                }
-                return Global.Instance.Container.Resolve<IPrintLabelController>(controllerKey);
+                throw new SelvirioException("功能启动参数丢失-controller");
             }
+            return Global.Instance.Container.Resolve<IPrintLabelController>(controllerKey);
         }
         protected bool IsCreatingNewLabel { get; private set; }
         protected bool IsUpdateingQuerySource { get; private set; }
         protected DataTable QueryTable { get; private set; }
         protected DataView QueryView { get; private set; }
-        protected BindingSource QueryBinding { get; private set; }
+        public BindingSource QueryBinding { get; private set; }
         protected DataTable StoreTable { get; private set; }
         protected DataView StoreView { get; private set; }
         protected BindingSource StoreBinding { get; private set; }
@@ -516,7 +521,7 @@ namespace Selvirio.UI
             }
         }
 
-        void PreviewFrame_OnMelnomexReportPrinted(object sender, EventArgs e)
+        protected virtual void PreviewFrame_OnMelnomexReportPrinted(object sender, EventArgs e)
         {
             try
             {
@@ -1154,39 +1159,7 @@ namespace Selvirio.UI
                 var field = cbQuerySearchFilter.EditValue.ToString();
                 // The combo values carry a "q_" prefix added in SetQueryBarFilter. Substring(2)
                 // gives the bare column name that QueryLabelSource looks up in QueryTable.
-                var tempTable = QueryLabelSource(field.Substring(2), this.txtQuerySearchKeyword.EditValue ?? string.Empty);
-                try
-                {
-                    // This flag suppresses the source-grid SelectionChanged handler while rows are
-                    // rebuilt. Without it, auto-load could fire a label search for every
-                    // intermediate selection.
-                    this.IsUpdateingQuerySource = true;
-                    QueryTable.Rows.Clear();
-                    foreach (DataRow sourceRow in tempTable.Rows)
-                    {
-                        var destRow = QueryTable.NewRow();
-                        foreach (DataColumn destColumn in QueryTable.Columns)
-                        {
-                            // Columns missing from the server result, or holding DBNull, keep the
-                            // default of the new row.
-                            if (tempTable.Columns.Contains(destColumn.ColumnName) && sourceRow[destColumn.ColumnName] != DBNull.Value)
-                            {
-                                // Values are converted to the local column type. A value that
-                                // cannot be converted throws, and the outer generic catch reports
-                                // it.
-                                destRow[destColumn] = Convert.ChangeType(sourceRow[destColumn.ColumnName], destColumn.DataType);
-                            }
-                        }
-                        QueryTable.Rows.Add(destRow);
-                        destRow.EndEdit();
-                    }
-                    QueryTable.AcceptChanges();
-                    this.gvSource.BestFitColumns();
-                }
-                finally
-                {
-                    this.IsUpdateingQuerySource = false;
-                }
+                FillQueryTable(QueryLabelSource(field.Substring(2), this.txtQuerySearchKeyword.EditValue ?? string.Empty));
             }
             catch (SelvirioException ex)
             {
@@ -1197,6 +1170,45 @@ namespace Selvirio.UI
             {
                 Logger.Error(ex);
                 LtMessageBox.MessageError("未处理错误：" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the source grid's rows by the rows of a query result.
+        /// </summary>
+        protected void FillQueryTable(DataTable tempTable)
+        {
+            try
+            {
+                // This flag suppresses the source-grid SelectionChanged handler while rows are
+                // rebuilt. Without it, auto-load could fire a label search for every
+                // intermediate selection.
+                this.IsUpdateingQuerySource = true;
+                QueryTable.Rows.Clear();
+                foreach (DataRow sourceRow in tempTable.Rows)
+                {
+                    var destRow = QueryTable.NewRow();
+                    foreach (DataColumn destColumn in QueryTable.Columns)
+                    {
+                        // Columns missing from the server result, or holding DBNull, keep the
+                        // default of the new row.
+                        if (tempTable.Columns.Contains(destColumn.ColumnName) && sourceRow[destColumn.ColumnName] != DBNull.Value)
+                        {
+                            // Values are converted to the local column type. A value that
+                            // cannot be converted throws, and the outer generic catch reports
+                            // it.
+                            destRow[destColumn] = Convert.ChangeType(sourceRow[destColumn.ColumnName], destColumn.DataType);
+                        }
+                    }
+                    QueryTable.Rows.Add(destRow);
+                    destRow.EndEdit();
+                }
+                QueryTable.AcceptChanges();
+                this.gvSource.BestFitColumns();
+            }
+            finally
+            {
+                this.IsUpdateingQuerySource = false;
             }
         }
         protected DataTable QueryLabelSource(string field, object keyword)
@@ -1224,6 +1236,14 @@ namespace Selvirio.UI
                     {"$regex",string.Format(".*{0}.*",keyword)},{"$options","i"}
                 };
             }
+            return QueryLabelSourceByHelpers(currFilter);
+        }
+
+        /// <summary>
+        /// The query source by a filter, the helpers extending the filter and the result.
+        /// </summary>
+        protected DataTable QueryLabelSourceByHelpers(IgnoreCaseHashtable currFilter)
+        {
             var currentDomainNumber = SelvirioControl.GlobalObject.GetDomainNumber();
             foreach (var f in CurrentHelpers)
             {
@@ -1408,7 +1428,7 @@ namespace Selvirio.UI
             StoreView.RowStateFilter = DataViewRowState.Added;
             this.FunctionalContainer.BuildCurrentUI();
             AddLabelBySelectRow();
-            var form = new CreateSerialLabelForm(FuncNum, CurrentFunctionalInfo.Caption, TargetDomainNum, PrintLabelController, StoreBinding, FunctionConfig, codeRuleSetting, this.CurrentHelpers);
+            var form = CreateLabelForm(codeRuleSetting);
             if (form.ShowDialog() == DialogResult.OK)
             {
                 StoreView.RowStateFilter = DataViewRowState.CurrentRows;
@@ -1429,6 +1449,14 @@ namespace Selvirio.UI
                 StoreTable.RejectChanges();
                 this.FunctionalContainer.BuildCurrentUI();
             }
+        }
+
+        /// <summary>
+        /// The window the new labels are completed and saved in.
+        /// </summary>
+        protected virtual Form CreateLabelForm(IgnoreCaseHashtable codeRules)
+        {
+            return new CreateSerialLabelForm(FuncNum, CurrentFunctionalInfo.Caption, TargetDomainNum, PrintLabelController, StoreBinding, FunctionConfig, codeRules, this.CurrentHelpers);
         }
 
         void OnLabelFolderAction(object sender, ActionEventArgs e)
@@ -1825,6 +1853,8 @@ namespace Selvirio.UI
             var newQueryRow = (DataRowView)QueryBinding.AddNew();
             if (newQueryRow == null)
                 return;
+            // The entry form edits the binding's current row (Mono's BindingSource leaves it on the one before).
+            QueryBinding.Position = QueryBinding.IndexOf(newQueryRow);
             var form = new BaseLabelDetailForm(dataSourceId, QueryBinding, true, QueryStoreCenter, FuncNum, false);
             if (form.ShowDialog() == DialogResult.OK)
             {

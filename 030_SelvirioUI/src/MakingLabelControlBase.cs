@@ -1,59 +1,45 @@
 // Written from its callers: the base of the ERP plug-ins' label-making controls (004 KdMakingLabelControl, 007
-// K3cMakingLabelControl) and the control MakingLabelControlFormHelperBase's helpers work on. It is LabelDocumentBase's
-// label-making screen over the LabelCloud IMakingLabelController that a plug-in hands in (PrintLabelController); only the
-// members its callers use are here: the function's arguments (TargetDomainNum, FuncNum, SettingKey, PrintTemplateKey,
-// FunctionConfig), the query-source grid (gvSource over QueryBinding/QueryTable: its columns from the function's
-// uiLayout.queryGrid, loaded when the function opens through AppendLabelQueryFilter and the helpers, shared rows hidden
-// by chkHideShare), the action hooks the plug-ins extend and the licence check.
+// K3cMakingLabelControl, 015 U8AppMakingLabelControl) and the control MakingLabelControlFormHelperBase's helpers work on.
+// It is LabelDocumentBase's label screen (query-source grid, label grid, preview, the actions Append, LabelFolder,
+// InputSource, ImportSource, ExportSource, DeleteSource, Print, CodeRule, Help and the label buttons) over the LabelCloud
+// IMakingLabelController that a plug-in hands in (PrintLabelController). Its own parts: the query rows listed when the
+// function opens, shared rows hidden by chkHideShare, the making window BuildSerialLabelForm, and the print state of the
+// printed labels reported back to the controller.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid;
-using LabelCloud.Business.Authentication;
 using LabelCloud.Business.LabelServices;
-using Selvirio.Authentication;
 using Selvirio.Business;
 using Selvirio.Common;
 using Selvirio.UI.Utils;
 using Microsoft.Practices.Unity;
 using ActionInfo = Selvirio.Common.ActionInfo;
-using ActionInfoGroup = Selvirio.Common.ActionInfoGroup;
-using ActionHandler = Selvirio.Common.ActionHandler;
 
 namespace Selvirio.UI
 {
-    public class MakingLabelControlBase : MdiChildControl
+    public class MakingLabelControlBase : LabelDocumentBase
     {
-        private IgnoreCaseHashtable functionConfig;
-        private GridControl gcSource;
-        public GridView gvSource;
         protected CheckEdit chkHideShare;
 
         public MakingLabelControlBase()
         {
-            this.QueryBinding = new BindingSource();
-            this.gcSource = new GridControl();
-            this.gvSource = new GridView();
             this.chkHideShare = new CheckEdit();
-            this.gcSource.MainView = this.gvSource;
-            this.gcSource.Dock = DockStyle.Fill;
-            this.gcSource.DataSource = this.QueryBinding;
-            this.chkHideShare.Dock = DockStyle.Top;
+            this.chkHideShare.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.chkHideShare.Location = new Point(this.gpSource.Width - 100, 2);
+            this.chkHideShare.Width = 95;
             this.chkHideShare.Text = "隐藏已共享";
             this.chkHideShare.CheckedChanged += (sender, e) => ApplyHideShare();
-            this.Controls.Add(this.gcSource);
-            this.Controls.Add(this.chkHideShare);
+            this.gpSource.Controls.Add(this.chkHideShare);
+            this.chkHideShare.BringToFront();
         }
 
         /// <summary>
         /// The plug-in's label controller; without an override it is resolved by the function's "controller" argument.
         /// </summary>
-        protected virtual IMakingLabelController PrintLabelController
+        protected new virtual IMakingLabelController PrintLabelController
         {
             get
             {
@@ -67,71 +53,11 @@ namespace Selvirio.UI
         }
 
         /// <summary>
-        /// The function's settings from the controller, extended by the serial-label helpers; read once.
+        /// The document's controller is the plug-in's (MakingLabelControllerBase serves both contracts).
         /// </summary>
-        public virtual IgnoreCaseHashtable FunctionConfig
+        protected override IPrintLabelController GetPrintLabelController()
         {
-            get
-            {
-                if (functionConfig == null)
-                {
-                    IgnoreCaseHashtable config = PrintLabelController.GetFunctionSetting(TargetDomainNum, FuncNum);
-                    foreach (var f in CurrentHelpers)
-                    {
-                        ISerialLabelFormHelper f1 = f as ISerialLabelFormHelper;
-                        if (f1 != null)
-                        {
-                            string domainNumber = CurrPassport.Properties.GetString("DomainNumber");
-                            f1.ExtendFunctionalSetting(domainNumber, CurrentFunctionalInfo.Key, TargetDomainNum, FuncNum, config);
-                        }
-                    }
-                    functionConfig = config;
-                }
-                return functionConfig;
-            }
-        }
-
-        /// <summary>
-        /// Whether the share bookkeeping columns (__ShareTime__, __ShareDomainNumber__, __ShareDomainName__) are shown.
-        /// </summary>
-        protected virtual bool IsDisplayShareFields => false;
-
-        /// <summary>
-        /// Whether the query source can be edited in the grid.
-        /// </summary>
-        protected virtual bool CanEditSource => true;
-
-        /// <summary>
-        /// The app key whose code rules the function uses.
-        /// </summary>
-        protected virtual string GetCodeRuleAppKey()
-        {
-            return AppInstanceInfo.GetString("FAppKey");
-        }
-
-        protected virtual string GetHelpKey()
-        {
-            // Subclasses must override this; no help key is set for the base screen.
-            throw new SelvirioException("程序未设置HELP KEY！");
-        }
-
-        /// <summary>
-        /// Lets a subclass add conditions to the query-source filter.
-        /// </summary>
-        protected virtual void AppendLabelQueryFilter(IgnoreCaseHashtable currFilter)
-        {
-        }
-
-        /// <summary>
-        /// Defines the function's actions; the groups passed in are cleared first.
-        /// </summary>
-        protected virtual void OnInitializationActionGroups(IList<ActionInfoGroup> actionGroups)
-        {
-            actionGroups.Clear();
-        }
-
-        protected virtual void OnInitializationActionHandle()
-        {
+            return (IPrintLabelController)PrintLabelController;
         }
 
         public ActionInfo AppendActionInfo(ActionGroupType group, string key, string caption, Image image)
@@ -139,73 +65,41 @@ namespace Selvirio.UI
             return AppendActionInfo((int)group, key, caption, image);
         }
 
-        protected DataTable QueryTable { get; private set; }
-
-        public BindingSource QueryBinding { get; private set; }
-
-        protected override void OnInitialization()
+        /// <summary>
+        /// The function opens with its query rows listed.
+        /// </summary>
+        protected override void OnInitializationDataSource()
         {
-            this.OnInitializationActionGroups(this.CurrentFunctionalInfo.ActionGroups);
-            this.OnInitializationActionHandle();
-            this.OnInitializationUiLayout();
-            this.QueryTable = QueryLabelSource();
-            this.QueryBinding.DataSource = this.QueryTable;
+            base.OnInitializationDataSource();
+            FillQueryTable(QueryLabelSourceByHelpers(new IgnoreCaseHashtable()));
             ApplyHideShare();
-            base.OnInitialization();
         }
 
         /// <summary>
-        /// The grid's columns from the function's uiLayout.queryGrid; share columns only when IsDisplayShareFields.
+        /// New labels are completed and saved in the making window, over the plug-in's controller.
         /// </summary>
-        private void OnInitializationUiLayout()
+        protected override Form CreateLabelForm(IgnoreCaseHashtable codeRules)
         {
-            this.gvSource.Columns.Clear();
-            this.gvSource.OptionsBehavior.Editable = CanEditSource;
-            var queryGrid = FunctionConfig.GetValueByPath("uiLayout.queryGrid") as IgnoreCaseHashtable;
-            if (queryGrid == null)
-            {
-                return;
-            }
-            int vIdx = 0;
-            foreach (var keyValue in queryGrid)
-            {
-                IgnoreCaseHashtable fieldSetting = (IgnoreCaseHashtable)keyValue.Value;
-                string fieldName = fieldSetting.GetString("field");
-                if (!IsDisplayShareFields)
-                {
-                    if (fieldName.Equals("__ShareTime__") || fieldName.Equals("__ShareDomainNumber__") || fieldName.Equals("__ShareDomainName__"))
-                    {
-                        continue;
-                    }
-                }
-                GridColumn column = new GridColumn { FieldName = fieldName, Caption = fieldSetting.GetString("caption") };
-                this.gvSource.Columns.Add(column);
-                column.VisibleIndex = vIdx++;
-            }
+            return new BuildSerialLabelForm(FuncNum, CurrentFunctionalInfo.Caption, TargetDomainNum, PrintLabelController, StoreBinding, FunctionConfig, codeRules, this.CurrentHelpers);
         }
 
         /// <summary>
-        /// The query source through the controller, with the subclass's and the helpers' filters and results.
+        /// The printed labels' print state (domain, user, time, count) is reported back to the controller.
         /// </summary>
-        private DataTable QueryLabelSource()
+        protected override void PreviewFrame_OnMelnomexReportPrinted(object sender, EventArgs e)
         {
-            IgnoreCaseHashtable currFilter = new IgnoreCaseHashtable();
-            AppendLabelQueryFilter(currFilter);
-            var currentDomainNumber = GlobalObject.GetDomainNumber();
-            foreach (var f in CurrentHelpers)
+            base.PreviewFrame_OnMelnomexReportPrinted(sender, e);
+            try
             {
-                ISerialLabelFormHelper f1 = f as ISerialLabelFormHelper;
-                if (f1 != null)
-                    f1.ExtendQuerySourceFilter(currentDomainNumber, CurrentFunctionalInfo.Key, TargetDomainNum, FuncNum, currFilter);
+                var recordKeys = gvStore.GetSelectedRows().Select(h => ((DataRowView)gvStore.GetRow(h)).GetValue<Guid>("__ROWID__")).ToList();
+                PrintLabelController.ReportPrintState(TargetDomainNum, FuncNum, CurrPassport.Properties.GetString("DomainNumber"),
+                    CurrPassport.Properties.GetString("DomainName"), CurrPassport.Properties.GetString("UserName"),
+                    CurrPassport.Properties.GetString("LoginMail"), recordKeys);
             }
-            var table = PrintLabelController.GetQueryTable(TargetDomainNum, FuncNum, currFilter, MaxRecordCount) ?? new DataTable();
-            foreach (var f in CurrentHelpers)
+            catch (Exception ex)
             {
-                ISerialLabelFormHelper f1 = f as ISerialLabelFormHelper;
-                if (f1 != null)
-                    f1.ExtendQuerySourceResult(currentDomainNumber, CurrentFunctionalInfo.Key, TargetDomainNum, FuncNum, table);
+                Logger.Error(ex);
             }
-            return table;
         }
 
         /// <summary>
@@ -213,45 +107,10 @@ namespace Selvirio.UI
         /// </summary>
         private void ApplyHideShare()
         {
+            if (this.QueryBinding == null)
+                return;
             bool hide = this.chkHideShare.Checked && this.QueryTable != null && this.QueryTable.Columns.Contains("__ShareDomainNumber__");
             this.QueryBinding.Filter = hide ? "__ShareDomainNumber__ IS NULL OR __ShareDomainNumber__ = ''" : null;
-        }
-
-        protected bool CheckLicenses()
-        {
-            IModulePortal moduleAuthentications = GlobalObject.Container.Resolve<IModulePortal>("ServerObj");
-            string domainNumber = CurrPassport.Properties.GetString("DomainNumber");
-            DataTable moduleInfos = moduleAuthentications.GetModuleInfos(domainNumber, null);
-
-            return CheckLicenses(moduleInfos);
-        }
-
-        /// <summary>
-        /// A valid licence (FExpDate not yet passed) allows use; after expiry, only while fewer than 1000 labels exist.
-        /// </summary>
-        protected virtual bool CheckLicenses(DataTable moduleInfos)
-        {
-            DataRow[] drModules = moduleInfos.Select(string.Format("FModuleKey='{0}'", "printLabelModule"));
-            if (drModules.Length == 0)
-            {
-                LtMessageBox.MessageError("模块授权信息丢失，请重新登录或联系我司客服");
-                return false;
-            }
-
-            DateTime ctime = GlobalObject.GetCurrentTime();
-            if (drModules[0].GetValue<DateTime>("FExpDate") >= ctime)
-            {
-                return true;
-            }
-
-            long count = PrintLabelController.GetLabelRecordCount(TargetDomainNum, FuncNum, new IgnoreCaseHashtable());
-            if (count < 1000L)
-            {
-                return true;
-            }
-
-            LtMessageBox.MessageError(string.Format("当前功能已生成{0}行有效标签数据，超出试用限制，如需继续使用请购买‘云打印’模块授权", count));
-            return false;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Selvirio.UI
         /// expired, or, once expired, while the domain holds fewer than 1000 label rows (999
         /// passes, 1000 is refused).
         /// </summary>
-        internal override bool CheckLicenses(System.Data.DataTable moduleInfos)
+        protected internal override bool CheckLicenses(System.Data.DataTable moduleInfos)
         {
             if (!Equals(CurrPassport.Properties.GetString("DomainNumber"), TargetDomainNum)) {
                 return true;

@@ -359,34 +359,16 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(120000)]
         public void SerialLabelsCreatedFromQuerySourceRowsAreWhatThePreviewPrints()
         {
-            // In the create window the user gives each new label its barcode and saves.
-            using (var page = OpenSerialLabels(form =>
-            {
-                foreach (DataRowView label in (BindingSource)All<GridControl>(form).Single().DataSource)
-                {
-                    label["FBarcode"] = "SN-" + label["FCode"];
-                    label.EndEdit();
-                }
-                Save(form);
-                return true;
-            }))
+            using (var page = OpenSerialLabels(form => Label(form, "FCode")))
             {
                 var control = (LabelDocumentBase)page.Control;
-                var codes = control.gvSource.GetSelectedRows().Select(h => ((DataRowView)control.gvSource.GetRow(h))["FCode"].ToString()).ToList();
-                // The preview comes up a moment after the screen; the user picks the function's template in it.
-                for (var until = DateTime.Now.AddSeconds(10); !DocumentScreensHost.Field<bool>(control, "previewFrameIsLoaded") && DateTime.Now < until; )
-                    System.Windows.Forms.Application.DoEvents();
-                var preview = DocumentScreensHost.Field<PreviewFrame>(control, "previewFrame");
-                var templates = DocumentScreensHost.Field<TreeView>(preview.TemplateFrame, "tvTemplates");
-                templates.SelectedNode = templates.Nodes[0].Nodes[0];
-                DocumentScreensHost.Call(preview, "OnSelectTemplate", null, EventArgs.Empty);
+                var codes = Selected(control, "FCode");
+                var preview = PreviewWithTemplate(control);
 
                 page.Run("Append");
 
                 Assert.That(page.Shown, Is.Empty);
-                var printed = preview.Report.DataSources[0].Rows.Cast<DataRow>();
-                Assert.That(printed.Select(r => r["FCode"]), Is.EquivalentTo(codes));
-                Assert.That(printed.Select(r => r["FBarcode"]), Is.EquivalentTo(codes.Select(c => "SN-" + c)));
+                var printed = Previewed(preview, "FCode", codes);
                 Assert.That(printed.Select(r => r["FQty"]), Is.All.EqualTo(1m));
                 Assert.That(printed.Select(r => r["__CreateDomainNumber__"]), Is.All.EqualTo(Domain), "stamped by the server as it saved them");
             }
@@ -403,6 +385,142 @@ namespace Selvirio.UI.Tests
                 Assert.That(page.Shown, Has.Some.EqualTo("Global_BarcodePrintControlBase_PlsHandleError"));
                 Assert.That(((LabelDocumentBase)page.Control).gvStore.DataRowCount, Is.EqualTo(0));
             }
+        }
+
+        [Test, Timeout(120000)]
+        public void TwoQuerySourceItemsEnteredByHandAreBothKept()
+        {
+            SignIn();
+            var function = AddSerialLabelFunction("SL0001");
+            function.GetValue<IgnoreCaseHashtable>("Permiss")["InputSource"] = true;
+            SetPrintLabelModule(DateTime.Now.AddDays(30));
+            using (var page = new FunctionPage(function))
+            {
+                // In each entry window the user types the item's code, leaves the field and saves (a window still open
+                // after that is cancelled).
+                var codes = new Queue<string>(new[] { "H0001", "H0002" });
+                var answered = new HashSet<Form>();
+                page.Answer = form => form is BaseLabelDetailForm && answered.Add(form) && form.BeginInvoke((Action)(() =>
+                {
+                    var code = All<BaseEdit>(form).Single(c => c.Name == "ctlFCode");
+                    code.EditValue = codes.Dequeue();
+                    code.DataBindings[0].WriteValue();
+                    DocumentScreensHost.Field<SimpleButton>(form, "btnSave").PerformClick();
+                })) != null;
+
+                page.Run("InputSource");
+                page.Run("InputSource");
+
+                Assert.That(page.Shown, Is.Empty);
+                var kept = Global.Instance.Container.Resolve<LabelCloud.Business.DataServices.IQuerySourceStoreCenter>("ServerObj")
+                    .PullQuerySource(Domain, "SL0001", new IgnoreCaseHashtable());
+                Assert.That(kept.Rows.Cast<DataRow>().Select(r => r["FCode"]), Is.EquivalentTo(new[] { "H0001", "H0002" }));
+                Assert.That(kept.Rows.Cast<DataRow>().Select(r => r["__ROWID__"]), Is.All.InstanceOf<Guid>());
+            }
+        }
+
+        /// <summary>
+        /// A Kingdee making-label function as its app instance holds it: its config (query source FBillNo, FQty; stored
+        /// FBarcode, FBillNo, FQty) and the ERP query in configs/dataSource.xml, whose query service no container runs yet:
+        /// the screen lists the ERP rows the server's query-source cache holds (three, as an auto-post pushed them).
+        /// </summary>
+        private IgnoreCaseHashtable AddMakingLabelFunction(string number)
+        {
+            var instanceId = Guid.NewGuid();
+            ServerDb.ExecuteNonQuery("insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion, FRowId) values ('kisp-1', @d, 'K3KisPApp', '1.0', @id)",
+                new IgnoreCaseHashtable { { "@d", Domain }, { "@id", instanceId } });
+            var config = server.Data.InstanceFile(Domain, "kisp-1", number + ".xml");
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(config), "configs"));
+            File.WriteAllText(config, @"<serialNumberLabel><dataSource>
+  <querySource interfaceTag='bill_query'><column name='FBillNo' zh-CN='单号' dataType='System.String' isPrimaryKey='true' />
+    <column name='FQty' zh-CN='数量' dataType='System.Decimal' /></querySource>
+  <storeSource><column name='FBarcode' zh-CN='条码' dataType='System.String' /><column name='FBillNo' zh-CN='单号' dataType='System.String' refColumn='FBillNo' />
+    <column name='FQty' zh-CN='数量' dataType='System.Decimal' sourceColumn='FQty' /></storeSource>
+</dataSource><uiLayout>
+  <queryGrid><column refColumn='FBillNo' isQueryFilter='true' /><column refColumn='FQty' /></queryGrid>
+  <storeGrid><column refColumn='FBarcode' isQueryFilter='true' /><column refColumn='FBillNo' /><column refColumn='FQty' /></storeGrid>
+  <editorPage><editor refColumn='FBarcode' isNotNull='true' /><editor refColumn='FQty' /></editorPage>
+</uiLayout></serialNumberLabel>");
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(config), "configs", "dataSource.xml"),
+                "<SqlScripts><sqlScript key='bill_query'>select FBillNo, FQty from ICStockBill</sqlScript></SqlScripts>");
+            var rows = new DataTable(number);
+            rows.Columns.Add("FBillNo", typeof(string));
+            rows.Columns.Add("FQty", typeof(decimal));
+            for (int i = 1; i <= 3; i++) rows.Rows.Add("WIN00" + i, i * 10m);
+            Global.Instance.Container.Resolve<LabelCloud.Business.DataServices.IQuerySourceStoreCenter>("ServerObj").PushQuerySource(Domain, number, rows);
+            var function = AddFunction(number, "Selvirio.LabelCloudApp.KingdeeCommon.KdMakingLabelControl, Selvirio.LabelCloudApp.KingdeeCommon|configFile=" + number + ".xml|querySvr=K3KisPQuerySource", instanceId);
+            function.GetValue<IgnoreCaseHashtable>("Permiss")["Append"] = true;
+            ServerDb.ExecuteNonQuery("insert into T_ReportTemplate (FRowID, FOwnerID, FNumber, FName, FBytes) values (@id, @owner, 'T1', 'Carton', @bytes)",
+                new IgnoreCaseHashtable { { "@id", Guid.NewGuid() }, { "@owner", function["FRowID"] }, { "@bytes", new byte[] { 1 } } });
+            return function;
+        }
+
+        [Test, Timeout(120000)]
+        public void KingdeeLabelsMadeFromTwoErpRowsAreSavedPreviewedAndTheirPrintReported()
+        {
+            SignIn();
+            var function = AddMakingLabelFunction("KISP0001");
+            SetPrintLabelModule(DateTime.Now.AddDays(30));
+            using (var page = new FunctionPage(function))
+            {
+                var control = (LabelDocumentBase)page.Control;
+                Assert.That(control.gvSource.DataRowCount, Is.EqualTo(3));
+                control.gvSource.SelectRow(0);
+                control.gvSource.SelectRow(2);
+                var bills = Selected(control, "FBillNo");
+                bool? taken = null;
+                page.Answer = form => form is BuildSerialLabelForm && (taken ?? (taken = Label(form, "FBillNo"))).Value;
+                var preview = PreviewWithTemplate(control);
+
+                page.Run("Append");
+                Assert.That(page.Shown, Is.Empty);
+                Previewed(preview, "FBillNo", bills);
+
+                // The viewer's Print button prints them; the screen reports their print back.
+                All<ToolStrip>(preview.Viewer).Single().Items[0].PerformClick();
+                var saved = Store.GetTableBySchema(Domain, "LabelDocs", null, new IgnoreCaseHashtable("FFuncKey", "KISP0001"), 0).Rows.Cast<DataRow>();
+                Assert.That(saved.Select(r => r["FBarcode"]), Is.EquivalentTo(bills.Select(b => "SN-" + b)));
+                Assert.That(saved.Select(r => r["__lastPrintCount__"]), Is.All.EqualTo(1));
+                Assert.That(saved.Select(r => r["__lastPrintUser__"]), Is.All.EqualTo("Admin"));
+            }
+        }
+
+        /// <summary>In the create (making) window the user gives each new label its barcode "SN-" + its source key, then saves.</summary>
+        private static bool Label(Form createWindow, string keyField)
+        {
+            foreach (DataRowView label in (BindingSource)All<GridControl>(createWindow).Single().DataSource)
+            {
+                label["FBarcode"] = "SN-" + label[keyField];
+                label.EndEdit();
+            }
+            Save(createWindow);
+            return true;
+        }
+
+        private static List<string> Selected(LabelDocumentBase control, string field)
+        {
+            return control.gvSource.GetSelectedRows().Select(h => ((DataRowView)control.gvSource.GetRow(h))[field].ToString()).ToList();
+        }
+
+        /// <summary>What the preview hands the report: the labels of those source keys, each with its barcode.</summary>
+        private static List<DataRow> Previewed(PreviewFrame preview, string keyField, List<string> keys)
+        {
+            var rows = preview.Report.DataSources[0].Rows.Cast<DataRow>().ToList();
+            Assert.That(rows.Select(r => r[keyField]), Is.EquivalentTo(keys));
+            Assert.That(rows.Select(r => r["FBarcode"]), Is.EquivalentTo(keys.Select(k => "SN-" + k)));
+            return rows;
+        }
+
+        /// <summary>The preview comes up a moment after the screen; the user picks the function's template in it.</summary>
+        private static PreviewFrame PreviewWithTemplate(LabelDocumentBase control)
+        {
+            for (var until = DateTime.Now.AddSeconds(10); !DocumentScreensHost.Field<bool>(control, "previewFrameIsLoaded") && DateTime.Now < until; )
+                System.Windows.Forms.Application.DoEvents();
+            var preview = DocumentScreensHost.Field<PreviewFrame>(control, "previewFrame");
+            var templates = DocumentScreensHost.Field<TreeView>(preview.TemplateFrame, "tvTemplates");
+            templates.SelectedNode = templates.Nodes[0].Nodes[0];
+            DocumentScreensHost.Call(preview, "OnSelectTemplate", null, EventArgs.Empty);
+            return preview;
         }
 
         [Test, Timeout(120000)]

@@ -26,9 +26,9 @@ using Microsoft.Practices.Unity;
 namespace LabelCloud.Business.LabelServices
 {
     /// <summary>
-    /// 制标服务控制基类
+    /// 制标服务控制基类 (also the label-document screens' IPrintLabelController: the same members)
     /// </summary>
-    public abstract class MakingLabelControllerBase : IMakingLabelController
+    public abstract class MakingLabelControllerBase : IMakingLabelController, IPrintLabelController
     {
         /// <summary>
         /// 返回Query查询表的表名

@@ -28,11 +28,11 @@ namespace LabelCloud.Server
             return Convert.ToString(value is DBNull ? null : value, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A field equals the argument, or matches its {$regex, $options} (the plug-ins' keyword lookups).</summary>
+        /// <summary>A field equals the argument, or matches its {$regex, $options} (the plug-ins' keyword lookups), or is one of its {$in} (the label stores' keys).</summary>
         private static bool Matches(IgnoreCaseHashtable document, IgnoreCaseHashtable queryArgs)
         {
             return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && (arg.Value is IgnoreCaseHashtable regex
-                ? Regex.IsMatch(Text(value), regex.GetString("$regex"), Text(regex.GetString("$options")).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None)
+                ? regex.ContainsKey("$in") ? ((System.Collections.IEnumerable)regex["$in"]).Cast<object>().Any(item => Text(item) == Text(value)) : Regex.IsMatch(Text(value), regex.GetString("$regex"), Text(regex.GetString("$options")).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None)
                 : Text(value) == Text(arg.Value)));
         }
 
