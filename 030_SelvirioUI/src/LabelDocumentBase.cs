@@ -1195,8 +1195,7 @@ namespace Selvirio.UI
                         if (tempTable.Columns.Contains(destColumn.ColumnName) && sourceRow[destColumn.ColumnName] != DBNull.Value)
                         {
                             // Values are converted to the local column type. A value that
-                            // cannot be converted throws, and the outer generic catch reports
-                            // it.
+                            // cannot be converted throws, and the caller reports it.
                             destRow[destColumn] = Convert.ChangeType(sourceRow[destColumn.ColumnName], destColumn.DataType);
                         }
                     }
