@@ -322,7 +322,7 @@ namespace Selvirio.UI.Tests
                 var tree = All<TreeList>(settings.Control).Single();
                 tree.FocusedNode = tree.Nodes[0];
                 settings.Run("UpdateSchema");
-                Assert.That(settings.Shown, Is.EqualTo(new[] { "Global_SerialLabelSetting_PublishOk" }));
+                Assert.That(settings.Shown, Is.EqualTo(new[] { Global.GetLangAtClient("Global_SerialLabelSetting_PublishOk") }));
             }
             ServerDb.ExecuteNonQuery("insert into T_ReportTemplate (FRowID, FOwnerID, FNumber, FName, FBytes) values (@id, @owner, 'T1', 'Carton', @bytes)",
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid() }, { "@owner", function["FRowID"] }, { "@bytes", new byte[] { 1 } } });
@@ -382,7 +382,7 @@ namespace Selvirio.UI.Tests
             {
                 page.Run("Append");
 
-                Assert.That(page.Shown, Has.Some.EqualTo("Global_BarcodePrintControlBase_PlsHandleError"));
+                Assert.That(page.Shown, Has.Some.EqualTo(Global.GetLangAtClient("Global_BarcodePrintControlBase_PlsHandleError")));
                 Assert.That(((LabelDocumentBase)page.Control).gvStore.DataRowCount, Is.EqualTo(0));
             }
         }
