@@ -3,6 +3,8 @@
 //   <add key="KDLogin.Account.{FAcctID}" value="{FAcctNumber}|{FAcctName}|{FConnectString}" />
 // in the order of FAcctID (an int). The users an account holds, one key each:
 //   <add key="KDLogin.User.{n}" value="{FAcctNumber}|{user name}|{password}" />
+// An account database named under |DataDirectory| is this program's data directory (its AppDomain's "DataDirectory",
+// else its folder), written out in FConnectString, so that every program given the string opens the same file.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -59,8 +61,29 @@ namespace KDLogin
                     throw new ConfigurationErrorsException("Setting " + key + " must read FAcctNumber|FAcctName|FConnectString.");
                 accounts.Add(accountId, parts);
             }
+            string dataDirectory = (AppDomain.CurrentDomain.GetData("DataDirectory") as string) ?? AppDomain.CurrentDomain.BaseDirectory;
+            dataDirectory = dataDirectory.TrimEnd('/', '\\') + System.IO.Path.DirectorySeparatorChar;
             foreach (KeyValuePair<int, string[]> account in accounts)
-                table.Rows.Add(account.Key, account.Value[0], account.Value[1], account.Value[2]);
+                table.Rows.Add(account.Key, account.Value[0], account.Value[1],
+                    account.Value[2].Replace("|DataDirectory|", dataDirectory));
+            return new Recordset(table);
+        }
+
+        /// <summary>The users the account holds, as a recordset of FName.</summary>
+        public Recordset GetUserList(string accountNumber)
+        {
+            var table = new DataTable("Users");
+            table.Columns.Add("FName", typeof(string));
+            ConfigurationManager.RefreshSection("appSettings");
+            var settings = ConfigurationManager.AppSettings;
+            foreach (string key in settings.AllKeys)
+            {
+                if (!key.StartsWith(UserKeyPrefix, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                string[] parts = settings[key].Split(new[] { '|' }, 3);
+                if (parts[0] == accountNumber)
+                    table.Rows.Add(parts[1]);
+            }
             return new Recordset(table);
         }
     }
