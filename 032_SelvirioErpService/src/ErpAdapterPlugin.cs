@@ -128,7 +128,7 @@ namespace Selvirio.ErpService
         /// <summary>Every bill link the ERP account offers (t_ErpBillLink).</summary>
         public override List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo)
         {
-            return AccountDb(authInfo.ErpAccountNumber).ExecuteDbRecords("Select * From t_ErpBillLink Order By FDestBillKey, FSourceBillKey")
+            return AccountDb(authInfo.ErpAccountNumber).ExecuteDbRecords("Select * From t_ErpBillLink")
                 .Select(ReadBillLink).ToList();
         }
 
@@ -146,7 +146,7 @@ namespace Selvirio.ErpService
 
         /// <summary>
         /// The handheld bill setting of the link's bill type, from the tables ErpTerminalSettingForm saves: the buffer's
-        /// columns (each summed as its FSummaryType says), the list view, the layout's editors (header or record), the
+        /// columns (the bill's entries grouped or summed by the match columns, as their FSummaryType says), the list view, the layout's editors (header or record), the
         /// source bill's key column (FInterID of the ERP's bills). Records not in a source bill may be added when the
         /// link has no source bill.
         /// </summary>
@@ -197,7 +197,7 @@ namespace Selvirio.ErpService
                 column.Properites.CopyFrom(row);
                 columns[column.Id] = column;
                 setting.BufferColumns.Add(column);
-                if (column.Summary != SummaryType.None)
+                if (column.IsMatchColumn)
                 {
                     setting.SummaryColumns.Add(new SummaryColumn { BufferColumnName = column.ColumnName, SummaryColumnName = column.ColumnName, SummaryType = column.Summary });
                 }

@@ -31,7 +31,7 @@ namespace Selvirio.UI.Tests
         public readonly Shell Host;
         public readonly Guid Erp = Guid.NewGuid();
         public readonly List<string> Messages = new List<string>();
-        public readonly ErpDouble ErpAdapter = new ErpDouble();
+        private Selvirio.Tests.ServerHost erpService;
         public readonly Selvirio.Business.SystemParameter.ISystemParameterManager Settings;
         private readonly Timer messageCloser = new Timer { Interval = 50 };
 
@@ -53,7 +53,6 @@ namespace Selvirio.UI.Tests
             Container.RegisterInstance<ISmartDbAccess>(new SmartDbAccess(Db));
             Container.RegisterInstance<IBarcodeService>(new BarcodeService(Container));
             Container.RegisterInstance<Selvirio.Business.PrintService.IRemotePrintService>(new Selvirio.Business.PrintService.RemotePrintService(Db));
-            Container.RegisterInstance<IErpAdapter>(ErpAdapter);
             Container.RegisterInstance<IProxyFactory>(new LocalServices());
             // The functions' settings, as 033 offers them (SystemParameters.config beside the server).
             Settings = new Selvirio.Business.SystemParameter.SystemParameterManager(Path.Combine(folder, "SystemParameters.config"));
@@ -213,8 +212,33 @@ namespace Selvirio.UI.Tests
             System.Windows.Forms.Application.DoEvents();
         }
 
+        /// <summary>
+        /// The ERP adapter server (032, by its own ApplicationRun) on this host's folder (the business database and the
+        /// account's database Account001.db3, 023's ErpAccount schema): the client's IErpAdapter is a proxy to it.
+        /// Returns the account's database.
+        /// </summary>
+        public ISingleDbAccess StartErpService()
+        {
+            var account = new Furious.Data.SingleDbAccess(string.Format("Data Source={0};BinaryGUID=False;", Path.Combine(folder, "Account001.db3")),
+                new DbAccess(new SqliteDbFactory()));
+            account.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "ErpAccount.sqlite.sql")));
+            erpService = Selvirio.Tests.ServerHost.ErpService(folder, new[] { Account + "|Account 001|Data Source=|DataDirectory|Account001.db3;BinaryGUID=False;" }, Account + "|admin|secret");
+            var config = new System.Xml.XmlDocument();
+            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ErpLink.config"));
+            int port = int.Parse(((System.Xml.XmlElement)config.SelectSingleNode("//param[@name='serverPort']/value")).GetAttribute("value"));
+            Selvirio.AsGoodAsItGets.SerializationTypeBuilder.Instance.CreateSerializationTypes();
+            var adapter = Global.Instance.ContainerAdapter;
+            Container.RegisterInstance<Furious.IFormatter>("BasicFormatter", new Furious.BasicFormatter());
+            Container.RegisterInstance<Furious.IFormatter>("GZipFormatter", new Furious.GZipFormatter());
+            var socket = new Furious.Communication.SocketProxy(new Furious.StreamUtility(adapter), "127.0.0.1", port);
+            Container.RegisterInstance<IErpAdapter>(new ProxyFactory(socket, adapter).ResolveProxy<IErpAdapter>());
+            return account;
+        }
+
         public void Dispose()
         {
+            if (erpService != null)
+                erpService.Dispose();
             messageCloser.Stop();
             Host.Close();
             Host.Dispose();
@@ -239,26 +263,6 @@ namespace Selvirio.UI.Tests
             protected override BarManager CurrentBarManager { get { return barManager; } }
 
             protected override XtraTabbedMdiManager CurrentMdiManager { get { return mdiManager; } }
-        }
-
-        /// <summary>The ERP adapter (032's stand-in ERP lists accounts only): the bill links it is given.</summary>
-        internal sealed class ErpDouble : IErpAdapter
-        {
-            public readonly List<Selvirio.Business.Terminals.BillLink> UsedBillLinks = new List<Selvirio.Business.Terminals.BillLink>();
-            public List<Selvirio.Business.Terminals.BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { return UsedBillLinks; }
-            public List<Selvirio.Business.Terminals.BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { return UsedBillLinks; }
-            public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { new ErpAccountInfo { AccountId = Account, AccountName = "Account 001" } }; }
-            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
-            public object LoginSystem(SelvirioAuthInfo authInfo) { return 0; }
-            public IList<string> GetAccountUsers(string accountNumber) { return new List<string> { "admin" }; }
-            public void CleanServiceSettingBuffer() { }
-            public Selvirio.Business.Terminals.ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink) { throw new NotSupportedException(); }
-            public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink, string filter) { throw new NotSupportedException(); }
-            public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink, object primaryValue,
-                IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
-            public Selvirio.Business.OperationResponse Query(SelvirioAuthInfo authInfo, Selvirio.Business.BarcodeRequest request) { throw new NotSupportedException(); }
-            public Selvirio.Business.OperationResponse Commit(SelvirioAuthInfo authInfo, Selvirio.Business.Terminals.BillLink billLink,
-                Selvirio.Business.CommitRequest commitRequest) { throw new NotSupportedException(); }
         }
 
         /// <summary>The client's proxy factory, with the app server's services in process instead of behind 033.</summary>

@@ -381,9 +381,10 @@ namespace Selvirio.UI.Tests
         {
             FunctionalInfo functional = host.Functional("Func_Scan", "");
             host.Insert("T_ErpTerminal_Setting", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FFunctionalID", functional.Id }, { "FBillKey", "21" } });
-            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "21", SourceBillKey = "81", SourceBillTitle = "Order", RobFlag = 0 });
-            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "21", SourceBillKey = "0", DestBillTitle = "Sale" });
-            host.ErpAdapter.UsedBillLinks.Add(new Selvirio.Business.Terminals.BillLink { DestBillKey = "24", SourceBillKey = "0", DestBillTitle = "Other" });
+            // The account's bill links (032 lists those whose bill type a function's handheld setting uses).
+            Furious.Data.ISingleDbAccess account = host.StartErpService();
+            account.ExecuteNonQuery(@"Insert Into t_ErpBillLink Values ('21', 'Sale', '81', 'Order', 0);
+                Insert Into t_ErpBillLink Values ('21', 'Sale', '0', '', 0); Insert Into t_ErpBillLink Values ('24', 'Other', '0', '', 0)");
             var auth = new SelvirioAuthInfo { UserId = "admin", ErpAccountNumber = DocumentScreensHost.Account };
 
             FuncationalGroupInfo bills = new ErpBillLoadAdapter().GetExtendFunctionals(auth, functional);

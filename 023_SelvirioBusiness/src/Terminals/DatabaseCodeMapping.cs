@@ -214,10 +214,9 @@ namespace Selvirio.Business.Terminals
     public class EditorInfo : IDataExchange<EditorInfo>
     {
         /// <summary>
-        /// The helper is not serialized, so after deserialization this readonly field is null and
-        /// Title throws.
+        /// The helper is not serialized; Title makes it again after deserialization.
         /// </summary>
-        [NonSerialized] private readonly Helper helper = new Helper();
+        [NonSerialized] private Helper helper;
 
         private readonly IgnoreCaseHashtable properties = new IgnoreCaseHashtable();
 
@@ -257,7 +256,7 @@ namespace Selvirio.Business.Terminals
         public string Title
         {
             // The title is derived from the properties table each time it is read, not stored.
-            get { return helper.GetLocalName(properties); }
+            get { return (helper ?? (helper = new Helper())).GetLocalName(properties); }
         }
 
         #region IDataExchange<EditorInfo> 成员
