@@ -65,10 +65,7 @@ namespace Selvirio.UI.Tests
             passport.Properties["LoginMail"] = "admin@demo";
             passport.Properties["IsMasterAdmin"] = true;
             Global.Instance["Passport"] = passport;
-            var request = new Request();
-            typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(request, new ContextFactory().CreateContextRecord(null));
-            new ServicePortal(Global.Instance.Container).AppendCurrentThreadRequest(request);
+            LabelScreensTests.ServeThisThread();
         }
 
         [TearDown]
@@ -170,7 +167,7 @@ namespace Selvirio.UI.Tests
                 "insert into t_functional (FRowID, FNumber, FFullTypeName, FInstanceId, FOrder) values (@id, 'KISP0001_Share', " +
                 "'Selvirio.UI.ShareLabelDocumentControl, Selvirio.UI|controller=SerialLabelController|funcNum=KISP0001', @instance, 1)",
                 new IgnoreCaseHashtable { { "@id", Guid.NewGuid() }, { "@instance", instanceId } });
-            var settings = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FNumber", "ShareSetting" }, { "FFullTypeName", "Selvirio.UI.ShareLabelSettingControl, Selvirio.UI|app=K3KisPApp" } };
+            var settings = new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FNumber", "ShareSetting" }, { "FFullTypeName", "Selvirio.UI.ShareLabelSettingControl, Selvirio.UI|app=K3KisPApp" }, { "Permiss", new IgnoreCaseHashtable() } };
 
             SwitchOrderMode(settings, true);
             Assert.That(Channels.GetFunctionalHelpers(Domain, "KISP0001_Share"), Is.EqualTo(new[] { OrderModeService.HelperKey }));
@@ -184,64 +181,14 @@ namespace Selvirio.UI.Tests
 
         private static void SwitchOrderMode(IgnoreCaseHashtable settings, bool on)
         {
-            using (var page = new FunctionPage(settings))
+            using (var page = new LabelScreensTests.FunctionPage(settings))
             {
-                var tree = All<TreeList>(page.Control).Single();
+                var tree = LabelScreensTests.All<TreeList>(page.Control).Single();
                 tree.FocusedNode = tree.Nodes[0].Nodes.Cast<TreeListNode>().Single(n => "协作模式".Equals(n["FCaption"]));
                 System.Windows.Forms.Application.DoEvents();
-                All<CheckEdit>(All<ShareLabelBillModeFrame>(page.Control).Single()).Single().Checked = on;
+                LabelScreensTests.All<CheckEdit>(LabelScreensTests.All<ShareLabelBillModeFrame>(page.Control).Single()).Single().Checked = on;
                 page.Run("Save");
             }
-        }
-
-        private static IEnumerable<T> All<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T) yield return (T)child;
-                foreach (var inner in All<T>(child)) yield return inner;
-            }
-        }
-
-        /// <summary>The client's WinForms page (FOpenMode 3) in short: the screen of the type string, initialized with the function's record.</summary>
-        private class FunctionPage : Form, IFunctionalContainer
-        {
-            public FunctionPage(IgnoreCaseHashtable function)
-            {
-                var runArgs = Global.ConvertClassType(function.GetString("FFullTypeName"));
-                var control = (MdiChildControl)Activator.CreateInstance(Global.GetAssemblyType(runArgs.GetString("__typeName__")));
-                function["FunctionRunArgs"] = runArgs;
-                CurrentFunctional = control;
-                control.FunctionalInfo = function;
-                control.FunctionalArgs.CopyFrom(runArgs);
-                control.Initialization(new FunctionalInfo { Id = function.GetValue<Guid>("FRowID"), Key = function.GetString("FNumber") }, this);
-                Controls.Add(control);
-                Show();
-                System.Windows.Forms.Application.DoEvents();
-            }
-
-            public MdiChildControl Control { get { return (MdiChildControl)CurrentFunctional; } }
-
-            public void Run(string key)
-            {
-                var action = CurrentFunctional.CurrentFunctionalInfo.ActionGroups.SelectMany(g => g.Values).First(a => a.Key == key);
-                Assert.That(CurrentFunctional.OnCanUseAction(action), Is.True, key);
-                CurrentFunctional.ActionHandlers[key](CurrentFunctional, new ActionEventArgs(action));
-                System.Windows.Forms.Application.DoEvents();
-            }
-
-            public IFunctional CurrentFunctional { get; private set; }
-            public void BuildCurrentUI() { }
-            public bool IsReleased { get { return CurrentFunctional.IsReleased; } }
-            public FunctionalInfo CurrentFunctionalInfo { get { return CurrentFunctional.CurrentFunctionalInfo; } }
-            public IgnoreCaseHashtable FunctionalArgs { get { return CurrentFunctional.FunctionalArgs; } }
-            public IFunctionalContainer FunctionalContainer { get { return this; } }
-            public IgnoreCaseDictionary<ActionHandler> ActionHandlers { get { return CurrentFunctional.ActionHandlers; } }
-            public IList<IFormHelper> CurrentHelpers { get { return CurrentFunctional.CurrentHelpers; } }
-            public bool OnCanUseAction(ActionInfo actionInfo) { return CurrentFunctional.OnCanUseAction(actionInfo); }
-            public void Initialization(FunctionalInfo functionalInfo, IFunctionalContainer container) { }
-            public void Active() { }
-            public bool Release() { return CurrentFunctional.Release(); }
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Selvirio.UI.Tests
         }
 
         /// <summary>What follows runs as the server runs the client's calls (the client's request context on this thread).</summary>
-        private static void ServeThisThread()
+        internal static void ServeThisThread()
         {
             var request = new Request();
             typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -106,7 +106,7 @@ namespace Selvirio.UI.Tests
         /// The client's WinForms page (FOpenMode 3): resolves the type string, creates the control, hands it
         /// the function's record and arguments and initializes it, then shows it.
         /// </summary>
-        private class FunctionPage : Form, IFunctionalContainer
+        internal class FunctionPage : Form, IFunctionalContainer
         {
             private readonly Timer watcher = new Timer { Interval = 200 };
 
@@ -188,7 +188,7 @@ namespace Selvirio.UI.Tests
             return function;
         }
 
-        private static IEnumerable<T> All<T>(Control parent) where T : Control
+        internal static IEnumerable<T> All<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
             {

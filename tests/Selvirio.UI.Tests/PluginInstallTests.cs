@@ -41,10 +41,7 @@ namespace Selvirio.UI.Tests
             Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(link);
             Global.Instance["Passport"] = Global.Instance.Container.Resolve<ISessionManager>("ServerObj").Login("Client", "admin@demo", "secret", "zh-CN");
             // The server runs the client's calls in its session (the client's request context on this thread).
-            var request = new Request();
-            typeof(Request).GetField("contextInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(request, new ContextFactory().CreateContextRecord(null));
-            new ServicePortal(Global.Instance.Container).AppendCurrentThreadRequest(request);
+            LabelScreensTests.ServeThisThread();
         }
 
         [TearDown]
