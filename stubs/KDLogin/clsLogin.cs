@@ -24,6 +24,17 @@ namespace KDLogin
         /// <summary>True when the account holds the user with this password (user names ignore case).</summary>
         public bool Login(string accountNumber, string userName, string password)
         {
+            foreach (string[] user in Users(accountNumber))
+            {
+                if (string.Equals(user[1], userName, StringComparison.OrdinalIgnoreCase))
+                    return user[2] == (password ?? string.Empty);
+            }
+            return false;
+        }
+
+        /// <summary>The account's user settings, each as account number, user name and password.</summary>
+        private static IEnumerable<string[]> Users(string accountNumber)
+        {
             ConfigurationManager.RefreshSection("appSettings");
             var settings = ConfigurationManager.AppSettings;
             foreach (string key in settings.AllKeys)
@@ -33,10 +44,9 @@ namespace KDLogin
                 string[] parts = settings[key].Split(new[] { '|' }, 3);
                 if (parts.Length != 3)
                     throw new ConfigurationErrorsException("Setting " + key + " must read FAcctNumber|user name|password.");
-                if (parts[0] == accountNumber && string.Equals(parts[1], userName, StringComparison.OrdinalIgnoreCase))
-                    return parts[2] == (password ?? string.Empty);
+                if (parts[0] == accountNumber)
+                    yield return parts;
             }
-            return false;
         }
 
         /// <summary>The accounts as a recordset of FAcctID, FAcctNumber, FAcctName and FConnectString.</summary>
@@ -74,16 +84,8 @@ namespace KDLogin
         {
             var table = new DataTable("Users");
             table.Columns.Add("FName", typeof(string));
-            ConfigurationManager.RefreshSection("appSettings");
-            var settings = ConfigurationManager.AppSettings;
-            foreach (string key in settings.AllKeys)
-            {
-                if (!key.StartsWith(UserKeyPrefix, StringComparison.OrdinalIgnoreCase))
-                    continue;
-                string[] parts = settings[key].Split(new[] { '|' }, 3);
-                if (parts[0] == accountNumber)
-                    table.Rows.Add(parts[1]);
-            }
+            foreach (string[] user in Users(accountNumber))
+                table.Rows.Add(user[1]);
             return new Recordset(table);
         }
     }

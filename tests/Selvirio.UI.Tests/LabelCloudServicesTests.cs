@@ -47,14 +47,7 @@ namespace Selvirio.UI.Tests
         [SetUp]
         public void StartServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new ServerHost("ServiceCenter", "127.0.0.1", port, Path.Combine(folder, "data"));
-            server.Start();
-            Furious.Common.Global.Instance.ContainerAdapter = null;
-            Global.Instance.Container.RegisterType<ILangService, LocalLangService>("LocalObj");
+            server = LabelScreensTests.StartLabelCloudServer(folder);
             // The domain, its admin and a clerk, and the print-label app instance (the users' channel).
             server.Data.Db.ExecuteNonQuery("insert into t_domains (FNumber, FName) values (@d, 'Demo');" +
                 "insert into t_users (FUserId, FDomainNumber, FUserName, FPassword, FIsAdmin) values ('admin@demo', @d, 'Admin', 'secret', 1), ('clerk@demo', @d, 'Clerk', 'secret', 0);" +

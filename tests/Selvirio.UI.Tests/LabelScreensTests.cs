@@ -47,18 +47,7 @@ namespace Selvirio.UI.Tests
         [SetUp]
         public void StartServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            server = new ServerHost("ServiceCenter", "127.0.0.1", port, Path.Combine(folder, "data"));
-            server.Start();
-
-            // The client's part: its language, the signed-in passport; it keeps no container of the older (Furious)
-            // generation, which other fixtures' hosts set.
-            Furious.Common.Global.Instance.ContainerAdapter = null;
-            var container = Global.Instance.Container;
-            container.RegisterType<ILangService, LocalLangService>("LocalObj");
+            server = StartLabelCloudServer(folder);
             var passport = new Passport();
             passport.Properties["DomainNumber"] = Domain;
             passport.Properties["UserName"] = "Admin";
@@ -66,6 +55,19 @@ namespace Selvirio.UI.Tests
             passport.Properties["Language"] = "zh-CN";
             Global.Instance["Passport"] = passport;
             ServeThisThread();
+        }
+
+        /// <summary>
+        /// The server stand-in in this process, and the client's part: its language; it keeps no container of the older
+        /// (Furious) generation, which other fixtures' hosts set.
+        /// </summary>
+        internal static ServerHost StartLabelCloudServer(string folder)
+        {
+            var server = new ServerHost("ServiceCenter", "127.0.0.1", Selvirio.Tests.ServerHost.FreePort(), Path.Combine(folder, "data"));
+            server.Start();
+            Furious.Common.Global.Instance.ContainerAdapter = null;
+            Global.Instance.Container.RegisterType<ILangService, LocalLangService>("LocalObj");
+            return server;
         }
 
         /// <summary>What follows runs as the server runs the client's calls (the client's request context on this thread).</summary>

@@ -29,9 +29,7 @@ namespace Selvirio.UI.Tests
         {
             userDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(folder, "user"));
-            server = new ServerHost("ServiceCenter", "127.0.0.1", Selvirio.Tests.ServerHost.FreePort(), Path.Combine(folder, "data"));
-            server.Start();
-            Furious.Common.Global.Instance.ContainerAdapter = null;
+            server = LabelScreensTests.StartLabelCloudServer(folder);
             server.Data.Db.ExecuteNonQuery("insert into t_domains (FNumber, FName) values (@d, 'Demo');" +
                 "insert into t_users (FUserId, FDomainNumber, FUserName, FPassword, FIsAdmin) values ('admin@demo', @d, 'Admin', 'secret', 1);" +
                 "insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion) values (@i, @d, 'K3WiseApp', '1.0')",
