@@ -257,7 +257,7 @@ namespace Selvirio.UI
 
         /// <summary>
         /// Built-in functional behind the exit node; activating it asks for confirmation and then
-        /// ends the process.
+        /// ends the application.
         /// </summary>
         private class ExitFunctional : IFunctional
         {
@@ -293,12 +293,14 @@ namespace Selvirio.UI
             public void Active()
             {
                 // Does nothing once released; otherwise a confirmed prompt exits the application
-                // and then kills the process outright.
+                // (the start then logs out) and, on Windows CE only, kills the process, as
+                // ApplicationRun.Dispose does.
                 if (!this.IsReleased && LtMessageBox.MessageQuestion("是否退出系统!"))
                 {
                   
                    System.Windows.Forms.Application.Exit();
-                    System.Diagnostics.Process.GetCurrentProcess().Kill();
+                    if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                        System.Diagnostics.Process.GetCurrentProcess().Kill();
                 }
             }
 

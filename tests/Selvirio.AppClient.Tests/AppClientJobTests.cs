@@ -99,7 +99,8 @@ namespace Selvirio.AppClient.Tests
 
         /// <summary>
         /// Runs the client's start on a thread of its own (its end calls Application.Exit) while a timer on that thread
-        /// calls the step each 200 ms with the open windows (last opened last) until the start returns.
+        /// calls the step each 200 ms with the visible windows (last opened last), while one is visible, until the start
+        /// returns.
         /// </summary>
         private static void RunClient(System.Action<IList<Form>> step)
         {
@@ -133,7 +134,8 @@ namespace Selvirio.AppClient.Tests
                     var forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
                     if (DateTime.Now > deadline)
                         throw new TimeoutException("open: " + string.Join(" | ", forms.Select(f => f.GetType().Name + ": " + Message(f))));
-                    step(forms);
+                    if (forms.Count > 0)
+                        step(forms);
                 }
                 catch (Exception exception)
                 {
@@ -163,12 +165,16 @@ namespace Selvirio.AppClient.Tests
             return true;
         }
 
+        /// <summary>
+        /// Signs in, then leaves through the menu's Exit (confirmed): the client ends and its session is logged out, so
+        /// the next start signs in again and the server holds that one session only.
+        /// </summary>
         [Test]
         public void AWrongPasswordIsRefusedAndTheRightOneSignsIn()
         {
             string accounts = null, refusal = null, passportUser = null;
             object accountQuery = null;
-            int step = 0;
+            int step = 0, sessions = 0;
             RunClient(forms =>
             {
                 if (step == 0 && SignIn(forms, "WRONG-password"))
@@ -193,16 +199,38 @@ namespace Selvirio.AppClient.Tests
                     // The account's database as the client's screens reach it: by account number, through 033.
                     Global.Instance.ContainerAdapter.Resolve<Furious.Proxys.IProxyFactory>().ResolveProxy<IMiddleAdapter>().InitializeAccountDbAccess("001");
                     accountQuery = Global.Instance.ContainerAdapter.Resolve<ISingleDbAccess>("001").ExecuteScalar("Select 7");
-                    forms.Last().Close();
+                    var tree = Field<TreeView>(forms.Last(), "treeList");
+                    tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1];
+                    forms.Last().GetType().GetMethod("TreeListEnterPressed", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(forms.Last(), new object[] { tree, new KeyEventArgs(Keys.Return) });
                     step = 4;
+                }
+                else if (step == 4 && !(forms.Last() is MainForm))
+                {
+                    forms.Last().DialogResult = DialogResult.Yes;
+                    step = 5;
+                }
+            });
+            RunClient(forms =>
+            {
+                if (step == 5 && SignIn(forms, "secret"))
+                {
+                    step = 6;
+                }
+                else if (step == 6 && forms.Last() is MainForm)
+                {
+                    sessions = Global.Instance.ContainerAdapter.Resolve<Furious.Authentication.ISessionManager>().GetAllPassport().Count;
+                    forms.Last().Close();
+                    step = 7;
                 }
             });
 
             Assert.That(accounts, Is.EqualTo("001 Account 001"));
             Assert.That(refusal, Does.Contain("Invalid user name or password of ERP account '001'"));
-            Assert.That(step, Is.EqualTo(4), "the main window opened after the right password");
             Assert.That(passportUser, Is.EqualTo("admin"));
             Assert.That(Convert.ToInt32(accountQuery), Is.EqualTo(7));
+            Assert.That(step, Is.EqualTo(7), "signed in again after leaving through Exit");
+            Assert.That(sessions, Is.EqualTo(1), "the session left through Exit was logged out");
         }
 
         [Test]

@@ -96,11 +96,15 @@ namespace Furious.Cryptography
         {
             List<string> infos = new List<string>();
 
-            //CPU序列号
-            ManagementClass osMc = new ManagementClass("win32_Processor");
-            ManagementObjectCollection colObjs = osMc.GetInstances();
-            foreach (ManagementObject  moc in colObjs)
-                infos.Add(moc["ProcessorId"].ToString());
+            //CPU序列号 (none when WMI fails, e.g. under Mono, as MachineInfo.GetCpuId)
+            try
+            {
+                ManagementClass osMc = new ManagementClass("win32_Processor");
+                ManagementObjectCollection colObjs = osMc.GetInstances();
+                foreach (ManagementObject  moc in colObjs)
+                    infos.Add(moc["ProcessorId"].ToString());
+            }
+            catch { }
             return infos.ToArray();
         }
     }

@@ -42,15 +42,15 @@ namespace Selvirio.UI.AppClient
 
             GlobalObject["MainForm"] = this;
 
-            // The title uses the Passport's ToString output, not a user or account field.
-            Text = string.Format("{0} - [{1}]", GlobalObject["ApplicationTitle"], GlobalObject["Passport"]);
             bsiLabelAccount.Caption = Resources.MainForm_LableAccount;
 
             // This cast needs GlobalObject["Passport"] to be a Passport whose AuthInfo is an
             // SelvirioAuthInfo. Anything else throws here, before any menu is built.
             authInfo = (SelvirioAuthInfo)((Passport)GlobalObject["Passport"]).AuthInfo;
+            // The signed-in user is the name LoginForm signs in with (UserId); UserName is not set by it.
+            Text = string.Format("{0} - [{1}, {2}]", GlobalObject["ApplicationTitle"], authInfo.UserId, authInfo.ErpAccountName);
             bsiLabelAccount.Caption = string.Format(Resources.MainForm_LableAccount, authInfo.ErpAccountName);
-            bsiLabelUser.Caption = string.Format(Resources.MainForm_LableUser, authInfo.UserName);
+            bsiLabelUser.Caption = string.Format(Resources.MainForm_LableUser, authInfo.UserId);
 
             // InitializeTools must run before FilterBarSystemFunctionals, because the filter reads
             // the FunctionalInfo tags that InitializeTools attaches to the toolbar buttons. In the

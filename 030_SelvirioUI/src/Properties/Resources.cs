@@ -1207,12 +1207,12 @@ namespace Selvirio.UI.Properties
 
         public static string MainForm_LableAccount
         {
-            get { return "Lable account {0}"; }
+            get { return "Account: {0}"; }
         }
 
         public static string MainForm_LableUser
         {
-            get { return "Lable user {0}"; }
+            get { return "User: {0}"; }
         }
 
         public static string MainForm_LoadAdapter_CanNotFindAdapter

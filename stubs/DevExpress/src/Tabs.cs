@@ -414,6 +414,16 @@ namespace DevExpress.XtraWizard
         public void BeginUpdate() { updating++; }
         public void EndUpdate() { if (updating > 0) updating--; ShowPage(); }
 
+        /// <summary>
+        /// The page area and the button row fill the control once it shows, as SplitContainerControl's panels: Mono
+        /// leaves a control sized in the designer's suspended layout unlaid out until its size changes again.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+        }
+
         internal void OnPagesChanged()
         {
             if (selected == null || !Pages.Contains(selected)) selected = Pages.Count > 0 ? Pages[0] : null;
