@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Furious;
 using Furious.Common;
 using Furious.Data;
@@ -15,7 +13,7 @@ namespace Selvirio.K3ErpBusiness.Tests
 {
     /// <summary>
     /// DefaultK3Business over an ERP database the fixture creates in SQLite, reached the way the
-    /// server reaches it: the account from IErpAdapter, the access from IDbAccess "MsSqlDbAccess".
+    /// server reaches it: the account from IErpAdapter (032's plug-in over the ERP stand-in), the access from IDbAccess "MsSqlDbAccess".
     /// </summary>
     [TestFixture]
     public class DefaultK3BusinessJobTests
@@ -24,51 +22,24 @@ namespace Selvirio.K3ErpBusiness.Tests
         private string dbFile;
         private ISingleDbAccess erpDb;
 
-        /// <summary>
-        /// The ERP database is SQL Server; its two-argument isnull is SQLite's ifnull.
-        /// </summary>
-        private class ErpSqliteDbFactory : SqliteDbFactory
-        {
-            public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
-            {
-                return base.CreateDbCommand(connection, Regex.Replace(commandText, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase));
-            }
-        }
-
-        /// <summary>
-        /// The ERP link of the server: only the account list is asked for here.
-        /// </summary>
-        private class OneAccountErpAdapter : IErpAdapter
-        {
-            private readonly ErpAccountInfo account;
-            public OneAccountErpAdapter(ErpAccountInfo account) { this.account = account; }
-            public IList<ErpAccountInfo> GetAvailableAccounts() { return new List<ErpAccountInfo> { account }; }
-            public IList<ErpAccountInfo> GetAllErpAccountsInSystem() { return GetAvailableAccounts(); }
-            public object LoginSystem(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
-            public IList<string> GetAccountUsers(string accountNumber) { throw new NotSupportedException(); }
-            public List<BillLink> GetAllBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
-            public List<BillLink> GetUsedBillLinks(SelvirioAuthInfo authInfo) { throw new NotSupportedException(); }
-            public ScmBillSetting GetScmBillSetting(SelvirioAuthInfo authInfo, BillLink billLink) { throw new NotSupportedException(); }
-            public IList<IgnoreCaseHashtable> GetScmSourceBillHeaderList(SelvirioAuthInfo authInfo, BillLink billLink, string filter) { throw new NotSupportedException(); }
-            public List<IgnoreCaseHashtable> GetScmSourceBillDetailList(SelvirioAuthInfo authInfo, BillLink billLink, object primaryValue, IgnoreCaseHashtable selectColumnValues, List<string> summaryColumns) { throw new NotSupportedException(); }
-            public OperationResponse Query(SelvirioAuthInfo authInfo, BarcodeRequest request) { throw new NotSupportedException(); }
-            public OperationResponse Commit(SelvirioAuthInfo authInfo, BillLink billLink, CommitRequest commitRequest) { throw new NotSupportedException(); }
-            public void CleanServiceSettingBuffer() { }
-        }
-
         [OneTimeSetUp]
         public void CreateErpDatabase()
         {
-            dbFile = Path.Combine(Path.GetTempPath(), "k3erp-" + Guid.NewGuid().ToString("N") + ".db");
-            string connectionString = "Data Source=" + dbFile;
-            IDbAccess dbAccess = new DbAccess(new ErpSqliteDbFactory());
-            erpDb = new SingleDbAccess(connectionString, dbAccess);
+            // The account's database is the one App.config's KDLogin.Account.1 names under |DataDirectory|.
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k3erp-" + Guid.NewGuid().ToString("N"))).FullName;
+            AppDomain.CurrentDomain.SetData("DataDirectory", folder);
+            dbFile = Path.Combine(folder, "k3erp.db3");
+            IDbAccess dbAccess = new DbAccess(new ErpSqlServer.SqlServerDbFactory());
+            erpDb = new SingleDbAccess("Data Source=" + dbFile, dbAccess);
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGE (FRowId GUID primary key, FBarcode varchar(80))");
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGEENTRY (FRowId GUID primary key, FParentId GUID, FBarcodeId GUID, FQty float, FAuxQty float)");
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FQty float, FAuxQty float)");
 
             var container = new Unity.UnityContainer();
-            container.RegisterInstance<IErpAdapter>(new OneAccountErpAdapter(new ErpAccountInfo { AccountId = Account, ConnectionString = connectionString }));
+            // 032's plug-in lists the ERP stand-in's accounts that the MELNOMEX database's T_ErpInstance holds.
+            erpDb.ExecuteNonQuery("create table T_ErpInstance (FNumber varchar(80)); insert into T_ErpInstance (FNumber) values ('K3-01')");
+            container.RegisterInstance<ISingleDbAccess>("MELNOMEX", erpDb);
+            container.RegisterInstance<IErpAdapter>(new Selvirio.ErpService.ErpAdapterPlugin());
             container.RegisterInstance<IDbAccess>("MsSqlDbAccess", dbAccess);
             Global.Instance.ContainerAdapter = new UnityContainerAdapter(container);
         }
@@ -76,7 +47,7 @@ namespace Selvirio.K3ErpBusiness.Tests
         [OneTimeTearDown]
         public void DeleteErpDatabase()
         {
-            File.Delete(dbFile);
+            Directory.Delete(Path.GetDirectoryName(dbFile), true);
         }
 
         private static SelvirioAuthInfo Auth
