@@ -1,5 +1,5 @@
 // Stand-in for the LabelCloud server's app store (IAppStore): the domain's app instances are rows of
-// t_appinstances (FInstanceKey, FAppKey, FVersion, FIsActive, FIsEnable, FOrderIndex); a function names its
+// t_appinstances (FInstanceKey, FRowId, FAppKey, FVersion, FCaption, FIsActive, FIsEnable, FOrderIndex); a function names its
 // instance by the instance's FRowId (t_functional.FInstanceId).
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ namespace LabelCloud.Server
 {
     public class AppStore : IAppStore
     {
-        private static readonly string[] Columns = { "FInstanceKey", "FAppKey", "FVersion", "FIsActive", "FIsEnable", "FOrderIndex" };
+        private static readonly string[] Columns = { "FInstanceKey", "FRowId", "FAppKey", "FVersion", "FCaption", "FIsActive", "FIsEnable", "FOrderIndex" };
         private readonly ServerData data;
 
         public AppStore(ServerData data)
