@@ -47,7 +47,11 @@ Where t1.FName = @UserName And t2.FNumber = @AcctNumber",
                 {
                     throw new FuriousException("Invalid user '{0}' of ERP account '{1}'", authInfo.UserId, authInfo.ErpAccountNumber);
                 }
-                return this.containerAdapter.Resolve<IMiddleAdapter>().LoginSystem(authInfo, new Session());
+                var middleAdapter = this.containerAdapter.Resolve<IMiddleAdapter>();
+                Passport passport = middleAdapter.LoginSystem(authInfo, new Session());
+                // The account's database under its number, which the client's screens reach by that name (030 LoginForm).
+                middleAdapter.InitializeAccountDbAccess(authInfo.ErpAccountNumber);
+                return passport;
             }
             else if (authenticationInfo is DevAuthInfo)
             {

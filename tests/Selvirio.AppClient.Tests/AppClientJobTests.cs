@@ -196,8 +196,7 @@ namespace Selvirio.AppClient.Tests
                 else if (step == 3 && forms.Last() is MainForm)
                 {
                     passportUser = ((SelvirioAuthInfo)((Passport)Global.Instance["Passport"]).AuthInfo).UserId;
-                    // The account's database as the client's screens reach it: by account number, through 033.
-                    Global.Instance.ContainerAdapter.Resolve<Furious.Proxys.IProxyFactory>().ResolveProxy<IMiddleAdapter>().InitializeAccountDbAccess("001");
+                    // The account's database as the client's screens reach it: by account number, through 033 (opened at sign-in).
                     accountQuery = Global.Instance.ContainerAdapter.Resolve<ISingleDbAccess>("001").ExecuteScalar("Select 7");
                     var tree = Field<TreeView>(forms.Last(), "treeList");
                     tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1];
