@@ -163,8 +163,6 @@ namespace Selvirio.UI.Tests
             Assert.That(login.Wait(TimeSpan.FromSeconds(30)), Is.True, "no sign-in within 30 s");
             Global.Instance["Passport"] = login.Result;
             Global.Instance["Session"] = ((Passport)login.Result).Session;
-            // The account's database under its number, as the screens reach it (through 033, which registers it).
-            adapter.Resolve<IMiddleAdapter>().InitializeAccountDbAccess(Account);
             messages.Clear();
         }
 
