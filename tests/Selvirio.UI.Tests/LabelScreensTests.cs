@@ -413,10 +413,19 @@ namespace Selvirio.UI.Tests
                 page.Run("InputSource");
                 page.Run("InputSource");
 
+                // The first item is opened again by a double click on its row and its code changed.
+                codes.Enqueue("H0003");
+                var grid = All<DataGridView>(((LabelDocumentBase)page.Control).gvSource.GridControl).Single();
+                var cell = grid.GetCellDisplayRectangle(0, 0, false);
+                Cursor.Position = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, 0, cell.X, cell.Y, new MouseEventArgs(MouseButtons.Left, 2, cell.X, cell.Y, 0)) });
+                System.Windows.Forms.Application.DoEvents();
+
                 Assert.That(page.Shown, Is.Empty);
                 var kept = Global.Instance.Container.Resolve<LabelCloud.Business.DataServices.IQuerySourceStoreCenter>("ServerObj")
                     .PullQuerySource(Domain, "SL0001", new IgnoreCaseHashtable());
-                Assert.That(kept.Rows.Cast<DataRow>().Select(r => r["FCode"]), Is.EquivalentTo(new[] { "H0001", "H0002" }));
+                Assert.That(kept.Rows.Cast<DataRow>().Select(r => r["FCode"]), Is.EquivalentTo(new[] { "H0003", "H0002" }));
                 Assert.That(kept.Rows.Cast<DataRow>().Select(r => r["__ROWID__"]), Is.All.InstanceOf<Guid>());
             }
         }

@@ -1,6 +1,6 @@
 // Stand-in for the LabelCloud server's document store (MongoAccessBase, MongoDB): each document is a JSON row of
 // t_documents in the server's SQLite database, keyed by database (the domain number), collection and id
-// (__ROWID__, else _id). Queries match fields by equality or {$regex, $options}; sort arguments order by field
+// (__ROWID__, else _id). Queries match fields by equality, {$regex, $options}, {$in} or {$ne}; sort arguments order by field
 // (1 up, -1 down).
 using System;
 using System.Collections.Generic;
@@ -28,12 +28,24 @@ namespace LabelCloud.Server
             return Convert.ToString(value is DBNull ? null : value, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A field equals the argument, or matches its {$regex, $options} (the plug-ins' keyword lookups), or is one of its {$in} (the label stores' keys).</summary>
+        /// <summary>
+        /// A field equals the argument, or matches its {$regex, $options} (the plug-ins' keyword lookups), is one of its {$in}
+        /// (the label stores' keys) or is not its {$ne} (a label row's duplicate check leaves the row itself out).
+        /// </summary>
         private static bool Matches(IgnoreCaseHashtable document, IgnoreCaseHashtable queryArgs)
         {
-            return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && (arg.Value is IgnoreCaseHashtable regex
-                ? regex.ContainsKey("$in") ? ((System.Collections.IEnumerable)regex["$in"]).Cast<object>().Any(item => Text(item) == Text(value)) : Regex.IsMatch(Text(value), regex.GetString("$regex"), Text(regex.GetString("$options")).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None)
-                : Text(value) == Text(arg.Value)));
+            return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && Matches(value, arg.Value));
+        }
+
+        private static bool Matches(object value, object condition)
+        {
+            if (!(condition is IgnoreCaseHashtable operators))
+                return Text(value) == Text(condition);
+            if (operators.ContainsKey("$in"))
+                return ((System.Collections.IEnumerable)operators["$in"]).Cast<object>().Any(item => Text(item) == Text(value));
+            if (operators.ContainsKey("$ne"))
+                return Text(value) != Text(operators["$ne"]);
+            return Regex.IsMatch(Text(value), operators.GetString("$regex"), Text(operators.GetString("$options")).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None);
         }
 
         private IList<IgnoreCaseHashtable> Find(string databaseName, string collectionName, IgnoreCaseHashtable queryArgs,
