@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -64,13 +62,7 @@ namespace Selvirio.UI.Tests
         [TearDown]
         public void StopServer()
         {
-            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
-            new ServicePortal(Global.Instance.Container).RemoveCurrentThreadRequest();
-            server.Dispose();
-            Global.Instance.Properties.Remove("Passport");
-            Directory.Delete(folder, true);
-            if (Directory.Exists(Path.Combine(Global.CurrentDirectory, "Domains", Domain)))
-                Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
+            LabelScreensTests.StopLabelCloudServer(server, folder, Domain);
         }
 
         /// <summary>A serial-label function added to the app's group as CreateSerialLabelWizardForm adds it, its role page allowing what <paramref name="allowed"/> names.</summary>

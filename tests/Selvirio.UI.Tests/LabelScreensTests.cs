@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -82,14 +80,20 @@ namespace Selvirio.UI.Tests
         [TearDown]
         public void StopServer()
         {
+            StopLabelCloudServer(server, folder, Domain);
+        }
+
+        /// <summary>Closes the screens, stops the server stand-in and removes its folder and the domain's files beside the client.</summary>
+        internal static void StopLabelCloudServer(ServerHost server, string folder, string domain)
+        {
             foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
             new ServicePortal(Global.Instance.Container).RemoveCurrentThreadRequest();
             Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(new ConnectionStatusNotify());
             server.Dispose();
             Global.Instance.Properties.Remove("Passport");
             Directory.Delete(folder, true);
-            if (Directory.Exists(Path.Combine(Global.CurrentDirectory, "Domains", Domain)))
-                Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
+            if (Directory.Exists(Path.Combine(Global.CurrentDirectory, "Domains", domain)))
+                Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", domain), true);
         }
 
         /// <summary>The user signs in at the server as the client does, and the server then runs the client's calls in its session.</summary>

@@ -46,13 +46,8 @@ namespace Selvirio.UI.Tests
         public void StopServer()
         {
             string plugins = Global.CurrentPlugsDir;
-            new ServicePortal(Global.Instance.Container).RemoveCurrentThreadRequest();
-            Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(new ConnectionStatusNotify());
-            server.Dispose();
-            Global.Instance.Properties.Remove("Passport");
+            LabelScreensTests.StopLabelCloudServer(server, folder, Domain);
             Directory.Delete(Path.GetDirectoryName(plugins), true);
-            Directory.Delete(Path.Combine(Global.CurrentDirectory, "Domains", Domain), true);
-            Directory.Delete(folder, true);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", userDataHome);
         }
 
