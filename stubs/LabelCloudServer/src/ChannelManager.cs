@@ -111,9 +111,7 @@ namespace LabelCloud.Server
                 channel["FVisiable"] = channel.GetValue<bool>("FVisiable");
                 channel["AppInstanceInfo"] = data.Db.ExecuteDbRecord("select FRowId as FRowID, FInstanceKey, FAppKey, FVersion, FCaption, FIsActive, FIsEnable, " +
                     "FOrderIndex as FOrder from t_appinstances where FRowId = @id", new IgnoreCaseHashtable("@id", channel["FRowID"]));
-                var groups = data.Db.ExecuteDbRecords("select n.FRowID, n.FNumber, n.FInstanceId, n.FOrder, c.FCaption from t_functionalnode n " +
-                    "left join t_captions c on c.FRowId = n.FRowID where n.FParentID = @channel or (n.FParentID is null and n.FInstanceId = @channel) order by n.FOrder",
-                    new IgnoreCaseHashtable("@channel", channel["FRowID"]));
+                var groups = Groups(channel["FRowID"]);
                 foreach (var group in groups)
                 {
                     group["FVisiable"] = true;
@@ -130,6 +128,14 @@ namespace LabelCloud.Server
             var user = new UserRights(data, domainNumber, loginMail);
             return Functions("f.FRowID = @id and a.FDomainNumber = @domain", new IgnoreCaseHashtable { { "@id", funcId }, { "@domain", domainNumber } })
                 .FirstOrDefault(user.Sees) ?? new IgnoreCaseHashtable();
+        }
+
+        /// <summary>A channel's groups, with their captions, in their order.</summary>
+        internal IList<IgnoreCaseHashtable> Groups(object channelId)
+        {
+            return data.Db.ExecuteDbRecords("select n.FRowID, n.FNumber, n.FInstanceId, n.FOrder, c.FCaption from t_functionalnode n " +
+                "left join t_captions c on c.FRowId = n.FRowID where n.FParentID = @channel or (n.FParentID is null and n.FInstanceId = @channel) order by n.FOrder",
+                new IgnoreCaseHashtable("@channel", channelId));
         }
 
         /// <summary>The functions of the domain's instances that the condition (over f, the function, and a, its instance) selects, with their captions and permissions.</summary>

@@ -37,7 +37,7 @@ namespace LabelCloud.Server
             return queryArgs == null || queryArgs.All(arg => document.TryGetValue(arg.Key, out var value) && Matches(value, arg.Value));
         }
 
-        private static bool Matches(object value, object condition)
+        internal static bool Matches(object value, object condition)
         {
             if (!(condition is IgnoreCaseHashtable operators))
                 return Text(value) == Text(condition);

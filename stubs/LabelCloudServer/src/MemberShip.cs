@@ -7,9 +7,7 @@
 // A user created here gets a password nobody knows until it is reset (passwords and OAuth clients are not served).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Text.RegularExpressions;
 using LabelCloud.Business.Authentication;
 using Selvirio.Common;
 
@@ -29,19 +27,12 @@ namespace LabelCloud.Server
             this.channels = channels;
         }
 
-        private static string Text(object value)
-        {
-            return Convert.ToString(value is DBNull ? null : value, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>A record matches each field of the filter (equal, or its {$regex, $options}) and one record of each "$or" list.</summary>
+        /// <summary>A record matches each field of the filter (as the document store matches a field) and one record of each "$or" list.</summary>
         private static bool Matches(IgnoreCaseHashtable record, IgnoreCaseHashtable filter)
         {
             return (filter ?? new IgnoreCaseHashtable()).All(arg => arg.Key == "$or"
                 ? ((IEnumerable<IgnoreCaseHashtable>)arg.Value).Any(any => Matches(record, any))
-                : arg.Value is IgnoreCaseHashtable regex
-                    ? Regex.IsMatch(Text(record[arg.Key]), regex.GetString("$regex"), Text(regex["$options"]).Contains("i") ? RegexOptions.IgnoreCase : RegexOptions.None)
-                    : Text(record[arg.Key]) == Text(arg.Value));
+                : DocumentStore.Matches(record[arg.Key], arg.Value));
         }
 
         private static IList<IgnoreCaseHashtable> Typed(IList<IgnoreCaseHashtable> users)
@@ -137,8 +128,7 @@ namespace LabelCloud.Server
             foreach (var channel in channels.GetChannelHeads(domainNumber))
             {
                 var groups = new List<IgnoreCaseHashtable>();
-                foreach (var group in data.Db.ExecuteDbRecords("select n.FRowID, n.FNumber, c.FCaption from t_functionalnode n left join t_captions c on c.FRowId = n.FRowID " +
-                    "where n.FParentID = @channel or (n.FParentID is null and n.FInstanceId = @channel) order by n.FOrder", new IgnoreCaseHashtable("@channel", channel["FRowID"])))
+                foreach (var group in channels.Groups(channel["FRowID"]))
                 {
                     var functions = channels.Functions("f.FNodeID = @group", new IgnoreCaseHashtable("@group", group["FRowID"]))
                         .Where(f => f.GetValue<IList<IgnoreCaseHashtable>>("Permissions").Count > 0)
