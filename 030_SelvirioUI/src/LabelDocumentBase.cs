@@ -212,14 +212,24 @@ namespace Selvirio.UI
         /// </summary>
         protected virtual IPrintLabelController GetPrintLabelController()
         {
-            // The controller is resolved again on every access by the "controller" start
-            // argument. Without that argument every label operation throws.
-            string controllerKey = this.FunctionalArgs.GetString("controller");
-            if (string.IsNullOrEmpty(controllerKey))
+            return Global.Instance.Container.Resolve<IPrintLabelController>(ControllerKey);
+        }
+
+        /// <summary>
+        /// The controller is resolved again on every access by the "controller" start
+        /// argument. Without that argument every label operation throws.
+        /// </summary>
+        protected string ControllerKey
+        {
+            get
             {
-                throw new SelvirioException("功能启动参数丢失-controller");
+                string controllerKey = this.FunctionalArgs.GetString("controller");
+                if (string.IsNullOrEmpty(controllerKey))
+                {
+                    throw new SelvirioException("功能启动参数丢失-controller");
+                }
+                return controllerKey;
             }
-            return Global.Instance.Container.Resolve<IPrintLabelController>(controllerKey);
         }
         protected bool IsCreatingNewLabel { get; private set; }
         protected bool IsUpdateingQuerySource { get; private set; }

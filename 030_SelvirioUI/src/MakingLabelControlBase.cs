@@ -41,15 +41,7 @@ namespace Selvirio.UI
         /// </summary>
         protected new virtual IMakingLabelController PrintLabelController
         {
-            get
-            {
-                string controllerKey = this.FunctionalArgs.GetString("controller");
-                if (string.IsNullOrEmpty(controllerKey))
-                {
-                    throw new SelvirioException("功能启动参数丢失-controller");
-                }
-                return GlobalObject.Container.Resolve<IMakingLabelController>(controllerKey);
-            }
+            get { return GlobalObject.Container.Resolve<IMakingLabelController>(ControllerKey); }
         }
 
         /// <summary>
