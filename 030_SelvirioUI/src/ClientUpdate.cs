@@ -182,7 +182,7 @@ namespace Selvirio.UI
                 if (isDesktop) filePath = filePath.Substring(file.GetValue<string>("path").Length);
                 string localPath = file.GetValue<string>("Path");
 
-                string localExNee = ((isDesktop) ? Path.Combine(executePath, localPath + @"../../") : Path.Combine(Global.CurrentPlugsDir + @"/../", localPath));
+                string localExNee = ((isDesktop) ? Path.Combine(executePath + @"/../", localPath + @"../../") : Path.Combine(Global.CurrentPlugsDir + @"/../", localPath));
 
                 string localFile = Path.Combine(Path.GetFullPath(localExNee), file.GetValue<string>("FileName"));
                 if (File.Exists(localFile))

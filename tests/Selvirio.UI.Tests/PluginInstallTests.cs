@@ -58,9 +58,7 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(120000)]
         public void AppAssemblyPublishedAtTheServerReachesTheClientAndItsLabelScreenResolves()
         {
-            string common = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "Common", "Desktop");
-            Directory.CreateDirectory(common);
-            File.Copy(Path.Combine(Global.CurrentDirectory, "Selvirio.LabelCloudApp.KingdeeCommon.dll"), Path.Combine(common, "Selvirio.LabelCloudApp.KingdeeCommon.dll"));
+            PublishCommonComponent();
             string app = Path.Combine(Global.CurrentDirectory, "..", "..", "..", "..", "009_SelvirioLabelCloudAppK3WiseApp", "bin", "Debug", "Selvirio.LabelCloudApp.K3WiseApp.dll");
             Global.Instance.Container.Resolve<IAppServicePortal>("ServerObj").SaveFileData(Domain, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll", File.ReadAllBytes(app));
 
@@ -72,6 +70,29 @@ namespace Selvirio.UI.Tests
             Assert.That(screen, Is.Not.Null);
             Assert.That(screen.IsSubclassOf(typeof(MdiChildControl)), Is.True);
             Assert.That(screen.Assembly.Location, Is.EqualTo(Path.Combine(Global.CurrentPlugsDir, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll")));
+        }
+
+        /// <summary>A second start finds the desktop component where the first put it (the bin path) and downloads nothing.</summary>
+        [Test, Timeout(120000)]
+        public void SecondStartDownloadsNoDesktopComponent()
+        {
+            PublishCommonComponent();
+            ClientUpdate.DownloadAppPlugCommonFiles();
+            string installed = Path.Combine(Global.CurrentPlugsDir, "Selvirio.LabelCloudApp.KingdeeCommon.dll");
+            var firstInstall = new DateTime(2020, 1, 1);
+            File.SetLastWriteTime(installed, firstInstall);
+
+            ClientUpdate.DownloadAppPlugCommonFiles();
+
+            Assert.That(File.GetLastWriteTime(installed), Is.EqualTo(firstInstall));
+        }
+
+        /// <summary>The Kingdee apps' common component where the server keeps a domain's desktop components.</summary>
+        private static void PublishCommonComponent()
+        {
+            string common = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "Common", "Desktop");
+            Directory.CreateDirectory(common);
+            File.Copy(Path.Combine(Global.CurrentDirectory, "Selvirio.LabelCloudApp.KingdeeCommon.dll"), Path.Combine(common, "Selvirio.LabelCloudApp.KingdeeCommon.dll"));
         }
     }
 }
