@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Server;
 using NUnit.Framework;
@@ -85,6 +86,36 @@ namespace Selvirio.UI.Tests
             ClientUpdate.DownloadAppPlugCommonFiles();
 
             Assert.That(File.GetLastWriteTime(installed), Is.EqualTo(firstInstall));
+        }
+
+        /// <summary>
+        /// The client's own files the server publishes (its AutoUpdate.config, here beside the client) reach the program folder:
+        /// ClientUpdate.Start, as the login window calls it, downloads them and LabelCloudUpdate.exe puts them in place.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ProgramUpdatePutsTheClientsFilesInTheProgramFolder()
+        {
+            string name = "update-" + Guid.NewGuid().ToString("N") + ".txt";
+            string published = Path.Combine(Global.CurrentDirectory, "UpdateFiles", "AppClient");
+            string config = Path.Combine(Global.CurrentDirectory, "AutoUpdate.config");
+            string installed = Path.Combine(Global.CurrentDirectory, name);
+            string download = Path.Combine(folder, "user", "LabelCloud", "UpdateFiles", "AppClient");
+            Directory.CreateDirectory(published);
+            File.WriteAllText(Path.Combine(published, name), "new");
+            File.WriteAllText(config, "<updates><update key=\"AppClient\" path=\"UpdateFiles/AppClient\"><file name=\"" + name + "\" /></update></updates>");
+            try
+            {
+                ClientUpdate.Start();
+                for (int i = 0; i < 300 && !(File.Exists(installed) && !Directory.Exists(download)); i++) Thread.Sleep(100);
+
+                Assert.That(File.ReadAllText(installed), Is.EqualTo("new"));
+            }
+            finally
+            {
+                File.Delete(config);
+                Directory.Delete(Path.Combine(Global.CurrentDirectory, "UpdateFiles"), true);
+                File.Delete(installed);
+            }
         }
 
         /// <summary>The Kingdee apps' common component where the server keeps a domain's desktop components.</summary>
