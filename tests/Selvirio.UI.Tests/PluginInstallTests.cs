@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Server;
 using NUnit.Framework;
@@ -58,9 +59,7 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(120000)]
         public void AppAssemblyPublishedAtTheServerReachesTheClientAndItsLabelScreenResolves()
         {
-            string common = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "Common", "Desktop");
-            Directory.CreateDirectory(common);
-            File.Copy(Path.Combine(Global.CurrentDirectory, "Selvirio.LabelCloudApp.KingdeeCommon.dll"), Path.Combine(common, "Selvirio.LabelCloudApp.KingdeeCommon.dll"));
+            PublishCommonComponent();
             string app = Path.Combine(Global.CurrentDirectory, "..", "..", "..", "..", "009_SelvirioLabelCloudAppK3WiseApp", "bin", "Debug", "Selvirio.LabelCloudApp.K3WiseApp.dll");
             Global.Instance.Container.Resolve<IAppServicePortal>("ServerObj").SaveFileData(Domain, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll", File.ReadAllBytes(app));
 
@@ -72,6 +71,59 @@ namespace Selvirio.UI.Tests
             Assert.That(screen, Is.Not.Null);
             Assert.That(screen.IsSubclassOf(typeof(MdiChildControl)), Is.True);
             Assert.That(screen.Assembly.Location, Is.EqualTo(Path.Combine(Global.CurrentPlugsDir, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll")));
+        }
+
+        /// <summary>A second start finds the desktop component where the first put it (the bin path) and downloads nothing.</summary>
+        [Test, Timeout(120000)]
+        public void SecondStartDownloadsNoDesktopComponent()
+        {
+            PublishCommonComponent();
+            ClientUpdate.DownloadAppPlugCommonFiles();
+            string installed = Path.Combine(Global.CurrentPlugsDir, "Selvirio.LabelCloudApp.KingdeeCommon.dll");
+            var firstInstall = new DateTime(2020, 1, 1);
+            File.SetLastWriteTime(installed, firstInstall);
+
+            ClientUpdate.DownloadAppPlugCommonFiles();
+
+            Assert.That(File.GetLastWriteTime(installed), Is.EqualTo(firstInstall));
+        }
+
+        /// <summary>
+        /// The client's own files the server publishes (its AutoUpdate.config, here beside the client) reach the program folder:
+        /// ClientUpdate.Start, as the login window calls it, downloads them and LabelCloudUpdate.exe puts them in place.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ProgramUpdatePutsTheClientsFilesInTheProgramFolder()
+        {
+            string name = "update-" + Guid.NewGuid().ToString("N") + ".txt";
+            string published = Path.Combine(Global.CurrentDirectory, "UpdateFiles", "AppClient");
+            string config = Path.Combine(Global.CurrentDirectory, "AutoUpdate.config");
+            string installed = Path.Combine(Global.CurrentDirectory, name);
+            string download = Path.Combine(folder, "user", "LabelCloud", "UpdateFiles", "AppClient");
+            Directory.CreateDirectory(published);
+            File.WriteAllText(Path.Combine(published, name), "new");
+            File.WriteAllText(config, "<updates><update key=\"AppClient\" path=\"UpdateFiles/AppClient\"><file name=\"" + name + "\" /></update></updates>");
+            try
+            {
+                ClientUpdate.Start();
+                for (int i = 0; i < 300 && !(File.Exists(installed) && !Directory.Exists(download)); i++) Thread.Sleep(100);
+
+                Assert.That(File.ReadAllText(installed), Is.EqualTo("new"));
+            }
+            finally
+            {
+                File.Delete(config);
+                Directory.Delete(Path.Combine(Global.CurrentDirectory, "UpdateFiles"), true);
+                File.Delete(installed);
+            }
+        }
+
+        /// <summary>The Kingdee apps' common component where the server keeps a domain's desktop components.</summary>
+        private static void PublishCommonComponent()
+        {
+            string common = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "Common", "Desktop");
+            Directory.CreateDirectory(common);
+            File.Copy(Path.Combine(Global.CurrentDirectory, "Selvirio.LabelCloudApp.KingdeeCommon.dll"), Path.Combine(common, "Selvirio.LabelCloudApp.KingdeeCommon.dll"));
         }
     }
 }
