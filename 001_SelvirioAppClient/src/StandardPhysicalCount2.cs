@@ -692,20 +692,15 @@ namespace Selvirio.AppClient
             {
                 return false;
             }
-            // A location scan moves the current barcode. An add for the new location is queued
-            // before a remove from the old row, so the old row is looked up before the add
-            // replaces it in updateBind.
-            if (response.Category == BarcodeCategory.Location)
+            // A location scan moves the current barcode. A remove from the old row is queued
+            // before an add for the new location, so the add's row is the one left in updateBind
+            // for the next move.
+            if (response.Category == BarcodeCategory.Location || response.Category == BarcodeCategory.StockPlace)
             {
                 if (this.BarcodeController.CurrentBarcodeContext == null)
                 {
                     return true;
                 }
-                var updateRecord = new UpdateDescription();
-                updateRecord.Current = this.BarcodeController.CurrentBarcodeContext;
-                updateRecord.UpdateStatus = 1;
-                this.updateList.Enqueue(updateRecord);
-
                 if (this.updateBind.ContainsKey(this.BarcodeController.CurrentBarcodeContext))
                 {
                     var oldUpdateContext = new UpdateDescription();
@@ -714,6 +709,11 @@ namespace Selvirio.AppClient
                     oldUpdateContext.LastUpdateItem = this.updateBind[this.BarcodeController.CurrentBarcodeContext];
                     this.updateList.Enqueue(oldUpdateContext);
                 }
+
+                var updateRecord = new UpdateDescription();
+                updateRecord.Current = this.BarcodeController.CurrentBarcodeContext;
+                updateRecord.UpdateStatus = 1;
+                this.updateList.Enqueue(updateRecord);
             }
             return true;
         }
@@ -758,7 +758,7 @@ namespace Selvirio.AppClient
         {
             base.OnRefreshUI();
             // Add and remove events are queued while barcodes are handled and applied here in
-            // arrival order. A location change queues an add and then a remove, so the order
+            // arrival order. A location change queues a remove and then an add, so the order
             // matters for getting the right net count.
             while (this.updateList.Count > 0)
             {

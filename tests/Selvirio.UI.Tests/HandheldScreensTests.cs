@@ -297,7 +297,8 @@ namespace Selvirio.UI.Tests
                     Assert.That(list.Items[0].Text, Is.EqualTo("Bolt M8"));
                     Find<Button>(form, "btnSubmit").PerformClick();
                 },
-                form => Assert.That(Find<TextBox>(form, "txtBarcode").ReadOnly, Is.False, "the screen is reset for the next box: " + string.Join(" | ", messages)));
+                form => Assert.That(Find<TextBox>(form, "txtBarcode").ReadOnly, Is.False, "the screen is reset for the next box: " + string.Join(" | ", messages)),
+                form => Assert.That(form.Text, Is.EqualTo("Packing"), "the caption counts no labels after Submit"));
 
             Assert.That(messages, Is.EqualTo(new[] { "包装成功!" }));
             var entries = erpDb.ExecuteDbRecords("select * from T_MELNOMEX_PACKAGEENTRY");
@@ -344,6 +345,27 @@ namespace Selvirio.UI.Tests
             Assert.That(place["FStock"] + "/" + place["FSP"], Is.EqualTo("1/0"), "the stock's id, no place");
             var counted = place["FBarcode"].Single();
             Assert.That(counted["FBarcode"] + " " + counted["FQty"], Is.EqualTo("B0001 12"));
+        }
+
+        [Test, Timeout(60000)]
+        public void StockAndPlaceReadAfterAnItemMoveItsSheetRowAsTheyMoveItsPosting()
+        {
+            erpDb.ExecuteNonQuery("update t_Stock set FIsStockMgr = 1 where FNumber = '02'");
+            Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
+                form => Find<Button>(form, "btnFind").PerformClick(),
+                form => device.SendBarcode("CK01|CW*"),
+                form => device.SendBarcode("B0001"),
+                form => device.SendBarcode("CK02|CW*"),
+                form => device.SendBarcode("CK02|CWS1"),
+                form =>
+                {
+                    var rows = Find<ListView>(form, "lstPyhDetail").Items.Cast<ListViewItem>().Select(x => x.Text + "/" + x.SubItems[1].Text + " " + x.SubItems[9].Text);
+                    Assert.That(rows, Is.EquivalentTo(new[] { "Main store/ 0", "Shop/Shop floor 12" }), string.Join(" | ", messages));
+                    Find<Button>(form, "btnSubmit").PerformClick();
+                });
+
+            var place = Bill("1000").Skip(1).Single();
+            Assert.That(place["FStock"] + "/" + place["FSP"], Is.EqualTo("2/21"), "posted where the sheet shows it");
         }
 
         [Test, Timeout(60000)]
