@@ -938,6 +938,7 @@ namespace Selvirio.AppClient
             txtBarcode.ReadOnly = false;
             conditionMapKey.Clear();
             rdoIn.Checked = true;
+            OnRefreshUI();
         }
 
 
