@@ -8,6 +8,8 @@ CREATE TABLE IF NOT EXISTS t_users (FUserId TEXT PRIMARY KEY COLLATE NOCASE, FDo
 -- An app instance's FRowId is what the domain's functions and nodes name it by (t_functional/t_functionalnode FInstanceId).
 -- An active instance is a channel of the domain's users (its FCaption a JSON object of language → text, as are the captions below).
 CREATE TABLE IF NOT EXISTS t_appinstances (FInstanceKey TEXT PRIMARY KEY, FRowId GUID, FDomainNumber TEXT NOT NULL, FAppKey TEXT NOT NULL, FVersion TEXT, FCaption TEXT, FIsActive INTEGER NOT NULL DEFAULT 1, FIsEnable INTEGER NOT NULL DEFAULT 1, FOrderIndex INTEGER NOT NULL DEFAULT 0);
+-- A user's RSA key (a private CSP blob), made at its first sign-in: the client remembers the password encoded with it.
+CREATE TABLE IF NOT EXISTS t_rsakeys (FUserId TEXT PRIMARY KEY COLLATE NOCASE, FKey BLOB NOT NULL);
 CREATE TABLE IF NOT EXISTS t_tokens (FToken TEXT PRIMARY KEY, FAppName TEXT NOT NULL, FAuthInfo TEXT NOT NULL);
 CREATE TABLE IF NOT EXISTS t_containers (FDomainNumber TEXT NOT NULL, FServerId TEXT NOT NULL, FClientId TEXT NOT NULL, PRIMARY KEY (FDomainNumber, FServerId));
 CREATE TABLE IF NOT EXISTS t_documents (FDatabase TEXT NOT NULL, FCollection TEXT NOT NULL, FId TEXT NOT NULL, FBody TEXT NOT NULL, PRIMARY KEY (FDatabase, FCollection, FId));

@@ -55,9 +55,14 @@ namespace LabelCloud.Server
             ServerData.SaveJson(ConfigFile(domainNumber), config);
         }
 
+        /// <summary>The key the user's remembered password was encoded with at its sign-in (SessionManager), none before.</summary>
+        public byte[] GetRsaPrivateKey(string loginMail)
+        {
+            return data.Db.ExecuteScalar("select FKey from t_rsakeys where FUserId = @user", new IgnoreCaseHashtable { { "@user", loginMail } }) as byte[];
+        }
+
         public void ConfirmInvitation(string invitationCode, string domainNumber) { throw new NotSupportedException(); }
         public string CreateDomain(IgnoreCaseHashtable domainProperty) { throw new NotSupportedException(); }
-        public byte[] GetRsaPrivateKey(string loginMail) { throw new NotSupportedException(); }
         public void PostFreeback(string freebackInfo) { throw new NotSupportedException(); }
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the LabelCloud server's mailbox (IMailBox): a mail is a document of the target domain's
-// "MailBox" collection in the document store, one per receiver (all the domain's users when none are named).
+// "MailBox" collection in the document store, one per receiver (all the domain's users when none are named), keyed
+// by __ROWID__ and marked FIsReaded as the client's mail list reads them (010 MessageState, MessageButtonCommand).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LabelCloud.Business;
 using LabelCloud.Business.Messages;
 using Selvirio.Common;
 using Selvirio.Data;
@@ -26,8 +28,8 @@ namespace LabelCloud.Server
             foreach (var to in receiver)
                 store.SaveDocument(targetDomain, Collection, new IgnoreCaseHashtable
                 {
-                    { "_id", Guid.NewGuid().ToString() }, { "FSenderDomain", domainNumber }, { "FSender", loginMail }, { "FReceiver", to },
-                    { "FTitle", title }, { "FMessage", message }, { "FSendTime", DateTime.Now }, { "FIsNew", true }
+                    { Constant.FieldLogicKey, Guid.NewGuid() }, { "FSenderDomain", domainNumber }, { "FSender", loginMail }, { "FReceiver", to },
+                    { "FTitle", title }, { "FMessage", message }, { "FSendTime", DateTime.Now }, { "FIsReaded", false }
                 });
         }
 
@@ -39,15 +41,20 @@ namespace LabelCloud.Server
 
         public void SetMailReaded(string domainNumber, string loginMail, Guid mailId)
         {
-            var mail = store.GetDocument(domainNumber, Collection, new IgnoreCaseHashtable { { "_id", mailId.ToString() }, { "FReceiver", loginMail } })
+            var mail = store.GetDocument(domainNumber, Collection, new IgnoreCaseHashtable { { Constant.FieldLogicKey, mailId }, { "FReceiver", loginMail } })
                 ?? throw new SelvirioException("邮件不存在");
-            mail["FIsNew"] = false;
+            mail["FIsReaded"] = true;
             store.SaveDocument(domainNumber, Collection, mail);
+        }
+
+        /// <summary>The receiver's newest mails (014 MessageController at the client's start).</summary>
+        public IList<IgnoreCaseHashtable> GetTopMails(string domainNumber, string loginMail, int topCount)
+        {
+            return store.GetDocuments(domainNumber, Collection, new IgnoreCaseHashtable { { "FReceiver", loginMail } }, new IgnoreCaseHashtable { { "FSendTime", -1 } }, topCount);
         }
 
         public long GetMailCount(string domainNumber, string loginMail, bool isNew, string keyword) { throw new NotSupportedException(); }
         public void DeleteMail(string domainNumber, string loginMail, Guid mailId) { throw new NotSupportedException(); }
-        public IList<IgnoreCaseHashtable> GetTopMails(string domainNumber, string loginMail, int topCount) { throw new NotSupportedException(); }
         public IList<IgnoreCaseHashtable> GetMailList(string domainNumber, string loginMail, bool isNew, string keyword, int pageIndex, int pageSize) { throw new NotSupportedException(); }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the LabelCloud server's module licences (IModulePortal): a domain's modules are documents of its
 // "Modules" collection (FModuleKey, FAppInstanceKey, FExpDate, ...), the users a module is granted to documents
-// of "ModuleUserAuth" ({FModuleKey, FLoginMail}).
+// of "ModuleUserAuth" ({FModuleKey, FLoginMail}). The module list has
+// the fields and types its readers read (014 Program after sign-in, 030's licence checks).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,6 +15,12 @@ namespace LabelCloud.Server
     {
         private readonly MongoAccessBase store;
 
+        private static readonly DataTable Schema = new DataTable("Modules")
+        {
+            Columns = { { "FModuleId", typeof(Guid) }, { "FModuleKey", typeof(string) }, { "FCaption", typeof(string) },
+                { "FExpDate", typeof(DateTime) }, { "FAuthExpDate", typeof(DateTime) } }
+        };
+
         public ModulePortal(MongoAccessBase store)
         {
             this.store = store;
@@ -21,7 +28,7 @@ namespace LabelCloud.Server
 
         public DataTable GetModuleInfos(string domainNumber, IgnoreCaseHashtable filter)
         {
-            return store.GetTable(domainNumber, "Modules", filter, int.MaxValue);
+            return store.GetTableBySchema(domainNumber, "Modules", Schema, filter, int.MaxValue);
         }
 
         public IList<IgnoreCaseHashtable> GetModuleListByApp(string domainNumber, string appInstanceKey)
