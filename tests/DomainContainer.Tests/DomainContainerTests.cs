@@ -100,7 +100,7 @@ namespace DomainContainer.Tests
             lock (output)
             {
                 var log = string.Join("\n", output);
-                StringAssert.Contains("账号或密码错误", log);
+                StringAssert.Contains("Wrong user name or password.", log);
                 StringAssert.Contains(Domain + "未在本机登记", log);
             }
             Assert.AreEqual(0, Count("t_tokens"), "no token made");
