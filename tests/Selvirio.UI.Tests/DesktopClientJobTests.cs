@@ -234,6 +234,27 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(120000)]
+        public void ImportScreenIsPaintedInANarrowMainWindowAndTheClientStaysUp()
+        {
+            int ticks = 0;
+            OpenFromToolbar("btnImportXls", (screen, others) => { screen.MdiParent.Width = 500; return ++ticks == 2; });
+            Assert.That(ticks, Is.EqualTo(2), "the client ended while painting");
+        }
+
+        [Test, Timeout(120000)]
+        public void ImportScreenKeepsItsToolsInSight()
+        {
+            bool[] inSight = null;
+            OpenFromToolbar("btnImportXls", (screen, others) =>
+            {
+                var tools = screen.Controls.OfType<FlowLayoutPanel>().Single();
+                inSight = tools.Controls.Cast<Control>().Select(c => tools.ClientRectangle.Contains(c.Bounds)).ToArray();
+                return true;
+            });
+            Assert.That(inSight, Has.Length.EqualTo(6).And.All.True, "撤销导入 is the last");
+        }
+
+        [Test, Timeout(120000)]
         public void ImportedSheetRowsBecomeTheAccountsBarcodesAndRefusedRowsAreShown()
         {
             var account = new SingleDbAccess("Data Source=" + Path.Combine(data, "head.db3") + ";BinaryGUID=False;", new DbAccess(new SqliteDbFactory()));

@@ -35,7 +35,7 @@ namespace Selvirio.UI.LoginState
             gridMap.MainView = gvMap;
             var btnOpen = new SimpleButton { Text = "打开" };
             var btnCancelImport = new SimpleButton { Text = "撤销导入" };
-            var tools = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
+            var tools = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             tools.Controls.AddRange(new Control[] { btnOpen, cbbSheet, new Label { Text = "起始行", AutoSize = true }, spinStartRow, btnImport, btnCancelImport });
             Controls.Add(gridSheet);
             Controls.Add(gridMap);

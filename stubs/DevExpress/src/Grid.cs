@@ -742,7 +742,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 grid.Columns.Add(col);
             }
             grid.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
-            grid.RowHeadersVisible = OptionsView.ShowIndicator;
+            grid.RowHeadersVisible = OptionsView.ShowIndicator && grid.Columns.Count > 0; // Mono's DataGridView without columns fails to paint a row header wider than itself
             grid.MultiSelect = OptionsSelection.MultiSelect;
             grid.ReadOnly = !editable;
             grid.AllowUserToAddRows = editable && OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.AllowAddRows != DefaultBoolean.False;
