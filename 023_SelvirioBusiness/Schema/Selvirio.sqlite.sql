@@ -11,7 +11,7 @@ Create View V_Erp As
 
 Create Table T_User (FRowID GUID Not Null Primary Key, FInstanceID GUID, FName nvarchar(100));
 Create Table T_Role (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
-    FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500), FIsSystem BIT, FIsDisabled BIT, FVersionID GUID);
+    FChsDescription nvarchar(500), FChtDescription nvarchar(500), FEnDescription nvarchar(500), FIsSystem BIT Default 0, FIsDisabled BIT Default 0, FVersionID GUID);
 Create Table T_RoleMapping (FRowID GUID Not Null Primary Key, FRoleID GUID, FUserID GUID);
 
 Create Table T_ImageResource (FRowID GUID Not Null Primary Key, FImageKey nvarchar(100), FImage BLOB, FHashcode BLOB, FWidth INT, FHeight INT, FVersionID GUID);
@@ -90,7 +90,7 @@ Create View V_MetadataColumn As
 -- FFieldType: a Furious.Data.FieldType (new fields start at 6, String); each table and field has its T_Metadata_Source* row of the same FRowID.
 Create Table T_TableInfo (FRowID GUID Not Null Primary Key, FTableName nvarchar(100), FOwnerID GUID, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255));
 Create Table T_FieldInfo (FRowID GUID Not Null Primary Key, FFieldName nvarchar(100), FTableID GUID, FOwnerID GUID, FChsName nvarchar(255), FChtName nvarchar(255),
-    FEnName nvarchar(255), FFieldType INT, FIsPrimary BIT, FIsIdentity BIT, FIsUnique BIT, FIsNotNull BIT, FMaxLength INT, FPrecisionLength INT, FScaleLength INT, FOrder INT);
+    FEnName nvarchar(255), FFieldType INT, FIsPrimary BIT Default 0, FIsIdentity BIT Default 0, FIsUnique BIT Default 0, FIsNotNull BIT Default 0, FMaxLength INT, FPrecisionLength INT, FScaleLength INT, FOrder INT);
 
 -- Smart sources: a tree of sources over metadata tables, their columns and the child-to-parent joins.
 Create Table T_SmartSource (FRowID GUID Not Null Primary Key, FOwnerID GUID, FLinkSourceID GUID, FParentSourceID GUID,
@@ -115,7 +115,7 @@ Insert Into T_Version (FRowID, FCreateTime) Values ('5d1a4c3e-0b7f-4a52-9c1e-2f6
 Create Table T_SystemParameters_Model (FRowID GUID Not Null Primary Key, FParentID GUID, FModelKey nvarchar(100),
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FVersionID GUID);
 Create Table T_SystemParameters_ParaType (FRowID GUID Not Null Primary Key, FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255),
-    FIsSystemType BIT, FValueTypeFullName nvarchar(500), FEditorTypeFullName nvarchar(500), FVersionID GUID);
+    FIsSystemType BIT Default 0, FValueTypeFullName nvarchar(500), FEditorTypeFullName nvarchar(500), FVersionID GUID);
 Insert Into T_SystemParameters_ParaType (FRowID, FChsName, FChtName, FEnName, FIsSystemType, FValueTypeFullName, FEditorTypeFullName, FVersionID)
     Values ('80000000-0000-0000-0000-000000000001', '文本', '文本', 'Text', 1, 'System.String', 'DevExpress.XtraEditors.TextEdit', '5d1a4c3e-0b7f-4a52-9c1e-2f6b8d3a0001');
 Create Table T_SystemParameters_ParaValue (FRowID GUID Not Null Primary Key, FModelID GUID, FParameterKey nvarchar(100), FOwnerID GUID,
@@ -130,7 +130,7 @@ Create Table T_BarcodeSource_QueryColumn (FRowID GUID Not Null Primary Key, FBar
     FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT);
 Create Table T_BarcodeSource_StoreColumn (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID, FPropertyGroupID GUID, FLinkColumnID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FAlias nvarchar(100), FIsReadonly BIT,
-    FIsQueryColumn BIT, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT, FIsReportColumn BIT, FReportOrder INT,
+    FIsQueryColumn BIT Default 0, FQueryOrder INT, FIsDisplayColumn BIT, FDisplayOrder INT, FIsReportColumn BIT, FReportOrder INT,
     FIsPropertyColumn BIT, FPropertyOrder INT, FIsStoreColumn BIT, FStoreOrder INT);
 Create Table T_BarcodeSource_ProperyGroup (FRowID GUID Not Null Primary Key, FBarcodeSourceID GUID,
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FOrder INT);

@@ -44,7 +44,7 @@ namespace Selvirio.UI.Tests
             {
                 Row("Insert Into T_ErpInstance (FRowID, FNumber, FName) Values ('{0}', '001', 'Head office')", instance),
                 Row("Insert Into T_User (FRowID, FInstanceID, FName) Values ('{0}', '{1}', 'admin')", user, instance),
-                Row("Insert Into T_Role (FRowID, FChsName, FIsSystem, FIsDisabled) Values ('{0}', '仓管', 0, 0)", role),
+                Row("Insert Into T_Role (FRowID, FChsName) Values ('{0}', '仓管')", role),
                 Row("Insert Into T_RoleMapping (FRowID, FRoleID, FUserID) Values ('{0}', '{1}', '{2}')", Guid.NewGuid(), role, user),
                 Row("Insert Into T_LoadAdapter (FRowID, FFullTypeName, FAdapterType) Values ('{0}', '{1}', 1)", adapter, typeof(LoadAdapter).AssemblyQualifiedName),
                 Row("Insert Into T_FunctionalNode (FRowID, FType, FOrder, FChsName, FShowInNavBar) Values ('{0}', {1}, 1, 'Desktop', 1)", root, (int)ClientType.SelvirioErp),
