@@ -1,9 +1,10 @@
 // Stand-in for the SQL Server that holds an ERP account's database (the ERP is the host; here the account database is
 // a SQLite file). The screens' and 029's given SQL is SQL Server's: its two-argument isnull(a, b) is SQLite's
 // ifnull(a, b), its dbo. schema prefix is SQLite's main database, `select top n …` is `select … limit n` (in a
-// subquery, before its closing parenthesis) and + beside a string literal joins strings (SQLite's ||). Everything
-// else is 018's SqliteDbFactory.
+// subquery, before its closing parenthesis) and + beside a string literal joins strings (SQLite's ||), whenever a
+// command's text is set. Everything else is 018's SqliteDbFactory.
 using System.Data.Common;
+using System.Data.SQLite;
 using System.Text.RegularExpressions;
 using Furious.Data;
 
@@ -18,6 +19,11 @@ namespace ErpSqlServer
 
         public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
         {
+            return new Command(commandText, (SQLiteConnection)connection);
+        }
+
+        private static string Rewrite(string commandText)
+        {
             string sql = Dbo.Replace(IsNull.Replace(commandText, "ifnull("), "");
             sql = Literal.Replace(sql, m => (m.Groups[1].Success ? "|| " : "") + m.Groups[2].Value + (m.Groups[3].Success ? " ||" : ""));
             for (Match top = Top.Match(sql); top.Success; top = Top.Match(sql))
@@ -26,7 +32,15 @@ namespace ErpSqlServer
                 sql = sql.Substring(0, end) + " limit " + top.Groups[1].Value + sql.Substring(end);
                 sql = sql.Substring(0, top.Index) + "select " + sql.Substring(top.Index + top.Length);
             }
-            return base.CreateDbCommand(connection, sql);
+            return sql;
+        }
+
+        /// <summary>The account database's command: its text is rewritten whenever it is set (018's DbAccess sets it again).</summary>
+        private sealed class Command : SQLiteCommand
+        {
+            public Command(string commandText, SQLiteConnection connection) : base(Rewrite(commandText), connection) { }
+
+            public override string CommandText { get { return base.CommandText; } set { base.CommandText = Rewrite(value); } }
         }
 
         /// <summary>Where the select starting at start ends: its closing parenthesis, a semicolon or the end.</summary>

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SQLite
 {
-    public sealed class SQLiteCommand : DbCommand
+    public class SQLiteCommand : DbCommand
     {
         private readonly SqliteCommand inner = new SqliteCommand();
         private readonly SQLiteParameterCollection parameters = new SQLiteParameterCollection();

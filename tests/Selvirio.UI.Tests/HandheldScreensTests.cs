@@ -347,6 +347,15 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(60000)]
+        public void CountsStockSearchOpens()
+        {
+            Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
+                form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<LinkLabel>(form, "lnkStock"), new object[] { EventArgs.Empty }));
+
+            Assert.That(messages, Has.Count.EqualTo(1), "the search form, no error");
+        }
+
+        [Test, Timeout(60000)]
         public void ScannedItemIsTransferredBetweenTheScannedStocksAndSubmitted()
         {
             Open("Selvirio.AppClient.StockTransferStandard, Selvirio.AppClient", TransferKey,
