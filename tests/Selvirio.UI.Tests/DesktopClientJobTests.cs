@@ -44,7 +44,7 @@ namespace Selvirio.UI.Tests
             {
                 Row("Insert Into T_ErpInstance (FRowID, FNumber, FName) Values ('{0}', '001', 'Head office')", instance),
                 Row("Insert Into T_User (FRowID, FInstanceID, FName) Values ('{0}', '{1}', 'admin')", user, instance),
-                Row("Insert Into T_Role (FRowID, FChsName, FIsSystem, FIsDisabled) Values ('{0}', '仓管', 0, 0)", role),
+                Row("Insert Into T_Role (FRowID, FChsName) Values ('{0}', '仓管')", role),
                 Row("Insert Into T_RoleMapping (FRowID, FRoleID, FUserID) Values ('{0}', '{1}', '{2}')", Guid.NewGuid(), role, user),
                 Row("Insert Into T_LoadAdapter (FRowID, FFullTypeName, FAdapterType) Values ('{0}', '{1}', 1)", adapter, typeof(LoadAdapter).AssemblyQualifiedName),
                 Row("Insert Into T_FunctionalNode (FRowID, FType, FOrder, FChsName, FShowInNavBar) Values ('{0}', {1}, 1, 'Desktop', 1)", root, (int)ClientType.SelvirioErp),
@@ -231,6 +231,27 @@ namespace Selvirio.UI.Tests
 
             Assert.That(users.Rows.Cast<DataRow>().Select(r => r["FUserName"] + " " + r["FAccountNumber"] + " " + r["FAccountName"]),
                 Is.EqualTo(new[] { "admin 001 Head office" }));
+        }
+
+        [Test, Timeout(120000)]
+        public void ImportScreenIsPaintedInANarrowMainWindowAndTheClientStaysUp()
+        {
+            int ticks = 0;
+            OpenFromToolbar("btnImportXls", (screen, others) => { screen.MdiParent.Width = 500; return ++ticks == 2; });
+            Assert.That(ticks, Is.EqualTo(2), "the client ended while painting");
+        }
+
+        [Test, Timeout(120000)]
+        public void ImportScreenKeepsItsToolsInSight()
+        {
+            bool[] inSight = null;
+            OpenFromToolbar("btnImportXls", (screen, others) =>
+            {
+                var tools = screen.Controls.OfType<FlowLayoutPanel>().Single();
+                inSight = tools.Controls.Cast<Control>().Select(c => tools.ClientRectangle.Contains(c.Bounds)).ToArray();
+                return true;
+            });
+            Assert.That(inSight, Has.Length.EqualTo(6).And.All.True, "撤销导入 is the last");
         }
 
         [Test, Timeout(120000)]
