@@ -210,6 +210,12 @@ namespace Selvirio.UI.Tests
                     {
                         list.SelectedIndex = 0;
                     }
+                    // A search (SearchForm) is answered with its first row.
+                    foreach (ListView list in box.Controls.OfType<ListView>())
+                    {
+                        list.Items[0].Selected = true;
+                        box.Controls.Find("btnOK", true).OfType<Button>().Single().PerformClick();
+                    }
                     box.DialogResult = DialogResult.OK;
                 }
             };
@@ -369,10 +375,11 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(60000)]
-        public void CountsStockSearchOpens()
+        public void CountsStockSearchPicksAStockAsAReadDoes()
         {
             Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
-                form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<LinkLabel>(form, "lnkStock"), new object[] { EventArgs.Empty }));
+                form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<LinkLabel>(form, "lnkStock"), new object[] { EventArgs.Empty }),
+                form => Assert.That(Find<TextBox>(form, "txtStock").Text, Is.Not.Empty, string.Join(" | ", messages)));
 
             Assert.That(messages, Has.Count.EqualTo(1), "the search form, no error");
         }
