@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using LabelCloud.Business.AppPlugs;
 using LabelCloud.Business.Authentication;
 using LabelCloud.Business.Messages;
@@ -21,60 +22,57 @@ namespace Selvirio.UI.Tests
 {
     /// <summary>
     /// The LabelCloud client's sign-in (014 LoginWindow) and the steps of its start after it (Program.Main: module notices,
-    /// the apps' files, texts, mails), against the server stand-in's services in this process. The client's user data (its
-    /// language file) go to a temp folder (XDG_DATA_HOME).
+    /// the plug-in install — ClientUpdate's common components, which LabelCloudUpdate.exe puts in place, then each active
+    /// app's files —, texts, mails), against the server stand-in's services in this process. The client keeps its plug-ins in
+    /// the machine's data folder (Global.CurrentPlugsDir), its downloads and language file in the user's (XDG_DATA_HOME, a
+    /// temp folder here).
     /// </summary>
     [TestFixture, NonParallelizable]
     public class LabelCloudClientStartTests
     {
-        private const string Domain = "90000034";
-        private const string Instance = "lang-1";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "lcstart-" + Guid.NewGuid().ToString("N"));
+        private const string Domain = "90000028";
+        private const string Instance = "k3w-1";
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "plugins-" + Guid.NewGuid().ToString("N"));
         private string userDataHome;
         private ServerHost server;
 
-        private static T Server<T>() { return Global.Instance.Container.Resolve<T>("ServerObj"); }
-
         [SetUp]
-        public void StartServer()
+        public void StartServerAndSignIn()
         {
             userDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(folder, "user"));
             server = LabelScreensTests.StartLabelCloudServer(folder);
             server.Data.Db.ExecuteNonQuery("insert into t_domains (FNumber, FName) values (@d, 'Demo');" +
                 "insert into t_users (FUserId, FDomainNumber, FUserName, FPassword, FIsAdmin) values ('admin@demo', @d, 'Admin', 'secret', 1);" +
-                "insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion) values (@i, @d, 'LangApp', '1.0')",
+                "insert into t_appinstances (FInstanceKey, FDomainNumber, FAppKey, FVersion) values (@i, @d, 'K3WiseApp', '1.0')",
                 new IgnoreCaseHashtable { { "@d", Domain }, { "@i", Instance } });
             var link = new ConnectionStatusNotify();
             link.Connected();
             Global.Instance.Container.RegisterInstance<IConnectionStatusNotify>(link);
+            // LoginWindow's sign-in in the language it offers; the server then runs the client's calls in its session.
+            string lang = Global.Instance.Container.Resolve<ILangService>("LocalObj").GetSuportLanguages().Keys.First();
+            Global.Instance["Lang"] = lang;
+            Global.Instance["Passport"] = Server<ISessionManager>().Login("Client", "admin@demo", "secret", lang);
+            // The client's request context on this thread.
+            LabelScreensTests.ServeThisThread();
         }
+
+        private static T Server<T>() { return Global.Instance.Container.Resolve<T>("ServerObj"); }
 
         [TearDown]
         public void StopServer()
         {
-            string plugins = Global.Instance.ContainsKey("Passport") ? Path.GetDirectoryName(Global.CurrentPlugsDir) : null;
+            string plugins = Global.CurrentPlugsDir;
             LabelScreensTests.StopLabelCloudServer(server, folder, Domain);
-            if (plugins != null)
-                Directory.Delete(plugins, true);
+            Directory.Delete(Path.GetDirectoryName(plugins), true);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", userDataHome);
             Global.Instance.Properties.Remove("Lang");
-        }
-
-        /// <summary>LoginWindow's sign-in in the language it chose; the server then runs the client's calls in its session.</summary>
-        private static Passport SignIn(string lang = "zh-CN")
-        {
-            Global.Instance["Lang"] = lang;
-            var passport = Server<ISessionManager>().Login("Client", "admin@demo", "secret", lang);
-            Global.Instance["Passport"] = passport;
-            LabelScreensTests.ServeThisThread();
-            return passport;
         }
 
         [Test, Timeout(60000)]
         public void ThePassportNamesTheDomainAndHoldsThePasswordTheLoginWindowRemembers()
         {
-            var passport = SignIn();
+            var passport = (Passport)Global.Instance["Passport"];
 
             Assert.That(passport.Properties.GetString("DomainName"), Is.EqualTo("Demo"));
             // At the next start LoginWindow decodes the remembered RsaPassword with the key the domain service gives.
@@ -92,8 +90,6 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(60000)]
         public void TextsAfterSignInInTheLanguageTheLoginWindowOffersAreTexts()
         {
-            SignIn(Global.Instance.Container.Resolve<ILangService>("LocalObj").GetSuportLanguages().Keys.First());
-
             Assert.That(Global.GetLangAtClient("Global_LoginForm_lbLocalLang"), Is.EqualTo("Language"));
         }
 
@@ -104,7 +100,6 @@ namespace Selvirio.UI.Tests
             Global.Instance.Container.Resolve<MongoAccessBase>().SaveDocument(Domain, "Modules", new IgnoreCaseHashtable { { "_id", "printLabelModule" },
                 { "FModuleId", moduleId }, { "FModuleKey", "printLabelModule" }, { "FCaption", "{\"zh-CN\":\"Labels\"}" },
                 { "FExpDate", DateTime.Today.AddDays(40) }, { "FAuthExpDate", DateTime.Today.AddDays(20) } });
-            SignIn();
 
             var module = Server<IModulePortal>().GetModuleInfos(Domain, new IgnoreCaseHashtable()).Rows.Cast<DataRow>().Single();
             Assert.That(module.Field<Guid>("FModuleId"), Is.EqualTo(moduleId));
@@ -115,7 +110,6 @@ namespace Selvirio.UI.Tests
         public void AnAppsFilesReachTheClientWhenTheDomainHasNoSharedComponent()
         {
             Server<IAppServicePortal>().SaveFileData(Domain, Instance, "appInfo.xml", Encoding.UTF8.GetBytes("<appInfo />"));
-            SignIn();
 
             // Program.InitAppPlugs: the shared components, then each app's files.
             ClientUpdate.DownloadAppPlugCommonFiles();
@@ -126,7 +120,6 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(60000)]
         public void TheStartListsTheUsersMailsAndTheMailButtonMarksOneRead()
         {
-            SignIn();
             var mailBox = Server<IMailBox>();
             mailBox.PostMail(Domain, "admin@demo", Domain, "功能新增通知", "Admin 新增了 Labels 功能");
 
@@ -135,6 +128,80 @@ namespace Selvirio.UI.Tests
             Assert.That(mail.CurrentInfo.GetString("FTitle"), Is.EqualTo("功能新增通知"));
             MessageButtonCommand.Instance.Execute(mail);
             Assert.That(new MessageState(mailBox.GetTopMails(Domain, "admin@demo", 10).Single()).IsReaded, Is.True);
+        }
+
+        /// <summary>
+        /// The Kingdee apps' common component where the server keeps a domain's desktop components and the K3 Wise app's
+        /// assembly published as its instance's file reach the client; the app's label screen type then resolves.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void AppAssemblyPublishedAtTheServerReachesTheClientAndItsLabelScreenResolves()
+        {
+            PublishCommonComponent();
+            string app = Path.Combine(Global.CurrentDirectory, "..", "..", "..", "..", "009_SelvirioLabelCloudAppK3WiseApp", "bin", "Debug", "Selvirio.LabelCloudApp.K3WiseApp.dll");
+            Global.Instance.Container.Resolve<IAppServicePortal>("ServerObj").SaveFileData(Domain, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll", File.ReadAllBytes(app));
+
+            ClientUpdate.DownloadAppPlugCommonFiles();
+            ClientUpdate.DownloadAppPlugFiles(Domain, Instance);
+
+            Assert.That(File.Exists(Path.Combine(Global.CurrentPlugsDir, "Selvirio.LabelCloudApp.KingdeeCommon.dll")), Is.True);
+            var screen = Global.GetAssemblyType("Selvirio.LabelCloudApp.K3WiseApp.K3wMakingLabelControl, Selvirio.LabelCloudApp.K3WiseApp");
+            Assert.That(screen, Is.Not.Null);
+            Assert.That(screen.IsSubclassOf(typeof(MdiChildControl)), Is.True);
+            Assert.That(screen.Assembly.Location, Is.EqualTo(Path.Combine(Global.CurrentPlugsDir, Instance, "Selvirio.LabelCloudApp.K3WiseApp.dll")));
+        }
+
+        /// <summary>A second start finds the desktop component where the first put it (the bin path) and downloads nothing.</summary>
+        [Test, Timeout(120000)]
+        public void SecondStartDownloadsNoDesktopComponent()
+        {
+            PublishCommonComponent();
+            ClientUpdate.DownloadAppPlugCommonFiles();
+            string installed = Path.Combine(Global.CurrentPlugsDir, "Selvirio.LabelCloudApp.KingdeeCommon.dll");
+            var firstInstall = new DateTime(2020, 1, 1);
+            File.SetLastWriteTime(installed, firstInstall);
+
+            ClientUpdate.DownloadAppPlugCommonFiles();
+
+            Assert.That(File.GetLastWriteTime(installed), Is.EqualTo(firstInstall));
+        }
+
+        /// <summary>
+        /// The client's own files the server publishes (its AutoUpdate.config, here beside the client) reach the program folder:
+        /// ClientUpdate.Start, as the login window calls it, downloads them and LabelCloudUpdate.exe puts them in place.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ProgramUpdatePutsTheClientsFilesInTheProgramFolder()
+        {
+            string name = "update-" + Guid.NewGuid().ToString("N") + ".txt";
+            string published = Path.Combine(Global.CurrentDirectory, "UpdateFiles", "AppClient");
+            string config = Path.Combine(Global.CurrentDirectory, "AutoUpdate.config");
+            string installed = Path.Combine(Global.CurrentDirectory, name);
+            string download = Path.Combine(folder, "user", "LabelCloud", "UpdateFiles", "AppClient");
+            Directory.CreateDirectory(published);
+            File.WriteAllText(Path.Combine(published, name), "new");
+            File.WriteAllText(config, "<updates><update key=\"AppClient\" path=\"UpdateFiles/AppClient\"><file name=\"" + name + "\" /></update></updates>");
+            try
+            {
+                ClientUpdate.Start();
+                for (int i = 0; i < 300 && !(File.Exists(installed) && !Directory.Exists(download)); i++) Thread.Sleep(100);
+
+                Assert.That(File.ReadAllText(installed), Is.EqualTo("new"));
+            }
+            finally
+            {
+                File.Delete(config);
+                Directory.Delete(Path.Combine(Global.CurrentDirectory, "UpdateFiles"), true);
+                File.Delete(installed);
+            }
+        }
+
+        /// <summary>The Kingdee apps' common component where the server keeps a domain's desktop components.</summary>
+        private static void PublishCommonComponent()
+        {
+            string common = Path.Combine(Global.CurrentDirectory, "Domains", Domain, "Plugins", "Common", "Desktop");
+            Directory.CreateDirectory(common);
+            File.Copy(Path.Combine(Global.CurrentDirectory, "Selvirio.LabelCloudApp.KingdeeCommon.dll"), Path.Combine(common, "Selvirio.LabelCloudApp.KingdeeCommon.dll"));
         }
     }
 }
