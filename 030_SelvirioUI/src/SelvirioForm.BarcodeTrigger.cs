@@ -1,6 +1,6 @@
 // Written for the build from the Windows CE forms that override these members (LoginForm, SearchForm,
 // ScmBillForm): a form that answers UseRaiseBarcodeTrigger gets the scanner's reads from the registered
-// IBarcodePortal through OnBarcodeTigger while it is the active form (the portal's GetActiveForm).
+// IBarcodePortal through OnBarcodeTigger, on the form's thread, while it is the active form (the portal's GetActiveForm).
 // SearchForm keeps its column widths under its own config node (UpdateCurrentConfigElement, BuildChildNode).
 using System;
 using System.Windows.Forms;
@@ -90,6 +90,12 @@ namespace Selvirio.UI
 
         private void OnPortalBarcode(IBarcodeDevice device, string barcode)
         {
+            // A device may read on its own thread (025 SocketBarcodeDevice); the form handles the read on its own.
+            if (this.InvokeRequired)
+            {
+                this.Invoke((Action)(() => this.OnPortalBarcode(device, barcode)));
+                return;
+            }
             if (this.barcodeTriggerPortal != null && this.barcodeTriggerPortal.GetActiveForm() == this)
             {
                 this.OnBarcodeTigger(device, barcode);

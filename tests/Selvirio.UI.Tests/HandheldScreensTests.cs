@@ -48,6 +48,7 @@ namespace Selvirio.UI.Tests
         private SocketProxy proxy;
         private ISingleDbAccess erpDb;
         private ManualBarcodeDevice device;
+        private BarcodePortal portal;
         private readonly List<string> messages = new List<string>();
         private readonly List<object> otherContainers = new List<object>();
         private IContainerAdapter otherAdapter;
@@ -151,11 +152,13 @@ namespace Selvirio.UI.Tests
             proxy = new SocketProxy(adapter.Resolve<IStreamUtility>(), "127.0.0.1", port);
             RemoteInvoke.Initialize(proxy, adapter);
             container.RegisterInstance<IProxyFactory>(new ProxyFactory(null, adapter));
-            var portal = new BarcodePortal();
+            portal = new BarcodePortal();
             device = new ManualBarcodeDevice();
             device.Initialize(portal);
             portal.RegisterDevice(device);
             container.RegisterInstance<IBarcodePortal>(portal);
+            // A screen touched from another thread than its own throws, as on Windows.
+            Control.CheckForIllegalCrossThreadCalls = true;
             container.RegisterInstance<IBarcodeDevice>("ManualBarcodeDevice", device);
 
             var authInfo = new SelvirioAuthInfo { UserId = "admin", UserName = "admin", Password = "secret", ErpAccountNumber = Account, LoginType = (int)LoginType.Normal };
@@ -289,12 +292,19 @@ namespace Selvirio.UI.Tests
         [Test, Timeout(60000)]
         public void ScannedItemIsPackedIntoTheScannedBox()
         {
+            // The item comes from a socket scanner (025 SocketBarcodeDevice), which reads on its own thread.
+            var scanner = new SocketBarcodeDevice { Port = ServerHost.FreePort() };
+            scanner.Initialize(portal);
+            portal.RegisterDevice(scanner);
+            scanner.Start();
+            var wire = new StreamReWriter(new System.Net.Sockets.TcpClient("127.0.0.1", scanner.Port).GetStream());
+            wire.WriteInt32(wire.ReadInt32());
             Open(PackageForm, "Func_Handheld_Package",
                 form => device.SendBarcode("BZ0001"),
                 form =>
                 {
                     Assert.That(Find<TextBox>(form, "txtBarcode").Text, Is.EqualTo("BZ0001"), "the box is open");
-                    device.SendBarcode("B0001");
+                    wire.WriteBytes(System.Text.Encoding.ASCII.GetBytes("B0001"));
                 },
                 form =>
                 {
@@ -305,6 +315,7 @@ namespace Selvirio.UI.Tests
                 },
                 form => Assert.That(Find<TextBox>(form, "txtBarcode").ReadOnly, Is.False, "the screen is reset for the next box: " + string.Join(" | ", messages)),
                 form => Assert.That(form.Text, Is.EqualTo("Packing"), "the caption counts no labels after Submit"));
+            scanner.Stop();
 
             Assert.That(messages, Is.EqualTo(new[] { "包装成功!" }));
             var entries = erpDb.ExecuteDbRecords("select * from T_MELNOMEX_PACKAGEENTRY");
