@@ -57,7 +57,7 @@ namespace LabelCloud.Server
         /// <summary>The user's RSA key, made at its first sign-in.</summary>
         private byte[] RsaKey(string userId)
         {
-            var key = data.Db.ExecuteScalar("select FKey from t_rsakeys where FUserId = @user", new IgnoreCaseHashtable { { "@user", userId } }) as byte[];
+            var key = Global.Instance.Container.Resolve<IDomainService>("ServerObj").GetRsaPrivateKey(userId);
             if (key == null)
                 data.Db.ExecuteNonQuery("insert into t_rsakeys (FUserId, FKey) values (@user, @key)",
                     new IgnoreCaseHashtable { { "@user", userId }, { "@key", key = new RSACryptoServiceProvider().ExportCspBlob(true) } });
