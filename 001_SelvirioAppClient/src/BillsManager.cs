@@ -829,9 +829,8 @@ namespace Selvirio.AppClient
                     foreach (SubmitBillEntry entry in entrys)
                     {
                         // The source rows are sorted by quantity, largest first, before each
-                        // entry, so index 0 is always the largest row. In this method no quantity
-                        // is changed and no row is removed, so every entry of the group attaches
-                        // to that same row.
+                        // entry, so index 0 is always the largest remaining row. Used-up rows are
+                        // removed and partly used rows keep their reduced quantity.
                         Sorted<IgnoreCaseHashtable>(pair.Value, getEntryQuantity);
                         IgnoreCaseHashtable targetEntryData = pair.Value[0];
                         SubmitSingleEntry targetSingleEntry = null;
@@ -855,12 +854,26 @@ namespace Selvirio.AppClient
                             targetSingleEntry.EntryData = targetEntryData;
                             isInner = true;
                         }
-                        SubmitSingleBarcode barcode = new SubmitSingleBarcode();
-                        barcode.BarcodeContext = entry.BarcodeContext;
-                        barcode.PositionsCode = entry.PositionsCode;
-                        barcode.WarehouseCode = entry.WarehouseCode;
-                        targetSingleEntry.Barcodes.Add(barcode);
-                        isOpt = true;
+                        double entryQuantity = getEntryQuantity(targetEntryData);
+                        double barcodeQuantity = getBarcodeQuantity(entry.BarcodeContext);
+                        if (entryQuantity >= barcodeQuantity)
+                        {
+                            SubmitSingleBarcode barcode = new SubmitSingleBarcode();
+                            barcode.BarcodeContext = entry.BarcodeContext;
+                            barcode.PositionsCode = entry.PositionsCode;
+                            barcode.WarehouseCode = entry.WarehouseCode;
+                            targetSingleEntry.Barcodes.Add(barcode);
+                            double surplus = entryQuantity - barcodeQuantity;
+                            if (surplus == 0.0)
+                            {
+                                pair.Value.Remove(targetEntryData);
+                            }
+                            else
+                            {
+                                setEntryQuantity(targetEntryData, surplus);
+                            }
+                            isOpt = true;
+                        }
                         {//有需要的匹配记录
                             if (isOpt)
                             {
@@ -1245,11 +1258,15 @@ namespace Selvirio.AppClient
                 {
                     if (_contexts.Count > 0)
                     {
-                        // When the removed bill was at index 0 and other bills remain, SetCurrent
-                        // is not called, and CurrentBill still refers to the removed bill.
+                        // When the removed bill was at index 0 and other bills remain, the bill
+                        // now at index 0 becomes current.
                         if (index - 1 >= 0)
                         {
                             SetCurrent(_contexts[index - 1]);
+                        }
+                        else
+                        {
+                            SetCurrent(_contexts[0]);
                         }
                     }
                     else
