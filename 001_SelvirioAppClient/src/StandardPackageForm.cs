@@ -645,7 +645,7 @@ namespace Selvirio.AppClient
             {
                 if (cd.ValidType == 1)
                 {
-                    if (currRowData == null ||
+                    if (currRowData != null &&
                         !BarcodeViewController.DataEquals(currRowData[cd.CompareKey], cd.ValidValue))
                     {
                         LtMessageBox.MessageInfo(string.Format("{0} 不符合条件,要求:{1}", cd.Caption, cd.ShowValidValue));
