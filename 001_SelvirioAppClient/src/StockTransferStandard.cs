@@ -115,7 +115,7 @@ namespace Selvirio.AppClient
             }
             else
             {
-                ManagerStatus &= oldAlwaysCanAccessStockInput;
+                ManagerStatus = (ManagerStatus & ~AlwaysCanAccessStockInputStatus) | oldAlwaysCanAccessStockInput;
             }
         }
 
