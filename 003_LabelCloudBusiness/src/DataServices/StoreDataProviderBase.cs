@@ -76,18 +76,18 @@ namespace LabelCloud.Business.DataServices
             ps.Add("@settingKey", settingKey);
             var tbRule = dbSelvirio.ExecuteTable(sql, ps);
 
-            // Builds a map from store column to its list of rules. The grouping depends on rows
-            // for the same FStoreColumn arriving next to each other in the FOrder sequence.
+            // Builds a map from store column to its list of rules. Rows for the same FStoreColumn
+            // keep their FOrder sequence within that column's list.
             IgnoreCaseHashtable ret = new IgnoreCaseHashtable();
             string colName = string.Empty;
             foreach (DataRowView r in tbRule.DefaultView)
             {
-                // A new list starts only when the column changes from the previous row. For
+                // A new list starts only for a column not seen before. For
                 // example, rows A, A, B become A with two rules and B with one.
                 if (!string.Equals(r["FStoreColumn"].ToString(), colName))
                 {
                     colName = r["FStoreColumn"].ToString();
-                    ret.Add(colName, new List<IgnoreCaseHashtable>());
+                    if (!ret.ContainsKey(colName)) ret.Add(colName, new List<IgnoreCaseHashtable>());
                 }
                 List<IgnoreCaseHashtable> rules = (List<IgnoreCaseHashtable>)ret[colName];
                 IgnoreCaseHashtable rule = new IgnoreCaseHashtable();
@@ -501,7 +501,8 @@ namespace LabelCloud.Business.DataServices
             // All barcodes in the batch are built in one config-database transaction, so sequence
             // use commits together or not at all. An exception before Commit leaves it uncommitted
             // when disposed.
-            using (var trans = dbConfig.CreateConnection().BeginTransaction())
+            using (var conn = dbConfig.CreateConnection())
+            using (var trans = conn.BeginTransaction())
             {
                 foreach (DataRowView r in records.DefaultView)
                 {
@@ -938,10 +939,11 @@ namespace LabelCloud.Business.DataServices
                 "LabelFolders",
                 GetLabelFolderScheam(),
                 queryCondition, MaxRecordCount);
-            // Reopening checks only that the folder exists, so a cancelled folder (2) is also set
-            // back to 0 here.
+            // Reopening needs the folder to exist, and a cancelled folder (2) can't be reopened.
             if (labelFolderDt == null || labelFolderDt.Rows.Count == 0)
                 throw new SelvirioException(Global.GetLangAtServer("Global_PrintLabelController_CantFindLoadingBill", labelFolderNumber));
+            if (labelFolderDt.Rows[0].GetValue<int>("FSTATE") == 2)
+                throw new SelvirioException(Global.GetLangAtServer("Global_PrintLabelController_IsInvalid", labelFolderNumber));
             labelFolderDt.Rows[0]["FSTATE"] = 0;
             labelFolderDt.Rows[0]["FMODIFYTIME"] = DateTime.Now;
             labelFolderDt.Rows[0]["FMODIFIER"] = CallerPassport.Properties.GetString("UserName");
