@@ -822,10 +822,9 @@ namespace LabelCloud.Business.LabelServices
                 colInfo["isReadonly"] = isReadonly;
                 Boolean isRaiseRectify = string.Equals(cnfDoc.GetAttribute(editor, "isRaiseRectify").Value, "true", StringComparison.InvariantCultureIgnoreCase);//是否启用修正事件
                 colInfo["isRaiseRectify"] = isRaiseRectify;
-                // This tests the referenced column name for the text "refColumn" and writes key
-                // "isReadOnly"; since keys ignore case it overwrites the isReadonly value set
-                // above.
-                if (refColumnName.Contains("refColumn"))
+                // A store column linked to a query column (refColumn) is read-only; keys ignore
+                // case, so this overwrites the isReadonly value set above.
+                if (columnInfo.ContainsKey("refColumn"))
                 {
                     colInfo["isReadOnly"] = true;//是否只读
                 }
@@ -930,10 +929,14 @@ namespace LabelCloud.Business.LabelServices
         public Int64 GetLabelRecordCount(string domainNumber, string funcKey, IgnoreCaseHashtable queryParams)
         {
             IStoreDataProvider storeProvider = GetStoreDataProvider(domainNumber, funcKey);
-            // currDomainNumber is read but not used for this count.
+            // currDomainNumber limits the count to the caller's own labels when it differs from the requested domain.
             string currDomainNumber = CurrPassport.Properties.GetString("DomainNumber");
             IgnoreCaseHashtable newQueryParams = new IgnoreCaseHashtable();
             newQueryParams.CopyFrom(queryParams);
+            if (!currDomainNumber.Equals(domainNumber))
+            {
+                newQueryParams["__CreateDomainNumber__"] = currDomainNumber;
+            }
             return storeProvider.GetLabelRecordCount(domainNumber, funcKey, newQueryParams);
         }
         /// <summary>
