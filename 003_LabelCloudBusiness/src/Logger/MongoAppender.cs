@@ -76,6 +76,12 @@ namespace LabelCloud.Business.Logger
                 insertValues["message"] = loggingEvent.MessageObject.ToString();
             }
 
+            if (loggingEvent.ExceptionObject != null)
+            {
+                insertValues["message"] = insertValues["message"] + Environment.NewLine + loggingEvent.ExceptionObject.Message;
+                insertValues["stackTrace"] = loggingEvent.ExceptionObject.StackTrace;
+            }
+
             LogWriter.Write("LcSysLogs", insertValues);
         }
     }
