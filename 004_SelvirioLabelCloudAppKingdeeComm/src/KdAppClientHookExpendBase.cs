@@ -17,10 +17,11 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
     public abstract class KdAppClientHookExpendBase : IAppClientHookExpend
     {
         /// <summary>
-        /// Set once and never reset, so after one configured instance every later check returns
-        /// true, even for other instance keys.
+        /// Set when the instance named by initedInstanceKey is configured; checks for other
+        /// instance keys still load their configuration.
         /// </summary>
         private bool isInited = false;
+        private string initedInstanceKey = null;
         /// <summary>
         /// 云应用Key
         /// </summary>
@@ -57,13 +58,14 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
         /// <returns></returns>
         public virtual bool CheckConfigIsReadly(string instanceKey)
         {
-            if (isInited) return true;
+            if (isInited && string.Equals(initedInstanceKey, instanceKey)) return true;
             IAppServicePortal svr = Global.Instance.Container.Resolve<IAppServicePortal>("ServerObj");
             IgnoreCaseHashtable ht = svr.LoadConfig(Global.Instance.GetDomainNumber(), instanceKey,
                 "AccountSetting");
             // A configuration counts as ready only when it has more than two entries; null or two
             // entries or fewer means setup is still needed.
             isInited = ht != null && ht.Count > 2;
+            initedInstanceKey = instanceKey;
             return isInited;
         }
     }
