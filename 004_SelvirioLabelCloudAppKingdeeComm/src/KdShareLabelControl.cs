@@ -211,6 +211,7 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
             // form the payload sent to the service.
             DataTable dt = this.QueryTable.Clone();
             var time = GlobalObject.Container.Resolve<IGlobalEnvironment>("ServerObj").GetCurrentTime();
+            List<DataRowView> sharedRows = new List<DataRowView>();
 
             foreach (var rowIndex in selsRows)
             {
@@ -222,26 +223,19 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                 }
 
                 #region 分享数据信息
-                if (isShow)
-                {
-                    dr["__ShareUnreadFlag__"] = true;
-                    dr.EndEdit();
-                }
+                sharedRows.Add(dr);
 
-                // The supplier number and name go to both the grid row and the payload.
-                // __ShareTime__ is set only on the grid row and keeps its copied value in the
-                // payload.
-                dr["__ShareDomainNumber__"] = toRow["__ShareDomainNumber__"] = selSuppliers["FNumber"];
-                dr["__ShareDomainName__"] = toRow["__ShareDomainName__"] = selSuppliers["FName"];
-                dr["__ShareTime__"] = time;
+                // The supplier number, name and share time go to the payload. The grid row gets
+                // them after the service call succeeds.
+                toRow["__ShareDomainNumber__"] = selSuppliers["FNumber"];
+                toRow["__ShareDomainName__"] = selSuppliers["FName"];
+                toRow["__ShareTime__"] = time;
 
                 toRow.EndEdit();
 
                 dt.Rows.Add(toRow);
                 #endregion
             }
-            //接受更改
-            this.QueryTable.AcceptChanges();
 
             #region 开始发送数据
 
@@ -252,6 +246,20 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                 var service = GlobalObject.Container.Resolve<ICooperationService>("ServerObj");
                 //发送数据
                 service.ShareQuerySource(local, this.CurrentFunctionalInfo.Key, target, dt);
+
+                foreach (var sharedRow in sharedRows)
+                {
+                    if (isShow)
+                    {
+                        sharedRow["__ShareUnreadFlag__"] = true;
+                    }
+                    sharedRow["__ShareDomainNumber__"] = selSuppliers["FNumber"];
+                    sharedRow["__ShareDomainName__"] = selSuppliers["FName"];
+                    sharedRow["__ShareTime__"] = time;
+                    sharedRow.EndEdit();
+                }
+                //接受更改
+                this.QueryTable.AcceptChanges();
 
                 LtMessageBox.MessageInfo(Selvirio.Common.Global.GetLangAtClient("Global_BarcodePrintControlBase_Info_SendDataOK"), dt.Rows.Count);
             }
