@@ -205,6 +205,7 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
             }
             Logger.Info(String.Format("本地同步标签范围:{0:yyyy-MM-dd HH:mm:ss} ~ {1:yyyy-MM-dd HH:mm:ss}",beginTime,endTime));
             IStoreDataProvider newDataAccess = Global.Instance.Container.Resolve<IStoreDataProvider>("StandardStoreDataProvider");
+            bool allKeysSynced = true;
             foreach (var fKey in funcKeys)
             {
                 try
@@ -326,12 +327,18 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                     // A failure ends only the current function key. Pages of that key already
                     // saved stay in the ERP.
                     Logger.Error("同步 " + fKey + " 功能标签时发生 " + e.Message + " 错误！", e);
+                    allKeysSynced = false;
                 }
+            }
+            if (!allKeysSynced)
+            {
+                Logger.Warn("部分功能标签同步失败，保留本次同步范围");
+                return;
             }
             //重写域设置记录
             settingTables = AppServicePortal.LoadConfig(this.CurrDomainNum, this.AppInstanceKey, "AccountSetting");
-            // The end time is saved after the loop whatever happened to individual function keys,
-            // and it becomes the start of the next window.
+            // The end time is saved only when every function key synced, and it becomes the
+            // start of the next window.
             settingTables["melnomex7LastSucessTime"] = endTime;
             AppServicePortal.SaveConfig(this.CurrDomainNum, this.AppInstanceKey, "AccountSetting", settingTables);
             Logger.Info("完成Suf7标签同步");
@@ -389,6 +396,7 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                 XmlDocument sqlDoc = new XmlDocument();
                 sqlDoc.Load(new MemoryStream(sqlFileData));
                 IgnoreCaseDictionary<Boolean> subTaskFlags = new IgnoreCaseDictionary<bool>();
+                int pendingTasks = 0;
                 //3，遍历所有有效的自动过账子任务
                 foreach (XmlElement autoItem in autoTasks)
                 {
@@ -425,7 +433,11 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                         synSql = synSql + (index > -1 ? " and (" + filter + ")" : " where " + filter);
                     }
                     //异步执行单据数据收集任务
-                    subTaskFlags[synSql] = true;
+                    lock (subTaskFlags)
+                    {
+                        subTaskFlags[synSql] = true;
+                    }
+                    Interlocked.Increment(ref pendingTasks);
                     var paramArr = new IgnoreCaseHashtable();
                     paramArr.Add("synSql", synSql);
                     paramArr.Add("funcNum", targetFuncNum);
@@ -451,7 +463,11 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                         {
                             // The flag is cleared in finally, so the wait loop below ends even
                             // when a task throws.
-                            subTaskFlags[taskSql] = false;
+                            lock (subTaskFlags)
+                            {
+                                subTaskFlags[taskSql] = false;
+                            }
+                            Interlocked.Decrement(ref pendingTasks);
                         }
 
                     }, paramArr);
@@ -459,10 +475,13 @@ namespace Selvirio.LabelCloudApp.KingdeeCommon
                 //阻塞等待任务结束
                 while (isRunning)
                 {
-                    bool bingo = true;
-                    foreach (var dItem in subTaskFlags)
+                    bool bingo = Interlocked.CompareExchange(ref pendingTasks, 0, 0) == 0;
+                    lock (subTaskFlags)
                     {
-                        bingo = bingo && !dItem.Value;
+                        foreach (var dItem in subTaskFlags)
+                        {
+                            bingo = bingo && !dItem.Value;
+                        }
                     }
                     if (bingo)
                     {
