@@ -116,9 +116,10 @@ namespace Selvirio.LabelCloudApp.K3CloudApp
                             .GetString("filter") : null;
 
                         // Items with an empty filter are skipped; the finally below is not
-                        // reached, so their flag stays true.
+                        // reached, so their flag is cleared here.
                         if (string.IsNullOrEmpty(obj_filter))
                         {
+                            subTaskFlags[runfilter] = false;
                             return;
                         }
                         try
