@@ -250,22 +250,25 @@ namespace Selvirio.LabelCloudApp.ExtractCommon
         /// 获得数据源配置
         /// </summary>
         private XmlDocument _dataSourceDoc;
+        private string _dataSourceDomain;
         protected virtual string GetSqlCommand(string domainNumber, string cmdKey)
         {
-            // The document is loaded once for the first domain asked for and then reused for every
-            // later domainNumber on this instance. The null check sits outside the lock, so two
-            // threads can both load it.
-            if (_dataSourceDoc == null)
+            // The document is loaded for the domain asked for and reused while later calls ask
+            // for the same domainNumber on this instance.
+            XmlDocument doc;
+            lock (this)
             {
-                lock (this)
+                if (_dataSourceDoc == null || _dataSourceDomain != domainNumber)
                 {
                     _dataSourceDoc = GetDataSourceDoc(domainNumber);
+                    _dataSourceDomain = domainNumber;
                 }
+                doc = _dataSourceDoc;
             }
             // The key is spliced into the XPath literal, so a key containing a single quote breaks
             // the expression. No matching node yields an empty string, which callers treat as a
             // configuration error.
-            var oNodeItem = _dataSourceDoc?.SelectSingleNode("SqlScripts/sqlScript[@key='" + cmdKey + "']");
+            var oNodeItem = doc?.SelectSingleNode("SqlScripts/sqlScript[@key='" + cmdKey + "']");
             return oNodeItem?.InnerText ?? string.Empty;
         }
 
