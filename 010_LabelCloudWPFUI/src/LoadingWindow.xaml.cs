@@ -32,9 +32,19 @@ namespace LabelCloud.WPFUI
 
         private void OnComplate(IAsyncResult ar)
         {
-            // An exception from loadFunc surfaces here, on the worker thread, and the dialog then
-            // stays open.
-            var obj = loadFunc.EndInvoke(ar);
+            // An exception from loadFunc surfaces here, on the worker thread; it is logged and the
+            // dialog is closed.
+            IgnoreCaseHashtable obj;
+            try
+            {
+                obj = loadFunc.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                LogManager.GetLogger(typeof(LoadingWindow)).Error(ex);
+                Dispatcher.Invoke(new Action(this.Close));
+                return;
+            }
             // The callback and Close are marshalled to the UI thread, which ends the ShowDialog
             // that the caller is blocked on.
             Dispatcher.Invoke(new Action<IgnoreCaseHashtable>(resultObj =>
