@@ -39,9 +39,9 @@ namespace LabelCloud.WPFUI.PrintTemplateStore
             // the collection is bound to the UI.
             ThreadPool.QueueUserWorkItem(obj =>
             {
-                var templateList = AppStore.GetPrintTemplateList(36);
                 try
                 {
+                    var templateList = AppStore.GetPrintTemplateList(36);
                     Dispatcher.BeginInvoke(new Action<IList<IgnoreCaseHashtable>>(sourceResult =>
                     {
                         // Each entry receives the window's callback as it stands when the results
@@ -57,6 +57,10 @@ namespace LabelCloud.WPFUI.PrintTemplateStore
                 }
                 catch (ObjectDisposedException)
                 {
+                }
+                catch (Exception)
+                {
+                    // The list stays empty when the server cannot be reached.
                 }
             });
         }
