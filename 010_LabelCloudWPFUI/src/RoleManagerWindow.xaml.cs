@@ -107,9 +107,22 @@ namespace LabelCloud.WPFUI
             ThreadPool.QueueUserWorkItem(
                 obj =>
                 {
-                    // This call runs outside the try, so an exception from the server is not
-                    // caught here and the controls are never re-enabled.
-                    IList<IgnoreCaseHashtable> roles = this.MemberShip.GetRoleList(Global.Instance.GetDomainNumber(), filter);
+                    // An exception from the server call is reported on the UI thread and the
+                    // controls are re-enabled there.
+                    IList<IgnoreCaseHashtable> roles;
+                    try
+                    {
+                        roles = this.MemberShip.GetRoleList(Global.Instance.GetDomainNumber(), filter);
+                    }
+                    catch (Exception ex)
+                    {
+                        this.Dispatcher.BeginInvoke(new Action(() =>
+                        {
+                            btnSearch.IsEnabled = btnNewRole.IsEnabled = lstRole.IsEnabled = true;
+                            LtMessageBox.MessageInfo(ex.Message);
+                        }));
+                        return;
+                    }
                     try
                     {
                         // Results are handed back to the UI thread because DataSource is bound to
