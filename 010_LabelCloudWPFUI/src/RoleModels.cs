@@ -314,16 +314,16 @@ namespace LabelCloud.WPFUI
             }
 
             /// <summary>
-            /// Unlike the channel, this tests each function's FCheckAll rather than a per-function
-            /// uncheck state. A function with at least one unchecked item therefore counts as
-            /// unchecked here, so a partly checked group also reports uncheck-all.
+            /// Unlike the channel, this tests each function's items directly rather than a
+            /// per-function uncheck state. A function counts as unchecked here only when none of
+            /// its items is checked.
             /// </summary>
             public bool FUncheckAll
             {
                 get
                 {
                     if (this.Functionals.Count > 0)
-                        return this.Functionals.All(item => !item.FCheckAll);
+                        return this.Functionals.All(item => !item.Permissions.Any(p => p.FIsCheck));
                     return false;
                 }
                 set
