@@ -247,10 +247,10 @@ namespace Selvirio.Common
         {
             try
             {
-                using (MemoryStream ms = new MemoryStream(bytes))
+                MemoryStream ms = new MemoryStream(bytes);
                 {
-                    // The stream is disposed as soon as the image is returned; GDI+ images built
-                    // from a stream may need that stream to stay open for later access. Any
+                    // The stream is left open because GDI+ images built from a stream may need
+                    // that stream to stay open for later access. Any
                     // failure, including null bytes, gives null.
                     return Image.FromStream(ms);
                 }
@@ -335,10 +335,10 @@ namespace Selvirio.Common
             // round-trip through the parser below.
             StringBuilder classTypeBuilder = new StringBuilder(classTypeArgs.GetString("__typeName__"));
             // The "__typeName__" key is skipped here because it is already written first; any
-            // "__RAW__" key is not skipped and gets appended as a pair.
+            // "__RAW__" key is skipped as well.
             foreach (var keyValue in classTypeArgs)
             {
-                if (!keyValue.Key.Equals("__typeName__"))
+                if (!keyValue.Key.Equals("__typeName__") && !keyValue.Key.Equals("__RAW__"))
                 {
                     classTypeBuilder.Append($"|{keyValue.Key}={keyValue.Value}");
                 }
@@ -654,10 +654,9 @@ namespace Selvirio.Common
             var charList = value.ToCharArray();
             Array.Reverse(charList);
 
-            int power = 1;
-            // The accumulator is an int, so inputs longer than about 7 hex digits overflow
-            // silently even though the return type is long.
-            int result = 0;
+            long power = 1;
+            // The accumulator is a long, matching the return type.
+            long result = 0;
             foreach (var c in charList)
             {
                 result += ConvertToInt32(c) * power;
