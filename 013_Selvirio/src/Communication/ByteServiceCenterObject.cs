@@ -311,7 +311,12 @@ namespace Selvirio.Communication
 
         public override void Cast(byte[] request, Ice.Current current__)
         {
-            foreach (var c in clients)
+            KeyValuePair<string, IgnoreCaseHashtable>[] snapshot;
+            lock (clientsLock)
+            {
+                snapshot = clients.ToArray();
+            }
+            foreach (var c in snapshot)
             {
                 var clientRec = c.Value;
                 ThreadPool.QueueUserWorkItem(state =>
