@@ -84,7 +84,7 @@ namespace Selvirio.Communication
                     {
                         ByteServiceCenterPrxHelper.uncheckedCast(prx).CastFor(clientIds.ToArray(), request);
                     }
-                    catch(Exception e)
+                    catch(System.Exception e)
                     {
                         logger.Error(e);
                     }
