@@ -70,7 +70,7 @@ namespace Selvirio.Communication
                 if (!IsOneway)
                 {
                     var rep = servicePortal.Invoke(ClientId, request);
-                    return new VirtualMethodReturn(input, rep.exception ?? rep.ReturnValue, null);
+                    return rep.exception != null ? input.CreateExceptionMethodReturn(rep.exception) : new VirtualMethodReturn(input, rep.ReturnValue, null);
                 }
 
                 //单向请求
@@ -83,7 +83,7 @@ namespace Selvirio.Communication
 
             //常规请求
             var response = ((IServicePortal)servicePortal).Invoke(request);
-            return new VirtualMethodReturn(input, response.exception ?? response.ReturnValue, null);
+            return response.exception != null ? input.CreateExceptionMethodReturn(response.exception) : new VirtualMethodReturn(input, response.ReturnValue, null);
         }
 
         public int Order { get; set; }
