@@ -87,7 +87,16 @@ namespace Selvirio.Communication
                 onlineCheckTimer?.Dispose();
 
                 if (connectionNotify == null || connectionNotify.IsConnected)
-                    servicePrx?.Unregister(currClientId, identity);
+                {
+                    try
+                    {
+                        servicePrx?.Unregister(currClientId, identity);
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.Warn(ex);
+                    }
+                }
                 objectAdapter?.destroy();
                 communicator?.destroy();
             }
