@@ -17,7 +17,7 @@ namespace Selvirio.Data
     {
         #region Private Const Fields
 
-        private const string RegexString = "\\s*GO\\s+|\\s+GO\\s*";
+        private const string RegexString = "\\s*(?<!\\S)GO(?!\\S)\\s*";
 
         #endregion
 
@@ -1034,6 +1034,10 @@ namespace Selvirio.Data
                             try
                             {
                                 ExecuteNonQuery(dbTransaction, sb.ToString(), args);
+                                foreach (DataRow row in mingDataTable.Rows)
+                                {
+                                    if (row.RowState == DataRowState.Modified) row.AcceptChanges();
+                                }
                             }
                             catch (Exception ex)
                             {
