@@ -127,8 +127,9 @@ namespace Selvirio.Data
                 {
                     sb.Append(" NOT NULL");
                 }
-                // Each key column gets its own "primary key" clause.
-                if (tableSchema.PrimaryKey.Contains(col))
+                // A single key column gets its own "primary key" clause; a composite key is added
+                // as one table-level clause after the columns.
+                if (tableSchema.PrimaryKey.Length == 1 && tableSchema.PrimaryKey.Contains(col))
                 {
                     sb.Append(" primary key");
                 }
@@ -136,6 +137,11 @@ namespace Selvirio.Data
                 {
                     sb.AppendLine(",");
                 }
+            }
+            if (tableSchema.PrimaryKey.Length > 1)
+            {
+                sb.AppendLine(",");
+                sb.Append("primary key (" + string.Join(", ", tableSchema.PrimaryKey.Select(c => "[" + c.ColumnName + "]")) + ")");
             }
             sb.AppendLine(")");
             var cmd = CreateDbCommand(dbTrans, sb.ToString());
@@ -164,12 +170,13 @@ namespace Selvirio.Data
         }
 
         /// <summary>
-        /// The DbType is found by the CLR type's short name, e.g. Int32 -&gt; DbType.Int32; types
-        /// without a same-named DbType member make Enum.Parse throw before the switch.
+        /// The DbType is found by the CLR type's short name, e.g. Int32 -&gt; DbType.Int32, and
+        /// byte[] maps to DbType.Binary; other types without a same-named DbType member make
+        /// Enum.Parse throw before the switch.
         /// </summary>
         private string GetDbTypeStr(System.Type ilType, int nvarcharLen = 64)
         {
-            DbType dbType = (DbType)System.Enum.Parse(typeof(DbType), ilType.Name);
+            DbType dbType = ilType == typeof(byte[]) ? DbType.Binary : (DbType)System.Enum.Parse(typeof(DbType), ilType.Name);
             switch (dbType)
             {
                 case DbType.Boolean:
