@@ -84,7 +84,7 @@ namespace Selvirio.Data
                 {
                     sb.Append(" NOT NULL");
                 }
-                if (tableSchema.PrimaryKey.Contains(col))
+                if (tableSchema.PrimaryKey.Length == 1 && tableSchema.PrimaryKey.Contains(col))
                 {
                     sb.Append(" primary key");
                 }
@@ -92,6 +92,11 @@ namespace Selvirio.Data
                 {
                     sb.AppendLine(",");
                 }
+            }
+            if (tableSchema.PrimaryKey.Length > 1)
+            {
+                sb.AppendLine(",");
+                sb.Append("primary key (" + string.Join(",", tableSchema.PrimaryKey.Select(c => "`" + c.ColumnName + "`")) + ")");
             }
             sb.AppendLine(")");
             var cmd = CreateDbCommand(dbTrans, sb.ToString());
@@ -124,7 +129,7 @@ namespace Selvirio.Data
 
         private string GetDbTypeStr(System.Type ilType, int nvarcharLen = 64)
         {
-            DbType dbType = (DbType)System.Enum.Parse(typeof(DbType), ilType.Name);
+            DbType dbType = ilType == typeof(byte[]) ? DbType.Binary : (DbType)System.Enum.Parse(typeof(DbType), ilType.Name);
             switch (dbType)
             {
                 case DbType.Boolean:
