@@ -792,7 +792,7 @@ namespace Selvirio.Data
                         // built just to count them; in Snapshot mode the parent's own filtered
                         // view is counted.
                         DataView view = childSource.Fill == FillMode.Snapshot ? childSource.ParentSource.CurrentView : new DataView(childSource.parentSource.currentTable,
-                            string.Empty, childSource.CurrentView.Sort,
+                            string.Empty, string.Empty,
                             DataViewRowState.CurrentRows);
                         DataRowView currentParentRowView = childSource.ParentSource.CurrentRowView;
                         if (view.Count <= 0)
@@ -866,7 +866,7 @@ namespace Selvirio.Data
             // relation clause.
             var parser = new SqlParser(childSource.SourceScript.Script) { OrderBy = childSource.SourceScript.OrderBase };
             parser.AddWhere(whereScript);
-            var table = DbAccess.ExecuteTable(parser.CurrentSql, arguments);
+            var table = childSource.DbAccess.ExecuteTable(parser.CurrentSql, arguments);
             // Merge with preserveChanges true keeps local edits to rows already in the table when
             // a fresh copy of the same key arrives.
             childSource.CurrentTable.Merge(table, true, MissingSchemaAction.Ignore);
@@ -915,7 +915,7 @@ namespace Selvirio.Data
                         Where = childSource.SourceScript.WhereBase
                     };
                     parser.AddWhere(whereScript);
-                    var table = DbAccess.ExecuteTable(parser.CurrentSql, arguments);
+                    var table = childSource.DbAccess.ExecuteTable(parser.CurrentSql, arguments);
                     childSource.CurrentTable.Merge(table, true, MissingSchemaAction.Ignore);
                     foreach (KeyValuePair<int, DataRow> row in rows)
                     {
@@ -1216,15 +1216,16 @@ namespace Selvirio.Data
 
         private static void CleanChildRecords(SmartSource child)
         {
-            foreach (var source in child.Childs)
-            {
-                CleanChildRecords(source);
-            }
             // Deletes the child rows shown under the current parent, deepest children first. This
             // relies on each Delete taking the row out of the filtered view; otherwise the loop
             // would not end.
             while (child.CurrentRowView != null)
             {
+                foreach (var source in child.Childs)
+                {
+                    child.UpdateChildSourceList(source);
+                    CleanChildRecords(source);
+                }
                 child.CurrentRowView.Delete();
             }
         }
@@ -1546,11 +1547,18 @@ namespace Selvirio.Data
             }
             if (CurrentRowView.Row.RowState != DataRowState.Added && CurrentRowView.Row.RowState != DataRowState.Detached)
             {
+                string keyScript = string.Empty;
                 foreach (SmartColumn column1 in PrimaryColumns)
                 {
                     string argument = string.Format("@_{0}PK", column1.FieldName);
                     arguments[argument] = CurrentRowView[column1.FieldName];
-                    parser.AddWhere(string.Format("{0}<>{1}", column1.FullName, argument));
+                    keyScript = string.IsNullOrEmpty(keyScript)
+                                    ? string.Format("{0}={1}", column1.FullName, argument)
+                                    : string.Format("{0} And {1}={2}", keyScript, column1.FullName, argument);
+                }
+                if (!string.IsNullOrEmpty(keyScript))
+                {
+                    parser.AddWhere(string.Format("Not ({0})", keyScript));
                 }
             }
             // The database is queried only for rows with pending changes, so unedited rows never
