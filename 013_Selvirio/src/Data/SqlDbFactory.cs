@@ -35,6 +35,10 @@ namespace Selvirio.Data
         {
             if (!commandText.TrimStart().StartsWith("SELECT", StringComparison.InvariantCultureIgnoreCase))
                 return commandText;
+            var rest = commandText.TrimStart().Substring("SELECT".Length).TrimStart();
+            if (rest.Length > "DISTINCT".Length && rest.StartsWith("DISTINCT", StringComparison.InvariantCultureIgnoreCase)
+                && !char.IsLetterOrDigit(rest["DISTINCT".Length]) && rest["DISTINCT".Length] != '_')
+                return string.Format("SELECT DISTINCT TOP {0} {1}", topCount, rest.Substring("DISTINCT".Length));
             return string.Format("SELECT TOP {0} {1}", topCount, commandText.TrimStart().Substring("SELECT".Length));
         }
 
@@ -173,12 +177,14 @@ namespace Selvirio.Data
         }
 
         /// <summary>
-        /// Maps the CLR type name onto a DbType name, so only types whose Name is also a DbType
+        /// Maps the CLR type name onto a DbType name (byte[] maps to Binary), so only types whose Name is also a DbType
         /// member are accepted; anything else throws from Enum.Parse or falls to the default case.
         /// </summary>
         private string GetDbTypeStr(Type ilType, int nvarcharLen = 64)
         {
-            var t = (System.Data.DbType)Enum.Parse(typeof(System.Data.DbType), ilType.Name);
+            var t = ilType == typeof(byte[])
+                ? System.Data.DbType.Binary
+                : (System.Data.DbType)Enum.Parse(typeof(System.Data.DbType), ilType.Name);
             switch (t)
             {
                 case System.Data.DbType.Boolean:
