@@ -114,9 +114,9 @@ namespace Selvirio.Data
             if (m.Success)
                 retSub = m.Value.Trim();
             // Function calls are masked with 'Z' of the same length, so commas inside their
-            // arguments are not used for splitting while indexes stay aligned with retSub. The
-            // greedy [\s|\S]* runs from the first call to the last ')'.
-            r = new Regex("\\w+\\s{0,}\\([\\s|\\S]*\\)");
+            // arguments are not used for splitting while indexes stay aligned with retSub. Each
+            // call runs to its own matching ')', nested parentheses included.
+            r = new Regex("\\w+\\s{0,}\\((?>[^()]+|\\((?<d>)|\\)(?<-d>))*(?(d)(?!))\\)");
             string retCompareSub = r.Replace(retSub, new MatchEvaluator(delegate(Match match)
             {
                 return string.Empty.PadRight(match.Value.Length, 'Z');
@@ -231,9 +231,14 @@ namespace Selvirio.Data
             from = sql.Substring(m.Index, m.Length);
 
             sql = sql.Substring(m.Index + m.Length);
-            // GROUP BY and HAVING are searched before WHERE and cut off from sql. A WHERE placed
-            // after them in the text is still found, and CurrentSql writes them back in that same
-            // order.
+            // WHERE is searched first and cut off from sql, then GROUP BY and HAVING, and
+            // CurrentSql writes them back in that same order.
+            var wm = CalcSubExpress(sql, wherePattern1, wherePattern2);
+            if (wm.Success)
+            {
+                where = wm.Value;
+                sql = sql.Substring(wm.Index + wm.Length);
+            }
             m = CalcSubExpress(sql, groupbyPattern1, groupbyPattern2);
             if (m.Success)
             {
@@ -246,12 +251,6 @@ namespace Selvirio.Data
                     having = mHaving.Value;
                     sql = sql.Substring(mHaving.Index + mHaving.Length);
                 }
-            }
-            var wm = CalcSubExpress(sql, wherePattern1, wherePattern2);
-            if (wm.Success)
-            {
-                where = wm.Value;
-                sql = sql.Substring(wm.Index + wm.Length);
             }
             var om = CalcSubExpress(sql, orderPattern, null);
             if (om.Success)
@@ -271,6 +270,10 @@ namespace Selvirio.Data
                     return string.Empty;
 
                 string ret = string.Format("SELECT {0}\r\nFROM {1}", this.Select.Trim(), this.From.Trim());
+                if (!string.IsNullOrEmpty(this.Where.Trim()))
+                {
+                    ret = string.Format("{0}\r\nWHERE {1}", ret, this.Where.Trim());
+                }
                 if (!string.IsNullOrEmpty(this.GroupBy.Trim()))
                 {
                     ret = string.Format("{0}\r\nGROUP BY {1}", ret, this.GroupBy.Trim());
@@ -278,10 +281,6 @@ namespace Selvirio.Data
                     {
                         ret = string.Format("{0}\r\nHAVING {1}", ret, this.Having.Trim());
                     }
-                }
-                if (!string.IsNullOrEmpty(this.Where.Trim()))
-                {
-                    ret = string.Format("{0}\r\nWHERE {1}", ret, this.Where.Trim());
                 }
                 if (!string.IsNullOrEmpty(this.OrderBy.Trim()))
                 {
