@@ -122,13 +122,18 @@ namespace Selvirio.Data
                 if (!col.AllowDBNull)
                     sb.Append(" NOT NULL");
 
-                // Each key column gets its own "primary key", so a composite key of more than one
-                // column produces more than one primary key clause in the statement.
-                if (tableSchema.PrimaryKey.Contains(col))
+                // A single key column gets "primary key" inline; a composite key is emitted once,
+                // as a table constraint after the columns.
+                if (tableSchema.PrimaryKey.Length == 1 && tableSchema.PrimaryKey.Contains(col))
                     sb.Append(" primary key");
 
                 if (i + 1 < tableSchema.Columns.Count)
                     sb.AppendLine(",");
+            }
+            if (tableSchema.PrimaryKey.Length > 1)
+            {
+                sb.AppendLine(",");
+                sb.Append("primary key (" + string.Join(",", tableSchema.PrimaryKey.Select(c => c.ColumnName)) + ")");
             }
             sb.AppendLine(")");
             var cmd = this.CreateDbCommand(dbTrans, sb.ToString());
