@@ -142,6 +142,12 @@ namespace Selvirio.Data
                                         IgnoreCaseDictionary<string> realFieldNames)
         {
             var parName = itemname.Replace(".", "_");
+            var parSrc = parName;
+            var repLevel = 0;
+            while (paramlist.ContainsKey(parName))
+            {
+                parName = string.Format("{0}{1}", parSrc, repLevel++);
+            }
             paramlist.Add(parName, value ?? DBNull.Value);
             return ConverItemName(itemname, realFieldNames) + "<>@" + parName;
         }
