@@ -62,7 +62,20 @@ namespace Selvirio.Formatter
                 }
                 if (mapping.RefObjects[propertyName].Count <= 0)
                 {
-                    mapping.RefObjects[propertyName].Add(propertyHashCode);
+                    if (property is IEnumerable)
+                    {
+                        foreach (var item in (IEnumerable)property)
+                        {
+                            if (item != null)
+                            {
+                                mapping.RefObjects[propertyName].Add(item.GetHashCode());
+                            }
+                        }
+                    }
+                    else
+                    {
+                        mapping.RefObjects[propertyName].Add(propertyHashCode);
+                    }
                 }
             }
             else
@@ -79,6 +92,10 @@ namespace Selvirio.Formatter
                     List<int> refHashCodes = new List<int>();
                     foreach (var item in enumerable)
                     {
+                        if (item == null)
+                        {
+                            continue;
+                        }
                         Type type = item.GetType();
                         ISerializer serializer = Serialization.Instance.GetSerializer(type);
                         if (serializer == null)
