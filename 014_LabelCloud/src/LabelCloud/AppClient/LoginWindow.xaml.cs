@@ -104,7 +104,7 @@ namespace LabelCloud.AppClient
         }
 
         private void ConnStatusNotifyOnStatusChanged(bool connectionStatus) {
-            if (!(bool)Global.Instance["__SYS_READLY__"])
+            if (!Global.Instance.ContainsKey("__SYS_READLY__") || !(bool)Global.Instance["__SYS_READLY__"])
                 return;
             var needShowError = !connectionStatus;
             this.Dispatcher.BeginInvoke(new ThreadStart(delegate {
