@@ -119,9 +119,9 @@ namespace LabelCloud.AppClient
                 }
                 
             }
-            catch (SelvirioException ex)
+            catch (Exception ex)
             {
-                // Only SelvirioException is caught here; other exceptions propagate to the caller.
+                // Any failure is reported here and leaves the company list empty.
                 LtMessageBox.MessageError(ex.Message);
             }
         }
