@@ -131,7 +131,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
 
                     // Flags are keyed by the final SQL. True means the job is still outstanding,
                     // and rules that produce identical SQL share one flag.
-                    subTaskFlags[synSql] = true;
+                    lock (subTaskFlags) { subTaskFlags[synSql] = true; }
                     var pars = new IgnoreCaseHashtable()
                     {
                         { "synSql",synSql},
@@ -161,7 +161,7 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
                         {
                             // The flag is cleared whether the job succeeded or failed, so the wait
                             // loop below cannot hang on a failed rule.
-                            subTaskFlags[sqlCmd] = false;
+                            lock (subTaskFlags) { subTaskFlags[sqlCmd] = false; }
                         }
                     }, pars);
                 }
@@ -171,9 +171,12 @@ namespace Selvirio.LabelCloudApp.YonyouU8App
                 while (isRunning)
                 {
                     bool teminateFlag = true;
-                    foreach (var item in subTaskFlags)
+                    lock (subTaskFlags)
                     {
-                        teminateFlag &= !item.Value;
+                        foreach (var item in subTaskFlags)
+                        {
+                            teminateFlag &= !item.Value;
+                        }
                     }
 
                     if (teminateFlag)
