@@ -160,7 +160,7 @@ namespace Selvirio.Common
         /// <returns></returns>
         [DllImport("CoreDll.dll", EntryPoint = "MessageBoxW")]
         private static extern int CE_MessageBoxW(IntPtr hWnd, string lpText, string lpCaption, uint uType);
-        [DllImport("User32.dll", EntryPoint = "MessageBoxW")]
+        [DllImport("User32.dll", EntryPoint = "MessageBoxW", CharSet = CharSet.Unicode)]
         private static extern int Windows_MessageBoxW(IntPtr hWnd, string lpText, string lpCaption, uint uType);
 
 
@@ -278,13 +278,13 @@ namespace Selvirio.Common
 
         [DllImport("Toolhelp.dll", EntryPoint = "Process32First")]
         private static extern bool CE_Process32First(IntPtr hSnapshot, IntPtr lppe);
-        [DllImport("Kernel32.dll", EntryPoint = "Process32First")]
+        [DllImport("Kernel32.dll", EntryPoint = "Process32FirstW")]
         private static extern bool Windows_Process32First(IntPtr hSnapshot, IntPtr lppe);
 
 
         [DllImport("Toolhelp.dll", EntryPoint = "Process32Next")]
         private static extern bool CE_Process32Next(IntPtr hSnapshot, IntPtr lppe);
-        [DllImport("Kernel32.dll", EntryPoint = "Process32Next")]
+        [DllImport("Kernel32.dll", EntryPoint = "Process32NextW")]
         private static extern bool Windows_Process32Next(IntPtr hSnapshot, IntPtr lppe);
 
 
@@ -499,7 +499,7 @@ namespace Selvirio.Common
                     if (Environment.OSVersion.Platform == PlatformID.WinCE)
                         CE_CloseToolhelp32Snapshot(Snapshot);
                     else
-                        Windows_CloseToolhelp32Snapshot(Snapshot);
+                        Windows_CloseHandle(Snapshot);
                 if (prsInfo != IntPtr.Zero)
                     Marshal.FreeHGlobal(prsInfo);
                 return list;
