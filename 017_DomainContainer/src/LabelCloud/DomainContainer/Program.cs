@@ -158,7 +158,15 @@ namespace LabelCloud.DomainContainer {
             switch (service.Status) {
                 case ServiceControllerStatus.Stopped:
                     service.Start();
-                    service.WaitForStatus(ServiceControllerStatus.Running);
+                    service.Refresh();
+                    while (service.Status == ServiceControllerStatus.StartPending) {
+                        System.Threading.Thread.Sleep(1000);
+                        service.Refresh();
+                    }
+                    if (service.Status != ServiceControllerStatus.Running) {
+                        logger.Error("windows服务启动失败：" + serviceName);
+                        throw new SelvirioException("windows服务启动失败：" + serviceName);
+                    }
                     break;
                 case ServiceControllerStatus.StartPending:
                 case ServiceControllerStatus.StopPending:
