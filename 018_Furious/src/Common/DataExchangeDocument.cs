@@ -134,19 +134,24 @@ namespace Furious.Common
                 AppendAttribute(objectNode, "FType", "Null");
                 return;
             }
-            // Identity is GetHashCode. Any later target with an equal hash code is written as a
-            // Ref to the first.
-            if (handledObjects.ContainsKey(target.GetHashCode()))
+            // The id starts at GetHashCode and moves on past ids held by other objects. A target
+            // that was already exported is written as a Ref to itself.
+            int id = target.GetHashCode();
+            while (handledObjects.ContainsKey(id) && !ReferenceEquals(handledObjects[id], target))
+            {
+                id++;
+            }
+            if (handledObjects.ContainsKey(id))
             {
                 AppendAttribute(objectNode, "FType", "Ref");
-                AppendAttribute(objectNode, "RefId", target.GetHashCode());
+                AppendAttribute(objectNode, "RefId", id);
                 return;
             }
             // Registered before Export, so cycles back to this target become Ref nodes instead of
             // recursing.
-            handledObjects.Add(target.GetHashCode(), target);
+            handledObjects.Add(id, target);
             AppendAttribute(objectNode, "FType", "Src");
-            AppendAttribute(objectNode, "Id", target.GetHashCode());
+            AppendAttribute(objectNode, "Id", id);
             target.Export(this, objectNode);
         }
 
