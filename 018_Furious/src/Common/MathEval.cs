@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace Furious.Common
@@ -34,8 +35,8 @@ namespace Furious.Common
                 // Values are single precision, so results are rounded to float; a division by zero
                 // yields infinity rather than throwing.
                 string opResult = opchar == '*' 
-                    ? (Convert.ToSingle(ops[0]) * Convert.ToSingle(ops[1])).ToString() 
-                    : (Convert.ToSingle(ops[0]) / Convert.ToSingle(ops[1])).ToString();
+                    ? (Convert.ToSingle(ops[0], CultureInfo.InvariantCulture) * Convert.ToSingle(ops[1], CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture) 
+                    : (Convert.ToSingle(ops[0], CultureInfo.InvariantCulture) / Convert.ToSingle(ops[1], CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
                 // A '+' is prefixed so that the result stays a separate term, e.g. "1+2*3" becomes
                 // "1++6", which regex3 reads as 1 and +6.
                 if (opResult[0] != '-')
@@ -63,11 +64,11 @@ namespace Furious.Common
 
             foreach (Match mc in mcLevel2)
             {
-                levelResult += Convert.ToSingle(mc.Value);
+                levelResult += Convert.ToSingle(mc.Value, CultureInfo.InvariantCulture);
             }
 
             // An expression that contains no number gives "0".
-            return levelResult.ToString();
+            return levelResult.ToString(CultureInfo.InvariantCulture);
         }
 
         private string EvalLevel1(string curExpress)
@@ -81,7 +82,15 @@ namespace Furious.Common
                 string clearBracketValue = mcLevel1.Value.Trim();
                 clearBracketValue = clearBracketValue.Substring(1, clearBracketValue.Length - 2);
                 clearBracketValue = EvalLevel1(clearBracketValue);
-                newExpress = newExpress.Substring(0, mcLevel1.Index) + clearBracketValue + newExpress.Substring(mcLevel1.Index + mcLevel1.Length);
+                string head = newExpress.Substring(0, mcLevel1.Index);
+                if (clearBracketValue.StartsWith("-") && head.TrimEnd().EndsWith("-"))
+                {
+                    head = head.TrimEnd();
+                    head = head.Substring(0, head.Length - 1);
+                    string trimmedHead = head.TrimEnd();
+                    clearBracketValue = (trimmedHead.Length > 0 && char.IsDigit(trimmedHead[trimmedHead.Length - 1]) ? "+" : "") + clearBracketValue.Substring(1);
+                }
+                newExpress = head + clearBracketValue + newExpress.Substring(mcLevel1.Index + mcLevel1.Length);
             }
 
             // Repeats until no bracket pair is left, then evaluates * and / before + and -.
@@ -100,7 +109,7 @@ namespace Furious.Common
         /// <returns>计算结果</returns>
         public float Calc(string expression)
         {
-            return Convert.ToSingle(EvalLevel1(expression));
+            return Convert.ToSingle(EvalLevel1(expression), CultureInfo.InvariantCulture);
         }
     }
 }
