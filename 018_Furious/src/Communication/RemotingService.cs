@@ -106,6 +106,7 @@ namespace Furious.Communication
 						{
 							RemotingServices.Disconnect((MarshalByRefObject)this.ServicePortal);
 							started=false;
+							throw;
 						}
 					}
 				}
