@@ -23,7 +23,7 @@ namespace Furious.Data
         /// <summary>
         /// 正则表达式条件
         /// </summary>
-        private const string RegexString = @"\s*GO\s+|\s+GO\s*";
+        private const string RegexString = @"(?:^|\s+)GO(?:\s+|$)";
 
         #endregion
 
@@ -36,6 +36,7 @@ namespace Furious.Data
         /// <param name="arguments">参数</param>
         private void FillCommandParamters(DbCommand command, IgnoreCaseHashtable arguments)
         {
+            command.Parameters.Clear();
             if (arguments != null)
                 foreach (var info in arguments)
                     command.Parameters.Add(
@@ -1890,7 +1891,7 @@ namespace Furious.Data
                     builder.ConflictOption = ConflictOption.OverwriteChanges;
                     builder.SetAllValues = false;
 
-                    adapter.ContinueUpdateOnError = true;
+                    adapter.ContinueUpdateOnError = false;
                     adapter.AcceptChangesDuringFill = true;
                     adapter.AcceptChangesDuringUpdate = true;
 
@@ -1909,6 +1910,7 @@ namespace Furious.Data
                     temporaryTable.Merge(dataTable, true, System.Data.MissingSchemaAction.Ignore);
 
                     adapter.Update(temporaryTable);
+                    dataTable.AcceptChanges();
                 }
             }
         }
