@@ -58,8 +58,8 @@ namespace Furious.Data
 
         }
         /// <summary>
-        /// The connection-string forms build a connection and pass it on without opening or
-        /// disposing it, so the overload they call must handle the open state.
+        /// This connection-string form builds a connection and passes it on without opening or
+        /// disposing it, so the overload it calls must handle the open state.
         /// </summary>
         public void Initialize(string connectionString, TableInfo tableInfo, bool deleteField)
         {
@@ -88,7 +88,10 @@ namespace Furious.Data
         public void CreateField(string connectionString, FieldInfo fieldInfo)
         {
 
-            CreateField(this.CreateDbConnection(connectionString), fieldInfo);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                CreateField(connection, fieldInfo);
+            }
         }
 
 
@@ -109,7 +112,10 @@ namespace Furious.Data
         }
         public void CreateTable(string connectionString, TableInfo tableInfo)
         {
-            CreateTable(this.CreateDbConnection(connectionString), tableInfo);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                CreateTable(connection, tableInfo);
+            }
         }
 
 
@@ -132,7 +138,10 @@ namespace Furious.Data
 
         public void DeleteField(string connectionString, FieldInfo fieldInfo)
         {
-            DeleteField(this.CreateDbConnection(connectionString), fieldInfo);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                DeleteField(connection, fieldInfo);
+            }
         }
 
 
@@ -154,7 +163,10 @@ namespace Furious.Data
        
         public void DeleteTable(string connectionString, TableInfo tableInfo)
         {
-            DeleteTable(this.CreateDbConnection(connectionString), tableInfo);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                DeleteTable(connection, tableInfo);
+            }
         }
 
 
@@ -179,7 +191,10 @@ namespace Furious.Data
         
         public void UpdateTable(string connectionString, TableInfo tableInfo, TableInfo newTable, bool deleteField)
         {
-            UpdateTable(this.CreateDbConnection(connectionString), tableInfo, newTable, deleteField);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                UpdateTable(connection, tableInfo, newTable, deleteField);
+            }
         }
 
 
@@ -200,7 +215,10 @@ namespace Furious.Data
        
         public void UpdateField(string connectionString, FieldInfo fieldInfo, FieldInfo newField)
         {
-            UpdateField(this.CreateDbConnection(connectionString), fieldInfo, newField);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                UpdateField(connection, fieldInfo, newField);
+            }
         }
 
 
@@ -225,7 +243,10 @@ namespace Furious.Data
        
         public void RenameTable(string connectionString, TableInfo tableInfo, string newName)
         {
-            RenameTable(this.CreateDbConnection(connectionString), tableInfo, newName);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                RenameTable(connection, tableInfo, newName);
+            }
         }
 
 
@@ -249,7 +270,10 @@ namespace Furious.Data
         
         public void RenameField(string connectionString, FieldInfo fieldInfo, string newName)
         {
-            RenameField(this.CreateDbConnection(connectionString), fieldInfo, newName);
+            using (DbConnection connection = this.CreateDbConnection(connectionString))
+            {
+                RenameField(connection, fieldInfo, newName);
+            }
         }
 
 
