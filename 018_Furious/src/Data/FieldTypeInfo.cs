@@ -60,11 +60,11 @@ namespace Furious.Data
             {
                 FieldType = FieldType.Long;
             }
-            else if (dataType == typeof(int) || dataType == typeof(short))
+            else if (dataType == typeof(int) || dataType == typeof(short) || dataType == typeof(byte))
             {
                 FieldType = FieldType.Int;
             }
-            else if (dataType == typeof(double) || dataType == typeof(float))
+            else if (dataType == typeof(double) || dataType == typeof(float) || dataType == typeof(decimal))
             {
                 FieldType = FieldType.Float;
             }
@@ -83,6 +83,10 @@ namespace Furious.Data
             else if (dataType == typeof(byte[]))
             {
                 FieldType = FieldType.Binary;
+            }
+            else
+            {
+                FieldType = FieldType.String;
             }
         }
 
