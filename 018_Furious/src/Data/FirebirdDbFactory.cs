@@ -54,14 +54,14 @@ namespace Furious.Data
             string primaryKeys = "";
             foreach(FieldInfo fld in table.Fields.Values)
             {
-                fields = fields + FieldScript(fld) + "\r\n";
+                fields = fields + (fields.Length > 0 ? "," : "") + FieldScript(fld) + "\r\n";
                 if(fld.IsPrimary)
                 {
                     primaryKeys = (primaryKeys.Trim().Length > 0) ? string.Format("{0},{1}", primaryKeys, fld.FieldName) : string.Format("{0}", fld.FieldName);
                 }
             }
             if (primaryKeys.Trim().Length>0)
-                primaryKeys = string.Format("ALTER TABLE MYTABLE ADD PRIMARY KEY ({0});", primaryKeys);
+                primaryKeys = string.Format("ALTER TABLE {1} ADD PRIMARY KEY ({0});", primaryKeys, table.TableName);
             template = string.Format(template, new object[] { table.TableName, fields, primaryKeys, "" });
             return template; 
         }
@@ -92,21 +92,21 @@ namespace Furious.Data
 
         public override string RenameFieldScript(FieldInfo field, string newName)
         {
-            string template = "ALTER TABLE {0} ADD {1} ; \r\nALTER TABLE {0} ALTER COLUMN {2} TO {3};";
+            string template = "ALTER TABLE {0} ALTER COLUMN {2} TO {3};";
             template = string.Format(template, new object[]{field.Table.TableName, FieldScript(field), field.FieldName, newName});
             return template;
         }
 
         public override string UpdateFieldScript(FieldInfo field, FieldInfo newField)
         {
-            string template = "{0}ALTER TABLE {1} ADD {2} ; \r\nALTER TABLE {1} ALTER COLUMN {2} TYPE {3};";
+            string template = "{0}ALTER TABLE {1} ALTER COLUMN {2} TYPE {3};";
             string rename = "";
             if(field.FieldName.Trim()!=newField.FieldName.Trim())
             {
                 rename = string.Format("{0} \r\n", RenameFieldScript(field, newField.FieldName));
             }
 
-            template = string.Format(template, new object[]{rename, field.Table.TableName, field.FieldName, new FirebirdFieldTypeConvert().ToSqlType(field)});
+            template = string.Format(template, new object[]{rename, field.Table.TableName, newField.FieldName, new FirebirdFieldTypeConvert().ToSqlType(newField)});
             return template;
         }
 
@@ -119,7 +119,7 @@ namespace Furious.Data
 
         public virtual string FieldScript(FieldInfo field)
         {
-            return string.Format("   [{0}] {1} {2} {3},\r\n", new object[] { field.FieldName, new FirebirdFieldTypeConvert().ToSqlType(field), "", field.IsNotNull ? "NOT NULL" : "" });
+            return string.Format("   {0} {1} {2} {3}\r\n", new object[] { field.FieldName, new FirebirdFieldTypeConvert().ToSqlType(field), "", field.IsNotNull ? "NOT NULL" : "" });
         }
 
         public override IList<TableInfo> ReadTables(DbConnection connection, bool readFields)
