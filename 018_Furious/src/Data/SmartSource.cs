@@ -286,7 +286,7 @@ namespace Furious.Data
                 {
                     return null;
                 }
-                Control p = ownerControl;
+                Control p = OwnerControl;
                 while (p.Parent!=null)
                 {
                     p = p.Parent;
@@ -582,7 +582,7 @@ namespace Furious.Data
                 if (e.ProposedValue != null && e.ProposedValue != DBNull.Value && e.Column.DataType == typeof(string) &&
                     e.ProposedValue.ToString().Length > e.Column.MaxLength)
                 {
-                    CurrentRowView.Row.SetColumnError(e.Column,
+                    e.Row.SetColumnError(e.Column,
                                                       string.Format(Resources.SmartSource_ValidationLengthError,
                                                                     e.ProposedValue, e.Column.Caption, e.Column.MaxLength));
                     return;
@@ -744,7 +744,7 @@ namespace Furious.Data
                         // Snapshot uses the parent's view; Full uses a new unfiltered view of the
                         // whole parent table so every parent row is counted.
                         DataView parentView = childSource.Fill == FillMode.Snapshot ? childSource.ParentSource.CurrentView :
-                            new DataView(childSource.parentSource.currentTable,string.Empty , childSource.CurrentView.Sort, DataViewRowState.CurrentRows);
+                            new DataView(childSource.parentSource.currentTable,string.Empty , childSource.ParentSource.CurrentView.Sort, DataViewRowState.CurrentRows);
                         DataRowView parentRowView = childSource.ParentSource.CurrentRowView;
                         // An empty parent view hides all child rows with a filter that never
                         // matches.
@@ -810,7 +810,7 @@ namespace Furious.Data
             }
             SqlParser sp = new SqlParser(childSource.SourceScript.Script) { OrderBy = childSource.SourceScript.OrderBase };
             sp.AddWhere(whereScript);
-            DataTable table = DbAccess.ExecuteTable(sp.CurrentSql, arguments);
+            DataTable table = childSource.DbAccess.ExecuteTable(sp.CurrentSql, arguments);
 
             childSource.CurrentTable.Merge(table, true, MissingSchemaAction.Ignore);
             if (!childSource.FilledParentRowIndexs.ContainsKey(rowIndex.Value.Key))
@@ -851,7 +851,7 @@ namespace Furious.Data
                 {
                     SqlParser sp = new SqlParser(childSource.SourceScript.Script) { OrderBy = childSource.SourceScript.OrderBase,Where = childSource.SourceScript.WhereBase };
                     sp.AddWhere(whereScript);
-                    DataTable table = DbAccess.ExecuteTable(sp.CurrentSql, arguments);
+                    DataTable table = childSource.DbAccess.ExecuteTable(sp.CurrentSql, arguments);
 
                     childSource.CurrentTable.Merge(table, true, MissingSchemaAction.Ignore);
                     foreach (KeyValuePair<int, DataRow> rowIndex in rowIndexs)
@@ -1198,12 +1198,13 @@ namespace Furious.Data
         /// </summary>
         private static void CleanChildRecords(SmartSource child)
         {
-            foreach (SmartSource childSource in child.Childs)
-            {
-                CleanChildRecords(childSource);
-            }
             while (child.CurrentRowView!=null)
             {
+                foreach (SmartSource childSource in child.Childs)
+                {
+                    child.UpdateChildSourceList(childSource);
+                    CleanChildRecords(childSource);
+                }
                 child.CurrentRowView.Delete();
             }
         }
@@ -1564,11 +1565,17 @@ namespace Furious.Data
             // stored copy to exclude.
             if (CurrentRowView.Row.RowState != DataRowState.Added && CurrentRowView.Row.RowState != DataRowState.Detached)
             {
+                string pkWhere = string.Empty;
                 foreach (SmartColumn col in PrimaryColumns)
                 {
                     string pkParam = string.Format("@_{0}PK", col.FieldName);
                     args[pkParam] = CurrentRowView[col.FieldName];
-                    sp.AddWhere(string.Format("{0}<>{1}", col.FullName, pkParam));
+                    pkWhere = string.IsNullOrEmpty(pkWhere) ? string.Format("{0}={1}", col.FullName, pkParam)
+                        : string.Format("{0} And {1}={2}", pkWhere, col.FullName, pkParam);
+                }
+                if (!string.IsNullOrEmpty(pkWhere))
+                {
+                    sp.AddWhere(string.Format("Not ({0})", pkWhere));
                 }
             }
             // Unchanged rows skip the database query: an untouched loaded value was already
