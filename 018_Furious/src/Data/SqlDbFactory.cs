@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SqlClient;
 using Furious.Properties;
 using System.Data;
@@ -553,9 +554,8 @@ namespace Furious.Data
         public void CreateField(string connectionString, string tableName, FieldInfo fieldInfo)
         {
             IList<string> tables = this.GetDatabaseTables(connectionString, tableName);
-            // Exactly one table or view must contain tableName as a substring; zero or several
-            // matches both throw.
-            if (tables.Count != 1)
+            // One table or view must have exactly the name tableName; otherwise this throws.
+            if (!tables.Any(t => string.Equals(t, string.Format("[{0}]", tableName), StringComparison.OrdinalIgnoreCase)))
             {
                 throw new FuriousException(string.Format("Can't find the table. {0}", tableName));
             }
@@ -589,7 +589,7 @@ namespace Furious.Data
 
 
 
-                    using (var command = CreateDbCommand(connection, string.Format("ALTER TABLE {0} ADD\r\n{1}", tableName, fieldInfo)))
+                    using (var command = CreateDbCommand(connection, string.Format("ALTER TABLE {0} ADD\r\n{1}", tableName, FieldScript(fieldInfo))))
                     {
                         command.ExecuteNonQuery();
                     }
