@@ -10,7 +10,7 @@ namespace Furious
         {
             get
             {
-                return DesignMode || Site != null;
+                return DesignMode || (Site != null && Site.DesignMode);
             }
         }
     }
