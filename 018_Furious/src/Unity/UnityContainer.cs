@@ -286,9 +286,11 @@ namespace Furious.Unity
 				}
 				if (property.Setting is ValueInnerSetting) {
 					var setting = (ValueInnerSetting)property.Setting;
-					// Unlike constructor arguments, enum-typed property values are not routed
+					// As with constructor arguments, enum-typed property values are routed
 					// through ConvertToEnum.
-					if (setting.ValueType != null) {
+					if (setting.ValueType != null && setting.ValueType.IsEnum) {
+						propertyInfo.SetValue(instance, ConvertToEnum(setting.ValueDescriptor, setting.ValueType), null);
+					} else if (setting.ValueType != null) {
 						propertyInfo.SetValue(instance, Convert.ChangeType(setting.ValueDescriptor, setting.ValueType, CultureInfo.CurrentCulture), null);
 					} else {
 						propertyInfo.SetValue(instance, setting.ValueDescriptor, null);
