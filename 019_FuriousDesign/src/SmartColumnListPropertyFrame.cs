@@ -436,8 +436,14 @@ namespace Furious.Design
                     MemberDescriptor member = TypeDescriptor.GetProperties(CurrentSource)["Columns"];
                     ComponentChangeService.OnComponentChanging(CurrentSource, member);
 
-                    // The old column is only taken out of Columns. It is not destroyed here.
+                    // The old column is taken out of Columns and PrimaryColumns and destroyed here.
                     CurrentSource.Columns.RemoveAt(index);
+                    if (CurrentSource.PrimaryColumns.Contains(curColumn))
+                    {
+                        CurrentSource.PrimaryColumns.Remove(curColumn);
+                    }
+                    CurrentForm.NodeDatas.Remove(curColumn);
+                    DesignerHost.DestroyComponent(curColumn);
                     CurrentSource.Columns.Insert(index, newColumn);
                     TreeNode columnNode = CurrentForm.CreateSmartColumnNode(newColumn);
                     CurrentTreeNode.Nodes.RemoveAt(index);
