@@ -226,6 +226,10 @@ namespace Selvirio.AutoUpdate
                     byte[] buffer = new byte[this.ReadPageSize];
                     int offset = length - readSize;
                     int realReadSize = this.reWriter.Stream.Read(buffer, 0, offset > this.ReadPageSize ? this.ReadPageSize : offset);
+                    if (realReadSize == 0)
+                    {
+                        throw new EndOfStreamException();
+                    }
                     writeStream.Write(buffer, 0, realReadSize);
                     this.totalReadSize += realReadSize;
                     readSize += realReadSize;
