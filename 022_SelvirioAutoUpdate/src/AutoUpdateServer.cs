@@ -46,6 +46,22 @@ namespace Selvirio.AutoUpdate
             }
         }
 
+        private bool ContainsClient(TcpClient client)
+        {
+            lock (this.Lock_Clients)
+            {
+                return this.clients.ContainsKey(client);
+            }
+        }
+
+        private bool IsClientVerifyed(TcpClient client)
+        {
+            lock (this.Lock_Clients)
+            {
+                return this.clients[client];
+            }
+        }
+
         private void DispatchReviceCommand(TcpClient client, StreamReWriter reWriter, byte command)
         {
             switch (command)
@@ -173,13 +189,13 @@ namespace Selvirio.AutoUpdate
                 {
                     return;
                 }
-                if (!this.clients.ContainsKey(client))
+                if (!this.ContainsClient(client))
                 {
                     return;
                 }
                 try
                 {
-                    if (!this.clients.ContainsKey(client))
+                    if (!this.ContainsClient(client))
                     {
                         client.Client.Shutdown(SocketShutdown.Both);
                         client.Close();
@@ -187,7 +203,7 @@ namespace Selvirio.AutoUpdate
                     }
                     else
                     {
-                        if (!this.clients[client])
+                        if (!this.IsClientVerifyed(client))
                         {
                             //验证码验证
                             int identity = reWriter.ReadInt32();
@@ -198,7 +214,10 @@ namespace Selvirio.AutoUpdate
                                 this.RemoveClient(client);
                                 break;
                             }
-                            this.clients[client] = true;
+                            lock (this.Lock_Clients)
+                            {
+                                this.clients[client] = true;
+                            }
                         }
                         else
                         {
@@ -253,7 +272,7 @@ namespace Selvirio.AutoUpdate
 
                 if (!File.Exists(Path.Combine(updateFloder,info.ServerRelativePath)))
                 {
-                    break;
+                    continue;
                 }
 
                 string updateType = cNode.Attributes["updateType"].Value;
