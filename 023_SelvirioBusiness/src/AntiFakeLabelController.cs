@@ -18,6 +18,7 @@ namespace Selvirio.Business
     /// </summary>
     public class AntiFakeLabelController : LabelControllerBase
     {
+        private static readonly object pythonEngineLock = new object();
         /// <summary>
         /// 获取功能点配置文件
         /// </summary>
@@ -86,19 +87,22 @@ namespace Selvirio.Business
             }
 
             var engine = Global.Instance.PythonEngine;
-            engine.SetSearchPaths(new List<string> { scriptDir, Global.CurrentDirectory });
-            var scop = engine.CreateScope();
+            lock (pythonEngineLock)
+            {
+                engine.SetSearchPaths(new List<string> { scriptDir, Global.CurrentDirectory });
+                var scop = engine.CreateScope();
 
-            try
-            {
-                string script = Encoding.UTF8.GetString(pythonFileContent);
-                scop.SetVariable("MongoAccess", Global.Instance.Container.Resolve<IMongoAccess>("ServerObj"));
-                return engine.Execute<IPrintLabelExtend>(script, scop);
-            }
-            catch (Exception e)
-            {
-                Logger.Error(e);
-                return null;
+                try
+                {
+                    string script = Encoding.UTF8.GetString(pythonFileContent);
+                    scop.SetVariable("MongoAccess", Global.Instance.Container.Resolve<IMongoAccess>("ServerObj"));
+                    return engine.Execute<IPrintLabelExtend>(script, scop);
+                }
+                catch (Exception e)
+                {
+                    Logger.Error(e);
+                    return null;
+                }
             }
         }
 
