@@ -58,6 +58,7 @@ namespace Selvirio.Business
             string fileCode = Guid.NewGuid().ToString("N");
             Passport callerPassport = this.CallerPassport;
 
+            lock (this.fileCache)
             this.fileCache.Add(fileCode, new IgnoreCaseHashtable
             {
                 {"__ROWID__",Guid.NewGuid()},
@@ -108,7 +109,7 @@ namespace Selvirio.Business
 
             using (MemoryStream memStream = new MemoryStream(new byte[masterInfo.GetValue<int>("FFileSize")]))
             {
-                foreach (var packageItem in tempData)
+                foreach (var packageItem in tempData.OrderBy(p => p.Key))
                 {
                     memStream.Write(packageItem.Value, 0, packageItem.Value.Length);
                 }
@@ -128,7 +129,7 @@ namespace Selvirio.Business
             //存储数据库
             mongoAccess.SaveDocument(domainNumber, "Attachment", masterInfo);
 
-            fileCache.Remove(fileCode);
+            lock (fileCache) { fileCache.Remove(fileCode); }
         }
 
         public byte[] DownloadFile(string domainNumber, string fileCode, int packageIndex)
@@ -152,7 +153,7 @@ namespace Selvirio.Business
 
                 ht.Add("__ACTIVETIME__", DateTime.Now);
 
-                fileCache.Add(fileCode, ht);
+                lock (fileCache) { fileCache.Add(fileCode, ht); }
             }
 
             IgnoreCaseHashtable masterInfo = (IgnoreCaseHashtable)fileCache[fileCode];
@@ -181,7 +182,7 @@ namespace Selvirio.Business
                 //移除已经下载完毕的data
                 if (isLast)
                 {
-                    fileCache.Remove(fileCode);
+                    lock (fileCache) { fileCache.Remove(fileCode); }
                 }
 
                 return buff;
@@ -227,6 +228,7 @@ namespace Selvirio.Business
             {
                 List<string> delList = new List<string>();
 
+                lock (fileCache)
                 foreach (var fileItem in fileCache)
                 {
                     if (!this.isRunning)
@@ -249,7 +251,7 @@ namespace Selvirio.Business
                         break;
                     }
 
-                    fileCache.Remove(key);
+                    lock (fileCache) { fileCache.Remove(key); }
                 }
 
                 for (int i = 0; i < 10 && this.isRunning; i++)
