@@ -58,6 +58,33 @@ namespace Selvirio.Business
                 return Global.Instance.Container.Resolve<MongoAccessBase>();
             }
         }
+
+        /// <summary>
+        /// 为镜像行（主、客户域号互换）累加计数
+        /// </summary>
+        private void IncreaseMirrorRow(string numMain, string numClient, string user, string fPoint, DateTime createTime, int hour, string column, int count)
+        {
+            if (numClient == numMain)
+            {
+                return;
+            }
+            DataTable mirror = MongoAccess.GetTableBySchema("LabelCloud_System", GetBuildLabelCacheTable().TableName,
+                GetBuildLabelCacheTable(), new IgnoreCaseHashtable() {
+                    {"FDomainNumberMain", numClient},
+                    {"FDomainNumberClient", numMain},
+                    {"FUser", user},
+                    {"FFunctionPoint", fPoint},
+                    {"FCreateTime", createTime},
+                    {"FHour", hour}
+                }, int.MaxValue);
+            if (mirror == null || mirror.Rows.Count == 0)
+            {
+                return;
+            }
+            mirror.Rows[0][column] = Convert.ToInt32(mirror.Rows[0][column]) + count;
+            mirror.Rows[0].EndEdit();
+            MongoAccess.SaveTable("LabelCloud_System", GetBuildLabelCacheTable().TableName, mirror);
+        }
         #endregion
 
         /// <summary>
@@ -103,12 +130,13 @@ namespace Selvirio.Business
             {
                 if (tableLabelCache != null && tableLabelCache.Rows.Count > 0)
                 {
-                    // When a row already exists, only the first match is increased by the event
-                    // count.
+                    // When a row already exists, only the first match and its mirrored row are
+                    // increased by the event count.
                     int buildLabelAdd = Convert.ToInt32(tableLabelCache.Rows[0]["FBuildLabelAdd"]) + count;
                     tableLabelCache.Rows[0]["FBuildLabelAdd"] = buildLabelAdd;
                     tableLabelCache.Rows[0].EndEdit();
                     MongoAccess.SaveTable("LabelCloud_System", GetBuildLabelCacheTable().TableName, tableLabelCache);
+                    IncreaseMirrorRow(numMain, numClient, user, FPoint, FCreateTime, FDate, "FBuildLabelAdd", count);
                 }
                 else
                 {
@@ -161,6 +189,7 @@ namespace Selvirio.Business
                     tableLabelCache.Rows[0]["FBuildLabelBlankOut"] = buildLabelBlankOut;
                     tableLabelCache.Rows[0].EndEdit();
                     MongoAccess.SaveTable("LabelCloud_System", GetBuildLabelCacheTable().TableName, tableLabelCache);
+                    IncreaseMirrorRow(numMain, numClient, user, FPoint, FCreateTime, FDate, "FBuildLabelBlankOut", count);
                 }
                 else
                 {
