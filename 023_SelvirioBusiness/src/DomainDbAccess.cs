@@ -34,10 +34,10 @@ namespace Selvirio.Business
 
         private string GetDomainConnectionString(string domainNumber)
         {
-            // An empty or null number is let through unchecked and lands in the template as is; a
+            // An empty or null number is rejected; a
             // non-empty one must be letters, digits or underscores only, so it cannot inject extra
             // connection-string keys or path segments.
-            if (!string.IsNullOrEmpty(domainNumber) && !Regex.IsMatch(domainNumber, @"^\w+\z"))
+            if (string.IsNullOrEmpty(domainNumber) || !Regex.IsMatch(domainNumber, @"^\w+\z"))
             {
                 throw new SelvirioException("DomainNumber is invalid.");
             }
