@@ -115,22 +115,28 @@ namespace Selvirio.Business
         {
             // The handing flag keeps overlapping timer callbacks from draining the queue at the
             // same time.
-            if (handing || currHandlers.Count == 0 || wattingHandleLogs.Count==0) return;
+            lock (asynLock)
+            {
+                if (handing || currHandlers.Count == 0 || wattingHandleLogs.Count==0) return;
+                handing = true;
+            }
             try
             {
-                handing = true;
                 while (wattingHandleLogs.Count > 0 && currHandlers.Count > 0)
                 {
                     HandlerArgs handlerArgs;
+                    string[] handlers;
                     lock (asynLock)
                     {
+                        if (wattingHandleLogs.Count == 0) break;
                         // Only the dequeue is locked; handlers run outside the lock so Write is
                         // not blocked by slow handlers.
                         handlerArgs = wattingHandleLogs.Dequeue();
+                        handlers = currHandlers.ToArray();
                     }
                     if (handlerArgs != null)
                     {
-                        foreach (var handlerName in currHandlers)
+                        foreach (var handlerName in handlers)
                         {
                             try
                             {
