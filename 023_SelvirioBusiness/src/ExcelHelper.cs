@@ -19,7 +19,7 @@ namespace Selvirio.Business
 
         /// <summary>
         /// Builds an empty all-string table from one header row; column count comes from the header
-        /// row's physical cell count, and a missing header row gives a table with no columns.
+        /// row's last cell number, and a missing header row gives a table with no columns.
         /// </summary>
         private static DataTable GetSheetSchema(IWorkbook wb, int sheetIndex, int startRowIndex, bool hasFieldName)
         {
@@ -52,9 +52,9 @@ namespace Selvirio.Business
             {
                 return schema;
             }
-            // Loops to PhysicalNumberOfCells, so a blank cell in the middle of the header shifts
-            // the count and trailing columns can be dropped.
-            for (int i = 0; i < fieldRow.PhysicalNumberOfCells; i++)
+            // Loops to LastCellNum, so a blank cell in the middle of the header becomes an
+            // unknown column and trailing columns are kept.
+            for (int i = 0; i < fieldRow.LastCellNum; i++)
             {
                 ICell cell = fieldRow.GetCell(i);
                 string colName = cell == null ? string.Format("UnknowColumn{0}", i) : cell.ToString();
@@ -138,14 +138,14 @@ namespace Selvirio.Business
                     // Skips the header row plus one more; with field names it skips the caption
                     // row too. E.g. startRowIndex 0, FirstRowNum 0, hasFieldName true gives data
                     // from row 2.
-                    int dataRowIndex = startRowIndex + sheet.FirstRowNum + 1; // +1 is empty row
+                    int dataRowIndex = startRowIndex + 1; // +1 is empty row
                     if (hasFieldName)
                     {
                         dataRowIndex++;
                     }
-                    // The end bound is PhysicalNumberOfRows + 1, so with gaps of empty rows the
-                    // last rows may be missed; null rows are skipped, not added as blanks.
-                    for (int i = dataRowIndex; i < sheet.PhysicalNumberOfRows + 1; i++)
+                    // The end bound is LastRowNum, so rows after gaps of empty rows are read;
+                    // null rows are skipped, not added as blanks.
+                    for (int i = dataRowIndex; i <= sheet.LastRowNum; i++)
                     {
                         IRow dataRow = sheet.GetRow(i);
                         if (dataRow != null)
@@ -229,12 +229,12 @@ namespace Selvirio.Business
                 }
                 foreach (ISheet sheet in dataSheets)
                 {
-                    int dataRowIndex = startRowIndex + sheet.FirstRowNum + 1; // +1 is empty row
+                    int dataRowIndex = startRowIndex + 1; // +1 is empty row
                     if (hasFieldName)
                     {
                         dataRowIndex++;
                     }
-                    for (int i = dataRowIndex; i < sheet.PhysicalNumberOfRows + 1; i++)
+                    for (int i = dataRowIndex; i <= sheet.LastRowNum; i++)
                     {
                         // The cap is compared with the sheet row index, not a count of read rows,
                         // so skipped header rows count toward it and the cap resets for each split
@@ -258,12 +258,13 @@ namespace Selvirio.Business
                                         try
                                         {
                                             // A formula that does not give a number throws here,
-                                            // and its display text is used instead.
+                                            // and its cached text result, or else the cell text,
+                                            // is used instead.
                                             newRow[j] = dataCell.NumericCellValue;
                                         }
                                         catch
                                         {
-                                            newRow[j] = dataCell.ToString();
+                                            newRow[j] = dataCell.CachedFormulaResultType == CellType.String ? dataCell.StringCellValue : dataCell.ToString();
                                         }
                                     }
                                     else if (dataCell.CellType == CellType.Numeric)
