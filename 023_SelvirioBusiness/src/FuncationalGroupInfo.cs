@@ -73,10 +73,9 @@ namespace Selvirio.Business
                 // afterwards does not refresh an already decoded glyph.
                 if (GlyphData != null && GlyphData.Length > 0 && glyph == null)
                 {
-                    using (MemoryStream stream = new MemoryStream(GlyphData))
-                    {
-                        glyph = Image.FromStream(stream);
-                    }
+                    // The stream stays open for the lifetime of the image, as Image.FromStream requires.
+                    MemoryStream stream = new MemoryStream(GlyphData);
+                    glyph = Image.FromStream(stream);
                 }
                 return glyph;
             }
