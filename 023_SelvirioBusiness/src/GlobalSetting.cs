@@ -8,6 +8,7 @@ namespace Selvirio.Business
     public static class GlobalSetting
     {
         private static readonly object initLock = new object();
+        private static volatile bool loaded;
         private static readonly IgnoreCaseHashtable properties = new IgnoreCaseHashtable();
         private static readonly ILog logger = LogManager.GetLogger(typeof(GlobalSetting));
 
@@ -17,13 +18,14 @@ namespace Selvirio.Business
         /// </summary>
         public static string GetParamValue(string paramName)
         {
-            if (properties.Count == 0)
+            if (!loaded)
             {
                 lock (initLock)
                 {
-                    if (properties.Count == 0)
+                    if (!loaded)
                     {
                         InitSettings();
+                        loaded = properties.Count != 0;
                     }
                 }
             }
