@@ -140,6 +140,10 @@ namespace Selvirio.Business
             }
             catch (WebException ex)
             {
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
                     // After Dispose, retries stop, so a long wait does not continue on an object
@@ -254,6 +258,10 @@ namespace Selvirio.Business
             }
             catch (WebException ex)
             {
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
                     if (isDispose)
@@ -330,6 +338,10 @@ namespace Selvirio.Business
             }
             catch (WebException ex)
             {
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
                     if (isDispose)
