@@ -37,10 +37,10 @@ namespace Selvirio.Business
                         var line = streamReader.ReadLine();
                         if (String.IsNullOrEmpty(line) == false && line.StartsWith("#") == false)
                         {
-                            // Empty pieces are dropped, so only the text between the first and
-                            // second "=" is kept as the value. For example "a==b=c" gives key "a"
-                            // and value "b", and "a=" gives an empty value.
-                            var arr = line.Split(new[] {'='}, StringSplitOptions.RemoveEmptyEntries);
+                            // The line is split at the first "=" only, so everything after it is
+                            // kept as the value. For example "a==b=c" gives key "a" and value
+                            // "=b=c", and "a=" gives an empty value.
+                            var arr = line.Split(new[] {'='}, 2);
                             settingItems[arr[0].Trim()] = arr.Length == 1 ? "" : arr[1].Trim();
                         }
                     }
