@@ -701,7 +701,7 @@ namespace Selvirio.Business
                    "true", StringComparison.InvariantCultureIgnoreCase);
                 columnSetting["isRaiseRectify"] = isRaiseRectify;
 
-                if (email.Contains("refColumn")) columnSetting["isReadOnly"] = true;
+                if (refColumn.ContainsKey("refColumn")) columnSetting["isReadOnly"] = true;
 
                 // Only the first lookup child is used. Its refSource must name a lookupSource
                 // defined earlier, otherwise the "lookupSource" entry is whatever the table
@@ -973,13 +973,13 @@ namespace Selvirio.Business
             string tagectDomainNumber = this.CallerPassport.Properties.GetString("DomainNumber");
 
             IgnoreCaseHashtable queryParams2 = new IgnoreCaseHashtable();
-            // The count uses the same shared-domain rule as the query table. Count and rows
+            // The count uses the same creating-domain rule as the label table. Count and rows
             // therefore agree for a caller from another domain.
             queryParams2.CopyFrom(queryParams);
 
             if (!tagectDomainNumber.Equals(domainNumber))
             {
-                queryParams2[@"__ShareDomainNumber__"] = tagectDomainNumber;
+                queryParams2[@"__CreateDomainNumber__"] = tagectDomainNumber;
             }
             return provider.GetLabelRecordCount(domainNumber, funcKey, queryParams2);
         }
