@@ -107,7 +107,7 @@ namespace Selvirio.Business
             var xmldoc = new XmlDocument();
             xmldoc.LoadXml(xmlcode);
 
-            var node = xmldoc.SelectSingleNode(string.Format("/langResources/item[@key='{0}']", key)) as XmlElement;
+            var node = xmldoc.SelectSingleNode(string.Format("/langResources/item[@key={0}]", XPathLiteral(key))) as XmlElement;
             if (node == null) return false;
 
             str = node.GetAttribute(langCode);
@@ -121,6 +121,13 @@ namespace Selvirio.Business
                 str = key;
 
             return false;
+        }
+
+        private static string XPathLiteral(string value)
+        {
+            if (!value.Contains("'")) return "'" + value + "'";
+            if (!value.Contains("\"")) return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
         }
 
         private void WriteLoalStringByLang(string langCode, string key, string value)
@@ -206,9 +213,6 @@ namespace Selvirio.Business
         {
             try
             {
-                // 若未能连接服务器，则返回Key
-                if (!ConnStatus.IsConnected) return langCode;
-
                 return GetStringByLang(Global.CurrentLangCode, langCode, false);
             }
             catch (Exception ex)
