@@ -241,6 +241,7 @@ namespace Selvirio.Business.Metadata
             // The template type is written as its enum name and parsed by name on import, so
             // renaming enum members breaks existing files.
             xmlDoc.AppendChild(exportNode, "ReportTemplateType").InnerText = ReportTemplateType.ToString();
+            xmlDoc.AppendChild(exportNode, "CanAppendBarcodes").InnerText = CanAppendBarcodes.ToString();
 
             //QuerySource
             XmlNode queryPluginNode = xmlDoc.AppendChild(exportNode, "QuerySource");
@@ -346,6 +347,10 @@ namespace Selvirio.Business.Metadata
             // ReportTemplateType is the one required node; if it is missing the read throws, while
             // a missing list node just leaves that list empty.
             this.ReportTemplateType = (ReportTemplateType)Enum.Parse(typeof(ReportTemplateType), importNode.SelectSingleNode("ReportTemplateType").InnerText);
+
+            XmlNode canAppendBarcodesNode = importNode.SelectSingleNode("CanAppendBarcodes");
+            if (canAppendBarcodesNode != null)
+                CanAppendBarcodes = bool.Parse(canAppendBarcodesNode.InnerText);
 
             QuerySource = new Source().Import(xmlDoc, importNode.SelectSingleNode("QuerySource"));
             StoreSource = new Source().Import(xmlDoc, importNode.SelectSingleNode("StoreSource"));
