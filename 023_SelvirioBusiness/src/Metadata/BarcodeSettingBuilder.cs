@@ -37,7 +37,8 @@ namespace Selvirio.Business.Metadata
         /// </summary>
         public BarcodeSetting CreateSetting(Guid functionalId, string accountNumber)
         {
-            using (var tran = DbSelvirio.CreateConnection().BeginTransaction(System.Data.IsolationLevel.ReadUncommitted))
+            using (var conn = DbSelvirio.CreateConnection())
+            using (var tran = conn.BeginTransaction(System.Data.IsolationLevel.ReadUncommitted))
             {
                 var settingRecord = DbSelvirio.ExecuteDbRecord(tran, "SELECT FRowID,FFunctionalID,FQuerySourceID,FStoreSourceID,FReportType,FCanAppendBarcodes FROM T_BarcodeSource WHERE FFunctionalID='{0}'", functionalId);
                 var sourceBuilder = new SourceBuilder();
