@@ -38,7 +38,8 @@ namespace Selvirio.Business.Metadata
         /// </summary>
         public CustomQuerySetting CreateSetting(Guid functionalId, string accountNumber)
         {
-            using (var tran = DbSelvirio.CreateConnection().BeginTransaction(System.Data.IsolationLevel.ReadUncommitted))
+            using (var conn = DbSelvirio.CreateConnection())
+            using (var tran = conn.BeginTransaction(System.Data.IsolationLevel.ReadUncommitted))
             {
                 var settingRecord = DbSelvirio.ExecuteDbRecord(tran, @"SELECT FRowID,FFunctionalID,FQuerySourceID FROM T_CustomQuerySetting WHERE FFunctionalID='{0}'", functionalId);
 
