@@ -77,7 +77,8 @@ namespace Selvirio.Business.Metadata
         {
             // Returns null when no T_Report row matches functionalId. Columns and params are read
             // in the same transaction.
-            using (var tran = ServerMelnomexDbAccess.CreateConnection().BeginTransaction(IsolationLevel.ReadUncommitted))
+            using (var conn = ServerMelnomexDbAccess.CreateConnection())
+            using (var tran = conn.BeginTransaction(IsolationLevel.ReadUncommitted))
             {
                 var reportRecord = ServerMelnomexDbAccess.ExecuteDbRecord(tran, string.Format("SELECT * FROM T_Report WHERE FFunctionalID = '{0}'", functionalId));
                 if (reportRecord != null)
