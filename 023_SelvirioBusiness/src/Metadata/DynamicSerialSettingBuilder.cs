@@ -81,7 +81,8 @@ namespace Selvirio.Business.Metadata
         {
             // Returns null when no T_Dynamic_Serial row matches functionalId. The linked source is
             // built inside the same transaction.
-            using (var tran = ServerMelnomexDbAccess.CreateConnection().BeginTransaction(IsolationLevel.ReadUncommitted))
+            using (var conn = ServerMelnomexDbAccess.CreateConnection())
+            using (var tran = conn.BeginTransaction(IsolationLevel.ReadUncommitted))
             {
                 var serialRecord = ServerMelnomexDbAccess.ExecuteDbRecord(tran, string.Format("SELECT * FROM T_Dynamic_Serial WHERE FFunctionalID = '{0}'", functionalId));
                 if (serialRecord != null)
