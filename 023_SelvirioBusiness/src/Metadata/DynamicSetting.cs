@@ -124,12 +124,13 @@ namespace Selvirio.Business.Metadata
 
         public List<IgnoreCaseHashtable> GetParentSearchColumns()
         {
-            // The result of this call is discarded. Search columns below are taken from all column
-            // records, not only those of the parent query.
-            GetColumns((Guid)ParentQuery["FRowID"]);
+            // Search columns below are taken from the column records of the parent query only.
+            IgnoreCaseHashtable parent = ParentQuery;
 
             List<IgnoreCaseHashtable> columns = new List<IgnoreCaseHashtable>();
-            foreach (IgnoreCaseHashtable column in ColumnRecords)
+            if (parent == null)
+                return columns;
+            foreach (IgnoreCaseHashtable column in GetColumns((Guid)parent["FRowID"]))
                 if (object.Equals(column["FIsSearchColumn"], true))
                     columns.Add(column);
 
