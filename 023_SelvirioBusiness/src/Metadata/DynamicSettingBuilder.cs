@@ -87,7 +87,8 @@ namespace Selvirio.Business.Metadata
         /// </summary>
         public DynamicSetting CreateSetting(Guid functionalId, string accountNumber)
         {
-            using (var tran = ServerMelnomexDbAccess.CreateConnection().BeginTransaction(IsolationLevel.ReadUncommitted))
+            using (var conn = ServerMelnomexDbAccess.CreateConnection())
+            using (var tran = conn.BeginTransaction(IsolationLevel.ReadUncommitted))
             {
                 var sourceRecord = ServerMelnomexDbAccess.ExecuteDbRecord(tran, string.Format("SELECT * FROM T_DynamicSource WHERE FFunctionalID = '{0}'", functionalId));
 
@@ -106,7 +107,7 @@ namespace Selvirio.Business.Metadata
                     // rows match, the last one in the list wins.
                     foreach (var queryRecord in queryRecords)
                     {
-                        if (queryRecord["FParentQuery"].Equals(null) || queryRecord["FParentQuery"].Equals(DBNull.Value)) parentQuery = queryRecord;
+                        if (queryRecord["FParentQuery"] == null || queryRecord["FParentQuery"].Equals(DBNull.Value)) parentQuery = queryRecord;
                     }
 
                     // Without a parent query there is no FSmartSourceID to build the smart-source
