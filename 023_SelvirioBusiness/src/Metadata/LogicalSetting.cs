@@ -22,6 +22,7 @@ namespace Selvirio.Business.Metadata
                 // Each setter clears and refills the owned collection instead of replacing it, so
                 // references handed out by the getters stay valid; assigning null or an empty
                 // value just empties it.
+                if (ReferenceEquals(value, logicalRecord)) return;
                 logicalRecord.Clear();
                 if (value == null || value.Count <= 0) return;
                 // The cast requires the assigned table to be a Dictionary<string, object>
@@ -41,6 +42,7 @@ namespace Selvirio.Business.Metadata
             get { return logicalColumnRecords; }
             set
             {
+                if (ReferenceEquals(value, logicalColumnRecords)) return;
                 logicalColumnRecords.Clear();
                 if (value == null || value.Count <= 0) return;
                 // The setters take a snapshot of the list, but the records themselves are shared
@@ -56,6 +58,7 @@ namespace Selvirio.Business.Metadata
             get { return tableRelationRecords; }
             set
             {
+                if (ReferenceEquals(value, tableRelationRecords)) return;
                 tableRelationRecords.Clear();
                 if (value == null || value.Count <= 0) return;
                 tableRelationRecords.AddRange(value);
@@ -69,6 +72,7 @@ namespace Selvirio.Business.Metadata
             get { return columnRelationRecords; }
             set
             {
+                if (ReferenceEquals(value, columnRelationRecords)) return;
                 columnRelationRecords.Clear();
                 if (value == null || value.Count <= 0) return;
                 columnRelationRecords.AddRange(value);
@@ -82,6 +86,7 @@ namespace Selvirio.Business.Metadata
             get { return metadataTableRecords; }
             set
             {
+                if (ReferenceEquals(value, metadataTableRecords)) return;
                 metadataTableRecords.Clear();
                 if (value == null || value.Count <= 0) return;
                 metadataTableRecords.AddRange(value);
@@ -95,6 +100,7 @@ namespace Selvirio.Business.Metadata
             get { return metadataColumnRecords; }
             set
             {
+                if (ReferenceEquals(value, metadataColumnRecords)) return;
                 metadataColumnRecords.Clear();
                 if (value == null || value.Count <= 0) return;
                 metadataColumnRecords.AddRange(value);
