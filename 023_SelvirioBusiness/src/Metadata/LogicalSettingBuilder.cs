@@ -96,7 +96,8 @@ namespace Selvirio.Business.Metadata
         {
             // All reads share one ReadUncommitted transaction, so uncommitted rows can be seen.
             // The transaction is disposed without commit, which only matters for these reads.
-            using (DbTransaction smartTrans = ServerMelnomexDbAccess.CreateConnection().BeginTransaction(IsolationLevel.ReadUncommitted))
+            using (DbConnection smartConn = ServerMelnomexDbAccess.CreateConnection())
+            using (DbTransaction smartTrans = smartConn.BeginTransaction(IsolationLevel.ReadUncommitted))
             {
                 // The logical id is formatted straight into the SQL text; because it is a Guid its
                 // text form contains only hex digits and hyphens.
@@ -132,7 +133,8 @@ namespace Selvirio.Business.Metadata
 
         public string CopyLogicalSource(ISource source)
         {
-            using (ServerMelnomexDbAccess.CreateConnection().BeginTransaction(IsolationLevel.ReadUncommitted))
+            using (DbConnection copyConn = ServerMelnomexDbAccess.CreateConnection())
+            using (copyConn.BeginTransaction(IsolationLevel.ReadUncommitted))
             {
                 return string.Empty;
             }
