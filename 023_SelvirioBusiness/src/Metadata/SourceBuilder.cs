@@ -83,6 +83,10 @@ namespace Selvirio.Business.Metadata
                                            ? DbAccess.ExecuteDbRecords(trans, string.Format(MetadataSql.SourceBuilder_QueryColumn1, sourceId, ownerFilter))
                                            : DbAccess.ExecuteDbRecords(trans, string.Format(MetadataSql.SourceBuilder_QueryColumn2, sourceId, ownerFilter));
 
+                if (!columnRecords.ContainsKey(sourceId))
+                {
+                    columnRecords.Add(sourceId, new Dictionary<Guid, IgnoreCaseHashtable>());
+                }
                 foreach (IgnoreCaseHashtable columnRecord in columnRecordList)
                 {
                     var columnId = (Guid)columnRecord["FRowID"];
@@ -369,7 +373,7 @@ namespace Selvirio.Business.Metadata
                                 return match.Value;
                             });
                             appendFilter = string.IsNullOrEmpty(appendFilter) ? string.Format("({0})",expression) : string.Format("{0} AND ({1})", appendFilter, expression);
-                            filter = filter == string.Empty ? string.Format("{0}", expression) : string.Format("{0} AND {1}", filter, expression);
+                            filter = filter == string.Empty ? string.Format("({0})", expression) : string.Format("{0} AND ({1})", filter, expression);
                         }
                     }
                 }
