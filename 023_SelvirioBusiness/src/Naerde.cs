@@ -86,8 +86,8 @@ namespace Selvirio.Business
             DbAccess.SaveAndUpdate(userDataTable, "T_User");
             var session = new Session();
             session.Properties.Add("userTag", userRow["FUserTag"]);
-            session.Properties.Add("userName", userIgnoreCaseHashtable["userName"]);
-            dictionary.Add(session.SessionId, session);
+            session.Properties.Add("userName", userIgnoreCaseHashtable["FUserName"]);
+            lock (dictionary) dictionary.Add(session.SessionId, session);
             var ignorecasehashtable = new IgnoreCaseHashtable();
             ignorecasehashtable.Add("sessionId", session.SessionId);
             ignorecasehashtable.Add("userTag", userRow["FUserTag"].ToString());
@@ -120,7 +120,7 @@ namespace Selvirio.Business
             }
 
             string result = SendSms(userName, smsCode);
-            if (!result.Contains(@"""respCode"":""000000"""))
+            if (result == null || !result.Contains(@"""respCode"":""000000"""))
             {
                 throw new SelvirioException(result);
             }
@@ -145,7 +145,7 @@ namespace Selvirio.Business
         /// <returns></returns>
         public IgnoreCaseHashtable Login(string userName, string password, string machineType, string machineCode)
         {
-            DataTable dataTable = DbAccess.ExecuteTable(@"select * from T_User where FUserName like @userName and FPassword = @password",
+            DataTable dataTable = DbAccess.ExecuteTable(@"select * from T_User where FUserName = @userName and FPassword = @password",
                 new IgnoreCaseHashtable() { { "@userName", userName }, { "@password", password } });
             if (dataTable == null || dataTable.Rows.Count == 0)
             {
@@ -179,7 +179,7 @@ namespace Selvirio.Business
             var session = new Session();
             session.Properties.Add("userTag", dataTable.Rows[0]["FUserTag"]);
             session.Properties.Add("userName", userName);
-            dictionary.Add(session.SessionId, session);
+            lock (dictionary) dictionary.Add(session.SessionId, session);
             ignorecasehashtable.Add("sessionId", session.SessionId);
             return ignorecasehashtable;
         }
@@ -192,6 +192,7 @@ namespace Selvirio.Business
         /// <returns></returns>
         public IgnoreCaseHashtable LogOut(string sessionId)
         {
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 dictionary.Remove(Guid.Parse(sessionId));
@@ -228,7 +229,7 @@ namespace Selvirio.Business
         /// <returns></returns>
         public IgnoreCaseHashtable JudgePasswordAnswer(string userName, string passwordAnswer, string newPassword)
         {
-            DataTable dataTable = DbAccess.ExecuteTable(@"select * from T_User where FUserName like @userName",
+            DataTable dataTable = DbAccess.ExecuteTable(@"select * from T_User where FUserName = @userName",
                new IgnoreCaseHashtable() { { "@userName", userName } });
             if (dataTable == null || dataTable.Rows.Count == 0)
             {
@@ -254,6 +255,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable UpdateUserInfo(string sessionId, IgnoreCaseHashtable userIgnoreCaseHashtable)
         {
             string userTag = String.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -290,6 +292,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable ChangePassword(string sessionId, string oldPassword, string newPassword)
         {
             string userName = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -325,6 +328,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable Report(string sessionId, IgnoreCaseHashtable reportIgnoreCaseHashtable)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -362,6 +366,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable ReportHistoryCount(string sessionId, string machineCode, string filter)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -401,6 +406,7 @@ namespace Selvirio.Business
         public DataTable ReportHistory(string sessionId, string machineCode, int pageSize, int pageNum, string filter)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -452,6 +458,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable Feedback(string sessionId, IgnoreCaseHashtable feedbackIgnoreCaseHashtable)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -482,6 +489,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable BusinessApplication(string sessionId, IgnoreCaseHashtable businessIgnoreCaseHashtable)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -519,6 +527,7 @@ namespace Selvirio.Business
         public IgnoreCaseHashtable BusinessApplicationHistoryCount(string sessionId, string machineCode, string filter)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
@@ -558,6 +567,7 @@ namespace Selvirio.Business
         public DataTable BusinessApplicationHistory(string sessionId, string machineCode, int pageSize, int pageNum, string filter)
         {
             string userTag = string.Empty;
+            lock (dictionary)
             if (dictionary.ContainsKey(Guid.Parse(sessionId)))
             {
                 if (dictionary[Guid.Parse(sessionId)].Properties.Count == 0)
