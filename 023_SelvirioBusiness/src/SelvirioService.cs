@@ -114,6 +114,11 @@ namespace Selvirio.Business
 
             foreach (DataRow itemRow in childItemRows)
             {
+                if (childItems.Any(f => f.Id == (Guid)itemRow["FRowID"]))
+                {
+                    continue;
+                }
+
                 // A function is shown only when the user holds the CanOpen permission with FCanUse
                 // = 1; without it the item and all of its permissions are skipped.
                 DataRow[] importRows = itemTable.Select(string.Format("FRowID = '{0}' And FPermissionKey = 'CanOpen' And FCanUse = 1", itemRow["FRowID"]));
