@@ -77,7 +77,7 @@ namespace Selvirio.Business
                 foreach (var fileName in FileService.GetDirectoryFiles(domainNumber, "scripts/" + path))
                 {
                     var fileByts = FileService.LoadFile(domainNumber, "scripts/" + path, fileName);
-                    using (var fs = File.Open(Path.GetFullPath(Path.Combine(scriptsLocalDir, path, fileName)), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read))
+                    using (var fs = File.Open(Path.GetFullPath(Path.Combine(scriptsLocalDir, path, fileName)), FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
                     {
                         fs.Write(fileByts, 0, fileByts.Length);
                         fs.Flush();
