@@ -46,7 +46,8 @@ namespace Selvirio.Business
             var currVer = GetDomainVersion(domainNumber);
             if (currVer == toVer) return;
             var dbAccess = Global.Instance.GetInstanceAccess(domainNumber);
-            using (var tran = dbAccess.CreateConnection().BeginTransaction())
+            using (var conn = dbAccess.CreateConnection())
+            using (var tran = conn.BeginTransaction())
             {
                 try
                 {

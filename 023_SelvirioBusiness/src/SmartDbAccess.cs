@@ -454,7 +454,8 @@ namespace Selvirio.Business
 
             var tableInfos = DbAccess.ExecuteTable(melnomexTransaction, tableInfoScript);
 
-            using (var transaction = singleDbAccess.CreateConnection().BeginTransaction())
+            using (var accountConnection = singleDbAccess.CreateConnection())
+            using (var transaction = accountConnection.BeginTransaction())
             {
                 foreach (DataRow tableInfoRow in tableInfos.Rows)
                 {
