@@ -59,15 +59,15 @@ namespace Selvirio.Business
 
             IgnoreCaseHashtable dictLabelCodeRule = new IgnoreCaseHashtable();
             String tempString = String.Empty;
-            // Rows with the same FStoreColumn must arrive one after another, which ORDER BY FOrder
-            // is relied on for. A new list is started only when the column changes from the
-            // previous row.
+            // Rows are read in FOrder order. A new list is started only the first time a column is
+            // seen; later rows for that column are appended to its existing list.
             foreach (DataRowView item in result.DefaultView)
             {
                 if (!String.Equals(item["FStoreColumn"].ToString(), tempString))
                 {
                     tempString = item["FStoreColumn"].ToString();
-                    dictLabelCodeRule.Add(tempString, new List<IgnoreCaseHashtable>());
+                    if (!dictLabelCodeRule.ContainsKey(tempString))
+                        dictLabelCodeRule.Add(tempString, new List<IgnoreCaseHashtable>());
                 }
 
                 List<IgnoreCaseHashtable> listRuleInfo = (List<IgnoreCaseHashtable>)dictLabelCodeRule[tempString];
@@ -331,7 +331,8 @@ namespace Selvirio.Business
             // All barcodes in this call share one transaction, so the rule sequences are committed
             // together or not at all. An exception leaves the transaction uncommitted and it is
             // disposed.
-            using (DbTransaction tran = dbSelvirio.CreateConnection().BeginTransaction())
+            using (var conn = dbSelvirio.CreateConnection())
+            using (DbTransaction tran = conn.BeginTransaction())
             {
                 foreach (DataRowView record in records.DefaultView)
                     foreach (DataRowView r in dtableCodeRules.DefaultView)
@@ -382,7 +383,7 @@ namespace Selvirio.Business
             DataTable storeSource = OwnerController.GetFunctionSetting(domainNumber, funcKey)
                 .GetValueByPath<DataTable>("dataSource.storeSource.storeTable");
             // The schema table is modified in place by the column additions below.
-            if (!storeSource.Columns.Contains("_id")) storeSource.Columns.Add("__ROWID__", typeof(String));
+            if (!storeSource.Columns.Contains("_id")) storeSource.Columns.Add("_id", typeof(String));
 
             //Mongo DB中标签作废所需要的信息
             if (!storeSource.Columns.Contains("__ROWID__"))
