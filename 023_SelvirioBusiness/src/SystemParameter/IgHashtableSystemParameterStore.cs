@@ -137,10 +137,10 @@ namespace Selvirio.Business.SystemParameter
             // 添加不存在的条目.
             foreach (KeyValuePair<string, object> pair in (IgnoreCaseHashtable) configValue)
             {
-                // Keys already updated in place are skipped, compared without case. In update mode
-                // the __OnlyUpdate key is not in the file, so it is also appended as a regular
-                // entry.
-                if (updatedKeys.Find(x=>x.Equals(pair.Key,StringComparison.InvariantCultureIgnoreCase ))==null )
+                // Keys already updated in place are skipped, compared without case. The
+                // __OnlyUpdate control key is never appended as a regular entry.
+                if (!pair.Key.Equals("__OnlyUpdate", StringComparison.InvariantCultureIgnoreCase) &&
+                    updatedKeys.Find(x=>x.Equals(pair.Key,StringComparison.InvariantCultureIgnoreCase ))==null )
                 {
                     parentNode.AppendChild(CreateElement(parentNode.OwnerDocument, pair.Key, pair.Value));
                 }
