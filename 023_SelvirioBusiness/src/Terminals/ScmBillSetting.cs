@@ -23,10 +23,10 @@ namespace Selvirio.Business.Terminals
         private readonly List<ColumnInfo> sourceBillDetailViewColumns = new List<ColumnInfo>();
 
         /// <summary>
-        /// NonSerialized and readonly, so after deserialization this cache is null and
-        /// GetBufferColumnDetailColumnName throws until the object is rebuilt.
+        /// NonSerialized, so after deserialization this cache is null until
+        /// GetBufferColumnDetailColumnName creates it again.
         /// </summary>
-        [NonSerialized] private readonly IgnoreCaseDictionary<BufferColumn> detailColumnMappings = new IgnoreCaseDictionary<BufferColumn>();
+        [NonSerialized] private IgnoreCaseDictionary<BufferColumn> detailColumnMappings = new IgnoreCaseDictionary<BufferColumn>();
         private readonly List<ColumnInfo> sourceBillListViewColumns = new List<ColumnInfo>();
         private readonly List<ColumnInfo> sourceBillSelectColumns = new List<ColumnInfo>();
 
@@ -186,6 +186,8 @@ namespace Selvirio.Business.Terminals
         {
             // Misses are cached too: a null result is stored, so a name with no match keeps
             // returning null even after a matching BufferColumn is added later.
+            if (detailColumnMappings == null)
+                detailColumnMappings = new IgnoreCaseDictionary<BufferColumn>();
             if (detailColumnMappings.ContainsKey(detailName))
                 return detailColumnMappings[detailName];
 
