@@ -612,7 +612,7 @@ namespace Selvirio.Business.Terminals {
                 }
                 // The deleted amount is subtracted from the pending total. Example: applied 20,
                 // deleting rows 5 and 3 gives 12.
-                summaryRecord[oldColumnName] = GetRecordFloatValue(summaryRecord, oldColumnName) - GetRecordFloatValue(record, summaryColumn.BufferColumnName);
+                summaryRecord[oldColumnName] = GetRecordFloatValue(summaryRecord, oldColumnName) - GetRecordFloatValue(record, columnName);
                 //在删除批量时，备份旧的汇总项数据。
                 record["__OldSummaryItem__"] = summaryItem;
                 if (this.onValidationHandler != null) {
@@ -1137,9 +1137,9 @@ namespace Selvirio.Business.Terminals {
                   item.SummaryRecord[columnName] = bufferValue + usefulValue;
                   item.SummaryRecord[oldColumnName] = bufferValue;
                   record[oldColumnName] = recordValue - usefulValue;
-                  // This adds bufferValue as well as usefulValue, so the running sum includes the
-                  // amount the item already held before this row.
-                  record[bufferCycloneColumn] = GetRecordFloatValue(record, bufferCycloneColumn) + bufferValue + usefulValue;
+                  // This adds only usefulValue, so the running sum holds just the amount this row
+                  // placed in the items.
+                  record[bufferCycloneColumn] = GetRecordFloatValue(record, bufferCycloneColumn) + usefulValue;
                   //查看审算值是否在切分过程中已满足或超过，计数器增加。
                   if (recordValue - usefulValue <= 0) {
                     currentCumulateNumber++;
