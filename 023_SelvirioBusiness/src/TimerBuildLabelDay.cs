@@ -4,6 +4,7 @@ using Selvirio.Common;
 using Selvirio.Data;
 using System.Data;
 using System.Globalization;
+using System.Collections.Generic;
 using log4net;
 using Microsoft.Practices.Unity;
 
@@ -178,18 +179,19 @@ namespace Selvirio.Business
                 int FCycle = 0;
                 int Count = 0;
                 string FUser = "";
+                HashSet<string> weekUsers = new HashSet<string>();
                 foreach (DataRow dr in mysqlTable1.Rows)
                 {
                     // Rows are taken to arrive grouped by date, so a change of week number starts
-                    // a new running count; the first row of each week sets Count and saves
-                    // nothing.
+                    // a new running count; each user is counted once per week.
                     if (GetWeekOfYear(dr.GetValue<DateTime>("FActiveDate")) != FCycle)
                     {
                         FCycle = GetWeekOfYear(dr.GetValue<DateTime>("FActiveDate"));
-                        Count = dr.GetValue<int>("userCount");
+                        Count = 0;
                         FUser = dr.GetValue<string>("FUser");
+                        weekUsers.Clear();
                     }
-                    else if (FUser != dr.GetValue<string>("FUser"))
+                    if (weekUsers.Add(dr.GetValue<string>("FUser")))
                     {
                         Count = Count + dr.GetValue<int>("userCount");
                         var Access = Global.Instance.GetAcountListDbAccess();
@@ -206,6 +208,10 @@ namespace Selvirio.Business
                             hashtable1.Add("@user", Count);
                             hashtable1.Add("@cycle", FCycle);
                             Access1.ExecuteNonQuery(sql1, hashtable1);
+                        }
+                        else if (activeUserTable.Select("FCycle=" + FCycle).Length != 0)
+                        {
+                            activeUserTable.Select("FCycle=" + FCycle)[0].SetField<int>("FUser", Count);
                         }
                         else
                         {
