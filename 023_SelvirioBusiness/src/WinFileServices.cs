@@ -24,21 +24,31 @@ namespace Selvirio.Business
                             absPath += "/";
 
                 if (absPath.StartsWith("_template/", StringComparison.CurrentCultureIgnoreCase))
-                    return Path.GetFullPath(Path.Combine(RootFolder, absPath));
+                    return EnsureUnder(RootFolder, Path.GetFullPath(Path.Combine(RootFolder, absPath)));
 
                 if (absPath.StartsWith("AppFiles/", StringComparison.CurrentCultureIgnoreCase))
-                    return Path.GetFullPath(Path.Combine(RootFolder, absPath));
+                    return EnsureUnder(RootFolder, Path.GetFullPath(Path.Combine(RootFolder, absPath)));
 
                 if (absPath.StartsWith("configs/", StringComparison.CurrentCultureIgnoreCase))
-                    return Path.GetFullPath(Path.Combine(RootFolder, absPath));
+                    return EnsureUnder(RootFolder, Path.GetFullPath(Path.Combine(RootFolder, absPath)));
 
                 if (absPath.StartsWith("Images/", StringComparison.CurrentCultureIgnoreCase))
-                    return Path.GetFullPath(Path.Combine(RootFolder, absPath));
+                    return EnsureUnder(RootFolder, Path.GetFullPath(Path.Combine(RootFolder, absPath)));
 
                 throw new SelvirioException("系统目录下 [" + absPath + "] 空间未被授权访问");
             }
 
-            return Path.GetFullPath(Path.Combine(RootFolder, "Domains", rootTag, absPath + "/"));
+            string domainRoot = EnsureUnder(Path.Combine(RootFolder, "Domains"), Path.GetFullPath(Path.Combine(RootFolder, "Domains", rootTag) + "/"));
+            return EnsureUnder(domainRoot, Path.GetFullPath(Path.Combine(domainRoot, absPath + "/")));
+        }
+
+        private static string EnsureUnder(string baseDir, string fullPath)
+        {
+            string root = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+            string check = fullPath.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+            if (!check.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                throw new SelvirioException("[" + fullPath + "] 空间未被授权访问");
+            return fullPath;
         }
 
         protected override void DoCreateDir(string rootTag, string absParentDir, string dirName)
