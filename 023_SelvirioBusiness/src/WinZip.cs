@@ -75,12 +75,11 @@ namespace Selvirio.Business
                     //返回内存流
                     using (var sm = new MemoryStream())
                     {
-                        for (int i = 0; i < zis.Length; i += ZipCacheSize)
+                        var buffer = new byte[ZipCacheSize];
+                        int read;
+                        while ((read = zis.Read(buffer, 0, buffer.Length)) > 0)
                         {
-                            var buffer = new byte[
-                                i + ZipCacheSize > zis.Length ? (int) zis.Length - i : ZipCacheSize];
-                            zis.Read(buffer, 0, buffer.Length);
-                            sm.Write(buffer, 0, buffer.Length);
+                            sm.Write(buffer, 0, read);
                         }
                         sm.Flush();
                         zis.Close();
@@ -126,7 +125,7 @@ namespace Selvirio.Business
                     //设置压缩级别
                     zipStream.SetLevel(9);
                     //遍历文件
-                    WriteZipStream(zipStream, Path.GetFullPath(folderPath + "\\"), saveFilePath);
+                    WriteZipStream(zipStream, Path.GetFullPath(folderPath + "\\"), Path.GetFullPath(saveFilePath));
                     zipStream.Finish();
                     zipStream.Close();
                 }
@@ -142,7 +141,7 @@ namespace Selvirio.Business
         private static void WriteZipStream(ZipOutputStream zipStream, string folderPath, params string[] ignoreFiles)
         {
             //排除指定要压缩的文件 进行压缩
-            var ignoreFileList = new List<string>(ignoreFiles);
+            var ignoreFileList = new HashSet<string>(ignoreFiles, StringComparer.OrdinalIgnoreCase);
             //要压缩的文件夹集合
             var fileList = new List<string> { folderPath };
             //添加folder文件下所有的文件夹
@@ -272,12 +271,11 @@ namespace Selvirio.Business
                         }
                         using (var fs = File.Open(filePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read))
                         {
-                            for (int i = 0; i < zipStream.Length; i += ZipCacheSize)
+                            var buffer = new byte[ZipCacheSize];
+                            int read;
+                            while ((read = zipStream.Read(buffer, 0, buffer.Length)) > 0)
                             {
-                                var buffer = new byte[
-                                    i + ZipCacheSize > zipStream.Length ? (int) zipStream.Length - i : ZipCacheSize];
-                                zipStream.Read(buffer, 0, buffer.Length);
-                                fs.Write(buffer, 0, buffer.Length);
+                                fs.Write(buffer, 0, read);
                             }
                             fs.Flush();
                             fs.Close();
