@@ -293,6 +293,7 @@ namespace Selvirio.DevClient
             {
                 Logger.Error(tableName);
                 Logger.Error(ex);
+                throw;
             }
         }
 
