@@ -149,11 +149,12 @@ namespace Selvirio.Device
             var readdata = this.proxyReader.GetNextReaderData();
             switch ((int)readdata.Result)
             {
-                // A device failure is recovered by cycling the reader off and on; no read is
-                // re-queued here.
+                // A device failure is recovered by cycling the reader off and on; the next read is
+                // then re-queued.
                 case DeviceFailureResult:
                     this.proxyReader.Actions.Disable();
                     this.proxyReader.Actions.Enable();
+                    this.ReaderDataSetting();
                     return;
                 // A cancelled read comes from Flush during OnEnd, so it is ignored quietly.
                 case ReadCancelledResult:
@@ -165,6 +166,7 @@ namespace Selvirio.Device
                     // dropped.
                     if ((int)readdata.Result == ReadIncompatibleResult)
                         throw new Exception("Application Error 请重启设备");
+                    this.ReaderDataSetting();
                     return;
             }
 
