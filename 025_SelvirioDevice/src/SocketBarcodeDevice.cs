@@ -97,20 +97,28 @@ namespace Selvirio.Device
         {
             while (!isDisposing)
             {
-                if (!clients.ContainsKey(client))
-                    return;
+                lock (this)
+                {
+                    if (!clients.ContainsKey(client))
+                        return;
+                }
                 try
                 {
-                    if (!validClients.Contains(client))
+                    bool valid;
+                    lock (this)
+                        valid = validClients.Contains(client);
+                    if (!valid)
                     {
                         int code = reWriter.ReadInt32();
                         if (!client.GetHashCode().Equals(code))
                         {
                             client.Close();
-                            clients.Remove(client);
+                            lock (this)
+                                clients.Remove(client);
                             return;
                         }
-                        validClients.Add(client);
+                        lock (this)
+                            validClients.Add(client);
                     }
 
                     byte[] buffer = reWriter.ReadBytes();
@@ -121,6 +129,17 @@ namespace Selvirio.Device
                 catch (Exception ex)
                 {
                     logger.Error(ex);
+                    lock (this)
+                    {
+                        KeyValuePair<NetworkStream, StreamReWriter> pair;
+                        if (clients.TryGetValue(client, out pair))
+                        {
+                            pair.Key.Close();
+                            clients.Remove(client);
+                        }
+                        validClients.Remove(client);
+                    }
+                    client.Close();
                     break;
                 }
             }
