@@ -41,6 +41,7 @@ namespace Selvirio.Device.Instances
                         return;
                     }
                     deviceProxy.ScanDevice = CreateScanDeviceMember();
+                    deviceProxy.ScanReceived -= ScanReceived;
                     deviceProxy.ScanReceived += ScanReceived;
                     // The member's Initialize runs after this line and may overwrite the trigger
                     // type, so the value set here is only the default.
@@ -81,6 +82,7 @@ namespace Selvirio.Device.Instances
             {
                 string assemblyPath = Assembly.GetExecutingAssembly().GetName().CodeBase;
                 try {
+                    assemblyPath = new Uri(assemblyPath).LocalPath;
                     // Called only for its ArgumentException on a malformed path; the result is
                     // discarded.
                     Path.GetFullPath(assemblyPath);
