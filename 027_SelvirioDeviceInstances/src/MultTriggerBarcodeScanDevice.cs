@@ -105,8 +105,8 @@ namespace Selvirio.Device.Instances
         }
 
         /// <summary>
-        /// Drops scans that arrive while one is still being handled; the flag is not reset if a
-        /// handler throws, so later scans would then be dropped too.
+        /// Drops scans that arrive while one is still being handled; the flag is reset even if a
+        /// handler throws.
         /// </summary>
         protected virtual void EventCallbackHandler(ScanReceiveArgs scanReceiveArgs)
         {
@@ -118,8 +118,14 @@ namespace Selvirio.Device.Instances
                 return;
             }
             IsBuzy = true;
-            OnInvokeEventcallbackHandler(scanReceiveArgs);
-            IsBuzy = false;
+            try
+            {
+                OnInvokeEventcallbackHandler(scanReceiveArgs);
+            }
+            finally
+            {
+                IsBuzy = false;
+            }
         }
 
         /// <summary>
