@@ -434,7 +434,7 @@ namespace Selvirio.K3ErpBusiness
         /// <summary>
         /// Looks up the counted barcodes, moves them to their entry's stock and location, and
         /// clears matching backup rows of the count. Always returns an empty string, and on failure
-        /// rolls back without rethrowing, so the caller cannot see errors.
+        /// rolls back and rethrows the error to the caller.
         /// </summary>
         public string UpdatePyhscial(SelvirioAuthInfo authInfo, IgnoreCaseHashtable pyhscialRow, 
             IList<IgnoreCaseHashtable> entryRows)
@@ -464,6 +464,7 @@ namespace Selvirio.K3ErpBusiness
                 catch (Exception)
                 {
                     dbTrans.Rollback();
+                    throw;
                 }
             }
 
@@ -494,11 +495,6 @@ namespace Selvirio.K3ErpBusiness
 
                 DataRow row = dt.Rows[0];
 
-                IgnoreCaseHashtable unitParam = new IgnoreCaseHashtable();
-                unitParam["@FUnitId"] = row["FUnitId"];
-                float cofficient = Convert.ToSingle(dbInstance.ExecuteScalar(dbTrans,
-                    "select FCoefficient As FUnitCoefficient  from t_MeasureUnit where FMeasureUnitId = @FUnitId", unitParam));
-
                 foreach (DataColumn col in dt.Columns)
                 {
                     if (!col.ColumnName.Equals("FRowId", StringComparison.CurrentCultureIgnoreCase) && ((Dictionary<string, object>)barcodeRow).ContainsKey(col.ColumnName))
@@ -506,9 +502,15 @@ namespace Selvirio.K3ErpBusiness
                         row[col.ColumnName] = barcodeRow[col.ColumnName];
                     }
                 }
+
+                IgnoreCaseHashtable unitParam = new IgnoreCaseHashtable();
+                unitParam["@FUnitId"] = row["FUnitId"];
+                float cofficient = Convert.ToSingle(dbInstance.ExecuteScalar(dbTrans,
+                    "select FCoefficient As FUnitCoefficient  from t_MeasureUnit where FMeasureUnitId = @FUnitId", unitParam));
+
                 // FQty is always derived, so any supplied FQty is overwritten: FAuxQty 3 with unit
-                // coefficient 12 gives 36. The coefficient comes from the stored FUnitId, read
-                // before the supplied fields are copied.
+                // coefficient 12 gives 36. The coefficient comes from the FUnitId in effect after
+                // the supplied fields are copied.
                 row["FQty"] = Convert.ToSingle(row["FAuxQty"]) * cofficient;
 
                 row.EndEdit();
@@ -578,7 +580,7 @@ namespace Selvirio.K3ErpBusiness
                 // Skips a barcode whose literal condition already occurs in the text built so far,
                 // so repeated item/stock/location combinations add no duplicate or clause. This is
                 // a substring test on the text.
-                if (matchedWhere.IndexOf(srcStrWhere, StringComparison.CurrentCultureIgnoreCase) > -1) continue;
+                if (matchedWhere.IndexOf("(" + srcStrWhere + ")", StringComparison.CurrentCultureIgnoreCase) > -1) continue;
 
                 matchedWhere += (string.IsNullOrEmpty(matchedWhere) ? "" : " or ") + string.Format("({0})",
                     srcStrWhere);
@@ -620,9 +622,9 @@ namespace Selvirio.K3ErpBusiness
                 barcodeIndex++;
             }
 
-            // The query text is only a where clause built from every barcode; with no barcodes it
-            // becomes a bare " where ".
-            var barcodeDatas = new List<IgnoreCaseHashtable>(dbInstance.ExecuteDbRecords(dbTrans, " where " + scriptBarCode, param));
+            // The query selects barcode rows with a where clause built from every barcode; with no
+            // barcodes it ends in a bare " where ".
+            var barcodeDatas = new List<IgnoreCaseHashtable>(dbInstance.ExecuteDbRecords(dbTrans, "select * from t_melnomex_barcode where " + scriptBarCode, param));
 
             foreach (IgnoreCaseHashtable entryRow in entryRows)
             {
