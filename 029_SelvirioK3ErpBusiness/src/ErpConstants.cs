@@ -17,12 +17,12 @@ namespace Selvirio.K3ErpBusiness
         public const string Sys_DescriptionPrefix = "___@";
 
         /// <summary>
-        /// Keys starting with "__@" are reserved, which includes every "___@" key.
+        /// Keys starting with "__@" or "___@" are reserved.
         /// </summary>
         public static bool IsSystemPreserve(string key)
         {
             if (string.IsNullOrEmpty(key)) return false;
-            return key.StartsWith("__@");
+            return key.StartsWith("__@") || key.StartsWith(Sys_DescriptionPrefix);
         }
 
         /// <summary>
