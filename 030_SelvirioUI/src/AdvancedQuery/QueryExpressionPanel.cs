@@ -141,14 +141,15 @@ namespace Selvirio.UI.AdvancedQuery
 				return;
 			this.currentField=(QueryField)this.FieldSelectEditor.EditValue;
 			Type newEditor = EditorBuilder.Current.GetEditorType(this.currentField.FieldType);
-			// When the new field needs the same editor type, the existing editor and its symbol
-			// list are kept as they are.
+			// When the new field needs the same editor type, the existing editor is kept; the
+			// symbol list is still rebuilt below.
 			if(this.valueEditor != null && this.valueEditor.GetType().Equals(newEditor))
 			{
 				if(valueEditor is DevExpress.XtraEditors.CheckEdit)
 					this.valueEditor.Text=this.currentField.FieldTitle;
-				return;
 			}
+			else
+			{
 			// The old editor is disposed before being replaced so its KeyUp handler and control
 			// slot are released.
 			if(this.valueEditor != null)
@@ -165,6 +166,7 @@ namespace Selvirio.UI.AdvancedQuery
 			this.valueEditor.Width=this.Width-this.valueEditor.Left-4;
 			this.valueEditor.Anchor=AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right;
 			this.valueEditor.Parent=this;
+			}
 			
 			// The symbol list is rebuilt per field because each field has its own operators; the
 			// default key is tried first, otherwise the first operator.
