@@ -114,7 +114,7 @@ namespace Selvirio.UI.AdvancedQuery
 		#region public methods
 		public override string ToString()
 		{
-			return this.fieldTitle;
+			return this.FieldTitle;
 		}
 		#endregion
 	}
