@@ -181,6 +181,7 @@ namespace Selvirio.UI
                     var iColumn = reportCol.LinkColumn;
                     if (object.Equals(CommonHelper.GetLocalName(iColumn.Properties),
                                       CommonHelper.GetLocalName(templateCol)) &&
+                        storeColTypes.ContainsKey(iColumn.Id) &&
                         CheckColumnDbTypeIsLegal(iColumn, templateCol))
                     {
                         var dataRowView = dsEntry.AddNew();
