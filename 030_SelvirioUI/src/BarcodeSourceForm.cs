@@ -374,6 +374,9 @@ namespace Selvirio.UI
 
             // Until both query and store sources are chosen, no other node can be opened, because
             // the child frames depend on them.
+            if (e.Node != null && (TreeNodeType)e.Node["FNodeType"] == TreeNodeType.MasterNode)
+                return;
+
             if ((Guid)dsMaster.CurrentRowView["FQuerySourceID"] == Guid.Empty)
             {
                 LtMessageBox.MessageInfo(Properties.Resources.BarcodeSource_Info_QueryEmpty);
