@@ -368,8 +368,8 @@ namespace Selvirio.UI
 
 		/// <summary>
 		/// Swaps the FOrder values of two adjacent groups and then swaps which row each item shows.
-		/// The target item is selected afterwards. Unlike the column swap, there is no EndEdit and
-		/// no tie-breaking for equal orders.
+		/// The target item is selected afterwards. Unlike the column swap, there is no
+		/// tie-breaking for equal orders.
 		/// </summary>
 		private void SwapGroupItemOrder(BaseImageListBoxControl cbbControl, int currIndex, int targetIndex)
 		{
@@ -382,6 +382,8 @@ namespace Selvirio.UI
 			var targetOrder = (int)rowCurr["FOrder"];
 			rowCurr["FOrder"] = rowTarget["FOrder"];
 			rowTarget["FOrder"] = targetOrder;
+			rowCurr.EndEdit();
+			rowTarget.EndEdit();
 
 			((ImageComboBoxItem)listBoxItem_curr.Value).Description = this.CommHelper.GetLocalName(rowTarget);
 			((ImageComboBoxItem)listBoxItem_curr.Value).Value = rowTarget;
@@ -700,10 +702,8 @@ namespace Selvirio.UI
 			DataRowView rowInfo;
 			foreach (ImageListBoxItem currItem in al) {
 				rowInfo = GetCbbValue(currItem.Value);
-				// Stops at the first selected column that is already a filter. Earlier rows in the
-				// selection have already been flagged, and the filter list is not rebuilt on this
-				// path.
-				if ((bool)rowInfo["FIsQueryColumn"]) return;
+				// Selected columns that are already filters are skipped and keep their order.
+				if ((bool)rowInfo["FIsQueryColumn"]) continue;
 				rowInfo["FIsQueryColumn"] = true;
 				rowInfo["FQueryOrder"] = ++order;
 				rowInfo.EndEdit();
