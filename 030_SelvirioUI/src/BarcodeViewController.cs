@@ -292,14 +292,19 @@ namespace Selvirio.UI
                         {
                             contextList.Remove(item);
                             NotifyRemove(item);
+                            if (object.ReferenceEquals(CurrentBarcodeContext, item))
+                            {
+                                SetCurrentBarcodeContext(null);
+                            }
                         }
                         willAdds.Clear();
-                        SetCacheState(context, true);
+                        SetCacheState(cacheContext, true);
                     }
                     else
                     {
                         //改状态,完成拆分,改成功状态
-                        SetCacheState(context, false);
+                        SetCacheState(cacheContext, false);
+                        Find(cacheContext.Barcode).BarcodeContext = cacheContext;
 
                         if (IsSplitPackage)
                         {
@@ -497,8 +502,25 @@ namespace Selvirio.UI
                 {
                     AddUpdateOperator(response, UpdateStatus.Delete, _fastUpdateList[response]);
                 }
+                else
+                {
+                    RemovePendingOperators(response);
+                }
             }
             SetModify();
+        }
+
+        private void RemovePendingOperators(OperationResponse response)
+        {
+            int count = _updateCenter.Count;
+            for (int i = 0; i < count; i++)
+            {
+                ItemUpdateOperator op = _updateCenter.Dequeue();
+                if (!object.ReferenceEquals(op.Response, response))
+                {
+                    _updateCenter.Enqueue(op);
+                }
+            }
         }
         public BarcodeCacheInfo Find(string barcode)
         {
