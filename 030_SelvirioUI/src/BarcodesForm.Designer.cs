@@ -293,12 +293,12 @@ namespace Selvirio.UI
         {
             if (string.Equals(column.ColumnName, "FQuerySourceID", StringComparison.InvariantCultureIgnoreCase))
             {
-                if ((Guid)value != System.Guid.Empty && (Guid)value == (Guid)dsMaster.CurrentRowView["FStoreSourceID"])
+                if ((Guid)value != System.Guid.Empty && value.Equals(dsMaster.CurrentRowView["FStoreSourceID"]))
                     throw new FuriousException(Properties.Resources.BarcodeSource_Info_SourceError);
             }
             else if (string.Equals(column.ColumnName, "FStoreSourceID", StringComparison.InvariantCultureIgnoreCase))
             {
-                if ((Guid)value != System.Guid.Empty && (Guid)value == (Guid)dsMaster.CurrentRowView["FQuerySourceID"])
+                if ((Guid)value != System.Guid.Empty && value.Equals(dsMaster.CurrentRowView["FQuerySourceID"]))
                     throw new FuriousException(Properties.Resources.BarcodeSource_Info_SourceError);
             }
         }
