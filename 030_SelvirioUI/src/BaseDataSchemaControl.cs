@@ -383,6 +383,7 @@ namespace Selvirio.UI
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                LtMessageBox.MessageError(ex.Message);
             }
             finally
             {
@@ -528,7 +529,7 @@ namespace Selvirio.UI
         /// <summary>
         /// Links import rows to records already in the store through the logic key columns. Without
         /// logic keys, or with no rows, the input is returned unchanged. Each returned row is a
-        /// copy. When a stored record has the same key, its columns, including _id, are copied onto
+        /// copy. When a stored record has the same key, its _id is copied onto
         /// every import row with that key, so those rows update the record instead of adding a new
         /// one.
         /// </summary>
@@ -592,7 +593,8 @@ namespace Selvirio.UI
                     {
                         foreach (DataColumn col in queryResult.Columns)
                         {
-                            res[col.ColumnName] = row[col.ColumnName];
+                            if (string.Equals(col.ColumnName, "_id", StringComparison.OrdinalIgnoreCase))
+                                res[col.ColumnName] = row[col.ColumnName];
                         }
                     }
                 }
@@ -677,11 +679,15 @@ namespace Selvirio.UI
         private string GetCurrentNumber()
         {
             var number = GetTemplateNumber();
+            var next = Convert.ToInt32(number.Substring(2));
             var currCount = (long)DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber LIKE @num",
                                                           new IgnoreCaseHashtable { { "@num", number } });
-            if (currCount != 0)
+            while (currCount != 0)
             {
-                return GetCurrentNumber();
+                next++;
+                number = "BD{0}".FormatWith(next.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0'));
+                currCount = (long)DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber LIKE @num",
+                                                          new IgnoreCaseHashtable { { "@num", number } });
             }
             return number;
         }
