@@ -360,8 +360,8 @@ namespace Selvirio.UI
             var activeControl = ActiveControl;
             if (activeControl != null) activeControl.Focus();
 
-            // If validation fails, closing goes ahead without cancelling or ending the row edit.
-            if (!dxValidationProvider1.Validate()) return;
+            // When not cancelling, if validation fails, closing goes ahead without ending the row edit.
+            if (DialogResult != DialogResult.Cancel && !dxValidationProvider1.Validate()) return;
 
             if (dsMaster.Current == null) return;
 
