@@ -287,11 +287,14 @@ namespace Selvirio.UI
             long count = (long)
                          DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber = @num"
                                                  , new IgnoreCaseHashtable { { "@num", num } });
-            // If the candidate code is already in use, a new template number is fetched and
-            // checked again.
-            if (count != 0)
+            // If the candidate code is already in use, the next number is tried and checked
+            // again.
+            while (count != 0)
             {
-                return GetCurrentNumber();
+                num = String.Format("BL{0}", (Convert.ToInt32(num.Substring(2)) + 1).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(4, '0'));
+                count = (long)
+                        DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber = @num"
+                                                , new IgnoreCaseHashtable { { "@num", num } });
             }
             return num;
         }
