@@ -369,6 +369,8 @@ namespace Selvirio.UI
         [CLSCompliant(false)]
         public void CheckUnExistColumns()
         {
+            errorRecords.Clear();
+            clbcError.Items.Clear();
             string tableName = TableRecord["FTableName"].ToString();
             // The FRowID value is put into the filter between quotes, so this assumes it holds no
             // quote character.
@@ -400,8 +402,8 @@ namespace Selvirio.UI
 
                 if (!isFind)
                 {
-                    // errorRecords is never cleared, so returning to the first page and pressing
-                    // Next again adds the same columns a second time.
+                    // errorRecords is emptied at the start of each check, so returning to the
+                    // first page and pressing Next again lists each column once.
                     errorRecords.Add(CommHelper.GetHashtableByRow(row));
                 }
             }
