@@ -89,7 +89,7 @@ namespace Selvirio.UI
                 string tempFileName = Path.Combine(updateTempDir, "LabelCloudUpdate.exe");
 
                 //使用更新后的文件进行更新
-                string exeInUserAppDataDir = Path.Combine(userAppData, "AppClient", "LabelCloudUpdate.exe");
+                string exeInUserAppDataDir = Path.Combine(tempDir, "AppClient", "LabelCloudUpdate.exe");
                 string exeInExecutePath = Path.Combine(executePath, "LabelCloudUpdate.exe");
                 File.Copy(File.Exists(exeInUserAppDataDir) ? exeInUserAppDataDir : exeInExecutePath, tempFileName, true);
                 Process.Start(new ProcessStartInfo(tempFileName, "runas") { WorkingDirectory = executePath });
