@@ -260,9 +260,9 @@ namespace Selvirio.UI
           // Already-saved rules keep the number they were given.
           if (dsMaster.CurrentRowView.GetValue<string>("FNumber").Equals(newItemNumber))
           {
-            // Takes the highest existing number that starts with the app prefix. The comparison is
+            // Takes the highest existing number of this app's rules that starts with the app prefix. The comparison is
             // by string, so it stays correct only while every suffix is exactly four digits.
-            object objTemp = DbSelvirio.ExecuteScalar("select max(FNumber) from t_code_rule where FNumber like @num",  new IgnoreCaseHashtable() { {"@num", string.Format("{0}%", FunctionalArgs["app"]) } });//统一编码规则
+            object objTemp = DbSelvirio.ExecuteScalar("select max(FNumber) from t_code_rule where FNumber like @num and FOwnerApp=@app",  new IgnoreCaseHashtable() { {"@num", string.Format("{0}%", FunctionalArgs["app"]) }, {"@app", FunctionalArgs.GetString("app") } });//统一编码规则
             if (objTemp == null || objTemp == DBNull.Value)
             {
               // With no existing rule for this app, numbering starts at "<app>0001".
