@@ -184,7 +184,7 @@ namespace Selvirio.UI {
 			// PrevNode is read again after the swap, so it refers to the node's new neighbour, not
 			// the one it was swapped with.
 			this.treeList.FocusedNode = treeList.FocusedNode.PrevNode;
-			this.dsMaster.AcceptChanges();
+			this.dsRuleEntry.AcceptChanges();
 		}
 
 		void OnMoveDown(object sender, ActionEventArgs e) {
@@ -193,7 +193,7 @@ namespace Selvirio.UI {
 			// NextNode is read again after the swap, so it refers to the node's new neighbour, not
 			// the one it was swapped with.
 			this.treeList.FocusedNode = treeList.FocusedNode.NextNode;
-			this.dsMaster.AcceptChanges();
+			this.dsRuleEntry.AcceptChanges();
 		}
 					
 		private void OnSave(Object sender, ActionEventArgs e) {
@@ -223,7 +223,7 @@ namespace Selvirio.UI {
 			if (LtMessageBox.MessageQuestion(Properties.Resources.DocumentBase_UndoMessage)) {
 				this.dsMaster.CancelChanges();
 				this.CurrentFrame.CancelChanges();
-				this.dsMaster.CancelChanges();
+				this.dsRuleEntry.CancelChanges();
 				this.EditMode = false;				
 				// A row that was never saved has no tree entry to keep after undo. Focus moves to
 				// the previous node before the delete so it never rests on a removed node.
