@@ -799,7 +799,7 @@ namespace Selvirio.UI
                     DataRow newRow = this.StoreTable.NewRow();
                     foreach (DataColumn field in this.StoreTable.Columns)
                     {
-                        newRow[field.ColumnName] = selectedRow[field.ColumnName];
+                        newRow[field.ColumnName] = field.ColumnName.Equals("__ROWID__") ? (object)Guid.NewGuid() : selectedRow[field.ColumnName];
                         string fieldCaption = field.Caption;
                         // Sheet columns are matched by the column caption, not the field name, so
                         // the downloaded template must show captions as headers.
@@ -926,10 +926,10 @@ namespace Selvirio.UI
                     return;
                 }
 
-                // The rectified values and the edited field are copied from e.Row into each
-                // selected row. For example, with three rows selected and a rectify column
-                // changed, the server is called once per selected row, each time with e.Row's
-                // record.
+                // The edited field is copied from e.Row into each selected row, and the rectified
+                // values are written into that row. For example, with three rows selected and a
+                // rectify column changed, the server is called once per selected row, each time
+                // with that row's record.
                 foreach (int rwoIndex in selectedRows)
                 {
                     DataRowView row = (DataRowView)this.gvStore.GetRow(rwoIndex);
@@ -937,22 +937,22 @@ namespace Selvirio.UI
                     {
                         continue;
                     }
+                    row[fieldName] = e.Row[fieldName];
                     if (this.RaiseRectifyColumns.Contains(fieldName))
                     {
                         //发生了属性变更，刷新物料相关的属性字段，默认物料变更就代表着条码属性的变化
-                        var record = Global.ConvertRecord(e.Row);
+                        var record = Global.ConvertRecord(row.Row);
                         var recordRectifyT = this.PrintLabelController.RectifyLabelRecord(this.BarcodeDomainNum, _functionalKey, e.Column.ColumnName, record);
                         foreach (var kp in recordRectifyT)
                         {
-                            if (e.Row.Table.Columns.Contains(kp.Key))
+                            if (row.Row.Table.Columns.Contains(kp.Key))
                             {
-                                e.Row[kp.Key] = kp.Value;
+                                row[kp.Key] = kp.Value;
                             }
                         }
                     }
                     // EndEdit commits each target row so that the grid and binding show the copied
                     // value before the next row is processed.
-                    row[fieldName] = e.Row[fieldName];
                     row.EndEdit();
                 }
             }
