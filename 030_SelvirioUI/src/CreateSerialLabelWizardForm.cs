@@ -319,9 +319,10 @@ namespace Selvirio.UI {
         /// </summary>
         void wizardControl_FinishClick(object sender, CancelEventArgs e) {
             try {
-                // Nothing is saved while offline. The return leaves e.Cancel false.
+                // Nothing is saved while offline. The finish is cancelled so the wizard stays open.
                 if (!Global.Instance.Container.Resolve<IConnectionStatusNotify>().IsConnected) {
                     LtMessageBox.MessageInfo(Global.GetLangAtClient("Global_Common_NetworkException"));
+                    e.Cancel = true;
                     return;
                 }
 
