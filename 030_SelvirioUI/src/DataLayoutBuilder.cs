@@ -328,6 +328,7 @@ namespace Selvirio.UI
                 //二进制应用
                 if (LayoutSetting.LayoutStream != null && LayoutSetting.LayoutStream.Length > 0)
                 {
+                    LayoutSetting.LayoutStream.Position = 0;
                     LayoutSetting.LayoutControl.RestoreLayoutFromStream(LayoutSetting.LayoutStream);
                     isRestored = true;
                 }
