@@ -1340,11 +1340,10 @@ namespace Selvirio.UI
             e.Row["FPrecisionLength"] = 0;
             e.Row["FScaleLength"] = 0;
 
-            // The view is unsorted, so the last row is the last one in table order, not the
-            // highest order.
+            // The view is sorted by FOrder, so the last row holds the highest order.
             DataView columnView =
                 new DataView(dsFieldInfo.CurrentTable, string.Format("FTableID = '{0}'", dsTableInfo.CurrentRowView["FRowID"]),
-                             string.Empty, DataViewRowState.CurrentRows);
+                             "FOrder", DataViewRowState.CurrentRows);
             // The new order is one past the last field's: after 1, 2, 3 the next field gets 4; the
             // first field of a table gets 1.
             int order = columnView.Count > 0 ? (int) columnView[columnView.Count - 1]["FOrder"] + 1 : 1;
