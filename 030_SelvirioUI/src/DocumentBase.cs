@@ -597,7 +597,7 @@ namespace Selvirio.UI
         protected virtual List<DataRow> GetCurrentPrintDataRows()
         {
             var result = new List<DataRow>();
-            var selectRowIndexs = MasterGridView.GetSelectedRows();
+            var selectRowIndexs = MasterGridView != null ? MasterGridView.GetSelectedRows() : new int[0];
 
             // Grid row indexes are mapped to data source row indexes, so sorting or filtering in
             // the grid does not select the wrong DataRow.
@@ -663,11 +663,11 @@ namespace Selvirio.UI
                 if (updateStatus == UpdateStatus.OnInitialization)
                     AppendDataSource(source);
 
-                // The column is read before InitializationSchema runs. A source whose schema is
-                // not built yet can return null here, and the editor then follows edit mode alone.
-                var wColumn = source.Columns[binding.BindingMemberInfo.BindingField];
-
+                // The schema is built before the column is read, so the column is found even when
+                // the source was not initialized yet.
                 source.InitializationSchema();
+
+                var wColumn = source.Columns[binding.BindingMemberInfo.BindingField];
                 
                 if (updateStatus == UpdateStatus.OnInitialization && editor is ButtonEdit
                     && wColumn is LookupColumn)
