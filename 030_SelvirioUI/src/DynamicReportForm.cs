@@ -538,7 +538,7 @@ namespace Selvirio.UI
         public virtual void OnPrint(object sender, ActionEventArgs e)
         {
             // The template dialog gets PreviewSet, so it prints only the rows currently selected
-            // and copied into the preview table, and only while the preview is shown.
+            // and copied into the preview table.
             using (var form = new TemplateForm(CurrentFunctionalInfo.Id, CurrentFunctionalInfo.Caption, PreviewSet))
             {
                 form.StartPosition = FormStartPosition.CenterParent;
@@ -556,10 +556,6 @@ namespace Selvirio.UI
         private void MasterViewSelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             if (EditMode) return;
-            if (!ShowPreview) return;
-            // The frame is checked too, since ShowPreview could be set true before a frame exists
-            // only through this class's own setter.
-            if (previewFrame == null) return;
             // The preview shows only the selected grid rows. The table is refilled on each
             // selection change rather than updated incrementally.
             PreviewTable.Rows.Clear();
@@ -573,7 +569,10 @@ namespace Selvirio.UI
                 CopuDataRow(fromRow, toRow);
                 PreviewTable.Rows.Add(toRow);
             }
-            previewFrame.UpdateTemplateViewer();
+            // The rows are kept current while the preview is hidden too, so printing sees the
+            // selection. The viewer is refreshed only when it is shown and its frame exists.
+            if (ShowPreview && previewFrame != null)
+                previewFrame.UpdateTemplateViewer();
         }
 
         public void CopuDataRow(DataRow fromRow, DataRow toRow)
