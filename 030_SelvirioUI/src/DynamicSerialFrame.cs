@@ -121,6 +121,7 @@ namespace Selvirio.UI {
             cbbSerialColumns.ImageList = ImageSmall;
 
             InitializeMetadata();
+            currentRowView = SerialSource.CurrentRowView;
             // Values load only when the current serial belongs to this functional entry and
             // already has a linked source table.
             if (SerialSource.CurrentRowView != null && object.Equals(SerialSource.CurrentRowView["FFunctionalID"], FunctionalInfo["FRowID"])
@@ -233,6 +234,9 @@ namespace Selvirio.UI {
                 // already-used columns from the left list, so that list has to be filled first.
                 ReBuildMetaColumns((Guid)ipceMetadata.EditValue["FRowID"]);
                 ReBuildSerialColumns((Guid)currentRowView["FRowID"]);
+            } else {
+                cbbMetaColumns.Items.Clear();
+                cbbSerialColumns.Items.Clear();
             }
             SetIpceMetadataState();
         }
