@@ -437,6 +437,7 @@ namespace Selvirio.UI
                     List<Guid> appends = new List<Guid>();
                     // Each row is compared against the whole snapshot, so the cost grows as
                     // existing times total rows.
+                    if (MasterSource.CurrentTable.Columns["FRowID"] != null)
                     foreach (DataRowView row in MasterSource.CurrentView)
                     {
                         bool bFind = false;
