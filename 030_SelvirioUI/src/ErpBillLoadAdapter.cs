@@ -201,6 +201,8 @@ namespace Selvirio.UI
             while (true)
             {
                 int sleepVal;
+                lock (BillLinkCache)
+                {
                 if (BillLinkCache.Count > 0)
                 {
                     List<string> toDelKeys = new List<string>();
@@ -230,6 +232,7 @@ namespace Selvirio.UI
                 }
                 else
                     sleepVal = 500;
+                }
                 Thread.Sleep(sleepVal);
             }
         }
@@ -241,6 +244,8 @@ namespace Selvirio.UI
             // read from another thread gets its own entry and its own fetch; users sharing a key
             // are told apart by UserId below.
             string key = string.Format("{0}-{1}", Thread.CurrentThread.ManagedThreadId, authInfo.ErpAccountNumber);
+            lock (BillLinkCache)
+            {
             if (BillLinkCache.ContainsKey(key))
                 bls = BillLinkCache[key];
             else
@@ -258,6 +263,7 @@ namespace Selvirio.UI
                 break;
             }
             if (haveData) return llData;
+            }
             // The entry lives BillLinkCacheLifeTime seconds from now; with the default 90, an
             // entry made at 10:00:00 is dropped by the sweeper after 10:01:30, and the next call
             // fetches again.
@@ -265,7 +271,8 @@ namespace Selvirio.UI
             IErpAdapter erpAdapter = Global.Instance.ContainerAdapter.Resolve<IErpAdapter>();
             blLifeTimeInfo2.BillLink = erpAdapter.GetUsedBillLinks(authInfo);
             blLifeTimeInfo2.UserId = authInfo.UserId;
-            bls.Add(blLifeTimeInfo2);
+            lock (BillLinkCache)
+                bls.Add(blLifeTimeInfo2);
             return blLifeTimeInfo2.BillLink;
         }
 
