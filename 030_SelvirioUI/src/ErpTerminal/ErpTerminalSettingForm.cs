@@ -639,6 +639,7 @@ namespace Selvirio.UI.ErpTerminal
             RegisterActionHandler("MoveUp", OnMoveUp);
             RegisterActionHandler("MoveDown", OnMoveDown);
             RegisterActionHandler("AppendLayoutEditor", OnAppendLayoutEditor);
+            RegisterActionHandler("DeleteLayoutEditor", OnDeleteLayoutEditor);
             RegisterActionHandler("DeleteBufferColumn", OnDeleteBufferColumn);
             RegisterActionHandler("DeleteRelationTable", OnDeleteRelationTable);
 
@@ -699,6 +700,18 @@ namespace Selvirio.UI.ErpTerminal
                 dsBufferColumn.CurrentRowView.Delete();
                 dsBufferColumn.AcceptChanges(true);
                 treeList.DeleteNode(CurrentNode);
+            }
+        }
+
+        private void OnDeleteLayoutEditor(object sender, ActionEventArgs e)
+        {
+            if (LtMessageBox.MessageQuestion("您确定要删除当前选定的布局编辑器吗？"))
+            {
+                ((DataRow)CurrentNode["FObject"]).Delete();
+                dsLayoutEditor.AcceptChanges(true);
+                var current = CurrentNode;
+                treeList.FocusedNode = PreviousNode;
+                treeList.DeleteNode(current);
             }
         }
 
