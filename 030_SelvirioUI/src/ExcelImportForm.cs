@@ -107,6 +107,19 @@ namespace Selvirio.UI
                 catch (Exception ex)
                 {
                     Logger.Error(ex);
+                    try
+                    {
+                        if (CheckIsDisp()) return;
+                        Invoke(new ThreadStart(() =>
+                        {
+                            LtMessageBox.MessageError("导入数据时发生了：{0}", ex.Message);
+                            jobDone = true;
+                            this.DialogResult = DialogResult.Abort;
+                        }));
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }, this);
         }
@@ -226,9 +239,10 @@ namespace Selvirio.UI
                     ++startRowIndex;
                 }
 
-                for (int rowIndex = startRowIndex; rowIndex < sheet.PhysicalNumberOfRows && isRunning; rowIndex++)
+                for (int rowIndex = startRowIndex; rowIndex <= sheet.LastRowNum && isRunning; rowIndex++)
                 {
                     IRow impRowObj = sheet.GetRow(rowIndex);
+                    if (impRowObj == null) continue;
                     DataRow impRow = ConvertToImportRow(importData, impRowObj);
                     IgnoreCaseHashtable impitem = new IgnoreCaseHashtable();
                     // ##PAGE## is the 1-based sheet number within the merged set, and ##ROW## is
@@ -265,14 +279,14 @@ namespace Selvirio.UI
                                 // error. Int columns get one more try: the text is parsed as a
                                 // double and rounded to even, so "12.0" gives 12 and "2.5" gives
                                 // 2. Text that still cannot be parsed becomes DBNull silently.
-                                if (string.IsNullOrEmpty(impitem.GetString(kv.Value)))
+                                if (string.IsNullOrEmpty(impitem.GetString(kv.Key)))
                                 {
                                     srcValue = DBNull.Value;
                                 }
                                 else if (colType == typeof(int))
                                 {
                                     double num = 0;
-                                    if (double.TryParse(impitem.GetString(kv.Value), out num))
+                                    if (double.TryParse(impitem.GetString(kv.Key), out num))
                                     {
                                         srcValue = Convert.ToInt32(Math.Round(num, 0));
                                     }
@@ -284,7 +298,7 @@ namespace Selvirio.UI
                                 else
                                 {
                                     ErrMessage("分页{0}_第{1}行[{2}]列：值'{3}'转换成{4}类型是发生错误。",
-                                        impitem["##PAGE##"], impitem["##ROW##"], kv.Value, impitem.GetString(kv.Value),
+                                        impitem["##PAGE##"], impitem["##ROW##"], kv.Value, impitem.GetString(kv.Key),
                                         GetTypeName(commitData.Columns[kv.Key].DataType));
                                 }
                             }
@@ -312,7 +326,7 @@ namespace Selvirio.UI
                     readRecordCount++;
                     //分批验证是否存在
                     if ((waitCheckImpData.Count == 50)
-                        || (waitCheckImpData.Count > 0 && (rowIndex + 1) == sheet.PhysicalNumberOfRows))
+                        || (waitCheckImpData.Count > 0 && rowIndex == sheet.LastRowNum))
                     {
                         IList<IgnoreCaseHashtable> importItems;
                         if (checkExitesHandler != null)
@@ -341,7 +355,7 @@ namespace Selvirio.UI
                                     //导入服务器记录
                                     foreach (KeyValuePair<string, object> kv in item)
                                     {
-                                        if (storeSchema.Columns.Contains(kv.Key))
+                                        if (storeSchema.Columns.Contains(kv.Key) || string.Equals(kv.Key, "_id", StringComparison.OrdinalIgnoreCase))
                                         {
                                             if (item[kv.Key] == null || item[kv.Key] == DBNull.Value)
                                             {
