@@ -582,6 +582,7 @@ namespace Selvirio.UI
         {
             existTable = new TableInfo() { TableName = CurrentTableInfo.TableName, IsView = CurrentTableInfo.IsView };
             existTable.Fields = singleDbAccess.ReadFields( existTable );
+            fieldMapping.Clear();
 
             // If the table has no fields in the chosen database, null is passed and the table is
             // treated as new. Then no comparison checks or backups are produced.
