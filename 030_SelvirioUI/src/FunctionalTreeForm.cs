@@ -567,7 +567,7 @@ namespace Selvirio.UI
       TreeListNode parentNode = treeList.Selection[0].ParentNode;
 
       this.dsFunctionalNode.DeleteCurrent ();
-      treeList.Nodes.Remove ( treeList.Selection[0] );
+      treeList.DeleteNode ( treeList.Selection[0] );
       treeList.FocusedNode = parentNode;
     }
 
@@ -580,7 +580,7 @@ namespace Selvirio.UI
 
       this.dsFunctional.DeleteCurrent ();
 
-      treeList.Nodes.Remove ( treeList.Selection[0] );
+      treeList.DeleteNode ( treeList.Selection[0] );
       treeList.FocusedNode = parentNode;
     }
 
@@ -593,7 +593,7 @@ namespace Selvirio.UI
 
       this.dsPermissionSchema.DeleteCurrent ();
 
-      treeList.Nodes.Remove ( treeList.Selection[0] );
+      treeList.DeleteNode ( treeList.Selection[0] );
       treeList.FocusedNode = parentNode;
     }
 
@@ -1172,7 +1172,7 @@ namespace Selvirio.UI
             if (curType == FunctaionalTreeNodeType.CompactRoot || curType == FunctaionalTreeNodeType.DesktopRoot)
               return false;
 
-            return node.PrevNode != null;
+            return node.PrevNode != null && Equals ( node.PrevNode["FNodeType"], curType );
           }
         case "MoveDown":
           {
@@ -1182,7 +1182,7 @@ namespace Selvirio.UI
             if (curType == FunctaionalTreeNodeType.CompactRoot || curType == FunctaionalTreeNodeType.DesktopRoot)
               return false;
 
-            return node.NextNode != null;
+            return node.NextNode != null && Equals ( node.NextNode["FNodeType"], curType );
           }
         case "Exit":
           if (this.EditMode)
