@@ -55,11 +55,9 @@ namespace Selvirio.UI
                 return;
             }
             // Image.FromStream needs its stream to stay open for the life of the image, so
-            // disposing it here can break later saves or redraws of that image.
-            using (MemoryStream ms = new MemoryStream((byte[])dsMaster.CurrentRowView["FImage"]))
-            {
-                pictureEdit1.Image = Image.FromStream(ms);
-            } 
+            // the stream is left open here for later saves or redraws of that image.
+            MemoryStream ms = new MemoryStream((byte[])dsMaster.CurrentRowView["FImage"]);
+            pictureEdit1.Image = Image.FromStream(ms);
         }
 
         protected override void OnMasterCurrentChanged(object sender, EventArgs e)
