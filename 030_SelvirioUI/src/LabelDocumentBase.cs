@@ -1157,7 +1157,7 @@ namespace Selvirio.UI
                     dt = formHelper.GetPrintTableSource(dt);
                 }
             }
-            ds.Tables.Add(dtv);
+            ds.Tables.Add(dt);
             return ds;
         }
         void btnQuerySearch_Click(object sender, EventArgs e)
@@ -1607,9 +1607,9 @@ namespace Selvirio.UI
                     selectRow["FDeleteFlag"] = true;
                     selectRow.EndEdit();
                 }
-                // CurrentRows with FDeleteFlag=1 covers every row flagged in this pass, plus any
+                // CurrentRows with FDeleteFlag=true covers every row flagged in this pass, plus any
                 // row still flagged from an earlier pass that was not cleared.
-                var deleteView = new DataView(StoreTable, "FDeleteFlag=1", "", DataViewRowState.CurrentRows);
+                var deleteView = new DataView(StoreTable, "FDeleteFlag=true", "", DataViewRowState.CurrentRows);
                 if (deleteView.Count == 0)
                 {
                     LtMessageBox.MessageInfo(Global.GetLangAtClient("Global_LabelDocument_DeleteInfo2"));
@@ -1626,7 +1626,7 @@ namespace Selvirio.UI
                 deleteTable.Columns.Remove("_LC_DateMark_");
                 if (!LtMessageBox.MessageGrid(deleteTable, Global.GetLangAtClient("Global_LabelDocument_DeleteInfo3"), true))
                 {
-                    // The view filters on FDeleteFlag=1, so clearing the flag drops the row from
+                    // The view filters on FDeleteFlag=true, so clearing the flag drops the row from
                     // the view at once. Going from the last index down keeps the remaining indexes
                     // valid.
                     for (var i = deleteView.Count - 1; i >= 0; i--)
@@ -1826,7 +1826,7 @@ namespace Selvirio.UI
                 {
                     // Deletes are pushed asynchronously and accepted locally straight away. The
                     // local grid does not wait for the server result.
-                    QueryStoreCenter.PushQuerySourceAsyn(SelvirioControl.GlobalObject.GetDomainNumber(), CurrentFunctionalInfo.Key, deleteChanges);
+                    QueryStoreCenter.PushQuerySourceAsyn(TargetDomainNum, FuncNum, deleteChanges);
                 }
                 QueryTable.AcceptChanges();
             }
@@ -1990,7 +1990,7 @@ namespace Selvirio.UI
                 setMap[setKey].Add(toRow);
             }
             var queryFilter = new IgnoreCaseHashtable { { "$or", keyFilter } };
-            var queryTable = QueryStoreCenter.PullQuerySource(SelvirioControl.GlobalObject.GetDomainNumber(), CurrentFunctionalInfo.Key,
+            var queryTable = QueryStoreCenter.PullQuerySource(TargetDomainNum, FuncNum,
                 GetQueryTableSchema(), queryFilter, int.MaxValue);
             if (queryTable == null)
                 return invailRows;
@@ -2028,7 +2028,7 @@ namespace Selvirio.UI
             var queryStoreCenter = Global.Instance.Container.Resolve<IQuerySourceStoreCenter>("ServerObj");
             // After the push, the source grid is replaced with the server's refreshed rows, once
             // helpers have extended them.
-            DataTable refreshedQuerySource = queryStoreCenter.PushQuerySource(this.TargetDomainNum, CurrentFunctionalInfo.Key, importdata);
+            DataTable refreshedQuerySource = queryStoreCenter.PushQuerySource(this.TargetDomainNum, FuncNum, importdata);
             foreach (var helper in CurrentHelpers)
             {
                 ISerialLabelFormHelper labelHelper = helper as ISerialLabelFormHelper;
