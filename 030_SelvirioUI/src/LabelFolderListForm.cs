@@ -157,15 +157,32 @@ namespace Selvirio.UI
                 column.Visible = true;
                 column.VisibleIndex = colIndex++;
                 gvLoadingBody.Columns.Add(column);
-                // The same column object is added to both the view grid and the edit grid, so both
-                // show the same layout.
-                gvEditBody.Columns.Add(column);
+                // The edit grid gets its own copy of the column, because a column belongs to one
+                // view only. Both grids show the same layout.
+                gvEditBody.Columns.Add(CopyColumn(column));
             }
             GridViewHelper.SetStyleByGlobal(gvLoading);
             GridViewHelper.SetStyleByGlobal(gvLoadingBody);
             gvLoadingBody.BestFitColumns();
             gvEditBody.BestFitColumns();
             GridViewHelper.SetStyleByGlobal(gvEditBody);
+        }
+
+        private static GridColumn CopyColumn(GridColumn source)
+        {
+            var copy = new GridColumn
+            {
+                FieldName = source.FieldName,
+                Caption = source.Caption
+            };
+            copy.AppearanceHeader.Options.UseFont = true;
+            copy.AppearanceHeader.Font = source.AppearanceHeader.Font;
+            copy.DisplayFormat.FormatString = source.DisplayFormat.FormatString;
+            copy.OptionsColumn.AllowEdit = false;
+            copy.OptionsColumn.ReadOnly = true;
+            copy.Visible = true;
+            copy.VisibleIndex = source.VisibleIndex;
+            return copy;
         }
 
 
@@ -380,6 +397,7 @@ namespace Selvirio.UI
                 PrintLabelController.InvalidLabelFolder(BarcodeDomainNum, _funcKey, folderNumber);
                 ((DataRowView)bs.Current)["FSTATE"] = 2;
                 ((DataRowView)bs.Current).EndEdit();
+                ((DataRowView)bs.Current).Row.AcceptChanges();
                 ReflashEditUi();
             }
         }
@@ -395,6 +413,7 @@ namespace Selvirio.UI
             PrintLabelController.AuditLabelFolder(BarcodeDomainNum, _funcKey, folderNumber);
             ((DataRowView)bs.Current)["FSTATE"] = 1;
             ((DataRowView)bs.Current).EndEdit();
+            ((DataRowView)bs.Current).Row.AcceptChanges();
             ReflashEditUi();
         }
 
@@ -456,9 +475,11 @@ namespace Selvirio.UI
             {
                 PrintLabelController.RemoveLabelForFolder(this.BarcodeDomainNum, this._funcKey, this.txtFolderNumber.EditValue.ToString(), barcodesToRemove);
                 barcodesToRemove.Clear();
+                bodytable.AcceptChanges();
             }
             ((DataRowView)bs.Current)["FFOLDERCAPTION"] = txtFolderCaption.EditValue;
             ((DataRowView)bs.Current)["FMEMO"] = txtFolderMemo.EditValue;
+            ((DataRowView)bs.Current).Row.AcceptChanges();
             gvLoading.RefreshData();
             ReflashEditUi();            
         }
