@@ -345,8 +345,8 @@ namespace Selvirio.UI
                     var func = this.GetCurrentCompare();
 
                     return this._isAsc ?
-                        func(x.SubItems[this._sortColumnIndex].Text, viewItem.SubItems[this._sortColumnIndex].Text) >= 0
-                        : func(x.SubItems[this._sortColumnIndex].Text, viewItem.SubItems[this._sortColumnIndex].Text) <= 0;
+                        func(x.SubItems[this._sortColumnIndex].Text, viewItem.SubItems[this._sortColumnIndex].Text) <= 0
+                        : func(x.SubItems[this._sortColumnIndex].Text, viewItem.SubItems[this._sortColumnIndex].Text) >= 0;
                 });
 
                 if (index == -1)
