@@ -587,7 +587,7 @@ namespace Selvirio.UI
                     delete[0]++;
                 }
             }
-            else if(columnRecords.Contains(record) || noExistColumns.Contains(record))
+            else if(columnRecords.Contains(record) || noExistColumns.Contains(record) || errorColumns.Contains(record))
             {
                 DataRow[] rows = logicalColumn.CurrentTable.Select(String.Format("FRowID = '{0}'", record["FRowID"]));
                 if (rows.Length > 0)
@@ -596,7 +596,7 @@ namespace Selvirio.UI
                     delete[1]++;
                 }
             }
-            else if (tableRelationRecords.Contains(record))
+            else if (tableRelationRecords.Contains(record) || errorTables.Contains(record))
             {
                 DataRow[] rows = logicalTableRelation.CurrentTable.Select(String.Format("FRowID = '{0}'", record["FRowID"]));
                 if (rows.Length > 0)
