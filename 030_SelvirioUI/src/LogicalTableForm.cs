@@ -1081,6 +1081,19 @@ namespace Selvirio.UI
                         treeList.EndUpdate();
                     }
                 }
+                else if (CurrentNodeType == MetadataNodeType.LogicalRelationTable)
+                {
+                    try
+                    {
+                        treeList.BeginUpdate();
+                        RebuildRelationChildNodes(curNode);
+                        RebuildRelationChildNodes(targetNode);
+                    }
+                    finally
+                    {
+                        treeList.EndUpdate();
+                    }
+                }
             }
             catch (Exception exError)
             {
@@ -1148,6 +1161,19 @@ namespace Selvirio.UI
                         treeList.EndUpdate();
                     }
                 }
+                else if (CurrentNodeType == MetadataNodeType.LogicalRelationTable)
+                {
+                    try
+                    {
+                        treeList.BeginUpdate();
+                        RebuildRelationChildNodes(curNode);
+                        RebuildRelationChildNodes(targetNode);
+                    }
+                    finally
+                    {
+                        treeList.EndUpdate();
+                    }
+                }
             }
             catch (Exception exError)
             {
@@ -1205,6 +1231,20 @@ namespace Selvirio.UI
             CurrentRow.Delete();
             dsLogicalSource.AcceptChanges();
             treeList.DeleteNode(CurrentNode);
+        }
+
+        /// <summary>
+        /// Rebuild nested relation nodes for the row a relation node holds.
+        /// </summary>
+        private void RebuildRelationChildNodes(TreeListNode node)
+        {
+            node.Nodes.Clear();
+            string filter = string.Format("{0} And FPrimaryTableID = '{1}'", dsTableRelation.CreateCurrentFilterByParentRow(), ((DataRow)node["FObject"])["FRowID"]);
+            var view = new DataView(dsTableRelation.CurrentTable, filter, "FOrder", DataViewRowState.CurrentRows);
+            foreach (DataRowView childRow in view)
+            {
+                CreateRelationTables(childRow.Row, node);
+            }
         }
 
         /// <summary>
