@@ -65,6 +65,8 @@ namespace Selvirio.UI
             // change inside is marshalled back with Invoke or BeginInvoke.
             new System.Threading.Thread(() =>
             {
+              try
+              {
                 // Invoke blocks until OK is disabled, so the user cannot submit before the account
                 // list starts filling.
                 this.Invoke((System.Threading.ThreadStart)(() =>
@@ -126,6 +128,21 @@ namespace Selvirio.UI
 
                     btnOK.Enabled = true;
                 }));
+              }
+              catch (Exception ex)
+              {
+                  try
+                  {
+                      this.BeginInvoke((System.Threading.ThreadStart)(() =>
+                      {
+                          btnOK.Enabled = true;
+                          LtMessageBox.MessageInfo(Resources.LoginForm_LoginError, ex.Message);
+                      }));
+                  }
+                  catch
+                  {
+                  }
+              }
             }).Start();
             txtUserName.KeyEnter += TxtUserNameKeyEnter;
             // Lets Enter fire on an empty box; the user-name handler then ignores it, while an
@@ -137,6 +154,8 @@ namespace Selvirio.UI
 
         void TxtPasswordKeyEnter(object sender, EventArgs e)
         {
+            if (!btnOK.Enabled)
+                return;
             this.BtnOkClick(btnOK, EventArgs.Empty);
         }
 
@@ -216,6 +235,7 @@ namespace Selvirio.UI
                 // Runs before the login thread starts, so the session uses the mapped user id, and
                 // that id is what gets saved to the config.
                 this.OnInterceptAuthInfo(authInfo);
+                btnOK.Enabled = false;
                 new System.Threading.Thread(() =>
                 {
                     try
