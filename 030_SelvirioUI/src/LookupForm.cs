@@ -58,6 +58,12 @@ namespace Selvirio.UI
 			InitializeData();
 		}
 
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			source.SourceEvents.RecordLoaded -= SourceRecordLoaded;
+			base.OnFormClosed(e);
+		}
+
 		private void SourceRecordLoaded(object sender, SourceEventArgs e)
 		{
 			if (source.CurrentView != null && source.CurrentView.Count > 0)
