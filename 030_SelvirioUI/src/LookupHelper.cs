@@ -120,6 +120,7 @@ namespace Selvirio.UI
                 // button lists everything.
                 CurrentPopupEdit.EditValue = "%";
             }
+            _isEnterClose = false;
             this.CurrentPopupEdit.ShowPopup();
         }
 
