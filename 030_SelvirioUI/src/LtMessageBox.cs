@@ -50,9 +50,9 @@ namespace Selvirio.UI
         /// </summary>
         public static void MessageInfo(string message, params object[] arguments)
         {
-            // The message is a format string, so literal braces in it must be doubled or
-            // string.Format throws FormatException.
-            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+            // The message is a format string when arguments are given; without them it is shown
+            // as it is, so an exception's text with braces is shown too.
+            ShowEx(Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
                 MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
@@ -61,7 +61,7 @@ namespace Selvirio.UI
         /// </summary>
         public static void MessageError(string message, params object[] arguments)
         {
-            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+            ShowEx(Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
                 MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
         }
 
@@ -70,7 +70,7 @@ namespace Selvirio.UI
         /// </summary>
         public static void MessageExclamation(string message, params object[] arguments)
         {
-            ShowEx(string.Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
+            ShowEx(Format(message, arguments), ApplicatonTitle, MessageBoxButtons.OK,
                 MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
         }
 
@@ -79,7 +79,7 @@ namespace Selvirio.UI
         /// </summary>
         public static bool MessageRetry(string message, params object[] arguments)
         {
-            return ShowEx(string.Format(message, arguments), ApplicatonTitle,
+            return ShowEx(Format(message, arguments), ApplicatonTitle,
                           MessageBoxButtons.RetryCancel, MessageBoxIcon.Question,
                           MessageBoxDefaultButton.Button1) == DialogResult.Retry;
         }
@@ -89,7 +89,7 @@ namespace Selvirio.UI
         /// </summary>
         public static bool MessageQuestion(string message, params object[] arguments)
         {
-            DialogResult result = ShowEx(string.Format(message, arguments), ApplicatonTitle,
+            DialogResult result = ShowEx(Format(message, arguments), ApplicatonTitle,
                                         MessageBoxButtons.YesNo,
                                         MessageBoxIcon.Question,
                                         MessageBoxDefaultButton.Button1);
@@ -100,9 +100,14 @@ namespace Selvirio.UI
 
         public static bool MessageRetry(IWin32Window handler, string message, params object[] arguments)
         {
-            return ShowEx(handler, string.Format(message, arguments), ApplicatonTitle,
+            return ShowEx(handler, Format(message, arguments), ApplicatonTitle,
                           MessageBoxButtons.RetryCancel, MessageBoxIcon.Question,
                           MessageBoxDefaultButton.Button1) == DialogResult.Retry;
+        }
+
+        private static string Format(string message, object[] arguments)
+        {
+            return arguments == null || arguments.Length == 0 ? message : string.Format(message, arguments);
         }
 
         private static DialogResult ShowEx(IWin32Window handler, string message, string applicatonTitle, MessageBoxButtons messageBoxButtons
