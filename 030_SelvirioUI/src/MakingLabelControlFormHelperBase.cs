@@ -54,9 +54,9 @@ namespace Selvirio.UI
         /// </summary>
         public virtual bool OnCanUseAction(ActionInfo actionInfo, bool canUse)
         {
-            // This returns true whatever canUse was passed in, so a subclass that does not
+            // This returns canUse as it was passed in, so a subclass that does not
             // override it leaves the incoming decision unchanged.
-            return true;
+            return canUse;
         }
 
         /// <summary>
