@@ -106,6 +106,12 @@ namespace Selvirio.UI
             this.Load += LookupForm_Load;
             btnSearch.Click += btnSearch_Click;
             txtKeyword.KeyUp += txtKeyword_KeyUp;
+            txtKeyword.Enter += ( sender, e ) => {
+                this.AcceptButton = null;
+            };
+            txtKeyword.Leave += ( sender, e ) => {
+                this.AcceptButton = btnConfirm;
+            };
             gridView1.KeyUp += gridView1_KeyUp;
             btnConfirm.Click += btnConfirm_Click;
             btnCancel.Click += ( sender, e ) => {
