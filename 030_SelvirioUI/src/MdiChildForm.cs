@@ -115,7 +115,10 @@ namespace Selvirio.UI
                     if (f.IsMdiContainer)
                         MdiParent = f;
                     else
+                    {
+                        TopLevel = false;
                         Parent = f;
+                    }
                 }
                 #endregion
                 functionalContainer = container;
