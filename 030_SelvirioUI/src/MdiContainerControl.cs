@@ -418,7 +418,13 @@ namespace Selvirio.UI
                 new object[] { moveNode["FType"], moveNode["FCaption"], moveNode["FObject"] }, parentNode);
             newNode.SelectImageIndex = newNode.ImageIndex = moveNode.ImageIndex;
 
+            List<TreeListNode> moveChilds = new List<TreeListNode>();
             foreach (TreeListNode child in moveNode.Nodes)
+            {
+                moveChilds.Add(child);
+            }
+
+            foreach (TreeListNode child in moveChilds)
             {
                 this.MoveTreeNodeToChilds(newNode, child);
             }
