@@ -476,7 +476,7 @@ namespace Selvirio.UI
 					return;
 				this.OnUpdateDataSourcePosition(curNode);
 				// 如果节点类型发生变化时，当前编辑器已经存在并当前编辑器不可见
-				if (this.currentFrame != null && !object.Equals(oldNode["FType"], curNode["FType"]))
+				if (this.currentFrame != null && (oldNode == null || !object.Equals(oldNode["FType"], curNode["FType"])))
 					currentFrame.Visible = currentFrame.Enabled = false;
 				// 依据节点类型更新编辑器
 				UpdateCurrentFrame(curNode);
@@ -550,7 +550,10 @@ namespace Selvirio.UI
 			// null there.
 			TreeListNode node = treeList.AppendNode(new object[] { moveNode["FType"], moveNode["FCaption"], moveNode["FObject"] }, parentNode);
 			node.SelectImageIndex = node.ImageIndex = moveNode.ImageIndex;
+			List<TreeListNode> childNodes = new List<TreeListNode>();
 			foreach (TreeListNode childNode in moveNode.Nodes)
+				childNodes.Add(childNode);
+			foreach (TreeListNode childNode in childNodes)
 				MoveTreeNodeToChilds(node, childNode);
 			moveNode.ParentNode.Nodes.Remove(moveNode);
 			parentNode.ExpandAll();
