@@ -79,7 +79,7 @@ namespace Selvirio.UI
 		/// </summary>
 		public string EditorCaption
 		{
-            get { return pcEdit.EditValue.ToString(); }
+            get { return pcEdit.EditValue == null ? string.Empty : pcEdit.EditValue.ToString(); }
 		}
 
 		/// <summary>
