@@ -104,5 +104,27 @@ namespace Selvirio.Core.Tests
             var all = new IgnoreCaseHashtable { { "FQty", new IgnoreCaseHashtable { { "$nin", new int[0] } } }, { "FID", new IgnoreCaseHashtable { { "$gt", 0 } } } }.BsonFilterToWhere(null);
             Assert.AreEqual(4, dbAccess.ExecuteDbRecords(connectionString, "select FID from T_Item where " + all.WhereStr, all.Params).Count);
         }
+
+        [Test]
+        public void ScriptsSplitOnlyAtGoAndKeepTheirFilterBeforeGroupBy()
+        {
+            var table = ItemTable(true);
+            table.Rows.Add(1, "a", 1);
+            table.Rows.Add(2, "a", 2);
+            table.Rows.Add(3, "b", 3);
+            dbAccess.SaveAndUpdate(connectionString, table, "T_Item");
+
+            // A name that starts with GO is no batch separator; a GO line is.
+            Assert.AreEqual(6L, Convert.ToInt64(dbAccess.ExecuteScalar(connectionString, "select sum(FQty) as GOODS from T_Item", new IgnoreCaseHashtable())));
+            Assert.AreEqual(3L, Convert.ToInt64(dbAccess.ExecuteScalar(connectionString, "select 1\r\nGO\r\nselect count(*) from T_Item", new IgnoreCaseHashtable())));
+
+            // The script's WHERE stays ahead of its GROUP BY, and an added condition joins it.
+            var parser = new SqlParser("SELECT FName, sum(FQty) AS FTotal FROM T_Item WHERE FQty > 1 GROUP BY FName");
+            parser.AddWhere("FID < 3");
+            var rows = dbAccess.ExecuteTable(connectionString, parser.CurrentSql, new IgnoreCaseHashtable());
+            Assert.AreEqual(1, rows.Rows.Count);
+            Assert.AreEqual("a", rows.Rows[0]["FName"]);
+            Assert.AreEqual(2, Convert.ToInt32(rows.Rows[0]["FTotal"]));
+        }
     }
 }
