@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using NUnit.Framework;
 
 namespace Selvirio.Business.Tests
@@ -54,6 +55,29 @@ namespace Selvirio.Business.Tests
             var file = Path.Combine(folder, "material.csv");
             File.WriteAllText(file, "FNumber\nM01\n");
             Assert.Throws<Selvirio.Common.SelvirioException>(() => ExcelHelper.GetSheetData(file, 0, 0, true, false));
+        }
+
+        [Test]
+        public void ColumnsAfterABlankHeaderCellAndRowsAfterBlankRowsAreRead()
+        {
+            var file = Path.Combine(folder, "gaps.xls");
+            var workbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = workbook.CreateSheet("Material");
+            var header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("FNumber");
+            header.CreateCell(2).SetCellValue("FNote");
+            var first = sheet.CreateRow(1);
+            first.CreateCell(0).SetCellValue("M01");
+            first.CreateCell(2).SetCellValue("first");
+            sheet.CreateRow(4).CreateCell(0).SetCellValue("M02");
+            using (var stream = File.Create(file))
+                workbook.Write(stream);
+
+            DataTable read = ExcelHelper.GetSheetData(file, 0, 0, false, false);
+
+            Assert.AreEqual(new[] { "FNumber", "UnknowColumn1", "FNote" }, read.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
+            Assert.AreEqual(new[] { "M01", "M02" }, read.Rows.Cast<DataRow>().Select(r => r["FNumber"]).ToArray());
+            Assert.AreEqual("first", read.Rows[0]["FNote"]);
         }
     }
 }
