@@ -178,7 +178,6 @@ namespace Selvirio.Business
                 DataTable activeUserTable = GetActiveUserDataTable();
                 int FCycle = 0;
                 int Count = 0;
-                string FUser = "";
                 HashSet<string> weekUsers = new HashSet<string>();
                 foreach (DataRow dr in mysqlTable1.Rows)
                 {
@@ -188,7 +187,6 @@ namespace Selvirio.Business
                     {
                         FCycle = GetWeekOfYear(dr.GetValue<DateTime>("FActiveDate"));
                         Count = 0;
-                        FUser = dr.GetValue<string>("FUser");
                         weekUsers.Clear();
                     }
                     if (weekUsers.Add(dr.GetValue<string>("FUser")))
@@ -198,6 +196,7 @@ namespace Selvirio.Business
                         string sql = "SELECT * from t_activeuser WHERE FCycle=@cycle";
                         var hashtable = new IgnoreCaseHashtable();
                         hashtable.Add("@cycle", FCycle);
+                        DataRow[] pendingRows = activeUserTable.Select("FCycle=" + FCycle);
                         if (Access.ExecuteTable(sql, hashtable).Rows.Count != 0)
                         {
                             var Access1 = Global.Instance.GetAcountListDbAccess();
@@ -209,9 +208,9 @@ namespace Selvirio.Business
                             hashtable1.Add("@cycle", FCycle);
                             Access1.ExecuteNonQuery(sql1, hashtable1);
                         }
-                        else if (activeUserTable.Select("FCycle=" + FCycle).Length != 0)
+                        else if (pendingRows.Length != 0)
                         {
-                            activeUserTable.Select("FCycle=" + FCycle)[0].SetField<int>("FUser", Count);
+                            pendingRows[0].SetField<int>("FUser", Count);
                         }
                         else
                         {

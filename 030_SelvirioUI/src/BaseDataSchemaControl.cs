@@ -680,14 +680,11 @@ namespace Selvirio.UI
         {
             var number = GetTemplateNumber();
             var next = Convert.ToInt32(number.Substring(2));
-            var currCount = (long)DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber LIKE @num",
-                                                          new IgnoreCaseHashtable { { "@num", number } });
-            while (currCount != 0)
+            while ((long)DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber LIKE @num",
+                                                 new IgnoreCaseHashtable { { "@num", number } }) != 0)
             {
                 next++;
                 number = "BD{0}".FormatWith(next.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0'));
-                currCount = (long)DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber LIKE @num",
-                                                          new IgnoreCaseHashtable { { "@num", number } });
             }
             return number;
         }

@@ -283,18 +283,13 @@ namespace Selvirio.UI
         private string GetCurrentNumber()
         {
             string num = GetTemplateNumber();
-            // The cast assumes ExecuteScalar returns a long for COUNT(*).
-            long count = (long)
-                         DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber = @num"
-                                                 , new IgnoreCaseHashtable { { "@num", num } });
             // If the candidate code is already in use, the next number is tried and checked
-            // again.
-            while (count != 0)
+            // again. The cast assumes ExecuteScalar returns a long for COUNT(*).
+            while ((long)
+                   DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber = @num"
+                                           , new IgnoreCaseHashtable { { "@num", num } }) != 0)
             {
                 num = String.Format("BL{0}", (Convert.ToInt32(num.Substring(2)) + 1).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(4, '0'));
-                count = (long)
-                        DbSelvirio.ExecuteScalar("SELECT COUNT(*) FROM T_BaseDataSchema WHERE FNumber = @num"
-                                                , new IgnoreCaseHashtable { { "@num", num } });
             }
             return num;
         }
