@@ -141,8 +141,8 @@ namespace Selvirio.UI
 		}
 
 		/// <summary>
-		/// Adds columns to temp on each call, so a second call through ReloadMetadataSource throws
-		/// a duplicate-column error. Rows follow the catalog order set by FOrder.
+		/// Adds columns to temp on the first call only; later calls through ReloadMetadataSource
+		/// clear the old rows and combo items first. Rows follow the catalog order set by FOrder.
 		/// </summary>
 		private void LoadMetadataSource()
 		{
@@ -151,10 +151,15 @@ namespace Selvirio.UI
 			var FTableName = new DataColumn("FTableName", typeof(string));
 			var FObject = new DataColumn("FObject", typeof(DataRow));
 
-			temp.Columns.Add(FCatalog);
-			temp.Columns.Add(FChsName);
-			temp.Columns.Add(FTableName);
-			temp.Columns.Add(FObject);
+			if (!temp.Columns.Contains("FCatalog"))
+			{
+				temp.Columns.Add(FCatalog);
+				temp.Columns.Add(FChsName);
+				temp.Columns.Add(FTableName);
+				temp.Columns.Add(FObject);
+			}
+			temp.Rows.Clear();
+			repositoryItemImageComboBox1.Items.Clear();
             
 			foreach (DataRowView row in catalogs.DefaultView)
 			{      
