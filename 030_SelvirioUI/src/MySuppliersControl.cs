@@ -108,13 +108,9 @@ namespace Selvirio.UI
 		{
 			try
 			{
-				// A failure here leaves suppliersBingSource null. OnCanUseAction checks for that
-				// case, but the refresh and search handlers assume it is set.
-				DataTable table = this.PartnerService.GetMySuppliers(true, "");
-				this.suppliersBingSource = new BindingSource
-				{
-					DataSource = table
-				};
+				// The binding source is set up before the load, so a failure here leaves it empty
+				// rather than null, and the refresh and search handlers can fill it later.
+				this.suppliersBingSource = new BindingSource();
 				this.gcMySuppliers.DataSource = this.suppliersBingSource;
 				// Moving the current row changes which of Freezing and Unfreezing applies, so the
 				// action UI is rebuilt on every position change.
@@ -124,6 +120,8 @@ namespace Selvirio.UI
 				};
 				GridViewHelper.SetStyleByGlobal(this.gvMySuppliers);
 				this.gvMySuppliers.RowClick += new RowClickEventHandler(this.gvMySuppliers_RowClick);
+				DataTable table = this.PartnerService.GetMySuppliers(true, "");
+				this.suppliersBingSource.DataSource = table;
 			}
 			catch (Selvirio.Common.SelvirioException ex)
 			{
