@@ -85,7 +85,8 @@ namespace Selvirio.UI
             Boolean isLabelOwner = Object.Equals(this.GlobalObject.GetDomainNumber(), this.MakingLabelControl.TargetDomainNum);
             // A missing state is filled from the share field: no share domain name gives 0 (not
             // sent), otherwise 1 (sent), and the value is written back into the row.
-            if (e.Value == null || e.Value == DBNull.Value)
+            Object stateValue = e.Value;
+            if (stateValue == null || stateValue == DBNull.Value)
             {
                 DataRow row = this.MakingLabelControl.gvSource.GetDataRow(e.RowHandle);
                 if (row == null)
@@ -102,9 +103,10 @@ namespace Selvirio.UI
                     row["__FOrderState__"] = 1;
                     row.EndEdit();
                 }
+                stateValue = row["__FOrderState__"];
             }
             // Values outside 0–4 leave the grid's default display text unchanged.
-            switch (e.Value.ConvertTo<Int32>())
+            switch (stateValue.ConvertTo<Int32>())
             {
                 case 0:
                     e.DisplayText = isLabelOwner ? "未发送" : "";
