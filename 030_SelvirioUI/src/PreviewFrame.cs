@@ -263,6 +263,7 @@ namespace Selvirio.UI
             OwnerId = templateOwnerId;
             MappingId = mappingId;
             DataSet = dataSet;
+            MasterSource = null;
             MasterView = masterView;
             ColumnCanUseHandler = columnCanUseHandler;
             templateFrame = new TemplateFrame(CurrentLang, templateOwnerId, rootTitle) { Dock = DockStyle.Fill, Parent = PopupTemplateControlControl };
