@@ -711,7 +711,7 @@ namespace Selvirio.UI.PrintSetting
             switch (nodeType)
             {
                 case NodeType.Printer:
-                    dsPrinter.Find("FRowID", CurrentRow["FRowID"]);
+                    dsPrinter.Position = dsPrinter.Find("FRowID", CurrentRow["FRowID"]);
                     break;
                 case NodeType.Config:
                     dsConfigs.Position = dsConfigs.Find("FRowID", CurrentRow["FRowID"]);
