@@ -112,6 +112,7 @@ namespace Selvirio.UI.ReportSystem
                         editorInstances.Add(valueType, EditorBuilder.Current.CreateRepositoryItem(typeof(string)));
                         break;
                 }
+                editorInstances[valueType].Modified += new EventHandler(this.RealColumnEditModified);
             }
             RepositoryItem editor = editorInstances[valueType];
             this.colValue.ColumnEdit = editor;
