@@ -88,6 +88,8 @@ namespace Selvirio.UI.ReportSystem
                 return Current;
             else if (CurrentType == ReportDesignForm.NodeType.NullParam)
                 return Current;
+            else if (CurrentType == ReportDesignForm.NodeType.ValueParam)
+                return Current;
             else if (CurrentType == ReportDesignForm.NodeType.ScriptParam)
             {
                 // A script parameter keeps its settings in a separate row; one is added when none
@@ -157,6 +159,10 @@ namespace Selvirio.UI.ReportSystem
                     frameInstance.Properties[item.Key] = item.Value;
                 }
                 groupControl2.Text = frameInstance.Text;
+            }
+            else if (frameInstance == null && currentFrame != null)
+            {
+                currentFrame.Enabled = currentFrame.Visible = false;
             }
             if (frameInstance != null)
             {
