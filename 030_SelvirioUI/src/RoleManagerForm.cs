@@ -210,8 +210,8 @@ namespace Selvirio.UI
                 if (CurrentRow.RowState == System.Data.DataRowState.Detached ||
                     CurrentRow.RowState == System.Data.DataRowState.Added)
                 {
-                    TreeListNode oldNode = CurrentNode;
-                    treeList.FocusedNode = PreviousNode;
+                    TreeListNode oldNode = CurrentNode.ParentNode ?? CurrentNode;
+                    treeList.FocusedNode = oldNode == CurrentNode ? PreviousNode : oldNode.PrevNode;
                     treeList.DeleteNode(oldNode);
                 }
                 ReBuildActions();
