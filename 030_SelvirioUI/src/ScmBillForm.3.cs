@@ -205,7 +205,7 @@ namespace Selvirio.UI
                                 SummaryColumn sourceSummaryColumn = new SummaryColumn();
                                 sourceSummaryColumn.BufferColumnName = mappingColumn.ColumnName;
                                 sourceSummaryColumn.SummaryType = SummaryType.Maximize;
-                                sourceSummaryColumn.SummaryColumnName = mappingColumn.MappingDetailColumn.ColumnName;
+                                sourceSummaryColumn.SummaryColumnName = masterColumn.MappingDetailColumn.ColumnName;
                                 this.PrimarySourceBillSummaryColumn = sourceSummaryColumn;
 
                                 newMasterColumn = new Business.Terminals.ColumnInfo();
@@ -409,6 +409,7 @@ namespace Selvirio.UI
             catch (Exception ex)
             {
                 LtMessageBox.MessageError(string.Format(Properties.Resources.ScmBillForm_OnSourceBillButtonClick_AppendError, ex.Message));
+                return;
             }
 			var lastSourcePrimaryValue = default(Object);
 			var isPrimaryColumnChanged = false;
