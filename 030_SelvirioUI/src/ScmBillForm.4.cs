@@ -159,20 +159,20 @@ namespace Selvirio.UI
             if (string.IsNullOrEmpty(ctl.Text)) return;
             // Both sides are parsed as float. The capacity value comes from the wrapped key that
             // RefreshContainerInfo displays.
-            float ctlValue = Convert.ToSingle(ctl.Text);
+            if (!float.TryParse(ctl.Text, out float ctlValue)) return;
             float ctlSouceValue = Convert.ToSingle(CurrentRecord[FormatBackupKey(bindField)]);
             if (ctlValue > ctlSouceValue)
             {
                 LtMessageBox.MessageInfo(Resources.ScmBillForm_OutLostFocus_QtyOver);
                 ctl.Text = oldValue;
                 EditorInfo editInfo = null;
-                // Picks the EditorInfo whose control is one of the container value controls. The
-                // last match across all panels wins, and the record is rewritten from that editor.
+                // Picks the EditorInfo whose control is the editor that lost focus, and the record
+                // is rewritten from that editor.
                 foreach (var varEditor in _containerPanels)
                 {
                     foreach (var varBarEditor in editors)
                     {
-                        if (ReferenceEquals(varBarEditor.Value, varEditor.Value.ValueControl))
+                        if (ReferenceEquals(varBarEditor.Value, ctl))
                         {
                             editInfo = varBarEditor.Key;
                             break;
@@ -258,6 +258,7 @@ namespace Selvirio.UI
                 if (CurrentSetting.CurrentBillType == 0) return;
                 switch (Math.Abs(CurrentSetting.CurrentBillType))
                 {
+                    case 1:
                     case 2:
                     case 3:
                         foreach (var varPanel in _containerPanels)
