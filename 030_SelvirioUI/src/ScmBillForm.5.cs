@@ -71,10 +71,9 @@ namespace Selvirio.UI
                             return AddWhereParameter(whereParams, AuthInfo.UserId);
                         }
                         string columnName = match.Value.Substring(1, match.Value.Length - 2);
-                        // currentRecord is read here even when the editor is a header field. So a
-                        // header lookup whose Where uses column tokens needs a current detail
-                        // record to exist.
-                        if (currentRecord.ContainsKey(columnName)
+                        // currentRecord is read here even when the editor is a header field. When
+                        // no current detail record exists, only the header record is used.
+                        if (currentRecord != null && currentRecord.ContainsKey(columnName)
                             && currentRecord[columnName].ToString().Trim() != string.Empty)
                         {
                             return AddWhereParameter(whereParams, currentRecord[columnName]);
