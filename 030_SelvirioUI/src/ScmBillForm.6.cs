@@ -295,9 +295,8 @@ namespace Selvirio.UI
             }
             else
             {
-                // Clear empties the old instance in place, so any list holding the same instance
-                // now sees an empty record.
-                currentRecord.Clear();
+                // The old instance is left as it is, so any list holding the same instance keeps
+                // its data.
                 currentRecord = null;
                 if (updateNow)
                 {
@@ -525,7 +524,7 @@ namespace Selvirio.UI
                         foreach (var item in proccessFieldTypes)
                         {
                             settingFieldTypes.Remove(item);
-                            if (i > 0)
+                            if (item == fieldType)
                             {
                                 i--;
                             }
