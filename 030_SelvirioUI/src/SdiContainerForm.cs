@@ -72,8 +72,13 @@ namespace Selvirio.UI
                         moveNode["FObject"]
                     }, parentNode);
             curInsertedNode.SelectImageIndex = curInsertedNode.ImageIndex = moveNode.ImageIndex;
-            // Recursion moves children out of moveNode.Nodes while this loop walks it.
+            // Recursion moves children out of moveNode.Nodes, so the loop walks a copy of it.
+            List<TreeListNode> subNodes = new List<TreeListNode>();
             foreach (TreeListNode subNode in moveNode.Nodes)
+            {
+                subNodes.Add(subNode);
+            }
+            foreach (TreeListNode subNode in subNodes)
             {
                 MoveTreeNodeToChilds(curInsertedNode, subNode);
             }
