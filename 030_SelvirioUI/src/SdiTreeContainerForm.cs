@@ -352,9 +352,9 @@ namespace Selvirio.UI
 
                 this.OnUpdateDataSourcePosition(curNode);
 
-                // The panel is hidden only when the editor type changes; a node of the same type
-                // reuses the same instance, which UpdateCurrentFrame shows again.
-                if (this.currentFrame != null && !object.Equals(oldNode["FType"], curNode["FType"]))
+                // The panel is hidden when the editor type changes or there is no old node; a node of
+                // the same type reuses the same instance, which UpdateCurrentFrame shows again.
+                if (this.currentFrame != null && (oldNode == null || !object.Equals(oldNode["FType"], curNode["FType"])))
                     currentFrame.Visible = currentFrame.Enabled = false;
 
                 this.UpdateCurrentFrame(curNode);
