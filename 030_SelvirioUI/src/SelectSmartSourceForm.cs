@@ -59,9 +59,9 @@ namespace Selvirio.UI
         }
         internal bool SelectInstance
         {
-            // Reads back the combo's Visible flag. Before the form is shown, WinForms reports a
-            // control as not visible, so this can be false even after it was set to true.
-            get { return icbInstance.Visible; }
+            // Reads back the combo's Enabled flag, which is set together with Visible but does not
+            // depend on whether the form has been shown yet.
+            get { return icbInstance.Enabled; }
             set
             {
                 lblInstance.Enabled = lblInstance.Visible = value;
