@@ -188,6 +188,7 @@ namespace Selvirio.UI
             }
 
             properties["ConnString"] = connString;
+            access = null;
             // 加载企业账套
             erpTable = SingleDbAccess.ExecuteTable("Select * From V_Erp");
             ilbcOwner.Items.Clear();
@@ -539,6 +540,7 @@ namespace Selvirio.UI
             properties["IsNew"] = Equals(1, ((RadioGroup)sender).EditValue);
             if (Equals(1, ((RadioGroup)sender).EditValue))
             {
+                properties["SmartSourceComponent"] = null;
                 wizard.Pages.Add(wpSelectSourceConfig);
                 wizard.Pages.Add(wpCommit);
                 wizard.SelectedPage = selectedPage;
