@@ -66,8 +66,8 @@ namespace Selvirio.UI
         {
             get
             {
-                // The document is loaded once per control instance; later changes made to the file
-                // by other instances are not seen here.
+                // The document is loaded once and shared by all control instances, so every
+                // instance saves the same in-memory document.
                 if (configDocument == null)
                 {
                     string configPath = Path.Combine(Global.CurrentUserAppDataDir, "Selvirio.config");
@@ -125,7 +125,7 @@ namespace Selvirio.UI
         }
 
         //配置文件
-        private XmlDocument configDocument = null;
+        private static XmlDocument configDocument = null;
         private XmlElement configElement = null;
         #endregion
 

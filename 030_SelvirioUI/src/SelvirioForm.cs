@@ -18,9 +18,10 @@ namespace Selvirio.UI
     {
         /// <summary>
         /// Loaded once from the application's base directory and shared by SaveConfig and
-        /// ConfigElement; edits stay in memory until a save.
+        /// ConfigElement of every form, so each save writes the same document; edits stay in memory
+        /// until a save.
         /// </summary>
-        private XmlDocument configDocument;
+        private static XmlDocument configDocument;
         private XmlElement configElement;
         private ILog logger;
 
@@ -134,7 +135,7 @@ namespace Selvirio.UI
         {
             get
             {
-                if (this.configDocument == null)
+                if (configDocument == null)
                 {
                     string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Selvirio.config");
                     if (!File.Exists(path))
@@ -148,12 +149,12 @@ namespace Selvirio.UI
                         textWriter.Flush();
                         textWriter.Close();
                     }
-                    this.configDocument = new XmlDocument();
+                    configDocument = new XmlDocument();
                     // With no resolver, external DTDs and entities in the file are not fetched.
-                    this.configDocument.XmlResolver = null;
-                    this.configDocument.Load(path);
+                    configDocument.XmlResolver = null;
+                    configDocument.Load(path);
                 }
-                return this.configDocument;
+                return configDocument;
             }
         }
 
