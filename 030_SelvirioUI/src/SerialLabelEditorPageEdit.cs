@@ -42,6 +42,8 @@ namespace Selvirio.UI {
         /// </summary>
         void CurrentTable_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e) {
             if (e.Column == serialLabelScheamSource.CurrentTable.Columns["FIsStoreGrid"]) {
+                // Commit the flag first so the view holds the new membership before renumbering.
+                e.Row.EndEdit();
                 System.Data.DataView v = (System.Data.DataView)storeGrid.DataSource;
                 int index = 1;
 
@@ -53,6 +55,7 @@ namespace Selvirio.UI {
                 }
             }
             if (e.Column == serialLabelScheamSource.CurrentTable.Columns["FIsEditorPage"]) {
+                e.Row.EndEdit();
                 System.Data.DataView v = (System.Data.DataView)editorGrid.DataSource;
                 int index = 1;
 
