@@ -190,6 +190,7 @@ namespace Selvirio.UI
             if (colFDisplayFormat == e.Column)
             {
                 DataRowView rowView = (DataRowView)gridView1.GetRow(e.RowHandle);
+                if (rowView == null) return;
                 if (rowView.GetValue<bool>("FIsSystemColumn"))
                     e.DisplayText = fastRowCaption.GetString("Global_SerialLabelSchema_SystemColumn");
                 else if (rowView.GetValue<bool>("FIsAttchColumn"))
