@@ -437,7 +437,8 @@ namespace Selvirio.UI
             var serialRowView = dsSerial.CurrentRowView;
             // Until a link source is chosen, column nodes cannot be focused, so only the master
             // node can be edited.
-            if ((Guid)serialRowView["FLinkSourceID"] == Guid.Empty)
+            if (e.Node != null && Equals(e.Node["FNodeType"], SerialNodeType.SerialColumnNode) &&
+                (serialRowView["FLinkSourceID"] == System.DBNull.Value || Equals(serialRowView["FLinkSourceID"], Guid.Empty)))
             {
                 LtMessageBox.MessageInfo(Properties.Resources.SerialNumberBuilderForm_PhysicalSourceInvalid);
                 e.CanFocus = false;
