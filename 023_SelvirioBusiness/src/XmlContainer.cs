@@ -10,8 +10,8 @@ namespace Selvirio.Business
     /// </summary>
     public class XmlContainer
     {
-        private static readonly Regex StepRegex = new Regex(@"^(?<name>[^\[]+)(?<preds>(\[@[^=\]]+='[^']*'\])*)$");
-        private static readonly Regex PredRegex = new Regex(@"\[@(?<attr>[^=\]]+)='(?<value>[^']*)'\]");
+        private static readonly Regex StepRegex = new Regex(@"^(?<name>[^\[]+)(?<preds>(\[@[^=\]]+=('[^']*'|""[^""]*"")\])*)$");
+        private static readonly Regex PredRegex = new Regex(@"\[@(?<attr>[^=\]]+)=('(?<value>[^']*)'|""(?<value>[^""]*)"")\]");
 
         private readonly string fileName;
 
