@@ -164,7 +164,7 @@ namespace Selvirio.UI
                 select.Properties["RelationSource"] = dsRelation;
                 select.Properties["ErpSource"] = this.dsErp;
                 select.Properties["OwnerForm"] = this;
-                select.Properties["OwnerID"] = Guid.Empty;
+                select.Properties["OwnerID"] = ownerId;
                 select.ShowDialog();
                 // The dialog gets the same sources as the frames so it can fill the row added
                 // before it was opened.
@@ -214,6 +214,10 @@ namespace Selvirio.UI
                 dsMaster.AcceptChanges();
                 treeList.FocusedNode = AppendSourceNode(CurrentNode, childView);
             }
+            else
+            {
+                childView.CancelEdit();
+            }
         }
 
         private void OnAppendSmartSource(object sender, ActionEventArgs e)
@@ -224,6 +228,10 @@ namespace Selvirio.UI
                 dr.EndEdit();
                 dsMaster.AcceptChanges();
                 treeList.FocusedNode = AppendSourceNode(null, dr);
+            }
+            else
+            {
+                dr.CancelEdit();
             }
         }
         public override bool OnCanUseAction(ActionInfo actionInfo)
