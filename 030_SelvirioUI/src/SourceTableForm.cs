@@ -631,15 +631,15 @@ namespace Selvirio.UI
 			{
 				MdiParent.Cursor = Cursors.AppStarting;
 				TreeListNode node = CurrentNode;
-				TreeListNode prevNode = CurrentNode.PrevVisibleNode;
+				TreeListNode prevNode = CurrentNode.PrevNode;
 				// FOrder values of DBNull are read as 0. If both rows hold the same order, the
-				// current row gets one less than its neighbour so that the swap really changes the
-				// order. For example, 5 and 5 become 4 for the previous row and 5 for this one.
+				// previous row gets one more than the current row so that the swap really changes the
+				// order. For example, 5 and 5 become 6 for the previous row and 5 for this one.
 				int nodeOrder = (((DataRow)node["FObject"])["FOrder"] == DBNull.Value) ? 0 : (int)((DataRow)node["FObject"])["FOrder"];
 				int prevNodeOrder = (((DataRow)prevNode["FObject"])["FOrder"] == DBNull.Value) ? 0 : (int)((DataRow)prevNode["FObject"])["FOrder"];
 				if (nodeOrder == prevNodeOrder)
 				{
-					nodeOrder = prevNodeOrder - 1;
+					nodeOrder = prevNodeOrder + 1;
 				}
 				((DataRow)prevNode["FObject"])["FOrder"] = nodeOrder;
 				((DataRow)node["FObject"])["FOrder"] = prevNodeOrder;
@@ -699,7 +699,7 @@ namespace Selvirio.UI
 			{
 				MdiParent.Cursor = Cursors.AppStarting;
 				TreeListNode node = CurrentNode;
-				TreeListNode nextNode = CurrentNode.NextVisibleNode;
+				TreeListNode nextNode = CurrentNode.NextNode;
 				// DBNull orders are read as 0. If both rows hold the same order, the next row is
 				// given one more so the swap changes the order. For example, 3 and 3 become 3 for
 				// the next row and 4 for this one.
