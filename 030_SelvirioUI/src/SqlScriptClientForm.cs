@@ -484,7 +484,7 @@ namespace Selvirio.UI
 
         private void OnEditData(object sender, ActionEventArgs e)
         {
-            if (CurrentNodeType != SqlClientType.TableNode || !(CurrentNodeObject is TableInfo))
+            if ((CurrentNodeType != SqlClientType.TableNode && CurrentNodeType != SqlClientType.ViewNode) || !(CurrentNodeObject is TableInfo))
                 return;
 
             var frameData = new EditDataFrame(CurrentDbAccess, (TableInfo) CurrentNodeObject, 0);
