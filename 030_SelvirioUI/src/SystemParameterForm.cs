@@ -359,7 +359,7 @@ namespace Selvirio.UI
                     // A module can be removed only when it has no parameter rows and no child
                     // nodes. dsParaValue is the child of dsMaster, linked by FModelID to FRowID,
                     // so its Count covers the current master row only.
-                    return !this.EditMode && dsParaValue.Count == 0 && CurrentTreeNode.Nodes.Count == 0;
+                    return !this.EditMode && CurrentTreeNode != null && dsParaValue.Count == 0 && CurrentTreeNode.Nodes.Count == 0;
                 case "CanAddPara":
                 case "CanEditPara":
                 case "CanRemovePara":
@@ -434,7 +434,7 @@ namespace Selvirio.UI
             // The deletion is accepted straight away rather than waiting for Save. So removing a
             // module never leaves a pending change or switches the form into EditMode.
             dsMaster.AcceptChanges();
-            this.treeList1.Nodes.Remove(CurrentTreeNode);
+            this.treeList1.DeleteNode(CurrentTreeNode);
         }
 
         private void OnAddPara(object sender, ActionEventArgs e)
