@@ -14,11 +14,11 @@ namespace Selvirio.UI.Utils
             // Passing false means an unknown type name yields null instead of throwing. The later
             // checks then match nothing, so it ends in NotSupportedException.
             Type dataType = Type.GetType(dataTypeStr, false);
-            if (string.IsNullOrEmpty(dataTypeStr)) {
+            if (string.IsNullOrEmpty(dftValueExpression)) {
                 if (dataType == typeof(string)) {
                    return string.Empty;
                 }
-                throw new ArgumentNullException("dataTypeStr");
+                throw new ArgumentNullException("dftValueExpression");
             }
             // Matched ignoring case, and returned whatever the data type is.
             if (string.Equals(dftValueExpression, "{GetTime}", StringComparison.InvariantCultureIgnoreCase))
@@ -26,10 +26,10 @@ namespace Selvirio.UI.Utils
                 return  DateTime.Now;
             }
           
-            // Text starting with "$" is passed back unchanged, before any type conversion. A null
-            // expression throws NullReferenceException here.
+            // Text starting with "$" is read from the passport properties and converted to the data type.
+            // A null or empty expression has already been handled above.
             if (dftValueExpression.StartsWith("$")) {
-                return dftValueExpression;
+                return ReadContentVars(dataType, dftValueExpression.Substring(1));
             }
             if (dataType == typeof(string))
                 return dftValueExpression;
