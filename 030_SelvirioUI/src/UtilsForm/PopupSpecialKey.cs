@@ -109,11 +109,18 @@ namespace Selvirio.UI.UtilsForm
                     new Thread(new ThreadStart(() =>
                     {
                         Thread.Sleep(100);
-                        keyform.BeginInvoke(new ThreadStart(() =>
-                                {
-                                    this.conceptTextbox.SelectionStart = this.targetTextbox.SelectionStart;
-                                    this.conceptTextbox.Focus();
-                                }));
+                        try
+                        {
+                            keyform.BeginInvoke(new ThreadStart(() =>
+                                    {
+                                        this.conceptTextbox.SelectionStart = this.targetTextbox.SelectionStart;
+                                        this.conceptTextbox.Focus();
+                                    }));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // The pad was already closed; nothing to focus.
+                        }
                     })).Start();
                 }
                 );
