@@ -177,7 +177,7 @@ namespace Selvirio.UI.Functionals
             // 
             // smartSourceManager1
             // 
-            this.smartSourceManager1.ConnectionString = "Data Source=192.168.200.15;Initial Catalog=Melnomex7;Uid=sa;pwd=YOUR_PASSWORD";
+            this.smartSourceManager1.ConnectionString = System.Environment.GetEnvironmentVariable("SELVIRIO_CONNECTION_STRING") ?? string.Empty;
             // 
             // smartSource1
             // 
