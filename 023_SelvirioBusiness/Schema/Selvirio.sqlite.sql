@@ -78,9 +78,9 @@ Create Table T_Metadata_LogicalTableRelation (FRowID GUID Not Null Primary Key, 
     FChsName nvarchar(255), FChtName nvarchar(255), FEnName nvarchar(255), FJoinKey nvarchar(50), FOrder INT);
 Create Table T_Metadata_LogicalColumnRelation (FRowID GUID Not Null Primary Key, FTableRelationID GUID, FPrimaryColumnID GUID, FForeignColumnID GUID);
 Create View V_MetadataTable As
-    Select FRowID, FTableType, FOwnerID, FTableName, Null As FPrimaryTableID, FChsName, FChtName, FEnName, FOrder From T_Metadata_SourceTable
+    Select FRowID, FTableType, FOwnerID, FCatalogID, FTableName, Null As FPrimaryTableID, FChsName, FChtName, FEnName, FOrder, FVersionID From T_Metadata_SourceTable
     Union All
-    Select FRowID, FTableType, FOwnerID, FAlias, FPrimaryTableID, FChsName, FChtName, FEnName, FOrder From T_Metadata_LogicalTable;
+    Select FRowID, FTableType, FOwnerID, FCatalogID, FAlias, FPrimaryTableID, FChsName, FChtName, FEnName, FOrder, FVersionID From T_Metadata_LogicalTable;
 Create View V_MetadataColumn As
     Select FRowID, FOwnerID, FTableID, FColumnName, FChsName, FChtName, FEnName, FOrder From T_Metadata_SourceColumn
     Union All

@@ -155,7 +155,7 @@ namespace Selvirio.Business
 
         public string GetLocalName(IgnoreCaseHashtable row)
         {
-            return string.Format("{0}", row.ContainsKey(LocalNameField) ? row[LocalNameField] : null);
+            return string.Format("{0}", row != null && row.ContainsKey(LocalNameField) ? row[LocalNameField] : null);
         }
 
         #endregion

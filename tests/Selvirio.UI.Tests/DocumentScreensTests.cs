@@ -531,5 +531,19 @@ namespace Selvirio.UI.Tests
             Assert.IsEmpty(host.Messages);
             Assert.AreEqual(2, form.MasterSource.CurrentView.Count);
         }
+
+        [Test]
+        public void SerialNumberSettingOfAFunctionWithoutARuleOpensOnItsNewRule()
+        {
+            FunctionalInfo functional = host.Functional("Func_Serial", "");
+            // The setting action hands the builder the function's T_Functional record.
+            var builder = new SerialNumberBuilderForm(functional.Properties);
+            builder.Show();
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.IsEmpty(host.Messages);
+            Assert.IsInstanceOf<DynamicSerialFrame>(DocumentScreensHost.Field<FrameBase>(builder, "currentFrame"));
+            builder.Close();
+        }
     }
 }
