@@ -198,6 +198,27 @@ namespace Selvirio.UI.Tests
             form.Close();
         }
     
+        [Test]
+        public void SourceTableMovedUpAboveATableOfTheSameOrderIsListedFirstWhenOpenedAgain()
+        {
+            foreach (string name in new[] { "t_A", "t_B" })
+                host.Insert("T_Metadata_SourceTable", new IgnoreCaseHashtable { { "FRowID", Guid.NewGuid() }, { "FOwnerID", CommonOwner },
+                    { "FCatalogID", SourceTableForm.DefaultCatalogId }, { "FTableName", name }, { "FChsName", name }, { "FChtName", name },
+                    { "FEnName", name }, { "FOrder", 1 }, { "FVersionID", Guid.NewGuid() } });
+            var form = host.Open(new SourceTableForm());
+            var tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            TreeListNode second = tree.Nodes[0].Nodes[1];
+            string moved = ((DataRow)second["FObject"])["FRowID"].ToString();
+            tree.FocusedNode = second;
+            AdminScreensHost.Run(form, "MoveUp");
+            form.Close();
+
+            form = host.Open(new SourceTableForm());
+            tree = DocumentScreensHost.Field<TreeList>(form, "treeList");
+            Assert.AreEqual(moved, ((DataRow)tree.Nodes[0].Nodes[0]["FObject"])["FRowID"].ToString());
+            form.Close();
+        }
+
         private static void Set(object frame, string editor, object value)
         {
             DocumentScreensHost.Field<DevExpress.XtraEditors.BaseEdit>(frame, editor).EditValue = value;
