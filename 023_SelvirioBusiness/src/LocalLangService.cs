@@ -107,7 +107,7 @@ namespace Selvirio.Business
             var xmldoc = new XmlDocument();
             xmldoc.LoadXml(xmlcode);
 
-            var node = xmldoc.SelectSingleNode(string.Format("/langResources/item[@key={0}]", XPathLiteral(key))) as XmlElement;
+            var node = xmldoc.SelectSingleNode(string.Format("/langResources/item[@key={0}]", XmlContainer.XPathLiteral(key))) as XmlElement;
             if (node == null) return false;
 
             str = node.GetAttribute(langCode);
@@ -121,13 +121,6 @@ namespace Selvirio.Business
                 str = key;
 
             return false;
-        }
-
-        private static string XPathLiteral(string value)
-        {
-            if (!value.Contains("'")) return "'" + value + "'";
-            if (!value.Contains("\"")) return "\"" + value + "\"";
-            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
         }
 
         private void WriteLoalStringByLang(string langCode, string key, string value)

@@ -29,6 +29,17 @@ namespace Selvirio.Business
 
         public XmlDocument Document { get; private set; }
 
+        /// <summary>
+        /// The value as an XPath string literal: single-quoted, double-quoted when it holds an apostrophe,
+        /// concat(...) when it holds both.
+        /// </summary>
+        public static string XPathLiteral(string value)
+        {
+            if (!value.Contains("'")) return "'" + value + "'";
+            if (!value.Contains("\"")) return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
+        }
+
         public XmlElement DocumentElement
         {
             get { return Document.DocumentElement; }

@@ -53,13 +53,6 @@ namespace Selvirio.UI
                 xDoc.Save(path);
             }
         }
-        static string XPathLiteral(string value)
-        {
-            if (!value.Contains("'")) { return "'" + value + "'"; }
-            if (!value.Contains("\"")) { return "\"" + value + "\""; }
-            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
-        }
-
         static void SaveXml(string previewName, byte[] previewReport, Guid functionalId)
         {
             // Every save writes a new GUID-named file. CreateNew throws if the name already
@@ -77,8 +70,8 @@ namespace Selvirio.UI
 
             var mail = CurrPassport.Properties["LoginMail"].ToString();
             XmlContainer xDoc = new XmlContainer(Path);
-            var xLoginName = xDoc.GetSelectSingleNode($"configuration/LoginName[@name={XPathLiteral(mail)}]");
-            var xReport = xDoc.OnlyGetSelectSingleNode($"configuration/LoginName[@name={XPathLiteral(mail)}]/Functional[@functionalId='{functionalId}']");
+            var xLoginName = xDoc.GetSelectSingleNode($"configuration/LoginName[@name={XmlContainer.XPathLiteral(mail)}]");
+            var xReport = xDoc.OnlyGetSelectSingleNode($"configuration/LoginName[@name={XmlContainer.XPathLiteral(mail)}]/Functional[@functionalId='{functionalId}']");
             // An existing entry for this user and function is reused, so repeated saves overwrite
             // its name and file reference.
             if (xReport == null)
@@ -101,7 +94,7 @@ namespace Selvirio.UI
         {
             var mail = CurrPassport.Properties["LoginMail"].ToString();
             XmlContainer xDoc = new XmlContainer(Path);
-            var xReport = xDoc.OnlyGetSelectSingleNode($"configuration/LoginName[@name={XPathLiteral(mail)}]/Functional[@functionalId='{functionalId}']");
+            var xReport = xDoc.OnlyGetSelectSingleNode($"configuration/LoginName[@name={XmlContainer.XPathLiteral(mail)}]/Functional[@functionalId='{functionalId}']");
             if (xReport == null) { return; }
 
             var previewName = xDoc.GetAttribute(xReport, "name").Value;
