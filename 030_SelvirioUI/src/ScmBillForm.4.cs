@@ -168,15 +168,12 @@ namespace Selvirio.UI
                 EditorInfo editInfo = null;
                 // Picks the EditorInfo whose control is the editor that lost focus, and the record
                 // is rewritten from that editor.
-                foreach (var varEditor in _containerPanels)
+                foreach (var varBarEditor in editors)
                 {
-                    foreach (var varBarEditor in editors)
+                    if (ReferenceEquals(varBarEditor.Value, ctl))
                     {
-                        if (ReferenceEquals(varBarEditor.Value, ctl))
-                        {
-                            editInfo = varBarEditor.Key;
-                            break;
-                        }
+                        editInfo = varBarEditor.Key;
+                        break;
                     }
                 }
                 UpdateCurrentRecord(new[] { editInfo }, CurrentRecord);
