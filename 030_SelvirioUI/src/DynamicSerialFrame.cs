@@ -532,15 +532,15 @@ namespace Selvirio.UI {
             InitializeComponent();
         }
 
-        private EventHandler ee;
+        private EventHandler editValueChanged;
         public event EventHandler EditValueChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                ee += value;
+                editValueChanged += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                ee -= value;
+                editValueChanged -= value;
             }
         }
 
@@ -572,9 +572,9 @@ namespace Selvirio.UI {
                 record = value;
                 // The event fires only when FRowID differs. A different record with the same id
                 // replaces the stored one silently.
-                if (!RecordEquals(oldValue, record) && ee != null) {
+                if (!RecordEquals(oldValue, record) && editValueChanged != null) {
                     EventArgs e = new EventArgs();
-                    ee(this, e);
+                    editValueChanged(this, e);
                 }
                 // The shown text is refreshed even when no event fired.
                 pcEdit.EditValue = CommHelper.GetLocalName(record);

@@ -26,7 +26,7 @@ namespace Selvirio.UI
 		private DataTable catalogs;
 		private DataTable tables;
 		private DataTable erpTable;
-		private MetadataTableSelectChangedEventHandler eb;
+		private MetadataTableSelectChangedEventHandler selectChanged;
 		private readonly IHelper helper = new Helper();
 
 		private DataTable temp = new DataTable("TempDataTable");
@@ -37,7 +37,7 @@ namespace Selvirio.UI
 		/// </summary>
 		public Guid OwnerId { get; set; }
 		/// <summary>
-		/// The add and remove accessors are synchronized, and the handler is stored in eb so the
+		/// The add and remove accessors are synchronized, and the handler is stored in selectChanged so the
 		/// double-click can invoke it directly.
 		/// </summary>
 		public event MetadataTableSelectChangedEventHandler OnSelectChanged
@@ -45,12 +45,12 @@ namespace Selvirio.UI
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				eb += value;
+				selectChanged += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				eb -= value;
+				selectChanged -= value;
 			}
 		}
 
@@ -118,12 +118,12 @@ namespace Selvirio.UI
 			var info = view.CalcHitInfo(pt);
 			if (info.InRow || info.InRowCell)
 			{
-				if (eb != null)
+				if (selectChanged != null)
 				{
 					// The row handed to subscribers comes from the hidden FObject column, which
 					// holds the source V_MetadataTable row rather than the display copy.
 					var record = ((DataRow)((DataRowView)this.gridView1.GetRow(info.RowHandle))["FObject"]);
-					this.eb(this, helper.GetHashtableByRow(record));
+					this.selectChanged(this, helper.GetHashtableByRow(record));
 				}
 			}
 		}

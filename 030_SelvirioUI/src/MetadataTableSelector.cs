@@ -61,7 +61,7 @@ namespace Selvirio.UI
         /// This is the backing delegate for OnEditValueChanged. It is raised only from
         /// NodeSelected.
         /// </summary>
-        private EventHandler ec;
+        private EventHandler editValueChanged;
         private Guid editValue = Guid.Empty;
 
         #endregion
@@ -75,11 +75,11 @@ namespace Selvirio.UI
         {
             add
             {
-                this.ec += value;
+                this.editValueChanged += value;
             }
             remove
             {
-                this.ec -= value;
+                this.editValueChanged -= value;
             }
         }
 
@@ -373,9 +373,9 @@ namespace Selvirio.UI
                 // This writes the field, not the EditValue setter, so the metadata position is
                 // left alone. The event fires even when the same id is chosen again.
                 this.editValue = (Guid)rowView["FRowID"];
-                if (this.ec != null)
+                if (this.editValueChanged != null)
                 {
-                    this.ec(this, e);
+                    this.editValueChanged(this, e);
                 }
             }
         }

@@ -82,8 +82,8 @@ namespace Selvirio.UI
         {
             Report.Print(true);
 
-            if (fv != null)
-                fv(sender, e);
+            if (melnomexReportPrinted != null)
+                melnomexReportPrinted(sender, e);
         }
 
         public StiViewerControl Viewer
@@ -575,10 +575,10 @@ namespace Selvirio.UI
         public event EventHandler OnMelnomexReportPrinted
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { fv += value; }
+            add { melnomexReportPrinted += value; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { fv -= value; }
+            remove { melnomexReportPrinted -= value; }
         }
-        private EventHandler fv;
+        private EventHandler melnomexReportPrinted;
     }
 }

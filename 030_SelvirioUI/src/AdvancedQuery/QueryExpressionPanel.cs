@@ -124,14 +124,14 @@ namespace Selvirio.UI.AdvancedQuery
 			}
 		}
 
-        private KeyEventHandler bt;
+        private KeyEventHandler valueEditorKeyUp;
 
 		public event KeyEventHandler OnValueEditorKeyUp
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { bt += value; }
+			add { valueEditorKeyUp += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { bt -= value; }
+			remove { valueEditorKeyUp -= value; }
 		}
 
 		private void FieldSelectEditor_SelectedValueChanged(object sender,System.EventArgs e)
@@ -182,8 +182,8 @@ namespace Selvirio.UI.AdvancedQuery
 
 		private void valueEditor_KeyUp(object sender, KeyEventArgs e)
 		{
-            if (bt != null)
-                bt(sender, e);
+            if (valueEditorKeyUp != null)
+                valueEditorKeyUp(sender, e);
 		}
 		#endregion
 		#region public methods
