@@ -7,7 +7,7 @@ using Selvirio.UI;
 
 namespace Selvirio.AppClient
 {
-    // Func and Action are 030's (ScmBillForm.8.cs), as on the Windows CE framework, which had no System.Func.
+    // Func and Action are 030's (Delegates.cs), as on the Windows CE framework, which had no System.Func.
     using Selvirio.UI;
 
     /// <summary>

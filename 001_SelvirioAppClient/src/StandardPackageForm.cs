@@ -13,7 +13,7 @@ using Selvirio.K3ErpBusiness;
 
 namespace Selvirio.AppClient
 {
-    // Func and Action are 030's (ScmBillForm.8.cs), as on the Windows CE framework, which had no System.Func.
+    // Func and Action are 030's (Delegates.cs), as on the Windows CE framework, which had no System.Func.
     using Selvirio.UI;
 
     public class StandardPackageForm : ChildForm

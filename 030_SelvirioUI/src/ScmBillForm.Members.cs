@@ -1,6 +1,6 @@
-// Written for the build from its callers: the part of ScmBillForm that the pieces .cs–.7.cs use and no
-// piece holds (the backing fields of CurrentSetting, FormReset and ManagerStatusChanging, the stock test,
-// the helper), and the FFieldType kinds of a bill's detail columns (TypeFlag, named EditorFieldType by .4.cs).
+// Written for the build from its callers: the part of ScmBillForm that its other files use and no
+// other file holds (the backing field of CurrentSetting, the stock test,
+// the helper), and the FFieldType kinds of a bill's detail columns (TypeFlag, named EditorFieldType by ScmBillForm.Editors.cs).
 global using EditorFieldType = Selvirio.Business.TypeFlag;
 
 using System;
@@ -31,24 +31,7 @@ namespace Selvirio.UI
 {
     public partial class ScmBillForm
     {
-        private ScmBillSetting dj;
-
-        /// <summary>
-        /// FormReset's handlers, as OnReset raises them and the scanned-total panel adds to them.
-        /// </summary>
-        private EventHandler di
-        {
-            get { return FormReset; }
-            set { FormReset = value; }
-        }
-
-        /// <summary>
-        /// ManagerStatusChanging's handlers, as the barcode dispatch raises them.
-        /// </summary>
-        private ManagerStatusChangingEventHandler dh
-        {
-            get { return ManagerStatusChanging; }
-        }
+        private ScmBillSetting currentSetting;
 
         /// <summary>
         /// The helper that gives metadata its local names and builds source scripts.

@@ -209,7 +209,7 @@ namespace Selvirio.UI
                     // handler is subscribed, ManagerStatus is left unchanged.
                     var s = ManagerStatus;
                     var ns = ManagerStatus & ~16;
-                    ManagerStatusChangingEventHandler h = dh;
+                    ManagerStatusChangingEventHandler h = ManagerStatusChanging;
                     bool canncel = false;
                     if (null != h) { h(s, ns, ref canncel); ManagerStatus = canncel ? s : ns; }
                 }
@@ -230,7 +230,7 @@ namespace Selvirio.UI
             BarcodePortal.Sound(BarcodeBeepLevel.Error);
         }
 
-#if SCMBILL_FORM7_LAYOUT
+#if SCMBILL_RESX_LAYOUT
         // ScmBillForm.Designer.cs holds the fuller copy of Dispose and InitializeComponent (it also creates
         // the three list views and the components container); this repeat is not built.
         /// <summary>

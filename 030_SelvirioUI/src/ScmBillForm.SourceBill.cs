@@ -625,8 +625,8 @@ namespace Selvirio.UI
                 panel.Dock = DockStyle.Bottom;
                 panel.SendToBack();
                 plSummary.Controls.Add(panel);
-                // The panel is reset each time di is raised.
-                this.di += (sender, e) => {scannedPanel.Reset();};
+                // The panel is reset each time FormReset is raised.
+                this.FormReset += (sender, e) => {scannedPanel.Reset();};
                 scannedPanel.Run(new ScannedTotalInfo(){TerminalRecords = this.TerminalRecords, BillLink = this.CurrentSetting.CurrentLink});
             }
             catch (Exception ex)

@@ -790,9 +790,9 @@ namespace Selvirio.UI
         {
             Clear();
             // 执行重设的回调方法
-            if (di != null)
+            if (FormReset != null)
             {
-                di(this, EventArgs.Empty);
+                FormReset(this, EventArgs.Empty);
             }
         }
         #endregion

@@ -289,8 +289,8 @@ namespace Selvirio.UI
 
         protected ScmBillSetting CurrentSetting
         {
-            get { return dj; }
-            set { dj = value; }
+            get { return currentSetting; }
+            set { currentSetting = value; }
         }
 
 
