@@ -195,7 +195,7 @@ namespace Selvirio.UI
                 e.Row["FIsEnabled"] = true;
                 e.Row["FIsPublished"] = true;
                 e.Row["FCreator"] = CurrPassport.Properties["UserName"];
-                e.Row["FCreateTime"] = (object)GlobalObject.GetCurrentTime();
+                e.Row["FCreateTime"] = GlobalObject.GetCurrentTime();
             };
 
             dsEntity.SourceEvents.TableSchemaCreated += delegate(object sender, SourceEventArgs e)

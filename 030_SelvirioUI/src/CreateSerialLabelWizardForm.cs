@@ -682,7 +682,7 @@ namespace Selvirio.UI {
         }
 
         void radCreateType_EditValueChanged(object sender, EventArgs e) {
-            this.tabMain.SelectedTabPageIndex = ((object)this.radCreateType.EditValue).ConvertTo<int>();
+            this.tabMain.SelectedTabPageIndex = this.radCreateType.EditValue.ConvertTo<int>();
         }
 
         /// <summary>

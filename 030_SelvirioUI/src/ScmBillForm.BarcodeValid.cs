@@ -604,9 +604,9 @@ namespace Selvirio.UI
                             {
                                 this.ForeachContainerBindControls(delegate(KeyValuePair<EditorInfo, Control> editor)
                                 {
-                                    // Zeroing and recalculation happen only when bit 16 of
+                                    // Zeroing and recalculation happen only when the UseContainerQualityZero bit of
                                     // ManagerStatus is set. The check runs once per bound editor.
-                                    if ((this.ManagerStatus & 16) == 0)
+                                    if ((this.ManagerStatus & UseContainerQualityZero) == 0)
                                     {
                                         return;
                                     }

@@ -410,7 +410,7 @@ namespace LabelCloud.AppClient
         private void ccbLang_SelectionChanged(object sender,SelectionChangedEventArgs e){
             var hash = (IgnoreCaseHashtable)this.ccbLang.SelectedValue;
             Global.Instance["defaultLang"] = Global.Instance["Lang"] = hash["Number"];
-            switch (((object)hash["Number"]).ToString()) {
+            switch (hash["Number"].ToString()) {
                 case "zh-CN":
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-Hans");
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-Hans");
