@@ -155,10 +155,10 @@ namespace Selvirio.AppClient
 
         void barcodeController_BeforeAddbarcode(OperationResponse currBarcodeContext, OperationResponse srcBarcodeContext, bool isTrans, ref bool cancel)
         {
-            // Category 1 is a single item label. Its scanned FAuxQty and FQty are copied under
+            // The StandardBarcode category is a single item label. Its scanned FAuxQty and FQty are copied under
             // backup keys, for example "FAuxQty" becomes "___FAuxQty___". The container edit uses
             // the backup as its upper bound, and Submit sends it as the source quantity.
-            if (currBarcodeContext.Category == 1)
+            if (currBarcodeContext.Category == BarcodeViewController.StandardBarcode)
             {
                 currBarcodeContext.PrimaryRecords[0][FormatBackupKey(auxQtyBindField)] = currBarcodeContext.PrimaryRecords[0][auxQtyBindField];
                 currBarcodeContext.PrimaryRecords[0][FormatBackupKey(qtyBindField)] = currBarcodeContext.PrimaryRecords[0][qtyBindField];
@@ -978,7 +978,7 @@ namespace Selvirio.AppClient
                 return false;
             }
             int barcodeType = (int)barcodeData["FBarcodeType"];
-            return barcodeType == 1 || barcodeType == 2;
+            return barcodeType == BarcodeType.Container || barcodeType == BarcodeType.Deducted;
         }
 
         /// <summary>
@@ -1053,7 +1053,7 @@ namespace Selvirio.AppClient
 
             // Only single item labels hold PrimaryRecords with the quantity fields. Box rows keep
             // their data in HelperRecord.
-            if (barcodeController.CurrentBarcodeContext.Category == 1)
+            if (barcodeController.CurrentBarcodeContext.Category == BarcodeViewController.StandardBarcode)
             {
                 UpdateAuxQty(Convert.ToSingle(currCtrl.Text));
             }
@@ -1171,7 +1171,7 @@ namespace Selvirio.AppClient
             {
                 int barcodeType = CurrentRecord["FBarcodeType"] != null ? Convert.ToInt32(CurrentRecord["FBarcodeType"]) : 0;
                 ScmBillForm.ContainerBarcodeUiInfo containerInfo = _containerPanels[auxQtyBindField];
-                if (barcodeType == 1 || barcodeType == 2)
+                if (barcodeType == BarcodeType.Container || barcodeType == BarcodeType.Deducted)
                 {
                     if (!containerInfo.IsAddValueControlEvent)
                     {

@@ -1464,15 +1464,15 @@ namespace Selvirio.UI
         #endregion Package
 
         /// <summary>
-        /// Only the values 1 and 2 of FBarcodeType count. The value must be a boxed int, or the
+        /// Only the container and deducted values of FBarcodeType count. The value must be a boxed int, or the
         /// cast throws.
         /// </summary>
         public static bool IsBarcodeContainer(IgnoreCaseHashtable barcodeData)
         {
             return barcodeData["FBarcodeType"] != null &&
                 barcodeData["FBarcodeType"] != DBNull.Value &&
-                ((int)barcodeData["FBarcodeType"] == 1 ||
-                    (int)barcodeData["FBarcodeType"] == 2);
+                ((int)barcodeData["FBarcodeType"] == BarcodeType.Container ||
+                    (int)barcodeData["FBarcodeType"] == BarcodeType.Deducted);
         }
         #endregion BindListView
 

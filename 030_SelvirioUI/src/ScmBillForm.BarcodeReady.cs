@@ -177,10 +177,10 @@ namespace Selvirio.UI
 
                 if (null == res) return;
 
-                // When the response category has bit 0b0100 set, each returned record's
+                // When the response category has the PackageBarcode bit set, each returned record's
                 // trigger-column value is checked against the buffer too. This rejects a repeat
                 // even when the scanned text differs from the stored barcode.
-                if (!CurrentSetting.CanScanExistsBarcode && (0b0100 == (res.Category & 0b0100)))
+                if (!CurrentSetting.CanScanExistsBarcode && (BarcodeCategory.PackageBarcode == (res.Category & BarcodeCategory.PackageBarcode)))
                 {
                     foreach (IgnoreCaseHashtable existBarcodeRecord in res.PrimaryRecords)
                     {

@@ -26,12 +26,12 @@ namespace Selvirio.UI
         protected virtual bool OnBarcodeResponseValid(IBarcodeDevice device, string barcode, OperationResponse response)
         {
             // When the response is not barcode data and ManagerStatus lacks
-            // AlwaysCanAccessStockInput, the checks below are skipped. In that case only category
-            // 2 can be refused, and only when an editor mapped to the bill's stock field type
+            // AlwaysCanAccessStockInput, the checks below are skipped. In that case only a Stock category
+            // response can be refused, and only when an editor mapped to the bill's stock field type
             // exists and cannot be used.
             if (!CategoryIsBarcodeData(response.Category) && (this.ManagerStatus & AlwaysCanAccessStockInput) == 0)
             {
-                if (response.Category == 2)
+                if (response.Category == BarcodeCategory.Stock)
                 {
                     int[] currentBillStockAndSPFieldType = this.GetCurrentBillStockAndSPFieldTypes();
                     if (currentBillStockAndSPFieldType.Length > 0)
@@ -65,12 +65,12 @@ namespace Selvirio.UI
             // none. Each check rejects the scan by throwing.
             if (this.CanUseContainerBarcode() && CategoryIsStandardBarcode(response.Category))
             {
-                // Only barcode type 2 records are checked here, and they must not carry a stock.
+                // Only deducted barcode records are checked here, and they must not carry a stock.
                 Action<OperationResponse> doValidSourceBillBarcodeValidFunc = delegate(OperationResponse res)
                 {
                     this.ForeachValidContainerBarcodeRecord(res, delegate(IgnoreCaseHashtable record, int barcodeType)
                     {
-                        if (barcodeType == 2)
+                        if (barcodeType == BarcodeType.Deducted)
                         {
                             if (Math.Abs(this.CurrentSetting.CurrentBillType) == 2 && this.CurrentSetting.CurrentLink.RobFlag == 2)
                             {
@@ -91,7 +91,7 @@ namespace Selvirio.UI
                 {
                     this.ForeachValidContainerBarcodeRecord(res, delegate(IgnoreCaseHashtable record, int barcodeType)
                     {
-                        string barcodeTypeName = (barcodeType == 1) ? Selvirio.UI.Properties.Resources.Standard_Container : Selvirio.UI.Properties.Resources.Standard_Deductible;
+                        string barcodeTypeName = (barcodeType == BarcodeType.Container) ? Selvirio.UI.Properties.Resources.Standard_Container : Selvirio.UI.Properties.Resources.Standard_Deductible;
                         object stock = record["FBarcodeStockId"];
                         if (this.IsEmptyStock(stock))
                         {
@@ -105,7 +105,7 @@ namespace Selvirio.UI
                 {
                     this.ForeachValidContainerBarcodeRecord(res, delegate(IgnoreCaseHashtable record, int barcodeType)
                     {
-                        string barcodeTypeName = (barcodeType == 1) ? Selvirio.UI.Properties.Resources.Standard_Container : Selvirio.UI.Properties.Resources.Standard_Deductible;
+                        string barcodeTypeName = (barcodeType == BarcodeType.Container) ? Selvirio.UI.Properties.Resources.Standard_Container : Selvirio.UI.Properties.Resources.Standard_Deductible;
                         object stock = record["FBarcodeStockId"];
                         if (this.IsEmptyStock(stock))
                         {
