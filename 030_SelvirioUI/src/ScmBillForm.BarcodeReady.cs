@@ -180,7 +180,7 @@ namespace Selvirio.UI
                 // When the response category has the PackageBarcode bit set, each returned record's
                 // trigger-column value is checked against the buffer too. This rejects a repeat
                 // even when the scanned text differs from the stored barcode.
-                if (!CurrentSetting.CanScanExistsBarcode && (BarcodeCategory.PackageBarcode == (res.Category & BarcodeCategory.PackageBarcode)))
+                if (!CurrentSetting.CanScanExistsBarcode && CategoryIsPackageBarcode(res.Category))
                 {
                     foreach (IgnoreCaseHashtable existBarcodeRecord in res.PrimaryRecords)
                     {
