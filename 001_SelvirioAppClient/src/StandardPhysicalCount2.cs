@@ -406,7 +406,15 @@ namespace Selvirio.AppClient
                     return;
                 }
             }
+            // Reset puts the screen back online and empties the sheet number; offline, the mode and typed number stay.
+            bool offline = this.IsOffline;
+            string physicalNo = this.txtPhysicalNo.Text;
             this.Reset();
+            if (offline)
+            {
+                this.rdoOffline.Checked = true;
+                this.txtPhysicalNo.Text = physicalNo;
+            }
             if (!this.IsOffline)
             {
                 PhysicalNoSearch common = new PhysicalNoSearch();
@@ -435,6 +443,7 @@ namespace Selvirio.AppClient
                     var pyhcial = new IgnoreCaseHashtable();
                     pyhcial["FID"] = this.txtPhysicalNo.Text;
                     pyhcial["FProcessID"] = this.txtPhysicalNo.Text;
+                    this.SetPyhcial(pyhcial);
                 }
             }
         }
@@ -793,7 +802,7 @@ namespace Selvirio.AppClient
                         itemView.SubItems.Add("0");
                         this.sortViewFormatter.AddItem(itemView);
                         this.outWithpyhsicalBill.Add(itemView);
-                        itemView.Tag = CreatePyhRecordWithBarcodeData(this.BarcodeController.GetRowData(picklistEntryContext.BarcodeData), this.BarcodeController.GetRowData(picklistEntryContext.StockData), this.BarcodeController.GetRowData(picklistEntryContext.StockPlaceData));
+                        itemView.Tag = CreatePyhRecordWithBarcodeData(this.BarcodeController.GetRowData(picklistEntryContext.BarcodeData), this.BarcodeController.GetRowData(picklistEntryContext.StockData), spRow);
                         content.LastUpdateItem = itemView;
                     }
 

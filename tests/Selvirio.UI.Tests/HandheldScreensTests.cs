@@ -365,6 +365,40 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(60000)]
+        public void OfflineCountTakesTheTypedSheetNumber()
+        {
+            Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
+                form =>
+                {
+                    Find<RadioButton>(form, "rdoOffline").Checked = true;
+                    Find<TextBox>(form, "txtPhysicalNo").Text = "PD0007";
+                    Find<Button>(form, "btnFind").PerformClick();
+                },
+                form =>
+                {
+                    var sheetNumber = Find<TextBox>(form, "txtPhysicalNo");
+                    Assert.That(sheetNumber.Text + (sheetNumber.ReadOnly ? " (taken)" : ""), Is.EqualTo("PD0007 (taken)"), string.Join(" | ", messages));
+                });
+
+            Assert.That(messages, Is.EqualTo(new[] { "是否以盘点单:PD0007 号作为盘点依据" }));
+        }
+
+        [Test, Timeout(60000)]
+        public void ItemOffTheSheetReadInAPlaceManagedStockWithoutAPlaceGetsItsOwnRow()
+        {
+            erpDb.ExecuteNonQuery("update t_Stock set FIsStockMgr = 1 where FNumber = '02'");
+            Open("Selvirio.AppClient.StandardPhysicalCount2, Selvirio.AppClient", "Func_Handheld_PhysicalCount",
+                form => Find<Button>(form, "btnFind").PerformClick(),
+                form => device.SendBarcode("CK02|CW*"),
+                form => device.SendBarcode("B0001"),
+                form =>
+                {
+                    var rows = Find<ListView>(form, "lstPyhDetail").Items.Cast<ListViewItem>().Select(x => x.Text + "/" + x.SubItems[1].Text + " " + x.SubItems[9].Text);
+                    Assert.That(rows, Is.EquivalentTo(new[] { "Main store/ 0", "Shop/ 12" }), string.Join(" | ", messages));
+                });
+        }
+
+        [Test, Timeout(60000)]
         public void StockAndPlaceReadAfterAnItemMoveItsSheetRowAsTheyMoveItsPosting()
         {
             erpDb.ExecuteNonQuery("update t_Stock set FIsStockMgr = 1 where FNumber = '02'");
