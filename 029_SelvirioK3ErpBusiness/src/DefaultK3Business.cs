@@ -541,9 +541,9 @@ namespace Selvirio.K3ErpBusiness
             //'4.单据头保税仓库区要匹配
             string strWhere = "";
             string matchedWhere = "";
-            string itemIdFieldName = "";
-            string stockIdFieldName = "";
-            string spidFieldName = "";
+            string itemIdFieldName = "FItemID";
+            string stockIdFieldName = "FStockID";
+            string spidFieldName = "FStockPlaceID";
             IgnoreCaseHashtable param = new IgnoreCaseHashtable();
             int paramIndex = 0;
 

@@ -1,8 +1,8 @@
 // Stand-in for the SQL Server that holds an ERP account's database (the ERP is the host; here the account database is
 // a SQLite file). The screens' and 029's given SQL is SQL Server's: its two-argument isnull(a, b) is SQLite's
 // ifnull(a, b), its dbo. schema prefix is SQLite's main database, `select top n …` is `select … limit n` (in a
-// subquery, before its closing parenthesis) and + beside a string literal joins strings (SQLite's ||), whenever a
-// command's text is set. Everything else is 018's SqliteDbFactory.
+// subquery, before its closing parenthesis), + beside a string literal joins strings (SQLite's ||) and `delete t …`
+// is `delete from t …`, whenever a command's text is set. Everything else is 018's SqliteDbFactory.
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Text.RegularExpressions;
@@ -16,6 +16,7 @@ namespace ErpSqlServer
         private static readonly Regex Dbo = new Regex(@"\bdbo\.", RegexOptions.IgnoreCase);
         private static readonly Regex Top = new Regex(@"\bselect\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
         private static readonly Regex Literal = new Regex(@"(\+\s*)?('(?:[^']|'')*')(\s*\+)?");
+        private static readonly Regex Delete = new Regex(@"\bdelete\s+(?!from\b)", RegexOptions.IgnoreCase);
 
         public override DbCommand CreateDbCommand(DbConnection connection, string commandText)
         {
@@ -24,7 +25,7 @@ namespace ErpSqlServer
 
         private static string Rewrite(string commandText)
         {
-            string sql = Dbo.Replace(IsNull.Replace(commandText, "ifnull("), "");
+            string sql = Delete.Replace(Dbo.Replace(IsNull.Replace(commandText, "ifnull("), ""), "delete from ");
             sql = Literal.Replace(sql, m => (m.Groups[1].Success ? "|| " : "") + m.Groups[2].Value + (m.Groups[3].Success ? " ||" : ""));
             for (Match top = Top.Match(sql); top.Success; top = Top.Match(sql))
             {

@@ -33,7 +33,8 @@ namespace Selvirio.K3ErpBusiness.Tests
             erpDb = new SingleDbAccess("Data Source=" + dbFile, dbAccess);
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGE (FRowId GUID primary key, FBarcode varchar(80))");
             erpDb.ExecuteNonQuery("create table T_MELNOMEX_PACKAGEENTRY (FRowId GUID primary key, FParentId GUID, FBarcodeId GUID, FQty float, FAuxQty float)");
-            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FQty float, FAuxQty float)");
+            erpDb.ExecuteNonQuery("create table T_MELNOMEX_BARCODE (FRowId GUID primary key, FBarcode varchar(80), FQty float, FAuxQty float, FItemID int)");
+            erpDb.ExecuteNonQuery("create table ICInvBackup (FInterID int, FItemID int, FStockID int, FStockPlaceID int)");
 
             var container = new Unity.UnityContainer();
             // 032's plug-in lists the ERP stand-in's accounts that the MELNOMEX database's T_ErpInstance holds.
@@ -130,6 +131,19 @@ namespace Selvirio.K3ErpBusiness.Tests
             Assert.IsEmpty(PackedBarcodeIds(secondId));
             Assert.AreEqual(0L, Convert.ToInt64(erpDb.ExecuteScalar("select count(1) from T_MELNOMEX_PACKAGE where FRowId = @FRowId",
                 new IgnoreCaseHashtable { { "@FRowId", secondId } })));
+        }
+
+        [Test]
+        public void CountUpdateClearsTheBackupRowsOfTheCountedItemsOnly()
+        {
+            erpDb.ExecuteNonQuery("update T_MELNOMEX_BARCODE set FItemID = 5 where FRowId = @FRowId", new IgnoreCaseHashtable { { "@FRowId", AddBarcode("P-A") } });
+            erpDb.ExecuteNonQuery("insert into ICInvBackup (FInterID, FItemID) values (9, 5); insert into ICInvBackup (FInterID, FItemID) values (9, 6)");
+
+            // ClearStatus 1: the counted item's rows of the count sheet are cleared.
+            new DefaultK3Business().UpdatePyhscial(Auth, new IgnoreCaseHashtable { { "ClearStatus", 1 }, { "FID", 9 } },
+                new List<IgnoreCaseHashtable> { new IgnoreCaseHashtable { { "Barcodes", new List<string> { "P-A" } }, { "FStockID", 1 }, { "FSPID", 0 } } });
+
+            Assert.AreEqual(new[] { 6L }, erpDb.ExecuteDbRecords("select FItemID from ICInvBackup where FInterID = 9").Select(r => Convert.ToInt64(r["FItemID"])));
         }
     }
 }
