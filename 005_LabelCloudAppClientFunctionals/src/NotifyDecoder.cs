@@ -320,9 +320,8 @@ namespace LabelCloud.AppClient.Functionals
                 }
                 foreach (var group in channel.FunctionalGroups)
                 {
-                    // The cast throws if a group's info lacks FInstanceId or holds something other
-                    // than a Guid.
-                    if ((Guid)group.CurrentInfo["FInstanceId"] == channelID)
+                    // A group whose info has no FInstanceId (a built-in group) belongs to no app.
+                    if (Equals(group.CurrentInfo["FInstanceId"], channelID))
                     {
                         group.FVisiable = isVisable;
                     }

@@ -3,6 +3,7 @@ using Furious;
 using Furious.Common;
 using NUnit.Framework;
 using Selvirio.Business;
+using Selvirio.Business.Terminals;
 
 namespace Selvirio.AsGoodAsItGets.Tests
 {
@@ -29,6 +30,21 @@ namespace Selvirio.AsGoodAsItGets.Tests
             Assert.AreEqual("ok", copy.ErrorMessage);
             Assert.AreEqual(12.5, copy.PrimaryRecords.Single()["fqty"]);
             Assert.AreEqual("BOX-1", copy.HelperRecord["FPACKAGEBARCODE"]);
+        }
+
+        [Test]
+        public void BillSettingKeepsItsInheritanceConditions()
+        {
+            SerializationTypeBuilder.Instance.CreateSerializationTypes();
+            var formatter = CompactFormatter.Instance;
+            var setting = new ScmBillSetting();
+            setting.QueryInfo.ColumnId = System.Guid.NewGuid();
+            setting.QueryInfo.Mappings["FItemID"] = new ColumnInfo { ColumnName = "FItemID" };
+
+            var copy = (ScmBillSetting)formatter.ToObject(formatter.ToBytes(setting));
+
+            Assert.AreEqual(setting.QueryInfo.ColumnId, copy.QueryInfo.ColumnId);
+            Assert.AreEqual("FItemID", copy.QueryInfo.Mappings["fitemid"].ColumnName);
         }
     }
 }

@@ -1006,9 +1006,8 @@ namespace LabelCloud.Business.DataServices
             queryParams["FFuncKey"] = funcKey;
             string usrDomain = CallerPassport.Properties.GetString("DomainNumber");
             // A caller whose account is "90000001", or who is the target account, sees every
-            // folder. Other callers see only folders their own account created, unless they pass
-            // an FCREATEDOMAIN filter themselves.
-            if (!"90000001".Equals(usrDomain) && !object.Equals(usrDomain , domainNumber) && !queryParams.ContainsKey("FCREATEDOMAIN"))
+            // folder. Other callers see only folders their own account created.
+            if (!"90000001".Equals(usrDomain) && !object.Equals(usrDomain , domainNumber))
             {
                 queryParams["FCREATEDOMAIN"] = usrDomain;
             }

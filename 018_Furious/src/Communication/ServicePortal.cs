@@ -54,6 +54,7 @@ namespace Furious.Communication
 		public Request GetCurrentThreadRequest()
 		{
 			var tid=Thread.CurrentThread.ManagedThreadId;
+			lock(this.invokingLock)
 			if(invokings.ContainsKey(tid))
 			{
 				lock(this.invokingLock)
@@ -78,6 +79,7 @@ namespace Furious.Communication
 			try
 			{
 				var tid=Thread.CurrentThread.ManagedThreadId;
+				lock(this.invokingLock)
 				if(!invokings.ContainsKey(tid))
 				{
 					lock(this.invokingLock)
@@ -158,6 +160,7 @@ namespace Furious.Communication
 			finally
 			{
 				var tid=Thread.CurrentThread.ManagedThreadId;
+				lock(this.invokingLock)
 				if(invokings.ContainsKey(tid))
 				{
 					lock(this.invokingLock)

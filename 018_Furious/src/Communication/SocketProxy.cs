@@ -13,7 +13,7 @@ namespace Furious.Communication
     public class SocketProxy : SocketBase,  IServicePortal
     {
         /// <summary>
-        /// Keyed by managed thread id. A Dictionary without a lock, and Add throws when the same
+        /// Keyed by managed thread id, read and changed under its own lock; Add throws when the same
         /// thread re-enters Invoke.
         /// </summary>
         private readonly Dictionary<int, Request> invokings = new Dictionary<int, Request>();
@@ -172,7 +172,8 @@ namespace Furious.Communication
         public Request GetCurrentThreadRequest()
         {
             // Valid only on the thread inside Invoke; any other thread gets KeyNotFoundException.
-            return this.invokings[Thread.CurrentThread.ManagedThreadId];
+            lock (this.invokings)
+                return this.invokings[Thread.CurrentThread.ManagedThreadId];
         }
 
         /// <summary>
@@ -184,7 +185,8 @@ namespace Furious.Communication
         {
             try
             {
-                this.invokings.Add(Thread.CurrentThread.ManagedThreadId, request);
+                lock (this.invokings)
+                    this.invokings.Add(Thread.CurrentThread.ManagedThreadId, request);
 
                 try
                 {
@@ -267,7 +269,8 @@ namespace Furious.Communication
             finally
             {
                 // Always cleared, so that the thread id can be used again by later calls.
-                this.invokings.Remove(Thread.CurrentThread.ManagedThreadId);
+                lock (this.invokings)
+                    this.invokings.Remove(Thread.CurrentThread.ManagedThreadId);
             }
         }
         #endregion

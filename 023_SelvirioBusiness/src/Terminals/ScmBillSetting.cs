@@ -31,11 +31,7 @@ namespace Selvirio.Business.Terminals
         private readonly List<ColumnInfo> sourceBillSelectColumns = new List<ColumnInfo>();
 
 
-        /// <summary>
-        /// NonSerialized, so a deserialized setting holds null here and the QueryInfo property
-        /// returns null, even though QueryInfo can serialize itself.
-        /// </summary>
-        [NonSerialized] private readonly QueryInfo queryInfo = new QueryInfo();
+        private readonly QueryInfo queryInfo = new QueryInfo();
 
         private StoreQuerySetting storeQuery;
 

@@ -193,7 +193,7 @@ namespace Selvirio.UI.Properties
         ///ORDER BY case when isnull(FTableFlag,0)>0 then 1 else 0 end ,FOrder
         ///UPDATE dbo.T_Metadata_LogicalTable
         ///SET T_Metadata_LogicalTable.FOrder= A.ID
-        ///FROM @tempTable A1S A,dbo.T_Metadata_LogicalTable
+        ///FROM @tempTable AS A,dbo.T_Metadata_LogicalTable
         ///WHERE A.FRowID=T_Metadata_LogicalTable.FRowID
         ///
         ///--查询目录下的最大顺序号
