@@ -662,7 +662,8 @@ namespace Selvirio.AppClient
                     // packed and 30 on the new label give 10 over.
                     float overValue = totalQuat + newTotalValue[cd.CompareKey] - Convert.ToSingle(cd.ValidValue);
 
-                    if (overValue > 0)
+                    // Float rounding in the sums is no excess (see the exact-total check below).
+                    if (overValue > 1e-06f * Math.Max(1f, Math.Abs(Convert.ToSingle(cd.ValidValue))))
                     {
                         LtMessageBox.MessageInfo(string.Format("{0} 已超出条件限制,超出:{1}", cd.Caption, overValue));
                         return false;
@@ -676,10 +677,10 @@ namespace Selvirio.AppClient
                     {
                         float totalQuat = currRowData == null ? 0 : currRowData.ContainsKey(cd.CompareKey) ? Convert.ToSingle(currRowData[cd.CompareKey]) : 0;
                         // The absolute difference is used, so being short and being over are both
-                        // reported. A gap up to 1e-08 is accepted to absorb float rounding in the
-                        // sums.
+                        // reported. A gap up to a millionth of the limit (at least 1e-06) is accepted
+                        // to absorb float rounding in the sums (ten labels of 0.1 sum to 1.0000001).
                         float overValue = Math.Abs(totalQuat + newTotalValue[cd.CompareKey] - Convert.ToSingle(cd.ValidValue));
-                        if (overValue > 1e-08)
+                        if (overValue > 1e-06f * Math.Max(1f, Math.Abs(Convert.ToSingle(cd.ValidValue))))
                         {
                             LtMessageBox.MessageInfo(string.Format("{0} 与限制不一样,还差:{1}", cd.Caption, overValue));
                             return false;

@@ -325,6 +325,31 @@ namespace Selvirio.UI.Tests
         }
 
         [Test, Timeout(60000)]
+        public void BoxWithAnExactTotalTakesLabelsThatAddUpToIt()
+        {
+            // The packing print function's limit, as 031 AdvancePackageConditionForm saves it: the labels' FAuxQty
+            // must add up to the box's FConditionQty.
+            var settings = new ProxyFactory(null, Global.Instance.ContainerAdapter).ResolveProxy<Selvirio.Business.SystemParameter.ISystemParameterManager>();
+            settings.SaveSystemConfig("Func_Handheld_Package", "ConditionFunctionalKey", "Func_Desktop_Package_Print");
+            settings.SaveSystemConfig("Func_Desktop_Package_Print", "UseCondition", true);
+            settings.SaveSystemConfig("Func_Desktop_Package_Print", "ConditionContent",
+                new IgnoreCaseHashtable { { "FAuxQty", Selvirio.AppClient.PackageConditionBuilder.Describe("Qty", 3, "FConditionQty") } });
+            erpDb.ExecuteNonQuery("update T_MELNOMEX_PACKAGE set FBarcodeType = 1, FConditionQty = 1");
+            var steps = new List<System.Action<Form>> { form => device.SendBarcode("BZ0001") };
+            for (int i = 1; i <= 10; i++)
+            {
+                string label = "T" + i;
+                erpDb.ExecuteNonQuery("insert into T_MELNOMEX_BARCODE (FRowId, FBarcode, FItemID, FUnitID, FQty, FAuxQty, FStatus, FBarcodeType) values (@Id, @Barcode, 1, 10, 0.1, 0.1, 0, 0)",
+                    new IgnoreCaseHashtable { { "@Id", Guid.NewGuid() }, { "@Barcode", label } });
+                steps.Add(form => device.SendBarcode(label));
+            }
+            steps.Add(form => Find<Button>(form, "btnSubmit").PerformClick());
+            Open(PackageForm, "Func_Handheld_Package", steps.ToArray());
+
+            Assert.That(messages, Is.EqualTo(new[] { "包装成功!" }), "ten labels of 0.1 fill a box of 1");
+        }
+
+        [Test, Timeout(60000)]
         public void UnknownOrRepeatedBarcodeIsRefused()
         {
             Open(PackageForm, "Func_Handheld_Package",
@@ -434,6 +459,8 @@ namespace Selvirio.UI.Tests
         {
             Open("Selvirio.AppClient.StockTransferStandard, Selvirio.AppClient", TransferKey,
                 form => device.SendBarcode("B0001"),
+                // The stocks' tab is shown while the stocks are read.
+                form => { var tab = Find<TabPage>(form, "tabTransferInfo"); ((TabControl)tab.Parent).SelectedTab = tab; },
                 form => device.SendBarcode("CK01|CWA1"),
                 form => device.SendBarcode("CK02|CWS1"),
                 form => Find<Button>(form, "btnCommit").PerformClick());
