@@ -129,9 +129,9 @@ namespace Selvirio.AppClient
                     var setStock = true;
                     foreach (var transferControl in transferControls)
                     {
-                        // Focus() moves focus and fires GotFocus, which sets the mode from that
-                        // field. The toggle below runs only when no transfer editor takes focus.
-                        if (transferControl.Value.Focus())
+                        // A transfer editor with the focus has set the mode from its field (GotFocus).
+                        // The toggle below runs only when no transfer editor has the focus.
+                        if (transferControl.Value.Focused)
                         {
                             setStock = false;
                             break;
