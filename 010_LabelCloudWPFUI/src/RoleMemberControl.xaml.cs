@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using LabelCloud.Business.Authentication;
 using Selvirio.Common;
+using Selvirio.UI;
 using Microsoft.Practices.Unity;
 using System.Windows.Input;
 
@@ -42,13 +43,22 @@ namespace LabelCloud.WPFUI
                 bool newValue = roleUserInfo.FIsMember;
 
                 IMemberShip membership = Global.Instance.Container.Resolve<IMemberShip>("ServerObj");
-                if (newValue)
+                try
                 {
-                    membership.RoleAddUser(Global.Instance.GetDomainNumber(), roleUserInfo.RoleInfo.FName, roleUserInfo.FLoginMail);
+                    if (newValue)
+                    {
+                        membership.RoleAddUser(Global.Instance.GetDomainNumber(), roleUserInfo.RoleInfo.FName, roleUserInfo.FLoginMail);
+                    }
+                    else
+                    {
+                        membership.RoleRemoveUser(Global.Instance.GetDomainNumber(), roleUserInfo.RoleInfo.FName, roleUserInfo.FLoginMail);
+                    }
                 }
-                else
+                catch (SelvirioException le)
                 {
-                    membership.RoleRemoveUser(Global.Instance.GetDomainNumber(), roleUserInfo.RoleInfo.FName, roleUserInfo.FLoginMail);
+                    // The server kept the membership as it was, so the checkbox shows it again.
+                    roleUserInfo.FIsMember = !newValue;
+                    LtMessageBox.MessageInfo(le.Message);
                 }
             }
         }

@@ -131,8 +131,7 @@ namespace Selvirio.UI
                     drvRecord["FAcctName"] = htbValue["FAcctName"];
                     drvRecord.EndEdit();
                 }
-                // New rows are accepted locally right after being added, so they appear in the
-                // list as unchanged rows rather than pending inserts.
+                // SmartSource.AcceptChanges commits the new rows to T_User at once.
                 dsMaster.AcceptChanges();
             }
         }

@@ -520,7 +520,8 @@ namespace Furious.Communication
                         {
                             try
                             {
-                                this.reWriter.WriteByte((byte)CommunicationCmd.Command_SayOnline);
+                                lock (this.LockTrans)
+                                    this.reWriter.WriteByte((byte)CommunicationCmd.Command_SayOnline);
                             }
                             catch (ObjectDisposedException ex)
                             {

@@ -672,19 +672,21 @@ namespace Furious.Data
                             IsView = Convert.ToInt32(reader["IsView"]) == 1,
                         };
 
-                        // Fields are read per table on the same connection while the reader is
-                        // still open, which needs multiple active result sets enabled on the
-                        // connection.
-                        if (readFields)
-                        {
-                            table.Fields = ReadFields(connection, table);
-                        }
                         tables.Add(table);
 
                     }
                 }
             }
 
+            // Fields are read once the reader is closed: without multiple active result sets a
+            // connection runs one command at a time.
+            if (readFields)
+            {
+                foreach (var table in tables)
+                {
+                    table.Fields = ReadFields(connection, table);
+                }
+            }
             return tables;
         }
         public override IList<TableInfo> ReadTables(System.Data.Common.DbTransaction transaction, bool readFields)
@@ -705,16 +707,19 @@ namespace Furious.Data
                             IsView = Convert.ToInt32(reader["IsView"]) == 1,
                         };
 
-                        if (readFields)
-                        {
-                            table.Fields = ReadFields(transaction, table);
-                        }
                         tables.Add(table);
 
                     }
                 }
             }
 
+            if (readFields)
+            {
+                foreach (var table in tables)
+                {
+                    table.Fields = ReadFields(transaction, table);
+                }
+            }
             return tables;
         }
 
