@@ -583,6 +583,15 @@ namespace Selvirio.AppClient
         }
 
         /// <summary>
+        /// Whether a gap between the summed labels and a limit is more than float rounding in the sums: a
+        /// millionth of the limit, at least 1e-06 (ten labels of 0.1 sum to 1.0000001).
+        /// </summary>
+        private static bool BeyondRounding(float gap, object limit)
+        {
+            return gap > 1e-06f * Math.Max(1f, Math.Abs(Convert.ToSingle(limit)));
+        }
+
+        /// <summary>
         /// Checks the box limits against the items already in the box plus, when given, the
         /// candidate row. ValidType 1 means the field must equal the limit value. ValidType 2 is an
         /// upper bound. ValidType 3 is an upper bound while scanning, and on submit the total must
@@ -662,8 +671,7 @@ namespace Selvirio.AppClient
                     // packed and 30 on the new label give 10 over.
                     float overValue = totalQuat + newTotalValue[cd.CompareKey] - Convert.ToSingle(cd.ValidValue);
 
-                    // Float rounding in the sums is no excess (see the exact-total check below).
-                    if (overValue > 1e-06f * Math.Max(1f, Math.Abs(Convert.ToSingle(cd.ValidValue))))
+                    if (BeyondRounding(overValue, cd.ValidValue))
                     {
                         LtMessageBox.MessageInfo(string.Format("{0} 已超出条件限制,超出:{1}", cd.Caption, overValue));
                         return false;
@@ -677,10 +685,9 @@ namespace Selvirio.AppClient
                     {
                         float totalQuat = currRowData == null ? 0 : currRowData.ContainsKey(cd.CompareKey) ? Convert.ToSingle(currRowData[cd.CompareKey]) : 0;
                         // The absolute difference is used, so being short and being over are both
-                        // reported. A gap up to a millionth of the limit (at least 1e-06) is accepted
-                        // to absorb float rounding in the sums (ten labels of 0.1 sum to 1.0000001).
+                        // reported.
                         float overValue = Math.Abs(totalQuat + newTotalValue[cd.CompareKey] - Convert.ToSingle(cd.ValidValue));
-                        if (overValue > 1e-06f * Math.Max(1f, Math.Abs(Convert.ToSingle(cd.ValidValue))))
+                        if (BeyondRounding(overValue, cd.ValidValue))
                         {
                             LtMessageBox.MessageInfo(string.Format("{0} 与限制不一样,还差:{1}", cd.Caption, overValue));
                             return false;

@@ -802,7 +802,7 @@ namespace Selvirio.AppClient
                         itemView.SubItems.Add("0");
                         this.sortViewFormatter.AddItem(itemView);
                         this.outWithpyhsicalBill.Add(itemView);
-                        itemView.Tag = CreatePyhRecordWithBarcodeData(this.BarcodeController.GetRowData(picklistEntryContext.BarcodeData), this.BarcodeController.GetRowData(picklistEntryContext.StockData), spRow);
+                        itemView.Tag = CreatePyhRecordWithBarcodeData(this.BarcodeController.GetRowData(picklistEntryContext.BarcodeData), stockRow, spRow);
                         content.LastUpdateItem = itemView;
                     }
 

@@ -329,7 +329,7 @@ namespace Selvirio.UI.Tests
         {
             // The packing print function's limit, as 031 AdvancePackageConditionForm saves it: the labels' FAuxQty
             // must add up to the box's FConditionQty.
-            var settings = new ProxyFactory(null, Global.Instance.ContainerAdapter).ResolveProxy<Selvirio.Business.SystemParameter.ISystemParameterManager>();
+            var settings = Global.Instance.ContainerAdapter.Resolve<IProxyFactory>().ResolveProxy<Selvirio.Business.SystemParameter.ISystemParameterManager>();
             settings.SaveSystemConfig("Func_Handheld_Package", "ConditionFunctionalKey", "Func_Desktop_Package_Print");
             settings.SaveSystemConfig("Func_Desktop_Package_Print", "UseCondition", true);
             settings.SaveSystemConfig("Func_Desktop_Package_Print", "ConditionContent",

@@ -55,14 +55,10 @@ namespace Furious.Communication
 		{
 			var tid=Thread.CurrentThread.ManagedThreadId;
 			lock(this.invokingLock)
-			if(invokings.ContainsKey(tid))
 			{
-				lock(this.invokingLock)
+				if(this.invokings.ContainsKey(tid))
 				{
-					if(this.invokings.ContainsKey(tid))
-					{
-						return this.invokings[Thread.CurrentThread.ManagedThreadId];
-					}
+					return this.invokings[Thread.CurrentThread.ManagedThreadId];
 				}
 			}
 			return null;
@@ -80,32 +76,14 @@ namespace Furious.Communication
 			{
 				var tid=Thread.CurrentThread.ManagedThreadId;
 				lock(this.invokingLock)
-				if(!invokings.ContainsKey(tid))
 				{
-					lock(this.invokingLock)
+					if(!invokings.ContainsKey(tid))
 					{
-						if(!invokings.ContainsKey(tid))
-						{
-							invokings.Add(Thread.CurrentThread.ManagedThreadId,request);
-						}
-						else
-						{
-							invokings[tid]=request;
-						}
+						invokings.Add(Thread.CurrentThread.ManagedThreadId,request);
 					}
-				}
-				else
-				{
-					lock(this.invokingLock)
+					else
 					{
-						if(invokings.ContainsKey(tid))
-						{
-							invokings[tid]=request;
-						}
-						else
-						{
-							invokings.Add(Thread.CurrentThread.ManagedThreadId,request);
-						}
+						invokings[tid]=request;
 					}
 				}
 
@@ -161,14 +139,10 @@ namespace Furious.Communication
 			{
 				var tid=Thread.CurrentThread.ManagedThreadId;
 				lock(this.invokingLock)
-				if(invokings.ContainsKey(tid))
 				{
-					lock(this.invokingLock)
+					if(invokings.ContainsKey(tid))
 					{
-						if(invokings.ContainsKey(tid))
-						{
-							invokings.Remove(Thread.CurrentThread.ManagedThreadId);
-						}
+						invokings.Remove(Thread.CurrentThread.ManagedThreadId);
 					}
 				}
 			}
