@@ -508,7 +508,7 @@ namespace Selvirio.UI
 
         /// <summary>
         /// Adds a row to importData holding every cell as text, read by position. Formula cells use
-        /// their cached numeric result, and date-formatted numbers are read as dates. A missing
+        /// their cached result, and date-formatted numbers are read as dates. A missing
         /// cell stays DBNull.
         /// </summary>
         private static DataRow ConvertToImportRow(DataTable importData, IRow impRowObj)
@@ -524,9 +524,10 @@ namespace Selvirio.UI
                     {
                         if (curCell.CellType == CellType.Formula)
                         {
-                            // Formula cells are always read as numbers. If that read throws, the
-                            // catch below falls back to the cell's text form.
-                            impRow[j] = curCell.NumericCellValue;
+                            // Formula cells are read by their cached result: text as text, else as
+                            // a number. If that read throws, the catch below falls back to the
+                            // cell's text form.
+                            impRow[j] = curCell.CachedFormulaResultType == CellType.String ? (object)curCell.StringCellValue : curCell.NumericCellValue;
                         }
                         else if (curCell.CellType == CellType.Numeric)
                         {

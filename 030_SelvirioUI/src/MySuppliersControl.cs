@@ -229,8 +229,8 @@ namespace Selvirio.UI
 			try
 			{
 				// Order matters: the partnership is unfrozen before the partner is mailed. If a
-				// later step throws, the unfreeze has already happened and the grid is not
-				// reloaded.
+				// later step throws, the unfreeze has already happened, the error is shown and the
+				// grid is not reloaded.
 				this.PartnerService.UnFreezingShip(this.CurrentDomainNumber, item);
 				Selvirio.Common.IgnoreCaseHashtable domainDetailByNumber = Selvirio.Common.Global.Instance.Container.Resolve<IDomainService>("ServerObj", new ResolverOverride[0]).GetDomainDetailByNumber(this.CurrentDomainNumber);
 				// The mail names this company by its own domain name, which is looked up from the
@@ -249,6 +249,7 @@ namespace Selvirio.UI
 			catch (Exception ex2)
 			{
 				base.Logger.Error(ex2.Message);
+				LtMessageBox.MessageError(ex2.Message, new object[0]);
 			}
 		}
 
@@ -269,7 +270,7 @@ namespace Selvirio.UI
 			{
 				// The freeze is applied first, then the partner's access by domain is denied, then
 				// the mail is sent. A failure part way through leaves the earlier steps in place,
-				// and only an SelvirioException reaches the user.
+				// and its message is shown.
 				this.PartnerService.FreezingShip(this.CurrentDomainNumber, item);
 				Selvirio.Common.Global.Instance.Container.Resolve<LabelCloud.Business.LabelServices.ICooperationService>("ServerObj", new ResolverOverride[0]).DeniedAccessByDomain(this.CurrentDomainNumber, item);
 				Selvirio.Common.IgnoreCaseHashtable domainDetailByNumber = Selvirio.Common.Global.Instance.Container.Resolve<IDomainService>("ServerObj", new ResolverOverride[0]).GetDomainDetailByNumber(this.CurrentDomainNumber);
@@ -285,6 +286,7 @@ namespace Selvirio.UI
 			catch (Exception ex2)
 			{
 				base.Logger.Error(ex2.Message);
+				LtMessageBox.MessageError(ex2.Message, new object[0]);
 			}
 		}
 

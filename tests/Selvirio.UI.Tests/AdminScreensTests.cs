@@ -199,6 +199,25 @@ namespace Selvirio.UI.Tests
         }
     
         [Test]
+        public void ExcelImportTakesTheTextAFormulaGives()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("FCode");
+            sheet.CreateRow(1).CreateCell(0).SetCellFormula("\"A\"&\"-1\"");
+            book.GetCreationHelper().CreateFormulaEvaluator().EvaluateFormulaCell(sheet.GetRow(1).GetCell(0));
+            using (var stream = System.IO.File.Create(file)) book.Write(stream);
+            var schema = new DataTable("BD0001");
+            schema.Columns.Add("FCode", typeof(string));
+            DataTable saved = null;
+            // The dialog closes itself once the rows are saved; the host's answer is held off until then.
+            host.DialogSteps[typeof(ExcelImportForm)] = dialog => dialog.FormClosing += (sender, e) => e.Cancel = saved == null;
+            Assert.IsTrue(ExcelHelperEx.ImportData(file, schema, record => true, null, data => saved = data));
+            Assert.AreEqual("A-1", saved.Rows[0]["FCode"]);
+        }
+
+        [Test]
         public void SourceTableMovedUpAboveATableOfTheSameOrderIsListedFirstWhenOpenedAgain()
         {
             foreach (string name in new[] { "t_A", "t_B" })

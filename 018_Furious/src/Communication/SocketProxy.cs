@@ -392,15 +392,23 @@ namespace Furious.Communication
             {
                 // Holds lockEvents for the whole resend, so responses wait until every pending
                 // request is written again.
-                foreach (KeyValuePair<Guid, EventStatus> current in this.Events)
+                try
                 {
-                    lock (this.LockTrans)
+                    foreach (KeyValuePair<Guid, EventStatus> current in this.Events)
                     {
-                        Logger.DebugFormat("send request again,requestId:{0}", current.Key);
-                        this.reWriter.WriteByte((byte)CommunicationCmd.Command_Request);
-                        this.reWriter.WriteBytes(current.Key.ToByteArray());
-                        this.reWriter.WriteBytes(current.Value.RequestBytes);
+                        lock (this.LockTrans)
+                        {
+                            Logger.DebugFormat("send request again,requestId:{0}", current.Key);
+                            this.reWriter.WriteByte((byte)CommunicationCmd.Command_Request);
+                            this.reWriter.WriteBytes(current.Key.ToByteArray());
+                            this.reWriter.WriteBytes(current.Value.RequestBytes);
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    // As a first send: only logged; the requests stay in Events for the next reconnect.
+                    this.Logger.Error(ex);
                 }
             }
         }

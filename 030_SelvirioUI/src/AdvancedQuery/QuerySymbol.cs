@@ -3,6 +3,7 @@ namespace Selvirio.UI.AdvancedQuery
     /// <summary>
     /// 表示查询的简单操作符，
     /// </summary>
+    [System.Serializable]
     public class QuerySymbol
     {
         #region readonly fileds
